@@ -1,0 +1,12 @@
+using CytaVik.Toolkit.MathTools;
+using CytaVik.Toolkit.MathTools.Reshaper;
+using CytaVik.Toolkit.Polyline;
+
+namespace QuataBex.Utils
+{
+    /// <summary>
+    /// The order of the members fixes their numeric values, so inserting a new one changes the
+    /// values of the ones after it.
+    /// </summary>
+    public enum ComputationStrategyType { StrategyA, StrategyB, StrategyC }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace UCUtils
+{
+    public class CapitalLettersOnlyTextBox : TextBox
+    {
+        /// <summary>
+        /// Re-entry guard: setting Text raises OnTextChanged again, and that nested call returns at
+        /// once while the flag is set.
+        /// </summary>
+        private bool _b;
+        protected override void OnPreviewTextInput(TextCompositionEventArgs e)
+        {
+            // Input containing any non-letter character is rejected whole.
+            e.Handled = false;
+
+            string input = e.Text;
+            for (int i = 0, n = input.Length; i < n; i++)
+            {
+                if (!char.IsLetter(input[i]))
+                {
+                    e.Handled = true;
+
+                    break;
+                }
+            }
+            base.OnPreviewTextInput(e);
+        }
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            if (_b) return;
+            e.Handled = true;
+            _b = true;
+            int selBefore = CaretIndex;
+            Text = Text.ToUpper();
+            CaretIndex = selBefore;
+            _b = false;
+
+            base.OnTextChanged(e);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CytaVik.QuataBex.UserControls
+{
+    /// <summary>
+    /// Interaction logic for CAD_BM.xaml
+    /// </summary>
+    public partial class CAD_BM : UserControl
+    {
+        /// <summary>
+        /// Builds the empty CADSelectionStackPanel from the XAML; no selection rows exist yet.
+        /// </summary>
+        public CAD_BM()
+        {
+            InitializeComponent();
+        }
+    }
+}

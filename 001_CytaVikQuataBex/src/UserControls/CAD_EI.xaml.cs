@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace CytaVik.QuataBex.UserControls
+{
+    /// <summary>
+    /// Interaction logic for CAD_EI.xaml
+    /// </summary>
+    public partial class CAD_EI : UserControl
+    {
+        public CAD_EI()
+        {
+            // Creates the empty selection stack panel from XAML.
+            this.InitializeComponent();
+        }
+    }
+}

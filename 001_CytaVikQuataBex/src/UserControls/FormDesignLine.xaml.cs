@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+
+using CytaVik.Common;
+
+namespace CytaVik.QuataBex.UserControls
+{
+    public partial class FormDesignLine : UserControl
+    {
+        /// <summary>
+        /// Design-line form; it only loads its XAML.
+        /// </summary>
+        public FormDesignLine()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using CytaVik.QuataBex.ViewModels;
+
+namespace CytaVik.QuataBex.UserControls
+{
+    public partial class CircleControl : UserControl 
+    {
+        public CircleControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// DataContext must be a ViewModel_Circle when the drop-down closes, otherwise the cast
+        /// throws InvalidCastException, and a null DataContext throws on the call.
+        /// </summary>
+        private void TRuleCombo_DropDownClosed(object sender, EventArgs e)
+        {
+            // It covers the case when the name of the feature is focused and then
+            // a change in TRule is made because the viewmodel will never know about
+            // the change since the textbox doesnt notify its content (ID) has changed
+            // by reloading the feature id behind the user's back after any change is made
+            // to the TRule we 'll be assured that the id will be applied with the right
+            // name.
+            ViewModel_Circle viewModel = (ViewModel_Circle)this.DataContext;
+            // The reload runs on every close of the drop-down, also when the selection did not
+            // change.
+            viewModel.VM_ReloadTRuleIfNeeded();
+        }        
+    }
+}

@@ -1,0 +1,15 @@
+using CytaVik.Toolkit.Command;
+using CytaVik.Toolkit.Command.CommandData;
+
+namespace CytaVik.QuataBex;
+
+class VWCK : VWCD, IInit2
+{
+    /// <summary>
+    /// Runs after the inherited CD setup and only replaces the ID prefix.
+    /// </summary>
+    public new void Init2(QuataBex cmd)
+    {
+        cmd.Set("FEATURE_IDPREFIX", "CK");
+    }
+}

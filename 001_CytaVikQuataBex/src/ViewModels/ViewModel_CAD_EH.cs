@@ -1,0 +1,95 @@
+using System;
+
+using Innovmetric.PolyWorks.PwUI;
+
+using CytaVik.Toolkit.Command.CommandData;
+using QuataBex.Properties;
+using CytaVik.QuataBex.ViewModels;
+
+
+namespace CytaVik.QuataBex.ViewModels
+{
+    /// <summary>
+    /// CAD page for the EH path: feature point with plane, slot orientation and how-to pictures for
+    /// a square slot.
+    /// </summary>
+    public class ViewModel_CAD_EH : ViewModel_DALSARIX_Base
+    {
+        private ViewModel_DALSARIX_Base m_p;
+        private ViewModel_DALSARIX_Base m_a;
+        private ViewModelBase m_picture;
+
+        public ViewModel_CAD_EH(QuataBex Command)
+            : base(Command)
+        {
+            m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
+            MeasurePointInfo info = m_Command.GetMeasurePointInfoFromId("FeatureID");
+            BasicPointInfo plane = m_Command.GetBasicPointInfoFromId("PlaneVectorID");
+
+            // The point view model is built before the type check, so it is created even when the
+            // check below throws.
+            m_p = new ViewModel_CAD_PointPlane(Command, info, plane);
+            // The axis vector and colour exist only on SquareSlotInfo, so any other feature type
+            // stops construction here.
+            if (!(info is SquareSlotInfo))
+                throw new Exception("EH FeatureID must have SquareSlotInfo type");
+            m_a = new ViewModel_CAD_Angle(Command, (info as SquareSlotInfo).TheoAxisVector, AppRes.Orientation, (info as SquareSlotInfo).AxisColor);
+            ViewModel_PictureView picture = new ViewModel_PictureView(Command);
+            picture.SetPicturesWireframe("/ESF;component/Themes/HowToClickSelectWireFrameSquareSlot.png");
+            picture.SetPicturesSurface("/ESF;component/Themes/HowToClickSelectTheSquareSlot.jpg");
+            m_picture = picture;
+        }
+
+        public virtual void DataChangedEvent(string i_Key, object i_Obj, Guid i_Guid)
+        {
+        }
+
+        public ViewModel_DALSARIX_Base Point
+        {
+            get
+            {
+                return m_p;
+            }
+            set
+            {
+                m_p = value;
+                OnPropertyChanged("Point");
+            }
+        }
+
+        public ViewModel_DALSARIX_Base Angle
+        {
+            get
+            {
+                return m_a;
+            }
+            set
+            {
+                m_a = value;
+                OnPropertyChanged("Angle");
+            }
+        }
+
+        public ViewModelBase PictureView
+        {
+            get
+            {
+                return m_picture;
+            }
+            set
+            {
+                m_picture = value;
+                OnPropertyChanged("PictureView");
+            }
+        }
+
+        public string Description
+        {
+            get
+            {
+                return AppRes.CADSquareSlotProperties;
+            }
+        }
+    }
+
+}

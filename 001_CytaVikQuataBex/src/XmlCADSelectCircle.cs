@@ -1,0 +1,46 @@
+using CytaVik.Toolkit;
+using CytaVik.QuataBex;
+
+namespace CytaVik.QuataBex
+{
+    /// <summary>
+    /// Serializable form of a circle selection drawn in the stored color.
+    /// </summary>
+    public class XmlCADSelectCircle : XmlAddCadSelectionCommandToList
+    {
+        [System.Xml.Serialization.XmlAttribute]
+        public string InfoID { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute]
+        public string ErrorMessage { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public XmlColor Color { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute]
+        // Converts incoming Color to Html Color for serialization
+        public string ColorHtml
+        {
+            get { return Color.ColorHtml; }
+            set { Color = new XmlColor(value); }
+        }
+
+
+        public XmlCADSelectCircle() { }
+
+        public XmlCADSelectCircle(string InfoID, string ErrorMessage, System.Drawing.Color Color)
+        {
+            this.InfoID        = InfoID;
+            this.ErrorMessage  = ErrorMessage;
+            this.Color         = (XmlColor)Color;
+        }
+
+
+        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        {
+            CircleInfo data = Command.GetBaseDatatypeFromID(InfoID) as CircleInfo;
+            return new CADSelectCircle(data, ErrorMessage, (System.Drawing.Color)Color);
+        }
+
+    }
+}

@@ -1,0 +1,47 @@
+using CytaVik.Toolkit;
+using CytaVik.QuataBex;
+
+namespace CytaVik.QuataBex
+{
+    /// <summary>
+    /// Serializable form of a plane selection; the plane is looked up as a MeasurePointInfo, not as
+    /// a PlaneInfo.
+    /// </summary>
+    public class XmlCADSelectPlane : XmlAddCadSelectionCommandToList
+    {
+        [System.Xml.Serialization.XmlAttribute]
+        public string InfoID { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute]
+        public string ErrorMessage { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public XmlColor Color { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute]
+        // Converts incoming Color to Html Color for serialization
+        public string ColorHtml
+        {
+            get { return Color.ColorHtml; }
+            set { Color = new XmlColor(value); }
+        }
+
+
+        public XmlCADSelectPlane() { }
+
+        public XmlCADSelectPlane(string InfoID, string ErrorMessage, System.Drawing.Color Color)
+        {
+            this.InfoID        = InfoID;
+            this.ErrorMessage  = ErrorMessage;
+            this.Color         = (XmlColor)Color;
+        }
+
+
+        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        {
+            MeasurePointInfo data = Command.GetBaseDatatypeFromID(InfoID) as MeasurePointInfo;
+            return new CADSelectPlane(data, ErrorMessage, (System.Drawing.Color)Color);
+        }
+
+    }
+}

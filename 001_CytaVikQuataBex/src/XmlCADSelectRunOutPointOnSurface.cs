@@ -1,0 +1,47 @@
+using CytaVik.QuataBex;
+using System.Xml.Serialization;
+
+namespace CytaVik.QuataBex
+{
+    /// <summary>
+    /// Serialized step that selects a runout point on a surface, drawn in two colours.
+    /// </summary>
+    public class XmlCADSelectRunOutPointOnSurface : XmlAddCadSelectionCommandToList
+    {
+        #region Properties
+        [XmlAttribute]
+        public string RunoutID { get; set; }
+        [XmlAttribute]
+        public string ErrorMessage { get; set; }
+        [XmlIgnore]
+        public XmlColor Color { get; set; }
+        /// <summary>
+        /// Colours are persisted only through these HTML string attributes, which rebuild XmlColor
+        /// on read.
+        /// </summary>
+        [XmlAttribute]
+        public string ColorHtml { get { return Color.ColorHtml; } set { Color = new XmlColor(value); } }
+        [XmlIgnore]
+        public XmlColor SecondColor { get; set; }
+        [XmlAttribute]
+        public string SecondColorHtml { get { return SecondColor.ColorHtml; } set { SecondColor = new XmlColor(value); } }
+        #endregion
+        #region Construction
+        public XmlCADSelectRunOutPointOnSurface() { }
+        public XmlCADSelectRunOutPointOnSurface(string RunoutID, string ErrorMessage, System.Drawing.Color Color,System.Drawing.Color SecondColor)
+        {
+            this.RunoutID = RunoutID;
+            this.ErrorMessage = ErrorMessage;
+            this.Color = Color;
+            this.SecondColor = SecondColor;
+        }
+        #endregion
+        #region Public Methods 
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
+        {
+            // The runout is cast to EdgePoint, and a mismatch is passed to the command as null.
+            return new CADSelectRunOutPointOnSurface(Command.GetBaseDatatypeFromID(RunoutID) as EdgePoint, ErrorMessage,Color,SecondColor);
+        }
+        #endregion
+    }
+}

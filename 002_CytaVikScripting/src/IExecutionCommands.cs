@@ -1,0 +1,8 @@
+namespace CytaVik.Scripting
+{
+    public interface IExecutionCommands
+    {
+        IScriptingCommand this[int index] { get; }
+        int Count { get; }
+    }
+}

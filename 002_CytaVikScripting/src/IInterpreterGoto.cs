@@ -1,0 +1,7 @@
+namespace CytaVik.Scripting
+{
+    public interface IInterpreterGoto
+    {
+        string Label { get; } 
+    }
+}

@@ -1,0 +1,7 @@
+namespace CytaVik.Scripting.Simple
+{
+    public abstract class SimpleCommand : IScriptingCommand
+    {
+        public abstract bool DoExecute();
+    }
+}

@@ -1,0 +1,6 @@
+namespace CytaVik.Scripting.Simple
+{
+    public class SimpleElse : SimpleBracket, IInterpreterElse, IInterpreterBracket
+    {
+    }
+}

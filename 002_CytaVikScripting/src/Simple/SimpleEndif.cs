@@ -1,0 +1,6 @@
+namespace CytaVik.Scripting.Simple
+{
+    public class SimpleEndif : SimpleBracket, IInterpreterEndif, IInterpreterBracket
+    {
+    }
+}
