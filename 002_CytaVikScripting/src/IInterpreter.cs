@@ -7,7 +7,18 @@ namespace CytaVik.Scripting
     /// </summary>
     public delegate bool InterpreterExecutionDelegate(IInterpreter interpreter, int iPtr, object parameter);
 
-    public enum IfEvaluationMode { ModeNone, ModeIf, ModeElif, ModeElse }
+    /// <summary>
+    /// The branch an if block closes; the names without Mode are the ones the plug-in uses.
+    /// None, Inactive, Always and True close no branch: the command adds itself.
+    /// </summary>
+    public enum IfEvaluationMode
+    {
+        ModeNone, ModeIf, ModeElif, ModeElse,
+        None = ModeNone, Inactive = ModeNone, Always = ModeNone, True = ModeNone,
+        If = ModeIf, IfSTART = ModeIf,
+        ElseIf = ModeElif, ElsIfSTART = ModeElif,
+        Else = ModeElse, ElseSTART = ModeElse
+    }
     
     public interface IInterpreter
     {

@@ -35,6 +35,7 @@ namespace CytaVik.Scripting.Simple
             Assembly assembly = null;
             try
             {
+                Script.Preprocess();
                 assembly = Script.Compile();
             }
             catch (InvalidOperationException e)

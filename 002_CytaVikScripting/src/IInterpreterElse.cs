@@ -1,0 +1,9 @@
+namespace CytaVik.Scripting
+{
+    /// <summary>
+    /// Marks an else in DoExecuteIf.
+    /// </summary>
+    public interface IInterpreterElse
+    {
+    }
+}
