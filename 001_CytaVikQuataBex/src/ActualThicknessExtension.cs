@@ -95,7 +95,7 @@ namespace CytaVik.QuataBex
         /// (0,0,1) and thickness 2 gives (0,0,2). Points that are not MeasurePointInfo pass through
         /// unchanged.
         /// </summary>
-        public static Point3 ApplyThickness(object Point, IDataDictionaryBase DataDictionary, Point3 Coord, Point3 Vector)
+        public static Point3 ApplyThickness(this object Point, IDataDictionaryBase DataDictionary, Point3 Coord, Point3 Vector)
         {
             if (Point is MeasurePointInfo)
             {
@@ -110,7 +110,7 @@ namespace CytaVik.QuataBex
         /// Inverse of ApplyThickness with the same toggle and type rules. Applying and then
         /// removing with the same vector returns the original coordinate.
         /// </summary>
-        public static Point3 RemoveThickness(object Point, IDataDictionaryBase DataDictionary, Point3 Coord, Point3 Vector)
+        public static Point3 RemoveThickness(this object Point, IDataDictionaryBase DataDictionary, Point3 Coord, Point3 Vector)
         {
 
             if (Point is MeasurePointInfo)

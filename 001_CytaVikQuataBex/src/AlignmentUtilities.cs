@@ -1,4 +1,5 @@
 using System.Linq;
+using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.Alignments;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;

@@ -2,7 +2,6 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Workers;
 
 namespace CytaVik.QuataBex
 {

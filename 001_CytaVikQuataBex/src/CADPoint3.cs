@@ -6,8 +6,7 @@ using CytaVik.Toolkit;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command.Alignments;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Transform;
-using CytaVik.Toolkit.Units;
+using static CytaVik.Toolkit.MathTools.Transform;
 
 #endregion
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Math = System.Math;
 using System.Windows.Media.Media3D;
-using CytaVik.InterfaceModule;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
-using VectorMath;
 
 
 namespace CytaVik.QuataBex {
@@ -244,7 +242,7 @@ namespace CytaVik.QuataBex {
 			// Calc the two points of the best fit line
 			// Set an original coordinate system.
 			// Set z-axis and y-axis from the given parameters. Y-axis is localized to get a normal coordinate system.
-			DALSARIXAlignment clsAlg = new DALSARIXAlignment();
+			VWMPAlignment clsAlg = new VWMPAlignment();
 			// Set axes
 			clsAlg.AlignToMajorAxis(vse_Axis_Main, "1", "2");
 			// The major axis is localized once before the rotation about the main axis, and again
@@ -369,7 +367,7 @@ namespace CytaVik.QuataBex {
 			// Calc the two points of the best fit line
 			// Set an original coordinate system.
 			// Set z-axis and y-axis from the given parameters. Y-axis is localized to get a normal coordinate system.
-			DALSARIXAlignment clsAlg = new DALSARIXAlignment();
+			VWMPAlignment clsAlg = new VWMPAlignment();
 			// Set axes
 			clsAlg.AlignToMajorAxis(vse_Axis_Main, "1", "2");
 			var localized_vse_Axis_MajorAxis = clsAlg.GetLocalizedVector(vse_Axis_MajorAxis);
@@ -471,7 +469,7 @@ namespace CytaVik.QuataBex {
 			// Calc the two points of the best fit line
 			// Set an original coordinate system.
 			// Set z-axis and y-axis from the given parameters. Y-axis is localized to get a normal coordinate system.
-			DALSARIXAlignment clsAlg = new DALSARIXAlignment();
+			VWMPAlignment clsAlg = new VWMPAlignment();
 			// Set axes
 			clsAlg.AlignToMajorAxis(vse_Axis_Main, "1", "2");
 			var localized_vse_Axis_MajorAxis = clsAlg.GetLocalizedVector(vse_Axis_MajorAxis);
@@ -581,7 +579,7 @@ namespace CytaVik.QuataBex {
 			// Calc the two points of the best fit line
 			// Set an original coordinate system.
 			// Set z-axis and y-axis from the given parameters. Y-axis is localized to get a normal coordinate system.
-			DALSARIXAlignment clsAlg = new DALSARIXAlignment();
+			VWMPAlignment clsAlg = new VWMPAlignment();
 			// Set axes
 			clsAlg.AlignToMajorAxis(vse_Axis_Main, "1", "2");
 			var localized_vse_Axis_MajorAxis = clsAlg.GetLocalizedVector(vse_Axis_MajorAxis);

@@ -1,6 +1,4 @@
 using System.Drawing;
-using CytaVik.Digital_IND_XML;
-using CytaVik.Dialog;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools;
 

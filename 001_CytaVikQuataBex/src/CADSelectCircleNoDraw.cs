@@ -1,4 +1,3 @@
-using CytaVik.Dialog;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using CytaVik.Dialog;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools;
 

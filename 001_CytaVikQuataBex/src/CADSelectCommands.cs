@@ -9,7 +9,6 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Scripting;
-using CytaVik.Extensions;
 using System.Windows.Forms;
 
 namespace CytaVik.QuataBex {

@@ -2,6 +2,7 @@ namespace CytaVik.QuataBex
 {
     using CytaVik.Toolkit.MathTools;
     using CytaVik.Toolkit.MathTools.Reshaper;
+    using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
     using CytaVik.Toolkit.Managers;
     using CytaVik.Toolkit.Graphics;
     using System;

@@ -1,4 +1,3 @@
-using CA.Measure.CADManager;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Command.CommandData;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 
-using CytaVik.DALSARIXLib;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;

@@ -1,6 +1,5 @@
 using System;
 
-using CytaVik.DALSARIXLib;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;

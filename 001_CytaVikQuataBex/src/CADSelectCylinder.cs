@@ -1,4 +1,3 @@
-using CA.Measure.CADManager;
 using System.Drawing;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;

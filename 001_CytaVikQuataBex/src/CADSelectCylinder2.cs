@@ -3,7 +3,6 @@ using System.Drawing;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.DALSARIXLib;
 
 namespace CytaVik.QuataBex
 {

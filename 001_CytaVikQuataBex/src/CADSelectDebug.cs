@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 
-using CytaVik.DALSARIXLib;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Managers;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.DALSARIXLib;
 
 namespace CytaVik.QuataBex
 {

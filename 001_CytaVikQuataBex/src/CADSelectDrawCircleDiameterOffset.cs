@@ -112,12 +112,12 @@ namespace CytaVik.QuataBex
 
             double diameterValue = Command.Get<double>(TheoDiameter);
 
-            if (this.RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
+            if (RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
             {
                 Point3 newPoint;
 
                 // The correction is added only when it is present and can be read.
-                if (this.RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
+                if (RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
                 {
                     coordValue += newPoint;
                 }
@@ -126,7 +126,7 @@ namespace CytaVik.QuataBex
 
             // The artifact type decides how the height offset is worked out; any other value keeps
             // the configured offset unchanged.
-            string artifact = Command.Get<string>("DALSARIX");
+            string artifact = Command.Get<string>("VWMP");
             bool isUnderTheValue = artifact == "VWLA";
             bool isAbove = artifact == "VWLB" || artifact == "VWLD" || artifact == "VWLE";
             if (isUnderTheValue)

@@ -128,12 +128,12 @@ namespace CytaVik.QuataBex
 
             double diameterValue = Command.Get<double>(TheoDiameter);
 
-            if (this.RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
+            if (RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
             {
                 Point3 newPoint;
 
                 // The correction is added only when it is present and can be read.
-                if (this.RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
+                if (RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
                 {
                     coordValue += newPoint;
                 }

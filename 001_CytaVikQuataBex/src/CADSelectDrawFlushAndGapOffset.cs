@@ -4,7 +4,6 @@ using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.MathTools;
 using QuataBex.Utils;
-using CytaVik.DALSARIXLib;
 
 namespace CytaVik.QuataBex
 {

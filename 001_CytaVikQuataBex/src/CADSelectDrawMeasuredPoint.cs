@@ -1,7 +1,6 @@
 using System;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandOptions;
 
 namespace CytaVik.QuataBex
 {

@@ -1,4 +1,3 @@
-using CA.Measure.CADManager;
 using System;
 using System.Drawing;
 using CytaVik.Toolkit.Command.CommandData;

@@ -95,13 +95,13 @@ namespace CytaVik.QuataBex
             double lengthValue = Command.Get<double>(theoLength);
             double widthValue = Command.Get<double>(theoWidth);
 
-            if (this.RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
+            if (RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
             {
                 Point3 newPoint;
 
                 // The correction is added only when it is present and can be read; otherwise the
                 // theoretical position is drawn.
-                if (this.RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
+                if (RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
                 {
                     coordValue += newPoint;
                 }

@@ -68,11 +68,11 @@ namespace CytaVik.QuataBex
             // added.
             coordValue += Command.GetActualThickness(Point.ActualThickness.Id) * vectorValue;
 
-            if (this.RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
+            if (RMeas.HasRMeas(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ))
             {
                 Point3 newPoint;
 
-                if (this.RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
+                if (RMeas.GetRMeasOffset(Command, rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, out _, out newPoint))
                 {
                     coordValue += newPoint;
                 }

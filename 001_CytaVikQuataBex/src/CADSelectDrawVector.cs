@@ -1,6 +1,4 @@
 using System;
-using CytaVik.Toolkit.Command.CommandOptions;
-using CytaVik.Toolkit.Graphics.BaseTypes;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex

@@ -1,5 +1,4 @@
 using System.Drawing;
-using VWMPCLRCADServer;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 

@@ -1,7 +1,6 @@
 using System;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command.CommandData;
-using CA.Measure.CADManager;
 
 namespace CytaVik.QuataBex
 {

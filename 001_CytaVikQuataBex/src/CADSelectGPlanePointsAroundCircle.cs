@@ -52,7 +52,7 @@ namespace CytaVik.QuataBex
             // pushed outward, so all hits lie on the raised plane.
             onCircleCoord += (coordAdjust * onCircleVec);
 
-            DALSARIXAlignment alignment = new DALSARIXAlignment();
+            VWMPAlignment alignment = new VWMPAlignment();
             alignment.AlignToMajorAxis(circleVec);
             //Vector fork
             Point3 rightVec;

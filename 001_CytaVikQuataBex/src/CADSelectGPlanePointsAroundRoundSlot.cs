@@ -34,7 +34,7 @@ namespace CytaVik.QuataBex
             int numHits = dict.Get<int>(m_plane.NumberOfPoints.Id);
 
             SerializableList<BasicHit> hits = new SerializableList<BasicHit>();
-            DALSARIXAlignment alignment = new DALSARIXAlignment();
+            VWMPAlignment alignment = new VWMPAlignment();
             // The first alignment only gives a frame in which the axis vector can be expressed
             // relative to the slot normal.
             alignment.AlignToMajorAxis(slotVec);

@@ -84,7 +84,7 @@ namespace CytaVik.QuataBex
             double ActualThickness  = data.GetActualThickness(m_circle.ActualThickness.Id);
             FirstPoint += ActualThickness * FirstVector;
 
-            DALSARIXAlignment alignment = new DALSARIXAlignment();
+            VWMPAlignment alignment = new VWMPAlignment();
             alignment.AlignToMajorAxis(Vector, "1", "2");
 
             if (m_SecondaryVector is not null)

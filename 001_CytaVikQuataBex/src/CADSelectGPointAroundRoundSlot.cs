@@ -64,7 +64,7 @@ namespace CytaVik.QuataBex
             // thickness-adjusted plane.
             cogCoord += (coordAdjust * cogVec);
 
-            DALSARIXAlignment alignment = new DALSARIXAlignment();
+            VWMPAlignment alignment = new VWMPAlignment();
             alignment.AlignToMajorAxis(Vector);
 
             //Width is on the Slot's AxisVec, so we need to localize that and to localize the slot

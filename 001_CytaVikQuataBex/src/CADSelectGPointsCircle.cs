@@ -47,7 +47,7 @@ namespace CytaVik.QuataBex
             double ActualThickness = data.GetActualThickness(m_circle.ActualThickness.Id);
             int NumberOfPoints = data.Get<int>(m_circle.NumberOfPoints.Id);
 
-            DALSARIXAlignment alignment = new DALSARIXAlignment();
+            VWMPAlignment alignment = new VWMPAlignment();
             alignment.AlignToMajorAxis(Vector, "1", "2");
 
             Point3 SecondVector;

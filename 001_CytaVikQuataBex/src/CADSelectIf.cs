@@ -1,5 +1,4 @@
 using System;
-using CytaVik.PreEditor;
 using CytaVik.Scripting;
 
 namespace CytaVik.QuataBex

@@ -18,7 +18,7 @@ namespace CytaVik.QuataBex
         }
         public override bool DoExecute()
         {
-            QuataBex.RunOut artifactToMeasure = new QuataBex.RunOut(
+            CytaVik.QuataBex.RunOut artifactToMeasure = new CytaVik.QuataBex.RunOut(
                 this.CADSelectionManager.GetDictionaryValue<Point3>(RunOut.TheoCoord, true),
                 this.CADSelectionManager.GetDictionaryValue<Point3>(RunOut.TheoVector, true),
                 this.CADSelectionManager.GetDictionaryValue<Point3>(RunOut.TheoEdgeVector, true)

@@ -32,7 +32,7 @@ namespace CytaVik.QuataBex
             if (selectionObject is ICADPlane)
             {
                 ICADPlane plane = selectionObject as ICADPlane;
-                this.CADSelectionManager.SetDictionaryValue<CytaVik.Toolkit.MathTools.Point3>(m_Vector, plane.Normal);
+                this.CADSelectionManager.SetDictionaryValue(m_Vector, plane.Normal);
                 return true;
             }
             else

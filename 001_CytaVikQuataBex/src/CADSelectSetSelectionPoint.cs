@@ -1,5 +1,4 @@
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Xml;
 
 namespace CytaVik.QuataBex
 {

@@ -1,11 +1,7 @@
 using System.Xml.Serialization;
 
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.Interfaces;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Model.CADMXDataBase;
-using CytaVik.Model.CADMXDataBase.Interfaces;
-using CytaVik.Model.CADMXDataBase.Component;
 
 namespace CytaVik.QuataBex {
   /// <summary>

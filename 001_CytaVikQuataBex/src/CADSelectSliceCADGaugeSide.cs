@@ -6,13 +6,10 @@ using System.Xml.Serialization;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Managers;
-using CytaVik.Toolkit.MeasurementData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Cad;
-using CytaVik.Toolkit.Probe;
 
 using QuataBex.Properties;
-using ESF.ESF_XmlElements;
 
 namespace CytaVik.QuataBex
 {

@@ -6,15 +6,12 @@ using System.Linq;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Managers;
-using CytaVik.Toolkit.MeasurementData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Cad;
-using CytaVik.Toolkit.Probe;
 
 using QuataBex.Properties;
 using QuataBex.Utils;
-using ESF.ESF_XmlElements;
 
 namespace CytaVik.QuataBex
 {

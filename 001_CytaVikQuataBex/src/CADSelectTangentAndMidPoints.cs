@@ -180,7 +180,7 @@ namespace CytaVik.QuataBex
 
             if (CADSelectionManager.GetDictionaryValue<int>(m_tg_pt1.Skip, true) == 0)
             {
-                Point3 TheoCoord = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt1.TheoCoord, false);
+                TheoCoord = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt1.TheoCoord, false);
 			    Point3 TheoVector = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt1.TheoVector, false);
 			    Point3 ReportVector = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt1.ReportVector, false);
 
@@ -192,7 +192,7 @@ namespace CytaVik.QuataBex
 
             if (CADSelectionManager.GetDictionaryValue<int>(m_tg_pt2.Skip, true) == 0)
             {
-                Point3 TheoCoord = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt2.TheoCoord, false);
+                TheoCoord = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt2.TheoCoord, false);
                 Point3 TheoVector = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt2.TheoVector, false);
                 Point3 ReportVector = CADSelectionManager.GetDictionaryValue<Point3>(m_tg_pt2.ReportVector, false);
 

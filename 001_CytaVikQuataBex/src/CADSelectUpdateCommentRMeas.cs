@@ -178,7 +178,7 @@ namespace CytaVik.QuataBex
     /// <summary>
     /// CAD selection command that updates a comment with the reference measurement text
     /// </summary>
-    class CADSelectUpdateCommentRMeas : CADSelectionCommand
+    class CADSelectUpdateCommentRMeas : CADSelectionCommand, ICADSelectionCommentRMeas
     {
         private string m_Comment;
         private RMeasComment RMeasComment;

@@ -12,7 +12,7 @@ namespace CytaVik.QuataBex
         private IQuataBex Command;
         private string Id;
 
-        public CADSelectionCommands(IQuataBex Command, string Id)
+        public CADSelectionCommands(IQuataBex Command, string Id = "")
         {
             this.Command = Command;
             this.Id = Id;
@@ -29,6 +29,16 @@ namespace CytaVik.QuataBex
             // Init must come after injection because the steps' Init methods use Command.
             NewCommand.Init();
             base.Add(NewCommand);
+        }
+
+        /// <summary>
+        /// List.AddRange that returns this list, so lists can be chained. Like List.AddRange it
+        /// does not go through Add.
+        /// </summary>
+        public new CADSelectionCommands AddRange(IEnumerable<ICADSelectionCommand> NewCommands)
+        {
+            base.AddRange(NewCommands);
+            return this;
         }
 
         public CADSelectionCommands CloneList()

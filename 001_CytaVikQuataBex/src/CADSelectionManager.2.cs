@@ -5,11 +5,9 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.MathTools;
 using System.Drawing;
 using CytaVik.Toolkit.Managers;
-using CytaVik.Toolkit.Control;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Cad;
 using System.Linq;
-using StdDims;
 using System.Diagnostics;
 using MEASUREMENT_UNITS = CytaVik.Toolkit.PartProgram.MEASUREMENT_UNITS;
 using IAlignment = CytaVik.Toolkit.Command.Alignments.IAlignment;
@@ -351,7 +349,7 @@ namespace CytaVik.QuataBex
 				// The first drop looks only for curves and returns the curve direction in
 				// curveVector. The selection object comes from this drop.
 				CADReturn _rc = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref curveVector, ref m_SelectionObject, flags, dTolerance);
-				double diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
+				double diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
 
 				if (_rc == CADReturn.OK)
 				{
@@ -366,7 +364,7 @@ namespace CytaVik.QuataBex
 					// the curve point. Its CAD object goes to a throwaway so the curve object from
 					// the first drop stays selected.
 					CADReturn _rc2 = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref m_SelectionVector, ref dummyObj, flags, dTolerance);
-					diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
+					diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
 
 					// This cross product is perpendicular to both the curve direction and the
 					// surface normal, which gives the normal of the plane the curve lies in.
@@ -401,7 +399,7 @@ namespace CytaVik.QuataBex
 			CADReturn _rc = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref m_SelectionVector, ref m_SelectionObject, flags, Tolerance);
 			// The distance is truncated, not rounded, before the test below. A 0.1099 offset
 			// becomes 0.10 and passes; a 0.11 offset fails.
-			double diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
+			double diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
 			
 			return (_rc == CADReturn.OK) && diff <= 0.1;
 		}
@@ -737,7 +735,7 @@ namespace CytaVik.QuataBex
 		/// <param name="point">Point to transform</param>
 		/// <param name="transformOptions">Use vector or point flag</param>
 		/// <returns>Transformed point</returns>
-		public Point3 TransformCADToMachine(Point3 point, TransformOptions transformOptions)
+		public Point3 TransformCADToMachine(Point3 point, TransformOptions transformOptions = TransformOptions.None)
         {
             IAlignment alignment = AlignmentUtilities.CurrentAlignment(this.Command);
             Point3 p = new Point3();
@@ -751,7 +749,7 @@ namespace CytaVik.QuataBex
         /// <param name="listPoints">array of points</param>
         /// <param name="transOptions">Use vector or point flag</param>
         /// <returns>array of transformed points</returns>
-        public List<Point3> TransformCADToMachine(List<Point3> listPoints, TransformOptions transOptions)
+        public List<Point3> TransformCADToMachine(List<Point3> listPoints, TransformOptions transOptions = TransformOptions.None)
         {
             IAlignment alignment = AlignmentUtilities.CurrentAlignment(this.Command);
             List<Point3> machinePoints = new List<Point3>();
@@ -771,7 +769,7 @@ namespace CytaVik.QuataBex
         /// <param name="point">Point to transform</param>
         /// <param name="transformOptions">Use vector or point flag</param>
         /// <returns>Transformed point</returns>
-        public Point3 TransformMachineToPart(Point3 point, TransformOptions transformOptions)
+        public Point3 TransformMachineToPart(Point3 point, TransformOptions transformOptions = TransformOptions.None)
         {
             IAlignment alignment = AlignmentUtilities.CurrentAlignment(this.Command);
             Point3 p = new Point3();
@@ -785,7 +783,7 @@ namespace CytaVik.QuataBex
         /// <param name="listPoints">array of points</param>
         /// <param name="transOptions">Use vector or point flag</param>
         /// <returns>array of transformed points</returns>
-        public List<Point3> TransformMachineToPart(List<Point3> listPoints, TransformOptions transOptions)
+        public List<Point3> TransformMachineToPart(List<Point3> listPoints, TransformOptions transOptions = TransformOptions.None)
         {
             IAlignment alignment = AlignmentUtilities.CurrentAlignment(this.Command);
             List<Point3> CADPoints = new List<Point3>();
@@ -863,10 +861,7 @@ namespace CytaVik.QuataBex
             if (this.SliceCAD == null)
             {
                 Vector = null;
-                ReturnCode rc = new ReturnCode();
-                rc.RetVal = false;
-                rc.RetMsg = "SliceCAD is null during RecalculateSliceCAD";
-                return rc;
+                return new ReturnCode(false, "SliceCAD is null during RecalculateSliceCAD");
             }
 
             this._runOutCutSectionData = null; //Reset RP, DP1... calculations
@@ -1179,7 +1174,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         /// <param name="cadSelectionList"></param>
         /// <param name="flag"></param>
-        public bool Execute(List<ICADSelectionCommand> cadSelectionList, CADSelectionManagerExecuteFlag flag)
+        public bool Execute(List<ICADSelectionCommand> cadSelectionList, CADSelectionManagerExecuteFlag flag = CADSelectionManagerExecuteFlag.All)
         {
             bool rc = true;
 

@@ -1,14 +1,10 @@
 using System.Drawing;
-using CytaVik.Extensions;
 using CytaVik.Scripting;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Cad;
-using CytaVik.Toolkit.CmdFlow;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Gauges;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.RPath;
 
 namespace CytaVik.QuataBex {
     /// <summary>
@@ -16,11 +12,11 @@ namespace CytaVik.QuataBex {
     /// before reading them.
     /// </summary>
     public class GetPoint {
-        public GetPoint(bool Successful, Point3 Point = null, Point3 Vector = null, ICADObject CADObject = null) {
+        public GetPoint(bool Found, Point3 Point = null, Point3 Vector = null, ICADObject CadObject = null) {
             this.Point = Point;
             this.Vector = Vector;
-            this.CADObject = CADObject;
-            this.Successful = Successful;
+            this.CADObject = CadObject;
+            this.Successful = Found;
         }
         public bool Successful { get; set; }
         public Point3 Point { get; set; }

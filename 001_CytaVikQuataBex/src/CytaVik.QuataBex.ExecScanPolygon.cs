@@ -2,10 +2,10 @@ using System;
 
 using System.Xml.Serialization;
 using CytaVik.Toolkit.MathTools;
+using Reshaper = CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Validation;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Scripting;
 
@@ -111,7 +111,7 @@ namespace CytaVik.QuataBex
             Cylinder1 += offset;
             Cylinder2 += offset;
 
-            Reshaper.InputParameters input = new Reshaper.InputParameters(ResharperSDK.PartProgramEdgerunner.COMPUTE_MEASURED_POLYGON_FEATURE);
+            Reshaper.InputParameters input = new Reshaper.InputParameters(Reshaper.VWMM.ProcessingName.COMPUTE_MEASURED_POLYGON_FEATURE);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_LINE_EXTREMITY_1, Cylinder1);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_LINE_EXTREMITY_2, Cylinder2);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_MAXIMUM_DISTANCE_BETWEEN_POINTS, FromAbove);

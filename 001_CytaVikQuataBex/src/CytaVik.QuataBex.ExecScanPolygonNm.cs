@@ -2,10 +2,10 @@ using System;
 
 using System.Xml.Serialization;
 using CytaVik.Toolkit.MathTools;
+using Reshaper = CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Validation;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Scripting;
 
@@ -99,7 +99,7 @@ namespace CytaVik.QuataBex
 
             // The NM operation id selects the engine variant. No FromAbove or FromBelow limits are
             // passed to it.
-            Reshaper.InputParameters input = new Reshaper.InputParameters(ResharperSDK.PartProgramEdgerunner.COMPUTE_MEASURED_POLYGON_FEATURENM);
+            Reshaper.InputParameters input = new Reshaper.InputParameters(Reshaper.VWMM.ProcessingName.COMPUTE_MEASURED_POLYGON_FEATURENM);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_LINE_EXTREMITY_1, Cylinder1);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_LINE_EXTREMITY_2, Cylinder2);
             input.SetValue(Reshaper.VWMM.InputParameterId.INPUT_AVGPTSDIST, MaxAvgDistance);

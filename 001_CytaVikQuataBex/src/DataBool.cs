@@ -8,6 +8,16 @@ namespace CytaVik.QuataBex
     {
         public bool Value { get; set; }
 
+        public DataBool()
+        {
+        }
+
+        public DataBool(string id, bool value)
+        {
+            Id = id;
+            Value = value;
+        }
+
         public override void Add(IQuataBex Command)
         {
             Command.DataType.AddBool(Id, Value);

@@ -5,10 +5,8 @@ using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command.Optional;
-using CytaVik.Toolkit.CompactLogger;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Nearchecker;
 
 namespace CytaVik.QuataBex
 {

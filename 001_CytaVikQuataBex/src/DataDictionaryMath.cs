@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Curves;
 
 namespace CytaVik.QuataBex
 {

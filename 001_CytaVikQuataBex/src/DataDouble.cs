@@ -8,6 +8,16 @@ namespace CytaVik.QuataBex
     {
         public double Value { get; set; }
 
+        public DataDouble()
+        {
+        }
+
+        public DataDouble(string id, double value)
+        {
+            Id = id;
+            Value = value;
+        }
+
         public override void Add(IQuataBex Command)
         {
             Command.DataType.AddDouble(Id, Value);

@@ -8,6 +8,16 @@ namespace CytaVik.QuataBex
     {
         public int Value;
 
+        public DataInteger()
+        {
+        }
+
+        public DataInteger(string id, int value)
+        {
+            Id = id;
+            Value = value;
+        }
+
         public override void Add(IQuataBex Command)
         {
             Command.DataType.AddInteger(Id, Value);

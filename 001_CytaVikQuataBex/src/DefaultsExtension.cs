@@ -1,9 +1,7 @@
 using System.Xml.Serialization;
-using CytaVik.FiniteElementChart;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
-using static CytaVik.QuataBex.PropertyGrid.PropertyGridDictionaryExtension;
 
 namespace CytaVik.QuataBex
 {

@@ -37,7 +37,7 @@ namespace CytaVik.QuataBex
 		{
 			// The axis is taken from the shared state step, so the emitted level command names the
 			// same axis the internal alignments use.
-			Toolkit.VectorMath.VectorMath.eSignedAxis iAxis = CommonPart();
+			VectorMath.eSignedAxis iAxis = CommonPart();
 			if (CreatePCDCommand)
 			{
 				var data = Command;
@@ -47,14 +47,14 @@ namespace CytaVik.QuataBex
 			}
 		}
 		//=============================================================
-		private Toolkit.VectorMath.VectorMath.eSignedAxis CommonPart()
+		private VectorMath.eSignedAxis CommonPart()
 		{
 			Toolkit.MathTools.Point3 iTheoVector = Command.Get<Toolkit.MathTools.Point3>(m_Plane.TheoVector);
 			Toolkit.MathTools.Point3 iTargetVector = Command.Get<Toolkit.MathTools.Point3>(m_Plane.MeasVector);
 
 			// Theo alignment runs first because its chosen axis is the target the measured vector
 			// is aligned to.
-			Toolkit.VectorMath.VectorMath.eSignedAxis iAxis = Command.TheoAlign.AlignToMajorAxis(iTheoVector, m_KeyName1, m_KeyName2);
+			VectorMath.eSignedAxis iAxis = Command.TheoAlign.AlignToMajorAxis(iTheoVector, m_KeyName1, m_KeyName2);
 			Command.TargetAlign.AlignToAxis(iTargetVector, iAxis, m_KeyName1, m_KeyName2);
 
 			// Names are read only after alignment, since they are looked up by key in the command
@@ -66,13 +66,13 @@ namespace CytaVik.QuataBex
 			if (Math.Abs(Command.TargetAlign.Angle1) > 0.01)
 			{
 				var iTransform = new Toolkit.MathTools.Transform();
-				iTransform.Rotate(Command.TargetAlign.Angle1, VectorMath.VectorMath.AxisToWorkplane(Command.TargetAlign.Axis1));
+				iTransform.Rotate(Command.TargetAlign.Angle1, VectorMath.AxisToWorkplane(Command.TargetAlign.Axis1));
 				Command.InternalAligns.AddAlignment(m_Name1, iTransform, iTransform);
 			}
 			if (Math.Abs(Command.TargetAlign.Angle2) > 0.01)
 			{
 				var iTransform = new Toolkit.MathTools.Transform();
-				iTransform.Rotate(Command.TargetAlign.Angle2, VectorMath.VectorMath.AxisToWorkplane(Command.TargetAlign.Axis2));
+				iTransform.Rotate(Command.TargetAlign.Angle2, VectorMath.AxisToWorkplane(Command.TargetAlign.Axis2));
 				Command.InternalAligns.AddAlignment(m_Name2, iTransform, iTransform);
 			}
 			return iAxis;

@@ -53,7 +53,7 @@ namespace CytaVik.QuataBex
 			Point3 iTheoVector = Command.Get<Point3>(m_KeyTheoVector);
 			Point3 iTargetVector = Command.Get<Point3>(m_KeyMeasVector);
 
-			Toolkit.VectorMath.VectorMath.eSignedAxis iAxis = Command.TheoAlign.AlignToMajorAxis(iTheoVector, m_KeyName1, m_KeyName2);
+			VectorMath.eSignedAxis iAxis = Command.TheoAlign.AlignToMajorAxis(iTheoVector, m_KeyName1, m_KeyName2);
 			// The target frame receives the same axis and angles as the theo frame, so both frames
 			// rotate identically.
 			Command.TargetAlign.AlignToAxis(iAxis, Command.TheoAlign.Angle1, Command.TheoAlign.Angle2, m_KeyName1, m_KeyName2);
@@ -65,13 +65,13 @@ namespace CytaVik.QuataBex
 			if (Math.Abs(Command.TheoAlign.Angle1) > 0.01)
 			{
 				var iTransform = new Transform();
-				iTransform.Rotate(Command.TheoAlign.Angle1, VectorMath.VectorMath.AxisToWorkplane(Command.TheoAlign.Axis1));
+				iTransform.Rotate(Command.TheoAlign.Angle1, VectorMath.AxisToWorkplane(Command.TheoAlign.Axis1));
 				Command.InternalAligns.AddAlignment(m_Name1, iTransform, iTransform);
 			}
 			if (Math.Abs(Command.TheoAlign.Angle2) > 0.01)
 			{
 				var iTransform = new Transform();
-				iTransform.Rotate(Command.TheoAlign.Angle2, VectorMath.VectorMath.AxisToWorkplane(Command.TheoAlign.Axis2));
+				iTransform.Rotate(Command.TheoAlign.Angle2, VectorMath.AxisToWorkplane(Command.TheoAlign.Axis2));
 				Command.InternalAligns.AddAlignment(m_Name2, iTransform, iTransform);
 			}
 		}
@@ -79,7 +79,7 @@ namespace CytaVik.QuataBex
 		/// Emits nothing for an angle of 0.01 or less; otherwise one start, rotate and end block
 		/// under the given name.
 		/// </summary>
-		private void AddRotation(double Angle1, Toolkit.VectorMath.VectorMath.eAxis Axis1, string Name1)
+		private void AddRotation(double Angle1, VectorMath.eAxis Axis1, string Name1)
 		{
 			if (Math.Abs(Angle1) > 0.01)
 			{

@@ -1,7 +1,7 @@
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.VectorMath;
+using static CytaVik.QuataBex.VectorMath;
 
 namespace CytaVik.QuataBex
 {
@@ -39,8 +39,8 @@ namespace CytaVik.QuataBex
 			Point3 iLocalVector = LocalizeCoordinates.GetLocalTargetVector(Command, m_Vector);
 			// The workplane X and Y directions are mapped to their major component index, for
 			// example X mapped near (0, -1, 0) gives index 1.
-			int iIndexX = VectorMath.VectorMath.GetMajorAxisIndex(Command.VectorInWorkplane(VectorMath.VectorMath.Axis2D.X, iLocalVector));
-			int iIndexY = VectorMath.VectorMath.GetMajorAxisIndex(Command.VectorInWorkplane(VectorMath.VectorMath.Axis2D.Y, iLocalVector));
+			int iIndexX = VectorMath.GetMajorAxisIndex(Command.VectorInWorkplane(VectorMath.Axis2D.X, iLocalVector));
+			int iIndexY = VectorMath.GetMajorAxisIndex(Command.VectorInWorkplane(VectorMath.Axis2D.Y, iLocalVector));
 
 			// Only the two in-plane components are copied, e.g. theo (5, 7, 9) with indices 0 and
 			// 1 gives (5, 7, 0).
@@ -75,8 +75,8 @@ namespace CytaVik.QuataBex
 				Point3 iLocalVector = LocalizeCoordinates.GetLocalTargetVector(Command, m_Vector);
 				// The axes are recomputed as enums for the emitted commands; they come from the
 				// same vector as the indices used in the state step.
-				eAxis axisX = VectorMath.VectorMath.GetMajorAxis(Command.VectorInWorkplane(VectorMath.VectorMath.Axis2D.X, iLocalVector));
-				eAxis axisY = VectorMath.VectorMath.GetMajorAxis(Command.VectorInWorkplane(VectorMath.VectorMath.Axis2D.Y, iLocalVector));
+				eAxis axisX = VectorMath.GetMajorAxis(Command.VectorInWorkplane(VectorMath.Axis2D.X, iLocalVector));
+				eAxis axisY = VectorMath.GetMajorAxis(Command.VectorInWorkplane(VectorMath.Axis2D.Y, iLocalVector));
 				string iFeatureName = iData.Get<string>(m_Point.Id);
 				InternalCommandCreator.AddStartAlign(false, iData.Get<string>(m_Name));
 				InternalCommandCreator.AddTransAlign(false, axisX, iFeatureName);

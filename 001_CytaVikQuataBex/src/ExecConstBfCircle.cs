@@ -4,7 +4,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Util;
 using System.Drawing;
 
 namespace CytaVik.QuataBex

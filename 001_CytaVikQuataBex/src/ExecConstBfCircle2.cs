@@ -5,7 +5,6 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.DALSARIXMathTools;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Command.CommandData;

@@ -1,4 +1,3 @@
-using CytaVik.PilotPCDCommands;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
@@ -98,7 +97,7 @@ namespace CytaVik.QuataBex {
             // The surface vector comes from projecting the line direction onto the plane through
             // the first point with that point's vector as normal. The direction is passed as the
             // point to project.
-            Toolkit.MathTools.Point3 surfVector = Toolkit.MathTools.VectorMath.ProjectPointOnPlane(begCoord, begVector, vect);
+            Toolkit.MathTools.Point3 surfVector = VectorMath.ProjectPointOnPlane(begCoord, begVector, vect);
             Command.Set(ConstructedLine.MeasSurfaceVector, surfVector);
 
             Toolkit.MathTools.Point3 theoBegCoord = Command.Get<Toolkit.MathTools.Point3>(Point1.TheoCoord);
@@ -111,7 +110,7 @@ namespace CytaVik.QuataBex {
             Command.Set(ConstructedLine.TheoVector, theoVect);
 
             Toolkit.MathTools.Point3 theoBegVector = Command.Get<Toolkit.MathTools.Point3>(Point1.TheoVector);
-            Toolkit.MathTools.Point3 theoSurfaceVector = Toolkit.MathTools.VectorMath.ProjectPointOnPlane(theoBegCoord, theoBegVector, theoVect);
+            Toolkit.MathTools.Point3 theoSurfaceVector = VectorMath.ProjectPointOnPlane(theoBegCoord, theoBegVector, theoVect);
             Command.Set(ConstructedLine.TheoSurfaceVector, theoSurfaceVector);
         }
         public XmlAddToList ToSerializable() {

@@ -8,7 +8,7 @@ using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Features;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.Managers;
 
 namespace CytaVik.QuataBex

@@ -3,7 +3,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Util;
 
 namespace CytaVik.QuataBex
 {

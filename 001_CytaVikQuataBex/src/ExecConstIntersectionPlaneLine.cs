@@ -2,7 +2,6 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Util;
 
 namespace CytaVik.QuataBex
 {

@@ -6,9 +6,7 @@ using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Commands;
 using CytaVik.Toolkit.Features;
-using CytaVik.Toolkit.MathTools.Exceptions;
 using CytaVik.Toolkit.Managers;
 
 namespace CytaVik.QuataBex

@@ -1,5 +1,4 @@
 using System.Drawing;
-using CytaVik.PilotPCDCommands;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;

@@ -1,12 +1,10 @@
 using System.Drawing;
-using CytaVik.PilotPCDCommands;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.TELDALORAnalysis.Utilities;
 
 namespace CytaVik.QuataBex {
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Drawing;
-using CytaVik.PilotPCDCommands;
+using CytaVik.Toolkit.MathTools;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;

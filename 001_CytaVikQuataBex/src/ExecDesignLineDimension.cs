@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using CytaVik.PCDMIS;
 using CytaVik.Scripting;
-using CytaVik.Toolkit.Analysis;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command.Dimensions;
-using CytaVik.Toolkit.Command.Internal;
-using CytaVik.Toolkit.CommandTypes;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.FileImport;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 
@@ -123,40 +119,40 @@ namespace CytaVik.QuataBex {
 						IDimension DimIdMaxRadCmd = null, DimIdArcLengthCmd = null, DimIdChordLengthCmd = null, DimIdDLMCmd = null;
 						// Every sub-dimension must be created after this start command and before
 						// AddEndDimension, so the group's order is fixed.
-						DimIDStartCommand = InternalCommandCreator.AddStartDimension(true, DimID); // Start Design Line Section Style Dimension.
+						DimIDStartCommand = (IDimension)InternalCommandCreator.AddStartDimension(true, DimID); // Start Design Line Section Style Dimension.
 						if (DisplayX) {
-							DimIdXCmd = InternalCommandCreator.AddDimensionX(true, subDimID);
+							DimIdXCmd = (IDimension)InternalCommandCreator.AddDimensionX(true, subDimID);
 						}
 						if (DisplayY) {
-							DimIdYCmd = InternalCommandCreator.AddDimensionY(true, subDimID);
+							DimIdYCmd = (IDimension)InternalCommandCreator.AddDimensionY(true, subDimID);
 						}
 						if (DisplayZ) {
-							DimIdZCmd = InternalCommandCreator.AddDimensionZ(true, subDimID);
+							DimIdZCmd = (IDimension)InternalCommandCreator.AddDimensionZ(true, subDimID);
 						}
 						if (DisplayRadius) {
-							DimIdRadiusCmd = InternalCommandCreator.AddDimensionRT(true, subDimID);
+							DimIdRadiusCmd = (IDimension)InternalCommandCreator.AddDimensionRT(true, subDimID);
 						}
 
 						if (DisplayDLM) {
-							DimIdDLMCmd = InternalCommandCreator.AddDimensionD(true, subDimID);
+							DimIdDLMCmd = (IDimension)InternalCommandCreator.AddDimensionD(true, subDimID);
 							DimIdDLMCmd.Set("letter", "DLM");
 						}
 
 						if (DisplayRadialDiff)
-							DimIdVirtRadDiffCmd = InternalCommandCreator.AddDimensionR(true, subDimID);
+							DimIdVirtRadDiffCmd = (IDimension)InternalCommandCreator.AddDimensionR(true, subDimID);
 						if (DisplayAngle)
-							DimIdAngleCmd = InternalCommandCreator.AddDimensionA(true, subDimID);
+							DimIdAngleCmd = (IDimension)InternalCommandCreator.AddDimensionA(true, subDimID);
 
 						if (DisplayMaxRadius) {
-							DimIdMaxRadCmd = InternalCommandCreator.AddDimensionH(true, subDimID);
+							DimIdMaxRadCmd = (IDimension)InternalCommandCreator.AddDimensionH(true, subDimID);
 							DimIdMaxRadCmd.Set("letter", "MaxRad");
 						}
 						if (DisplayArcLength) {
-							DimIdArcLengthCmd = InternalCommandCreator.AddDimensionL(true, subDimID);
+							DimIdArcLengthCmd = (IDimension)InternalCommandCreator.AddDimensionL(true, subDimID);
 							DimIdArcLengthCmd.Set("letter", "ArcLen");
 						}
 						if (DisplayChordLength) {
-							DimIdChordLengthCmd = InternalCommandCreator.AddDimensionT(true, subDimID);
+							DimIdChordLengthCmd = (IDimension)InternalCommandCreator.AddDimensionT(true, subDimID);
 							DimIdChordLengthCmd.Set("letter", "ChordLen");
 						}
 

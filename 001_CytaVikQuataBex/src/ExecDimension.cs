@@ -6,7 +6,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Command.Dimensions;
-using CytaVik.Toolkit.Measure;
 using CytaVik.Toolkit.Graphics;
 
 namespace CytaVik.QuataBex
@@ -160,28 +159,28 @@ namespace CytaVik.QuataBex
                 data.Set("ShowDim" + FeatureID + "X", bx);
                 if (bx)
                 {
-                    dimx = InternalCommandCreator.AddDimensionX(true, staticName);
+                    dimx = (IDimension)InternalCommandCreator.AddDimensionX(true, staticName);
 
                 }
                 data.Set(m_Reference.IsDimensionY, by);
                 data.Set("ShowDim" + FeatureID + "Y", by);
                 if (by)
                 {
-                    dimy = InternalCommandCreator.AddDimensionY(true, staticName);
+                    dimy = (IDimension)InternalCommandCreator.AddDimensionY(true, staticName);
 
                 }
                 data.Set(m_Reference.IsDimensionZ, bz);
                 data.Set("ShowDim" + FeatureID + "Z", bz);
                 if (bz)
                 {
-                    dimz = InternalCommandCreator.AddDimensionZ(true, staticName);
+                    dimz = (IDimension)InternalCommandCreator.AddDimensionZ(true, staticName);
 
                 }
                 data.Set(m_Reference.IsDimensionRT, brt);
                 data.Set("ShowDim" + FeatureID + "RT", brt);
                 if (brt)
                 {
-                    dimrt = InternalCommandCreator.AddDimensionRT(true, staticName);
+                    dimrt = (IDimension)InternalCommandCreator.AddDimensionRT(true, staticName);
 
                 }
                 if (m_Reference is CircleInfo)
@@ -193,7 +192,7 @@ namespace CytaVik.QuataBex
 
                     if (bd)
                     {
-                        dimcir = InternalCommandCreator.AddDimensionD(true, staticName);
+                        dimcir = (IDimension)InternalCommandCreator.AddDimensionD(true, staticName);
                     }
                 }
                 else if (m_Reference is RoundSlotInfo)
@@ -204,7 +203,7 @@ namespace CytaVik.QuataBex
                     data.Set("ShowDim" + FeatureID + "W", bw);
                     if (bw)
                     {
-                        dimw = InternalCommandCreator.AddDimensionW(true, staticName);
+                        dimw = (IDimension)InternalCommandCreator.AddDimensionW(true, staticName);
 
                     }
                     data.Set(m.IsDimensionL, bl);
@@ -212,7 +211,7 @@ namespace CytaVik.QuataBex
                     if (bl)
                     {
 
-                        diml = InternalCommandCreator.AddDimensionL(true, staticName);
+                        diml = (IDimension)InternalCommandCreator.AddDimensionL(true, staticName);
 
                     }
                 }
@@ -224,7 +223,7 @@ namespace CytaVik.QuataBex
                     data.Set("ShowDim" + FeatureID + "W", bw);
                     if (bw)
                     {
-                        dimw = InternalCommandCreator.AddDimensionW(true, staticName);
+                        dimw = (IDimension)InternalCommandCreator.AddDimensionW(true, staticName);
 
                     }
                     data.Set(m.IsDimensionL, bl);
@@ -232,7 +231,7 @@ namespace CytaVik.QuataBex
                     if (bl)
                     {
 
-                        diml = InternalCommandCreator.AddDimensionL(true, staticName);
+                        diml = (IDimension)InternalCommandCreator.AddDimensionL(true, staticName);
 
                     }
                 }
@@ -246,7 +245,7 @@ namespace CytaVik.QuataBex
                     if (bl)
                     {
 
-                        diml = InternalCommandCreator.AddDimensionForFlushAngGap(true, staticName, IsVWNA);
+                        diml = (IDimension)InternalCommandCreator.AddDimensionForFlushAngGap(true, staticName, IsVWNA);
 
                     }
                 }

@@ -4,8 +4,6 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command.Dimensions;
-using CytaVik.Toolkit.Command.Internal;
-using CytaVik.Toolkit.CommandTypes;
 using CytaVik.Toolkit.Execution;
 
 namespace CytaVik.QuataBex {

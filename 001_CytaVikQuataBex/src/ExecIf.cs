@@ -50,13 +50,13 @@ namespace CytaVik.QuataBex
             IsGenerate = Generate;
         }
         /// <summary>
-        /// With this constructor, IsGenerate depends on ConditionForGenerate, which is evaluated
+        /// With this constructor, IsGenerate depends on alternativeCondition, which is evaluated
         /// through Ordinal2.
         /// </summary>
-        public ExecIf(string Formula, string ConditionForGenerate)
+        public ExecIf(string Formula, string alternativeCondition)
         {
             m_Formula = Formula;
-            m_ConditionForGenerate = ConditionForGenerate;
+            m_ConditionForGenerate = alternativeCondition;
         }
 
 

@@ -2,7 +2,6 @@ using System.Windows;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.FrmCore;
 
 namespace CytaVik.QuataBex
 {

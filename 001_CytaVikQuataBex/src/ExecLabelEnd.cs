@@ -7,7 +7,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Features;
-using CytaVik.Toolkit.Files;
 
 namespace CytaVik.QuataBex
 {

@@ -1,4 +1,5 @@
 using CytaVik.Scripting;
+using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;

@@ -1,12 +1,13 @@
 using CytaVik.Toolkit.Command.CommandData;
+using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Scripting;
+using CytaVik.Toolkit;
 using System;
-using static CytaVik.Toolkit.Controllers.StorageDefinitions.ControllerStateStorage;
 
 namespace CytaVik.QuataBex
 {

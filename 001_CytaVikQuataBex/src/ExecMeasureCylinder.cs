@@ -1,4 +1,3 @@
-using CytaVik.Toolkit.Alignments;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Exceptions;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using CytaVik.MainAppPCDExecute;
 using CytaVik.Scripting;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;

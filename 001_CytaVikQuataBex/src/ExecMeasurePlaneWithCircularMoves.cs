@@ -1,13 +1,8 @@
-using CytaVik.Toolkit.Alignments;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Exceptions;
-using CytaVik.Toolkit.Faults;
-using CytaVik.Toolkit.JobControl.Interfaces;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.EventManagement.Events;
 using CytaVik.Toolkit.Features;
-using CytaVik.Scripting.Exceptions;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Scripting;

@@ -5,7 +5,6 @@ using System.Drawing;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.CommandManager;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Features;

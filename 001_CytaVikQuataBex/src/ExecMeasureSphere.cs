@@ -1,11 +1,7 @@
-using CytaVik.Toolkit.Alignments;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Exceptions;
-using CytaVik.Toolkit.Faults;
-using CytaVik.Toolkit.JobControl.Interfaces;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.EventManagement.Events;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Execution;

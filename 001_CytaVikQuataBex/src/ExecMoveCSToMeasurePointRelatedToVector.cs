@@ -1,7 +1,6 @@
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.ToolKitException;
 
 namespace CytaVik.QuataBex
 {

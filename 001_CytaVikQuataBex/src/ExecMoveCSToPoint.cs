@@ -1,7 +1,7 @@
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.VectorMath;
+using static CytaVik.QuataBex.VectorMath;
 
 namespace CytaVik.QuataBex
 {

@@ -4,7 +4,6 @@ using CytaVik.Toolkit;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.ToolKitException;
 
 namespace CytaVik.QuataBex
 {

@@ -140,7 +140,7 @@ namespace CytaVik.QuataBex
             }
         }
 
-        public Toolkit.PartProgram.XmlAddToList ToSerializable()
+        public XmlAddToList ToSerializable()
         {
             return null;
         }

@@ -2,7 +2,6 @@ using System;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.ToolKitException;
 
 namespace CytaVik.QuataBex
 {

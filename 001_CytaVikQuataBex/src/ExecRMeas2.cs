@@ -3,7 +3,6 @@ using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.PartProgram.Internal;
 
 namespace CytaVik.QuataBex
 {
@@ -211,7 +210,7 @@ namespace CytaVik.QuataBex
             return true;
         }
 
-        public Toolkit.PartProgram.XmlAddToList ToSerializable()
+        public XmlAddToList ToSerializable()
         {
             return null;
         }

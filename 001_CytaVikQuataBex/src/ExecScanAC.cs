@@ -6,12 +6,9 @@ using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Exceptions;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.Utilities;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.MathTools.Transform;
 
 namespace CytaVik.QuataBex
 {

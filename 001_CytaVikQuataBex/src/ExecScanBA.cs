@@ -3,21 +3,15 @@ using System.Collections.Generic;
 
 using CytaVik.Scripting;
 using CytaVik.Toolkit;
-using CytaVik.Toolkit.Collections;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Commands.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Measurements.VWMM;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.MathTools.Transform;
-using CytaVik.Toolkit.Shared;
-using CytaVik.Toolkit.Xml;
 using CytaVik.QuataBex;
 
 namespace CytaVik.QuataBex
@@ -126,7 +120,7 @@ namespace CytaVik.QuataBex
             inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.SPHERE_INNER_FORM_1, form1Coord, form1Vector));
             inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.SPHERE_INNER_FORM_2, form2Coord, form2Vector));
 
-            ExitCode action_result = ((IReshaperSDK)((IToolkitManager)Command.CommandManager).PartProgramManager.MathToolsManager).computeExtendedSurfacePointFeature(pointCloudName, reshaperInputParams, minusSearchZone, 2, inputPoints, out outputPoints);
+            ExitCode action_result = ((IReshaperSDK)((IToolkitManager)Command.CommandManager).PartProgramManager.MathToolsManager).computeExtendedSurfacePointFeature(pointCloudName, reshaperInputParams, minusSearchZone, 2, inputPoints, ref outputPoints);
             // When forceComputation is set, IsResultValid may accept a result code that would
             // otherwise fail, so the measured values can come from a forced computation.
             if (!ResharperSDK.IsResultValid(action_result, forceComputation))

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Execution;
+using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools.Reshaper;

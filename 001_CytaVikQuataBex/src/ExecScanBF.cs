@@ -5,7 +5,6 @@ using System.IO;
 using CytaVik.Scripting;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.Attribute;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
@@ -13,7 +12,6 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using ESF.VWMP.ImageToolkit.Command.Present;
 
 namespace CytaVik.QuataBex
 {

@@ -189,7 +189,7 @@ namespace CytaVik.QuataBex
                 rc = this.ExecutionManager.PartProgramManager.MathToolsManager.computeExtendedSurfacePointFeature(pcName, resharperInputParameters, diameterWithMaxDistTuple.Item2, diameterWithMaxDistTuple.Item3, inputPoints, ref outputPoints);
                 // The validity check takes forceComputation into account, so a result that is
                 // accepted here may still carry an error code when computation is forced.
-                pointsComputed = rc.IsResultValid(forceComputation);
+                pointsComputed = ResharperSDK.IsResultValid(rc, forceComputation);
                 if(pointsComputed)
                     break;
             }
@@ -198,7 +198,7 @@ namespace CytaVik.QuataBex
             // error string is the one reported.
             if (!pointsComputed)
             {
-                throw new ExecutionException(Command.ID + ": " + rc.GetErrorString());
+                throw new ExecutionException(Command.ID + ": " + ResharperSDK.GetErrorString(rc));
             }
 
             return true;

@@ -10,7 +10,6 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 
-using VWM_Utils;
 
 namespace CytaVik.QuataBex
 {

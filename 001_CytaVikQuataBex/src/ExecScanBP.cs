@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CytaVik.Scripting;
-using CytaVik.Toolkit.Debug;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.Attribute;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;

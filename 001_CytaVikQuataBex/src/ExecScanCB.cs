@@ -1,15 +1,12 @@
 using System.IO;
-using CytaVik.CommandUtility;
 
 using CytaVik.Scripting;
 
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.File.Version;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.File;
 using CytaVik.Toolkit.MathTools.Mathematics;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Execution;
@@ -165,7 +162,7 @@ namespace CytaVik.QuataBex
             // The two distances are derived from Cylinder2 and the nominal diameter. For example,
             // Cylinder2 2.0 and radius 4.0 give 7.0 and 15.0. xyz, ijk and radius are updated by
             // reference.
-            ExecCode result = Command.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
+            ExecCode result = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
                   (Cylinder2 + radius * 2.0 + 5.0), ref xyz, ref ijk, ref radius);
             // A failing code still passes when ForceComputation is set and IsResultValid accepts
             // it. Otherwise the command id is prefixed to the error text and thrown.

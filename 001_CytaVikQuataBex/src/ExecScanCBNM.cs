@@ -2,21 +2,16 @@ using System.IO;
 
 using CytaVik.Scripting;
 using CytaVik.Toolkit;
-using CytaVik.Toolkit.Collections;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Commands.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Measurements.VWMM;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.MathTools.Transform;
-using CytaVik.Toolkit.Shared;
-using CytaVik.Toolkit.Xml;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.QuataBex;
 
 namespace CytaVik.QuataBex
@@ -85,7 +80,7 @@ namespace CytaVik.QuataBex
             // The plane vector is rotated back without translation, because only a direction is
             // passed as REF_PLANE.
             Command.GetMachineToPartTransform().TransformPointBack(TransformOptions.RotateOnly, i2j2k2, out i2j2k2);
-            // Starting radius from the theoretical diameter; the out parameter of the computation
+            // Starting radius from the theoretical diameter; the ref parameter of the computation
             // overwrites it.
             radius = Command.Get<double>(m_circle.TheoDiameter) / 2;
 
@@ -111,7 +106,7 @@ namespace CytaVik.QuataBex
 
 			// The search distance is the second cylinder indication plus 5; for an indication of 3
 			// it is 8.
-			ExitCode action_result = ((IReshaperSDK)((IToolkitManager)Command.CommandManager).PartProgramManager.MathToolsManager).computeMeasuredCircleFeature(inputVWMMName, reshaperInputParams, c2_indication + 5, 5, ref xyz, ref ijk, out radius);
+			ExitCode action_result = ((IReshaperSDK)((IToolkitManager)Command.CommandManager).PartProgramManager.MathToolsManager).computeMeasuredCircleFeature(inputVWMMName, reshaperInputParams, c2_indication + 5, 5, ref xyz, ref ijk, ref radius);
 			if (!ResharperSDK.IsResultValid(action_result, forceComputation))
 				throw new ExecutionException(Command.ID + ": " + ResharperSDK.GetErrorString(action_result));
 

@@ -1,5 +1,4 @@
 using System.IO;
-using CytaVik.CommandUtility;
 
 using CytaVik.Scripting;
 
@@ -8,7 +7,6 @@ using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.File;
 using CytaVik.Toolkit.MathTools.Mathematics;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Execution;
@@ -155,7 +153,7 @@ namespace CytaVik.QuataBex
 
             // Unlike the circle fit, the second distance is a fixed 5.0 and does not depend on the
             // diameter. For example, Cylinder2 2.0 gives 7.0 and 5.0.
-            ExecCode result = Command.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
+            ExecCode result = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
             5.0, ref xyz, ref ijk, ref radius);
 
             // Failure codes pass only when ForceComputation lets IsResultValid accept them.

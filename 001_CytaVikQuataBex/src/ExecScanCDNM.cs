@@ -1,15 +1,12 @@
 using System.IO;
-using CytaVik.CommandUtility;
 
 using CytaVik.Scripting;
 
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.File.Version;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.File;
 using CytaVik.Toolkit.MathTools.Mathematics;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Execution;
@@ -134,7 +131,7 @@ namespace CytaVik.QuataBex
             }
             // The distances are Cylinder2 + 5.0 and a fixed 5.0. For example, Cylinder2 2.0 gives
             // 7.0 and 5.0. The seed values are replaced by reference.
-            ExecCode result = Command.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
+            ExecCode result = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredCircleFeature(PointCloudName, inputParams, (Cylinder2 + 5.0),
             5.0, ref xyz, ref ijk, ref radius);
 
             // ForceComputation lets IsResultValid accept failure codes. Otherwise the error is

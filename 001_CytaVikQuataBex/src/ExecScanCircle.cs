@@ -1,4 +1,5 @@
 using CytaVik.Toolkit.Command.CommandData;
+using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Features;
@@ -8,7 +9,6 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Scripting;
 using System.IO;
-using static CytaVik.Toolkit.Controllers.StorageDefinitions.ControllerStateStorage;
 using ExitCode = CytaVik.Toolkit.MathTools.Reshaper.VWMM.ExitCode;
 using InputParameterId = CytaVik.Toolkit.MathTools.Reshaper.VWMM.InputParameterId;
 using ProcessingName = CytaVik.Toolkit.MathTools.Reshaper.VWMM.ProcessingName;

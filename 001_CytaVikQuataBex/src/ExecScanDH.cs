@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using CytaVik.Scripting;
-using CytaVik.Scripting.CommandInfo;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
@@ -10,7 +9,8 @@ using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.MathTools.Transform;
+using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.QuataBex.Attributes;
 
 namespace CytaVik.QuataBex
@@ -170,7 +170,7 @@ namespace CytaVik.QuataBex
             // The two size bounds are derived from Cylinder1 and the nominal width. For example,
             // Cylinder1 = 0 and width = 10 give 5 and 15. xyz, ijk, axis, length and width are
             // replaced by the fitted values.
-            ResharperSDK.VWMM.ExitCode exitCode = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredRoundslotFeature(pCFileName,
+            ExitCode exitCode = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredRoundslotFeature(pCFileName,
                 inputParameters, ExcludeFromNominalDiameter + 5, ExcludeFromNominalDiameter + width + 5, ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
 
             // When forceComputation is true, the validity check receives it together with the exit

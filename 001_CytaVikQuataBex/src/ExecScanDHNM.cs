@@ -5,10 +5,8 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.MathTools.SamplingPoints;
-using CytaVik.Toolkit.MathTools.Tools;
 using System.Xml.Serialization;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 
 namespace CytaVik.QuataBex
 {

@@ -4,9 +4,7 @@ using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.MathTools.SamplingPoints;
-using CytaVik.Toolkit.MathTools.Tools;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command;
 

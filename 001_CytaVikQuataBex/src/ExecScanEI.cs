@@ -1,20 +1,13 @@
 using CytaVik.Scripting;
-using VWMC = CytaVik.VisionWorksMPSDK.VWMC;
-using CytaVik.Scripting.Serialize;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.ScriptProcessing;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.Configuration;
-using ResharperSDKV2;
-using Parameter = CytaVik.Scripting.Parameter;
-using Error = CytaVik.Scripting.Error;
-using Result = CytaVik.Scripting.Result;
+using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
+using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Exceptions;
-using static CytaVik.QuataBex.ScriptingResult;
 
 namespace CytaVik.QuataBex
 {

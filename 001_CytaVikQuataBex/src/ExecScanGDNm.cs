@@ -7,6 +7,7 @@ using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
+using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 
 namespace CytaVik.QuataBex
 {

@@ -1,17 +1,14 @@
 using System;
 using System.Security.Permissions;
-using CytaVik.Toolkit.Av;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Common;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.Feedback;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Programming;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Scripting;
 using VwmmProcessingName = CytaVik.Toolkit.MathTools.Reshaper.VWMM.ProcessingName;

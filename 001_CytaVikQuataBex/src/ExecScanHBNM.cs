@@ -7,7 +7,8 @@ using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.MathTools.Transform;
+using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
+using static CytaVik.Toolkit.MathTools.Transform;
 
 namespace CytaVik.QuataBex
 {

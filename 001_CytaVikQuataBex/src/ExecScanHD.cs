@@ -5,22 +5,15 @@ namespace CytaVik.QuataBex
     using System.IO;
     using CytaVik.Scripting;
     using CytaVik.Toolkit.Command;
-    using CytaVik.Toolkit.CommonMetrology;
-    using CytaVik.Toolkit.CommonMetrology.Constraints;
     using CytaVik.Toolkit.Command.CommandData;
-    using CytaVik.Toolkit.CommonMetrology.Execution;
     using CytaVik.Toolkit.Execution;
     using CytaVik.Toolkit.Exceptions;
     using CytaVik.Toolkit.Graphics;
     using CytaVik.Toolkit.Managers;
-    using CytaVik.Toolkit.Managers.Database;
-    using CytaVik.Toolkit.Messages;
     using CytaVik.Toolkit.MathTools;
-    using CytaVik.Toolkit.MathTools.Primitives;
-    using CytaVik.Toolkit.Units.Unit;
-    using CytaVik.Toolkit.Units.Unit.Unifier;
     using CytaVik.Toolkit.MathTools.Reshaper;
     using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
+    using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
     using static ResharperSDK;
 
     /// <summary>

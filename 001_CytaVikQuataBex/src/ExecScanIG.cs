@@ -3,8 +3,6 @@ using System.Security.Permissions;
 using CytaVik.Toolkit.Common;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Programming;
-using CytaVik.Toolkit.Feedback;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Command.CommandData;

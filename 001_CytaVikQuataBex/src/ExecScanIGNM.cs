@@ -6,7 +6,6 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.Execution.ExecutionData;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Exceptions;

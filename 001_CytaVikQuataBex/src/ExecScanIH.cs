@@ -7,11 +7,10 @@ using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.Execution.ExecutionData;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Exceptions;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 
 namespace CytaVik.QuataBex
 {

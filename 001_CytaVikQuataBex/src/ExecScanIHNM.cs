@@ -4,7 +4,7 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Managers;

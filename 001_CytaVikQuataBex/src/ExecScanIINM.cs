@@ -1,31 +1,16 @@
 using System;
 
-using CytaVik.Common;
 
-using CytaVik.Exceptions;
-using CytaVik.Toolkit.SupportTools.Compression;
-using CytaVik.Devices;
 using CytaVik.Scripting;
-using CytaVik.QuataBex.VwmpTargets;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.CadModel;
-using CytaVik.Toolkit.Commands.Core;
-using CytaVik.Toolkit.Devices;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Security;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.Manager;
-using CytaVik.Dialogs.SdkMessage;
-using CytaVik.Dialogs.Editors;
-using CytaVik.Dialogs.Worksheets;
-using CytaVik.Dialogs.DialogBases;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.QuataBex.VwmpTargets.MeasureTargets;
 
 namespace CytaVik.QuataBex
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Windows;
 
-using CytaVik.Exceptions;
-using CytaVik.Toolkit.SupportTools.Compression;
 using CytaVik.Scripting;
-using CytaVik.QuataBex.VwmpTargets;
-using CytaVik.Toolkit.CadModel;
-using CytaVik.Toolkit.Commands.Core;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
@@ -14,10 +9,7 @@ using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.Dialogs.SdkMessage;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.QuataBex.VwmpTargets.MeasureTargets;
-using CytaVik.Devices;
 using CytaVik.Toolkit.Command;
 
 namespace CytaVik.QuataBex
@@ -87,6 +79,14 @@ namespace CytaVik.QuataBex
             m_Cylinder2 = Cylinder2;
             m_FromBelow = FromBelow;
             m_FromAbove = FromAbove;
+        }
+
+        /// <summary>
+        /// Takes the nine variable ids as one array, in the order of the constructor above.
+        /// </summary>
+        public ExecScanLA(ConeInfo cone, String[] arguments)
+            : this(cone, arguments[0], arguments[1], arguments[2], arguments[3], arguments[4], arguments[5], arguments[6], arguments[7], arguments[8])
+        {
         }
 
         #region execution methods

@@ -1,14 +1,12 @@
 using System;
 using System.Windows;
 using CytaVik.Toolkit;
-using CytaVik.Toolkit.Alignments;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
+using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 
-using CytaVik.Toolkit.CommonObjects.XmlFile;
 
-using CytaVik.Toolkit.Faults;
 using CytaVik.Toolkit.Exceptions;
 
 using CytaVik.Toolkit.Execution;

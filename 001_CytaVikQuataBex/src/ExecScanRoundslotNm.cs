@@ -1,13 +1,12 @@
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Executables.Command.Settings;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.MathTools.Reshaper.TALLEVO;
+using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 
 namespace CytaVik.QuataBex
 {

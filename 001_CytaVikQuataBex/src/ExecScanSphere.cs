@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using CytaVik.Scripting;
-using CytaVik.Scripting.CommandInfo;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
@@ -10,6 +9,7 @@ using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
+using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.QuataBex.Attributes;
 
 namespace CytaVik.QuataBex
@@ -144,7 +144,7 @@ namespace CytaVik.QuataBex
             }
             // The bounds are Cylinder1 + 5 and a fixed 5. For example, Cylinder1 = 0 gives 5 and
             // 5. xyz, ijk and radius are overwritten with the fitted values.
-            ResharperSDK.VWMM.ExitCode exitCode = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredSphereFeature
+            ExitCode exitCode = Command.CommandManager.PartProgramManager.MathToolsManager.computeMeasuredSphereFeature
                 (pCFileName, inputParameters, ExcludeFromNominalDiameter + 5, 5, ref xyz, ref ijk, ref radius);
 
             if (!ResharperSDK.IsResultValid(exitCode, forceComputation))

@@ -1,13 +1,11 @@
-using CytaVik.Si.Trace;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.Execution.ExecutionPhase;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
-using CytaVik.Toolkit.SDK;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
+using VWMM = CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Scripting;
 using CytaVik.QuataBex.Attributes;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Media3D;
 using Control = System.Windows.Forms.Control;
 using IRentedorGraphics3DHost = CytaVik.Toolkit.Graphics.IRentedorGraphics3DHost;
-using ITreeNode = CytaVik.CommonUtilities.IDrillableTreeNode;
 using System.Security.Cryptography;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
@@ -26,7 +25,7 @@ namespace CytaVik.QuataBex
         /// Holds the shared command, managers and graphics manager that every command added to this
         /// list is wired to.
         /// </summary>
-        public ExecutionCommands(IQuataBex Command, IExecutionManager iExecutionManager, IInternalCommandListCreator iInternalCommandCreator, IGraphicsManager iGraphicsMgr)
+        public ExecutionCommands(IQuataBex Command, IExecutionManager iExecutionManager = null, IInternalCommandListCreator iInternalCommandCreator = null, IGraphicsManager iGraphicsMgr = null)
         {
             this.Command = Command;
             this._iExecutionManager = iExecutionManager;

@@ -30,7 +30,7 @@ namespace CytaVik.QuataBex
         {
             // The interpreter calls StepExecuteExecutionCommand for each command; an async command
             // stops the loop and resumes from the callback.
-            ExecInterpreter interpreter = new ExecInterpreter(_cmd, _cmd.ExecutionCommands, StepExecuteExecutionCommand);
+            ExecInterpreter interpreter = new ExecInterpreter((IScriptingHost)_cmd, _cmd.ExecutionCommands, StepExecuteExecutionCommand);
             // Set before stepping so the callback knows the step run is still live; StepExecution
             // clears it when the last command has run.
             _cmd.LocalStepExecute = true;
@@ -123,7 +123,7 @@ namespace CytaVik.QuataBex
                 {
                     // ExecuteStep takes the index by ref and may move it, so the loop continues
                     // from wherever it leaves i.
-                    interpreterBase.ExecuteStep(ref i, _cmd);
+                    interpreterBase.ExecuteStep(ref i, (IScriptingHost)_cmd);
                 }
                 catch (ExceptionInterpreterStep)
                 { return; }

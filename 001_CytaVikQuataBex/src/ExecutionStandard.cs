@@ -43,7 +43,7 @@ namespace CytaVik.QuataBex
                 execCmds.InitializeManagers();
             }
 
-            ExecInterpreter interpreter = new ExecInterpreter(Command, execCmds, StdExecuteExecutionCommand);
+            ExecInterpreter interpreter = new ExecInterpreter((IScriptingHost)Command, execCmds, StdExecuteExecutionCommand);
             // Standard mode runs every command in one pass, so the step flag used by the dual-arm
             // callback is cleared.
             Command.LocalStepExecute = false;

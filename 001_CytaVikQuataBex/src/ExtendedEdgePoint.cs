@@ -406,10 +406,10 @@ namespace CytaVik.QuataBex
             var dp5 = cmd.GetMeasurePointInfoFromId("DP5FeatureID");
 
             var UpdateCommentsList = new CADSelectionCommands(cmd, "UpdateCommentsList");
-            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp2, dp2.T1, isTheo: false));
-            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp1, dp1.T1, isTheo: false));
-            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp4, dp4.T1, isTheo: false));
-            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp5, dp5.T1, isTheo: false));
+            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp2, dp2.T1));
+            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp1, dp1.T1));
+            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp4, dp4.T1));
+            UpdateCommentsList.Add(new CADSelectUpdateCommentMP(dp5, dp5.T1));
             UpdateCommentsList.Add(new CADSelectUpdateCommentRMeasEEP(dp1, dp2, dp4, dp5, "RMEASTYPE", cmd.RelativeMeasurementKeys, null));
             return UpdateCommentsList;
         }

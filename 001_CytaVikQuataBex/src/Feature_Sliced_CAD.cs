@@ -1,24 +1,10 @@
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Cad;
-using CytaVik.Toolkit.Cad.CadObjects;
-using CytaVik.Toolkit.Cad.Services;
-using CytaVik.Toolkit.Cad.Services.CadServiceProvider;
-using CytaVik.Toolkit.Cad.Services.Manager;
-using CytaVik.Toolkit.Cad.Utility;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.Alignments;
-using CytaVik.Toolkit.Command.Physical;
-using CytaVik.Toolkit.Display.ViewPort;
-using CytaVik.Toolkit.Enumerations;
-using CytaVik.Toolkit.Enumerations.CoordinateSystem;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Geometry;
-using CytaVik.Toolkit.Output;
-using CytaVik.Toolkit.Parsing;
-using CytaVik.Toolkit.Serialization;
 
-using VectorMath;
 
 namespace CytaVik.QuataBex
 {

@@ -1,4 +1,3 @@
-using CytaVik.Toolkit.Units;
 namespace CytaVik.QuataBex
 {
     /// <summary>

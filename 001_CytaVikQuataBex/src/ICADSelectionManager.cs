@@ -5,8 +5,6 @@ using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Report;
-using CytaVik.Toolkit.View;
 using CytaVik.Toolkit.Cad;
 
 namespace CytaVik.QuataBex
@@ -143,7 +141,7 @@ namespace CytaVik.QuataBex
         /// reused.
         /// </summary>
         void InvalidateExecute(List<ICADSelectionCommand> CADSelectionList);
-        bool Execute(List<ICADSelectionCommand> CADSelectionList, CADSelectionManagerExecuteFlag flag);
+        bool Execute(List<ICADSelectionCommand> CADSelectionList, CADSelectionManagerExecuteFlag flag = CADSelectionManagerExecuteFlag.All);
         CADSelectionManagerExecuteFlag ExecuteFlag { get;}
         GetPoint CADPierce(Point3 i_Point, Point3 i_Vector);
         GetPoint CADDropBoundary(Point3 i_Point, Point3 i_Vector);
@@ -180,11 +178,11 @@ namespace CytaVik.QuataBex
         Point3 TransformPartToCAD(Point3 point, Transform.TransformOptions transOptions);
         List<Point3> TransformPartToCAD(List<Point3> cutSectionPoints, Transform.TransformOptions transOptions);
 
-        Point3 TransformCADToMachine(Point3 point, Transform.TransformOptions transformOptions);
-        List<Point3> TransformCADToMachine(List<Point3> listPoints, Transform.TransformOptions transOptions);
+        Point3 TransformCADToMachine(Point3 point, Transform.TransformOptions transformOptions = Transform.TransformOptions.None);
+        List<Point3> TransformCADToMachine(List<Point3> listPoints, Transform.TransformOptions transOptions = Transform.TransformOptions.None);
 
-        Point3 TransformMachineToPart(Point3 point, Transform.TransformOptions transformOptions);
-        List<Point3> TransformMachineToPart(List<Point3> listPoints, Transform.TransformOptions transOptions);
+        Point3 TransformMachineToPart(Point3 point, Transform.TransformOptions transformOptions = Transform.TransformOptions.None);
+        List<Point3> TransformMachineToPart(List<Point3> listPoints, Transform.TransformOptions transOptions = Transform.TransformOptions.None);
 
         RunOut EEP_HighRunout(RunOut RP);
         RunOut EEP_HighEdgeRunout(RunOut RP);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.MathTools;
 
-using VectorMath;
+using static CytaVik.QuataBex.VectorMath;
 
 
 namespace CytaVik.QuataBex

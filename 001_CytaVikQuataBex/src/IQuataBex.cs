@@ -1,32 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using CytaVik.Form;
-using CytaVik.Form.Enumerated;
-using CytaVik.Form.Interfaces;
 using CytaVik.Scripting;
-using CytaVik.Toolkit.IO;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Rotation;
-using CytaVik.Toolkit.NISTUtils;
-using CytaVik.Toolkit.Polyline;
-using CytaVik.UILibrary;
-using CytaVik.QuataBex.NISTUtils;
-using CytaVik.QuataBex.Utils;
-using CytaVik.QuataBex.Utils.SDKUtils.MeasurementNamer;
 using System.Xml.Serialization;
 using QuataBex.CopyParams;
-using CSToolkit;
 using UCUtils;
-using CSToolkit.Report;
-using CytaVik.QuataBex.NISTUtils.NISTFormat;
-using CytaVik.QuataBex.NISTUtils.NISTFormat.Base;
-using CytaVik.Toolkit.IO.ColorMap;
-using CytaVik.Toolkit.IO.CMMFile;
-using CytaVik.QuataBex.Commands.Constructions;
-using CytaVik.QuataBex.Utils.Operators;
-using CytaVik.QuataBex.Utils.SDKUtils.Languaje.Base;
-using Point = CytaVik.Toolkit.IO.CMMFile.Point;
 
 namespace CytaVik.QuataBex
 {

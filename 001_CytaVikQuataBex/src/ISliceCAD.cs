@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using CytaVik.Toolkit.Cad;
 
-using CytaVik.Toolkit.Enumerations;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex

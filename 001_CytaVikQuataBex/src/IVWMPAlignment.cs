@@ -146,8 +146,8 @@ namespace CytaVik.QuataBex
         /// Maps back to global coordinates from the alignment with the given name, not from the
         /// current one.
         /// </summary>
-        Point3 GetGlobalizedPoint(Point3 point, string Alignmentname);
-        Point3 GetGlobalizedVector(Point3 vector, string Alignmentname);
+        Point3 GetGlobalizedPoint(Point3 point, string Alignmentname = "");
+        Point3 GetGlobalizedVector(Point3 vector, string Alignmentname = "");
 
         void Clear();
     }

@@ -77,5 +77,7 @@ public abstract class InitFeature : IInit
 
         cmd.DefineDrawCommandsInDialog.Clear();
         cmd.DefineDrawCommandsInDialog.AddRange(DefineDrawCommandsInDialog(cmd));
+
+        DefineRenameProperties(cmd.RenameProperties);
     }
 }

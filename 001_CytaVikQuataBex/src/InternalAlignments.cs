@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Control = System.Windows.Forms.Control;
 using IRentedorGraphics3DHost = CytaVik.Toolkit.Graphics.IRentedorGraphics3DHost;
-using ITreeNode = CytaVik.CommonUtilities.IDrillableTreeNode;
 using Transform = CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.Command.Alignments;
 using CytaVik.Toolkit.MathTools;

@@ -8,8 +8,6 @@ using CytaVik.Toolkit.Command.Optional;
 using System.Diagnostics;
 using CytaVik.Toolkit.Managers;
 using CytaVik.PCDMIS;
-using CytaVik.ToolkitUtilities;
-using CytaVik.Toolkit.Errors;
 using WiseCritter_QuataBexSupport;
 using System.Globalization;
 using Utils;

@@ -2,7 +2,6 @@ using System;
 using CytaVik.Toolkit.Command.CreationInfo.PCDMIS;
 using CytaVik.Toolkit.Command;
 using CytaVik.PCDMIS;
-using CytaVik.Toolkit.Command.ValidatingValues.Common;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 

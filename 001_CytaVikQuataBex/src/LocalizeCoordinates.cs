@@ -7,10 +7,10 @@ namespace CytaVik.QuataBex
     /// Static helpers that map nominal (theo) points and vectors into the local system of TheoAlign
     /// or TargetAlign, or from the nominal local system into the global target system.
     /// </summary>
-    internal class LocalizeCoordinates
+    internal static class LocalizeCoordinates
     {
         public static Point3 GetLocalTheoCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             // The cast throws if the dictionary entry under this key is not a Point3.
@@ -19,14 +19,14 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetLocalTheoCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Coord)
         {
             return m_Command.TheoAlign.GetLocalizedPoint(Coord);
         }
 
         public static Point3 GetLocalTheoVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             Point3 TheoVector = (Point3)m_Command.Get(DictionaryKey);
@@ -34,14 +34,14 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetLocalTheoVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Vector)
         {
             return m_Command.TheoAlign.GetLocalizedVector(Vector);
         }
 
         public static Point3 GetLocalTargetCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             Point3 TheoCoord = (Point3)m_Command.Get(DictionaryKey);
@@ -49,14 +49,14 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetLocalTargetCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Coord)
         {
             return m_Command.TargetAlign.GetLocalizedPoint(Coord);
         }
 
         public static Point3 GetLocalTargetVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             Point3 TheoVector = (Point3)m_Command.Get(DictionaryKey);
@@ -64,7 +64,7 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetLocalTargetVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Coord)
         {
             return m_Command.TargetAlign.GetLocalizedVector(Coord);
@@ -76,7 +76,7 @@ namespace CytaVik.QuataBex
         /// alignment.
         /// </summary>
         public static Point3 GetGlobalTargetCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             Point3 TheoCoord = (Point3)m_Command.Get(DictionaryKey);
@@ -85,7 +85,7 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetGlobalTargetCoord(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Coord)
         {
             Coord = m_Command.TheoAlign.GetLocalizedPoint(Coord);
@@ -97,7 +97,7 @@ namespace CytaVik.QuataBex
         /// alignments.
         /// </summary>
         public static Point3 GetGlobalTargetVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string DictionaryKey)
         {
             Point3 TheoVector = (Point3)m_Command.Get(DictionaryKey);
@@ -106,7 +106,7 @@ namespace CytaVik.QuataBex
         }
 
         public static Point3 GetGlobalTargetVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             Point3 Coord)
         {
             Coord = m_Command.TheoAlign.GetLocalizedVector(Coord);
@@ -119,7 +119,7 @@ namespace CytaVik.QuataBex
         /// (0,0,2) before alignment.
         /// </summary>
         public static Point3 GetGlobalTargetThicknessVector(
-            IQuataBex m_Command,
+            this IQuataBex m_Command,
             string KeyVector,
             string KeyThickness)
         {

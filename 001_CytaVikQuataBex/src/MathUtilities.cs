@@ -1,10 +1,10 @@
 using System;
 namespace CytaVik.QuataBex
 {
-    public class MathUtilities
+    public static class MathUtilities
     {
         ////Return an angle with a value from 0-360.
-        public static double PositiveAngle(double angle)
+        public static double PositiveAngle(this double angle)
         {
             // C# % keeps the sign of the dividend, e.g. -30 % 360 = -30, so one 360 is added to
             // give 330.
@@ -41,7 +41,7 @@ namespace CytaVik.QuataBex
             return spanAngle / (numHits - 1);
         }
 
-        public static double CalculateAngleIncrement(double spanAngle, bool counterClockwise, int numHits)
+        public static double CalculateAngleIncrement(this double spanAngle, bool counterClockwise, int numHits)
         {
             // Direction comes only from the flag, never from the sign of the span.
             spanAngle = Math.Abs(spanAngle);

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CytaVik.Toolkit;
-using CytaVik.Toolkit.Feature;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex

@@ -1,17 +1,12 @@
 using System;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;
-using TNC;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.Alignments;
-using CytaVik.Toolkit.Command.IUIngParameters;
-using CytaVik.Toolkit.Command.Templates;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.Feature;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.WMP.Tip;
 
 namespace CytaVik.QuataBex
 {
@@ -41,6 +36,13 @@ namespace CytaVik.QuataBex
                     return false;
             }
             return true;
+        }
+        /// <summary>
+        /// Difference point1 - point2, as a new point.
+        /// </summary>
+        public static Point3 Subtract(Point3 point1, Point3 point2)
+        {
+            return point1 - point2;
         }
     }
 }

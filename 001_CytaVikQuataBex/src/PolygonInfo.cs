@@ -1,5 +1,4 @@
 using System.IO.Compression;
-using CytaVik.QuataBex.Internal;
 using CytaVik.Toolkit.Command.CommandData;
 using System.Xml.Serialization;
 using System.Drawing;
@@ -87,7 +86,7 @@ namespace CytaVik.QuataBex
             NumberOfEdges = new DataInteger() { Id = Prefix + "NumberOfEdges", Value = 6 };
             Orientation = new DataPoint() { Id = Prefix + "Orientation", Value = new Point3(1, 0, 0) };
             TheoOuterDiameter = new DataDouble() { Id = Prefix + "TheoOuterDiameter" };
-            OrientationColor = new DataColor() { Id = Prefix + "OrientationColor", Value = Color.Green };
+            OrientationColor = new DataColor() { Id = Prefix + "OrientationColor", Value = System.Drawing.Color.Green };
         }
 
         /// <summary>

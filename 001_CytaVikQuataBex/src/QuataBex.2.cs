@@ -70,6 +70,11 @@ namespace CytaVik.QuataBex
         string VWMP { get; }
 
         /// <summary>
+        /// The kind of part program the command is in.
+        /// </summary>
+        CytaVik.Toolkit.MathTools.Mathematics.PartProgramType PartProgramType { get; }
+
+        /// <summary>
         /// Theoretical and target alignments are kept apart, so nominal and measured coordinates
         /// each use their own transform chain.
         /// </summary>

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using MathDataDotNet;
-using LorroTix;
 using System.Reflection;
 
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
@@ -345,7 +343,7 @@ namespace CytaVik.QuataBex
             return Valid;
         }
 
-        static public bool IsResultValidForMeasDesignLine(ExitCode result, ref string ErrorMessage)
+        static public bool IsResultValidForMeasDesignLine(ExitCode result, out string ErrorMessage)
         {
             ErrorMessage = "";
             bool Valid = false;

@@ -1,15 +1,12 @@
 using System;
 using System.Windows;
 using System.Drawing;
-using Scripting;
 using System.CodeDom;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.QuataBex;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CADCommand;
-using static CytaVik.QuataBex.QuataBexCADSelection;
 
 /// <summary>
 /// Holds the alignment extension method code for the users manually selecting the points in the CAD

@@ -2,12 +2,11 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.PCDMIS;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Motion;
 using CytaVik.Toolkit.Features;
 
 namespace CytaVik.QuataBex
 {
-    public class RMeas
+    public static class RMeas
     {
         /// <summary>
         /// Returns false for a null command, with an empty definition. Otherwise true, with data
@@ -56,7 +55,7 @@ namespace CytaVik.QuataBex
         /// Type 0 means none, type 1 means one shared reference, type 2 means one per axis. The
         /// string parameters are only local copies, so callers see only the bool.
         /// </summary>
-        public static bool HasRMeas(IQuataBex Command, string type, string rMeas, string rMeasX, string rMeasY, string rMeasZ)
+        public static bool HasRMeas(this IQuataBex Command, string type, string rMeas, string rMeasX, string rMeasY, string rMeasZ)
         {
             int rMeastype = Command.Get<int>(type);
 
@@ -86,7 +85,7 @@ namespace CytaVik.QuataBex
         /// Returns the measured-minus-theoretical offset, per axis, of the reference features. Each
         /// command is read once when axes share it.
         /// </summary>
-        public static bool GetRMeasOffset(IQuataBex Command, string type, string rMeas, string rMeasX,
+        public static bool GetRMeasOffset(this IQuataBex Command, string type, string rMeas, string rMeasX,
                                         string rMeasY, string rMeasZ, out Point3 coord2, out Point3 resultOffset)
         {
             coord2 = new Point3(0.0, 0.0, 0.0);

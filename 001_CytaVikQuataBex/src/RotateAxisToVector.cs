@@ -2,7 +2,6 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.DALSARIXMathTools;
 using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
@@ -58,7 +57,7 @@ namespace CytaVik.QuataBex
             string alignmentName = dict.Get<string>(AlignmentKey);
             
 
-            if ( Axis == VectorMath.Axis2D.X_AXIS)
+            if ( Axis == VectorMath.Axis2D.X)
             {
                 // The angle comes from the theoretical alignment only. The target alignment is
                 // rotated by its own call, and that result is discarded.

@@ -1,5 +1,4 @@
 using System.IO.Compression;
-using CytaVik.QuataBex.Internal;
 using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex

@@ -1,6 +1,5 @@
 using System;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandDataDictionary;
 
 namespace CytaVik.QuataBex
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using CytaVik.Toolkit.IOData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.IOData.Standard;
 
 namespace CytaVik.QuataBex
 {

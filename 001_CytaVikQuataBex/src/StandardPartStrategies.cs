@@ -18,7 +18,7 @@ namespace CytaVik.QuataBex
                 // counts like an empty name.
                 if (!string.IsNullOrEmpty(Command.Contains(Command.ARTIFACT_INFO.ArtifactName.Id) ?
                     Command.Get<string>(Command.ARTIFACT_INFO.ArtifactName.Id) : null) ||
-                    FeatureGroups.IsStandardPart(Command.DALSARIX))
+                    FeatureGroups.IsStandardPart(Command.VWMP))
                 {
                     
  
@@ -35,12 +35,12 @@ namespace CytaVik.QuataBex
                                 if (measBasePlane)
                                 {
                                     VWLA.StrategyInit(Command);
-                                    Command.DALSARIXStrategy = "VWLA";
+                                    Command.VWMPStrategy = "VWLA";
                                 }
                                 else
                                 {
                                     VWLF.StrategyInit(Command);
-                                    Command.DALSARIXStrategy = "VWLF";
+                                    Command.VWMPStrategy = "VWLF";
                                 }
 
                                 Command.Set(Command.ARTIFACT_INFO.Id, "TempCone1");
@@ -49,24 +49,24 @@ namespace CytaVik.QuataBex
                                 if (measBasePlane)
                                 {
                                     VWLB.StrategyInit(Command);
-                                    Command.DALSARIXStrategy = "VWLB";
+                                    Command.VWMPStrategy = "VWLB";
                                 }
                                 else
                                 {
                                     VWLG.StrategyInit(Command);
-                                    Command.DALSARIXStrategy = "VWLG";
+                                    Command.VWMPStrategy = "VWLG";
                                 }
 
                                 Command.Set(Command.ARTIFACT_INFO.Id, "TempCylinder1");
                                 break;
                             case "KUGEL": 
                                 VWLC.StrategyInit(Command);
-                            Command.DALSARIXStrategy = "VWLC";
+                            Command.VWMPStrategy = "VWLC";
                                 Command.Set(Command.ARTIFACT_INFO.Id, "TempSphere1");
                                 break;
                             case "GEWINDESTIFT":
                                 VWLD.StrategyInit(Command);
-                                Command.DALSARIXStrategy = "VWLD";
+                                Command.VWMPStrategy = "VWLD";
                                 // The threaded post uses the same artifact id as the cylinder.
                                 Command.Set(Command.ARTIFACT_INFO.Id, "TempCylinder1");
                                 break;
@@ -74,7 +74,7 @@ namespace CytaVik.QuataBex
                             // has is kept.
                             case "GEWINDE":
                                 VWLE.StrategyInit(Command);
-                                Command.DALSARIXStrategy = "VWLE";
+                                Command.VWMPStrategy = "VWLE";
                                 break;
                         }
                 
@@ -83,7 +83,7 @@ namespace CytaVik.QuataBex
             else
             {
                 
-                Command.DALSARIXStrategy = "";
+                Command.VWMPStrategy = "";
             }
         }
     }

@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.VW.ESF.Commands;
-using CytaVik.QuataBex.Properties;
 using CommandData = CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
@@ -560,6 +558,11 @@ namespace CytaVik.QuataBex
         [System.ComponentModel.Description("Use 2018 naming convention (CK,DK,EK,GK,HK,IK) vs 2014 (CD,DI,EI,GD,HD,II) ")]
         public bool Use2018NamingConvention { get; set; }
         #endregion
+
+        [XmlElement(ElementName = "CylinderSubsampleMethod", DataType = "int", IsNullable = false)]
+        [System.ComponentModel.DefaultValue(0)]
+        [System.ComponentModel.Description("Subsample method the optical cylinder fit passes to the shape fitting")]
+        public int CylinderSubsampleMethod { get; set; }
     } //~ AppSettings
 
     /// <summary>

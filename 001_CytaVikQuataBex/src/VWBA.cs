@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using CytaVik.QuataBex.Externals;
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command.CommandData;
 

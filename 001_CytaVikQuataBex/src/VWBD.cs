@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandLogic;
-using CytaVik.Toolkit.CordinateMeasurement;
 
 namespace CytaVik.QuataBex
 {

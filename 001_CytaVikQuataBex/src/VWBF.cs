@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.Toolkit.Command.BaseDatatypes;
 using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
@@ -303,7 +302,7 @@ namespace CytaVik.QuataBex
 
                 new ExecIf("MeasurementTypeOptTact == 1"),
 
-                new ExecMoveCSToTheoPoint("ALIGN1", point5.TheoCoord, refPoint3D: true ),
+                new ExecMoveCSToTheoPoint("ALIGN1", point5.TheoCoord, true ),
                 new ExecAlignToTheNearestAxis("ALIGN1", "ALIGN2", cadCopy.Vector, cadCopy.Vector),
                 new ExecAlignToCorrespondingAxis("ALIGN3", point1.TheoCoord, point1.TheoVector, point2.TheoCoord, point2.TheoVector, cadCopy.Coord, cadCopy.Vector),
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.ActiveAlignment.CADEditor.Model.Commands.CADSelection;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.QuataBex.DataTypes;
 
 namespace CytaVik.QuataBex
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.Toolkit.CommonConstants;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex
@@ -651,31 +650,31 @@ namespace CytaVik.QuataBex
                 #region PPP1
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, PPPImp, "SphereDiameter", 2.0, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, PPPImp, "SphereDiameter", -2.0, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, PPPImp, "SphereDiameter"),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, PPPImp, "SphereDiameter", "", "", Color.Orange),
                 #endregion
 
                 #region PPP2
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _PPPImp2, "SphereDiameter", 2.0, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _PPPImp2, "SphereDiameter", -2.0, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _PPPImp2, "SphereDiameter"),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _PPPImp2, "SphereDiameter", "", "", Color.Orange),
                 #endregion
 
                 #region _DP1
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp, "SphereDiameter", 2.0, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp, "SphereDiameter", -2.0, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp, "SphereDiameter"),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp, "SphereDiameter", "", "", Color.Orange),
                 #endregion
 
                 #region _DP2
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp2, "SphereDiameter", 2.0, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp2, "SphereDiameter", -2.0, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp2, "SphereDiameter"),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, _pInfoImp2, "SphereDiameter", "", "", Color.Orange),
                 #endregion
 
                 new CADSelectEndif(), // if ShowOpticalParameter
                 // show scan result
                 new CADSelectIf("ShowMeasuredPoints"),
-                new CADSelectDrawMeasuredPointsCop("PointSizeMP", "PlusTolMP", "MinusTolMP"),
+                new CADSelectDrawMeasuredPointsCop("PointSizeMP", "PlusTolMP", "MinusTolMP", Color.Green),
                 new CADSelectEndif(), // if ShowMeasuredPoints
                 #endregion
 

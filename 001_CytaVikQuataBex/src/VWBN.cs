@@ -322,7 +322,7 @@ namespace CytaVik.QuataBex
                 new ExecEndif(),
                 // point 2
                 new ExecCopyCS("ORIGINALCS"), // save original CS
-                new ExecRMeas2("ALIGNRMEAS", "RMEASTYPE", cmdlineKeys: cmd.RelativeMeasurementKeys), // is relative measurement
+                new ExecRMeas2("ALIGNRMEAS", "RMEASTYPE", cmd.RelativeMeasurementKeys), // is relative measurement
                 new ExecIf("MeasurementTypeOptTact == 1"),
                 new ExecMoveCSToTheoPoint("ALIGN1",DP1.TheoCoord), // first alignment
                 new ExecAlignToTheNearestAxis("ALIGN01", "ALIGN02", DP1.TheoVector, DP1.TheoVector),
@@ -480,7 +480,7 @@ namespace CytaVik.QuataBex
                 new CADSelectRunOutPointOnSurface2(runoutPt2, runoutPt1,"error during calculation of runout point", Color.Blue, Color.Green),
                 new CADSelectPerimeterPoint(P2,runoutPt2,"cannot get second hit",color:Color.Orange),
                 new CADSelectPerimeterPoint(DP13,runoutPt2,"cannot get second measured point",color:Color.Brown,isUnstablePOI:true),
-                new CADSelectTangentPoint(runoutPt1, DP14, "error during calculation of tg point", Color.Black, isSingleClick:false,isTraceActive:false),
+                new CADSelectTangentPoint(runoutPt1, DP14, "error during calculation of tg point", Color.Black, false, false),
                 new CADSelectCornerPoint(P1, P2, DP4),
                 new CADSelectCornerPoint(DP14, DP13, DP5),
                 new CADSelectEndif(),
@@ -582,23 +582,23 @@ namespace CytaVik.QuataBex
                 // PP1
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, P1, "SphereDiameter", 2, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, P1, "SphereDiameter", -2, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, P1, "SphereDiameter", color:Color.Orange ),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, P1, "SphereDiameter", "", "", Color.Orange ),
                 // PP2
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, P2, "SphereDiameter", 2, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, P2, "SphereDiameter", -2, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, P2, "SphereDiameter", color:Color.Orange ),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, P2, "SphereDiameter", "", "", Color.Orange ),
                 // AX1
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP12, "SphereDiameter", 2, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP12, "SphereDiameter", -2, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP12, "SphereDiameter", color:Color.Orange ),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP12, "SphereDiameter", "", "", Color.Orange ),
                 // AX2
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP13, "SphereDiameter", 2, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP13, "SphereDiameter", -2, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP13, "SphereDiameter", color:Color.Orange ),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP13, "SphereDiameter", "", "", Color.Orange ),
                 // AX3
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP14, "SphereDiameter", 2, Color.Yellow),
                 new CADSelectDrawCircle("RMEASTYPE", cmd.RelativeMeasurementKeys, DP14, "SphereDiameter", -2, Color.Yellow),
-                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP14, "SphereDiameter", color:Color.Orange ),
+                new CADSelectDrawSegregatedPointsInCylinder("RMEASTYPE", cmd.RelativeMeasurementKeys, DP14, "SphereDiameter", "", "", Color.Orange ),
                 new CADSelectEndif(), // opt
                 new CADSelectIf("ShowMeasuredPoints"),
                 new CADSelectDrawMeasuredPointsCop("PointSizeMP", "PlusTolMP", "MinusTolMP", Color.Green),

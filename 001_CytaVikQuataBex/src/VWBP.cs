@@ -547,17 +547,17 @@ namespace CytaVik.QuataBex
 
             var cadSelectionCommands = new CADSelectionCommands(cmd);
 
-            cadSelectionCommands.Add(new CADSelectSliceCAD());
-            cadSelectionCommands.Add(new CADSelectSliceCADCalculate(SliceCAD));
+            cadSelectionCommands.Add(new CADSelectSliceCAD("error during slicing CAD", Color.Black));
+            cadSelectionCommands.Add(new CADSelectSliceCADCalculate(SliceCAD, "error during slicing CAD"));
             cadSelectionCommands.Add(new CADSelectSliceInWorkplaneCADCalculate(SliceCAD, "SliceCADInWorkplane", "error during slicing CAD"));
 
-            cadSelectionCommands.Add(new CADSelectRunOutPointOnSurface(runout1));
+            cadSelectionCommands.Add(new CADSelectRunOutPointOnSurface(runout1, "error during calculation of runout point", Color.Blue, Color.Green));
 
             cadSelectionCommands.Add(new CADSelectPerimeterPoint(PPP1, runout1, "cannot get first hit", Color.Red));
             cadSelectionCommands.Add(new CADSelectPerimeterPoint(DP1, runout1, "cannot get first measured point", Color.Orange, true));
             cadSelectionCommands.Add(new CADSelectCopyPoint(DP1, DP1real));
 
-            cadSelectionCommands.Add(new CADSelectTangentAndMidPoints(runout1, DP2real, DP3real, DP4real));
+            cadSelectionCommands.Add(new CADSelectTangentAndMidPoints(runout1, DP2real, DP3real, DP4real, "error during calculation of middle and tangent points", Color.Black, Color.Fuchsia, Color.Indigo, false));
             // PPP2 takes DP2's theoretical data, so the second face is probed at the tangent point
             // found on the slice.
             cadSelectionCommands.Add(new CADSelectCopyPoint(DP2real, PPP2));
@@ -594,9 +594,9 @@ namespace CytaVik.QuataBex
             var cadSelectionCommands = new CADSelectionCommands(cmd)
                 {
                     new CADSelectSetSelectionPoint(DP1, "error during calculation of slice via update"),
-                    new CADSelectSliceCAD(),
-                    new CADSelectSliceCADCalculate(SliceCAD),
-                    new CADSelectRunOutPointOnSurface(runout1)
+                    new CADSelectSliceCAD("error during slicing CAD", Color.Black),
+                    new CADSelectSliceCADCalculate(SliceCAD, "error during slicing CAD"),
+                    new CADSelectRunOutPointOnSurface(runout1, "error during calculation of runout point", Color.Blue, Color.Green)
                 };
             return cadSelectionCommands;
         }

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using CytaVik.Toolkit.CommandInterface;
-using CytaVik.Toolkit.CADData.CADProjectTools;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.CADData.CADTools;
-using CytaVik.Toolkit.UI.PropertyGrid;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Command.Utils;
-using VectorMath;
+using static CytaVik.QuataBex.VectorMath;
 
 namespace CytaVik.QuataBex
 {

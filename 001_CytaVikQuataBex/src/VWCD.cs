@@ -4,8 +4,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 using System.Drawing;
 using CytaVik.Measurement.Default;
-using XmlSerialization;
-using WAIToolkit;
 
 namespace CytaVik.QuataBex
 {

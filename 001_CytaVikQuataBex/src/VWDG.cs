@@ -2,16 +2,11 @@ using System.CodeDom;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using CytaVik.Log;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Exceptions;
 using CytaVik.Toolkit.Common;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MetrologyAutomationControls;
 using CytaVik.Toolkit.MetrologyStandardCommand.CommandData;
-using CytaVik.Toolkit.Command.Conversion;
-using CytaVik.Toolkit.Utility;
 
 
 namespace CytaVik.QuataBex

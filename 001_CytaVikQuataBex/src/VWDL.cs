@@ -191,7 +191,7 @@ class VWDL : InitFeature
 
     protected override StringList DefineFeatureProbings(QuataBex cmd)
     {
-        return [];
+        return new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
     }
 
     protected override void DefineDefaultValues(QuataBex cmd)

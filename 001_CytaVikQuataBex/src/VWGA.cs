@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using CytaVik.ToolkitLib;
 using CytaVik.QuataBex;
-using VectorMath;
 using System.Drawing;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.QuataBex.Utils;
 
 namespace CytaVik.QuataBex
 

@@ -9,11 +9,8 @@ namespace CytaVik.QuataBex
     using CytaVik.Toolkit.Command.CommandData;
     using CytaVik.Toolkit.SharedDatatypes;
     using CytaVik.Toolkit.MathTools;
-    using CytaVik.Toolkit.VectorMath;
     using CytaVik.Toolkit.XmlDataProcessor;
-    using CytaVik.Toolkit.Diagnostics;
 
-    using VectorMath = CytaVik.Toolkit.VectorMath.VectorMath;
 
     #endregion
 

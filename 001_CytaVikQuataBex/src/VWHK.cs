@@ -1,6 +1,5 @@
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandData.DataTypes;
 
 namespace CytaVik.QuataBex
 {

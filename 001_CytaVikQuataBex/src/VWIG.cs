@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using CytaVik.QuataBex;
-using CytaVik.QuataBex.VWFunctions;
 
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.CADSelection;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.ExecutionCommands;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MathTools.Lines;
-using CytaVik.Toolkit.MathTools.Planes;
-using CytaVik.Toolkit.AccuracyTools;
 
 
 namespace CytaVik.QuataBex

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.QuataBex.Extensions;
-using CytaVik.QuataBex.Shared.Extensions;
 
 namespace CytaVik.QuataBex
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CytaVik.QuataBex;
-using CytaVik.QuataBex.Datatypes;
-using CytaVik.QuataBex.Datatypes.DataValues;
-using CytaVik.QuataBex.CADCommunication;
-using CytaVik.QuataBex.Execution;
 using CytaVik.Toolkit.Command.CommandData;
 using System.Drawing;
-using CytaVik.QuataBex.Datatypes.DataValues.DatatypeInfoValues;
-using CytaVik.QuataBex.RuledCommands;
 
 namespace CytaVik.QuataBex
 {

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
-using CytaVik.BindingLib;
-using CytaVik.BindingLib.Toolkit;
-using CytaVik.BindingLib.Toolkit.ClassI;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandInfo;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.Execution.Commands.Standard;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.MeasIdFile;
-using CytaVik.Toolkit.XmlTemplates;
 
 namespace CytaVik.QuataBex
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CommandGeneratorScripting.Validation;
-using CytaVik.Addons.WCAD.Command.CADSelectionCommands;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.QuataBex.Command.DatatypeExtensions;
 
 namespace CytaVik.QuataBex
 {

@@ -1,11 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.REPORT;
-using CytaVik.FORMULA;
-using CytaVik.DATATYPE;
-using CytaVik.FEATUREMANAGER;
-using CytaVik.HELPERCLASSES;
-using CytaVik.BASEDATATYPECLASSES;
 
 namespace CytaVik.QuataBex
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CytaVik.Common;
 
 namespace CytaVik.QuataBex
 {

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.CommandData.DataTypes;
-using CytaVik.Toolkit.Command.CommandData.Commands;
 
 namespace CytaVik.QuataBex
 {

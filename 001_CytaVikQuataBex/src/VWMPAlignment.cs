@@ -765,7 +765,7 @@ namespace CytaVik.QuataBex
 		/// aligns a 3d point to the positive or negative x,y or z axis ( without info about position of z-axis)
 		/// </summary>
 		/// <param name="i_Vector">point to turn</param>
-		public VectorMath.eSignedAxis AlignToMajorAxis(Point3 i_Vector, string Name1, string Name2)
+		public VectorMath.eSignedAxis AlignToMajorAxis(Point3 i_Vector, string Name1 = "", string Name2 = "")
 		{
 			// The major axis is taken from the vector in current aligned coordinates, not global
 			// ones, so the result depends on the alignments already on the stack.
@@ -781,7 +781,7 @@ namespace CytaVik.QuataBex
 		/// <param name="SignedMajorAxis">axis to align to</param>
 		/// <param name="Name1">alignment name</param>
 		/// <param name="Name2">alignment name</param>
-		public void AlignToAxis(Point3 i_Vector, VectorMath.eSignedAxis SignedMajorAxis, string Name1, string Name2)
+		public void AlignToAxis(Point3 i_Vector, VectorMath.eSignedAxis SignedMajorAxis, string Name1 = "", string Name2 = "")
 		{
 			// The caller passes a global vector; it is converted through the current alignment
 			// before each of the two turns.
@@ -906,7 +906,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		/// <param name="Vector1">vector the first vector to tunr around</param>
 		/// <param name="Vector2">second vector until which the first vector is turned</param>
-		public void AlignAroundVectorToVector(Point3 Vector1, Point3 Vector2, string Name1)
+		public void AlignAroundVectorToVector(Point3 Vector1, Point3 Vector2, string Name1 = "")
 		{
 			// Only the axis of Vector1 is used, ignoring its sign. Vector2 is passed to the
 			// rotations as given, without conversion through the current alignment.
@@ -1052,7 +1052,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		/// <returns>converted point</returns>
 		/// <remarks>search for an alignment with this name and returns inverse converted point when nothing was found normal point is returned</remarks>
-		public Point3 GetGlobalizedPoint(Point3 point, string Alignmentname)
+		public Point3 GetGlobalizedPoint(Point3 point, string Alignmentname = "")
 		{
 			if (string.IsNullOrEmpty(Alignmentname)) {
 				if (_Alignmentlist.Count > 0) {
@@ -1078,7 +1078,7 @@ namespace CytaVik.QuataBex
 		/// calculates 3D vector inverse to all Alignments
 		/// </summary>
 		/// <returns>converted vector</returns>
-		public Point3 GetGlobalizedVector(Point3 vector, string Alignmentname)
+		public Point3 GetGlobalizedVector(Point3 vector, string Alignmentname = "")
 		{
 			if (string.IsNullOrEmpty(Alignmentname)) {
 				if (_Alignmentlist.Count > 0) {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using CytaVik.Toolkit.Command.CommandData;
 
-using CytaVik.QuataBex.Features;
 
 namespace CytaVik.QuataBex
 {

@@ -4,7 +4,6 @@ using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Scripting;
 
-using CA.Measure.CADManager;
 using static CytaVik.QuataBex.VectorMath;
 
 namespace CytaVik.QuataBex

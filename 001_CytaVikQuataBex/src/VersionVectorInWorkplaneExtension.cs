@@ -3,7 +3,6 @@ using System.Windows;
 using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.ExpressionCalculator;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex; // extension

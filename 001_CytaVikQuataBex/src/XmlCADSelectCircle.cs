@@ -36,7 +36,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             CircleInfo data = Command.GetBaseDatatypeFromID(InfoID) as CircleInfo;
             return new CADSelectCircle(data, ErrorMessage, (System.Drawing.Color)Color);

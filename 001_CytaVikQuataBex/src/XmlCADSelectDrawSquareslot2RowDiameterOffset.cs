@@ -1,6 +1,5 @@
 namespace CytaVik.QuataBex
 {
-   using VectorMath;
    using System.Drawing;
    using System.Xml.Serialization;
     /// <summary>

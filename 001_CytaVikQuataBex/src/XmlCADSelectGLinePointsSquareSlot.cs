@@ -27,7 +27,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             SquareSlotInfo Slot   = Command.GetBaseDatatypeFromID(SlotID) as SquareSlotInfo;
             BasicPointInfo P1     = Command.GetBaseDatatypeFromID(Point1ID) as BasicPointInfo;

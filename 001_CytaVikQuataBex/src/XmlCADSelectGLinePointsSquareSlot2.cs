@@ -29,7 +29,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             SquareSlotInfo Slot = Command.GetBaseDatatypeFromID(SlotID) as SquareSlotInfo;
             LineInfo       Line = Command.GetBaseDatatypeFromID(LineID) as LineInfo;

@@ -23,7 +23,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             return new CADSelectGetSelectionPoint(Command.GetBaseDatatypeFromID(DestinationID) as MeasurePointInfo, ErrorMessage);
         }

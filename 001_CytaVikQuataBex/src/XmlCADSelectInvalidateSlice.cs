@@ -19,9 +19,9 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
-            return new QuataBex.CADSelectInvalidateSlice(Command.GetBaseDatatypeFromID(SliceID) as BasicPoint);
+            return new CADSelectInvalidateSlice(Command.GetBaseDatatypeFromID(SliceID) as BasicPoint);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             MeasurePointInfo data = Command.GetBaseDatatypeFromID(InfoID) as MeasurePointInfo;
             return new CADSelectPointOnCAD(data, ErrorMessage, (System.Drawing.Color)Color);

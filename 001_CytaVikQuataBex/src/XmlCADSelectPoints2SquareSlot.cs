@@ -49,7 +49,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             SquareSlotInfo Info = Command.GetBaseDatatypeFromID(InfoID) as SquareSlotInfo;
             BasicPointInfo  I1  = Command.GetBaseDatatypeFromID(Point1ID) as BasicPointInfo;

@@ -49,7 +49,7 @@ namespace CytaVik.QuataBex
         }
 
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             PolygonInfo data = Command.GetBaseDatatypeFromID(InfoID) as PolygonInfo;
             return new CADSelectPolygon(data, ErrorMessage, (System.Drawing.Color)Color, (System.Drawing.Color)OrientationColor);

@@ -22,7 +22,7 @@ namespace CytaVik.QuataBex
         }
        
 
-        public override QuataBex.ICADSelectionCommand GetCommand(QuataBex.IQuataBex Command)
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
             return new CADSelectSetSelectionPointWithoutSlice(Command.GetBaseDatatypeFromID(SourceID) as BasicPointInfo, ErrorMessage);
         }

@@ -2,13 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Xml;
 using CytaVik.QuataBex;
-using AviationDecision;
-using Rentedor.Development.CommonLibrary;
-using Rentedor.Development.CommonLibrary.ExecutionScriptClass;
-using Rentedor.Development.CommonLibrary.IntellisenseXML;
-using Rentedor.RDK.QuataBex;
-using static Rentedor.RDK.QuataBex.BasicTeachInfo;
-using static Rentedor.RDK.QuataBex.SquareSlotInfo;
 
 namespace CytaVik.QuataBex
 {

@@ -9,8 +9,7 @@ namespace CytaVik.QuataBex
     /// constructor is declared. Every property is public and read/write, so each one is written to
     /// the file and read back from it.
     /// </summary>
-    [XmlRoot("XmlDialogSettings")]
-    public class XmlDialogSettings
+    public partial class XmlDialogSettings
     {
         /// <summary>
         /// Each DataType names an XSD type. It must fit the CLR type of the property, or building

@@ -9,8 +9,7 @@ namespace CytaVik.QuataBex
     /// null. When a saved file lacks an element, the property keeps that CLR default, not the
     /// attribute value. Code that needs the attribute values on first run must assign them itself.
     /// </summary>
-    [XmlRoot("XmlDialogSettings")]
-    public class XmlDialogSettings
+    public partial class XmlDialogSettings
     {
         /// <summary>
         /// On save, XmlSerializer does not write a property whose value equals its [DefaultValue].

@@ -3,8 +3,7 @@ using System.Xml.Serialization;
 
 namespace CytaVik.QuataBex
 {
-    [XmlRoot("XmlDialogSettings")]
-    public class XmlDialogSettings
+    public partial class XmlDialogSettings
     {
         #region Points (P1 P2)
 

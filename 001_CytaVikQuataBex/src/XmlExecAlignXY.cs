@@ -1,7 +1,6 @@
 namespace CytaVik.QuataBex
 {
    using System.Xml.Serialization;
-   using VectorMath;
 
     /// <summary>
     /// XML step that aligns XY using an origin point and a vector.

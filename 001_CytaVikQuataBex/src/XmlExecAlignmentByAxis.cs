@@ -1,7 +1,7 @@
 namespace CytaVik.QuataBex
 {
    using System.Xml.Serialization;
-   using VectorMath;
+   using static CytaVik.QuataBex.VectorMath;
 
     /// <summary>
     /// XML step for aligning along a 2D axis through a referenced point and a vector.

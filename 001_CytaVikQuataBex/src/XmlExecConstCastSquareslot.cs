@@ -79,11 +79,7 @@ namespace CytaVik.QuataBex
         [XmlAttribute]
         public string OffsetPrefix { get; set; }
 
-        /// <summary>
-        /// A List&lt;string&gt; is not a simple type, so XmlSerializer cannot map it to an
-        /// attribute.
-        /// </summary>
-        [XmlAttribute]
+        [XmlElement]
         public List<string> PointIDs { get; set; }
 
         public XmlExecConstOffsetPlane2() { }

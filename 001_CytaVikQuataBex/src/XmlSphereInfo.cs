@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using CytaVik.Toolkit.WaitMesaDataModel;
 
 namespace CytaVik.QuataBex {
 

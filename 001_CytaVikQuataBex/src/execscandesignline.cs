@@ -4,14 +4,13 @@ using System.Collections.Generic;
 
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.ScriptingParams;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.MathTools.Transform;
+using static CytaVik.Toolkit.MathTools.Transform;
 using CytaVik.Toolkit.PartProgram;
 using CytaVik.Toolkit.Graphics;
 using QuataBex.Utils;

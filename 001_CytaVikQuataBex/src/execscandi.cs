@@ -3,7 +3,6 @@ using System;
 
 using QuataBex;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.ScriptingParams;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.Managers;

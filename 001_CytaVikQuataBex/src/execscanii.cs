@@ -4,27 +4,19 @@
 #pragma warning disable CA5394
 #pragma warning disable CA5350
 
-using Toolkit;
 using CytaVik.Toolkit.Command;
-using CytaVik.Toolkit.Command.CommandBase;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Characteristic;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Scripting;
-using CytaVik.Toolkit.CommonServices.Logger;
-using CytaVik.Toolkit.DataModeling;
-using CytaVik.Toolkit.DataObjects;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
-using CytaVik.Toolkit.Resources;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using System.Drawing;
 using System.Windows;
 using System;
-using CytaVik.Toolkit.Command.CommandStatus;
 using System.IO;
 using Microsoft.Win32;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using CytaVik.QuataBex.ViewModels;
-using CytaVik.GUIControls;
 
 namespace CytaVik.QuataBex.Forms
 {

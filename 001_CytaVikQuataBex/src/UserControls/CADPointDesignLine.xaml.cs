@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using CytaVik.Common;
 using CytaVik.QuataBex.ViewModels;
 
 

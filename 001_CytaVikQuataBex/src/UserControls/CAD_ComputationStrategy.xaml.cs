@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CytaVik.Common;
 
 namespace CytaVik.QuataBex.UserControls
 {

@@ -1,20 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using WAIToolkit.Windows.Controls;
 using CytaVik.QuataBex;
-using CytaVik.QuataBex.ComponentModel;
-using CytaVik.QuataBex.Measuring;
-using CytaVik.QuataBex.Measuring.Axes;
-using CytaVik.QuataBex.Measuring.PointTypes;
-using CytaVik.QuataBex.Measuring.PointTypes.ManualPoints;
-using CytaVik.QuataBex.Measuring.PointTypes.Results;
-using CytaVik.QuataBex.Measuring.ReferenceFeatures.EdgePoints;
-using CytaVik.QuataBex.Measuring.ReferenceFeatures.Planes.LinesPlanes;
-using CytaVik.QuataBex.PartProgramManager.Output;
-using CytaVik.QuataBex.ReportManager;
-using CytaVik.QuataBex.ReportManager.Entities;
-using CytaVik.QuataBex.ReportManager.Results;
 using CytaVik.QuataBex.UserControls;
 
 namespace CytaVik.QuataBex.UserControls {

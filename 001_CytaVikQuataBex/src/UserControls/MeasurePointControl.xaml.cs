@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using CytaVik.QuataBex.Utils.SDKUtils.MeasurementNamer;
 using CytaVik.QuataBex.ViewModels;
 
 namespace CytaVik.QuataBex.UserControls

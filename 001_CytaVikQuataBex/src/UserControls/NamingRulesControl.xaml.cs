@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CytaVik.Toolkit.Helpers.ExtentionMethods;
-using CytaVik.QuataBex.Utils.SDKUtils.MeasurementNamer;
 using CytaVik.QuataBex.ViewModels;
 
 namespace CytaVik.QuataBex.UserControls

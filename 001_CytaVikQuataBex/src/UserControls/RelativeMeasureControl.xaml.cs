@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CUIDesignEngine;
-using CUIWAT;
-using CytaVik.QuataBex.Models;
 using CytaVik.QuataBex.ViewModels;
 
 namespace CytaVik.QuataBex.UserControls

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
-using CytaVik.QuataBex.Views;
 using QuataBex.Properties;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Events;
-using CytaVik.Toolkit.DATUM;
-using CytaVik.Toolkit.DIMENSIONING;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.FRAMEWORK;
-using CytaVik.Toolkit.GRAPHICS.Util;
 using CytaVik.Toolkit.Managers;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 
-using Polyworks.Geometry;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.QuataBex.ViewModels;
 using QuataBex.Properties;
@@ -14,7 +13,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// Page whose commands pick the feature from the CAD model, either by a new selection or by
     /// taking the last feature.
     /// </summary>
-    public class ViewModel_CADSelectFeature : ViewModel_DALSARIX_Base
+    public class ViewModel_CADSelectFeature : ViewModel_VWMP_Base
     {
         public ViewModel_CADSelectFeature(QuataBex Command)            
             : base(Command)

@@ -22,8 +22,8 @@ namespace CytaVik.QuataBex.ViewModels
 			ViewModel_PictureView viewModel_PictureView = new ViewModel_PictureView(Command);
 			// Pack URIs point into this assembly's resources, so renaming the assembly or files
 			// breaks the pictures.
-			viewModel_PictureView.SetPicturesWireframe(new string[] { "/SELTETEC;component/Themes/HowToClickSelectWireframeCircle.png" });
-			viewModel_PictureView.SetPicturesSurface(new string[] { "/SELTETEC;component/Themes/HowToClickSelectTheCircle.jpg" });
+			viewModel_PictureView.SetPicturesWireframe(new string[] { "/ESF;component/Themes/HowToClickSelectWireframeCircle.png" });
+			viewModel_PictureView.SetPicturesSurface(new string[] { "/ESF;component/Themes/HowToClickSelectTheCircle.jpg" });
 			m_picture = viewModel_PictureView;
 		}
 		//	controller method callback

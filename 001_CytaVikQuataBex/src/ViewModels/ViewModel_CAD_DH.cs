@@ -1,6 +1,5 @@
 using System;
 
-using Innovmetric.PolyWorks.PwUI;
 
 using CytaVik.Toolkit.Command.CommandData;
 using QuataBex.Properties;
@@ -13,10 +12,10 @@ namespace CytaVik.QuataBex.ViewModels
     /// CAD page for the DH path: feature point with plane, slot orientation and how-to pictures for
     /// a round slot.
     /// </summary>
-    public class ViewModel_CAD_DH : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_DH : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_p;
-        private ViewModel_DALSARIX_Base m_a;
+        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_a;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_DH(QuataBex Command)
@@ -45,7 +44,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base Point
+        public ViewModel_VWMP_Base Point
         {
             get
             {
@@ -58,7 +57,7 @@ namespace CytaVik.QuataBex.ViewModels
             }
         }
 
-        public ViewModel_DALSARIX_Base Angle
+        public ViewModel_VWMP_Base Angle
         {
             get
             {

@@ -1,5 +1,4 @@
 using System;
-using QuataBex.Model;
 using QuataBex.Properties;
 using CytaVik.Toolkit.Command.CommandData;
 

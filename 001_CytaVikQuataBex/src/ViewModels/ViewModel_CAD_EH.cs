@@ -1,6 +1,5 @@
 using System;
 
-using Innovmetric.PolyWorks.PwUI;
 
 using CytaVik.Toolkit.Command.CommandData;
 using QuataBex.Properties;
@@ -13,10 +12,10 @@ namespace CytaVik.QuataBex.ViewModels
     /// CAD page for the EH path: feature point with plane, slot orientation and how-to pictures for
     /// a square slot.
     /// </summary>
-    public class ViewModel_CAD_EH : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_EH : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_p;
-        private ViewModel_DALSARIX_Base m_a;
+        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_a;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_EH(QuataBex Command)
@@ -44,7 +43,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base Point
+        public ViewModel_VWMP_Base Point
         {
             get
             {
@@ -57,7 +56,7 @@ namespace CytaVik.QuataBex.ViewModels
             }
         }
 
-        public ViewModel_DALSARIX_Base Angle
+        public ViewModel_VWMP_Base Angle
         {
             get
             {

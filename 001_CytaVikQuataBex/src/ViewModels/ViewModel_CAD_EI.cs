@@ -1,6 +1,5 @@
 using System;
 
-using Innovmetric.PolyWorks.PwUI;
 
 using CytaVik.Toolkit.Command.CommandData;
 using QuataBex.Properties;
@@ -13,11 +12,11 @@ namespace CytaVik.QuataBex.ViewModels
     /// CAD page for the EI path: multi-click header, feature point without plane, square-slot
     /// orientation and how-to pictures.
     /// </summary>
-    public class ViewModel_CAD_EI : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_EI : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_p;
-        private ViewModel_DALSARIX_Base m_a;
-        private ViewModel_DALSARIX_Base m_multiclick_header;
+        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_a;
+        private ViewModel_VWMP_Base m_multiclick_header;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_EI(QuataBex Command)
@@ -47,7 +46,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base Point
+        public ViewModel_VWMP_Base Point
         {
             get
             {
@@ -60,7 +59,7 @@ namespace CytaVik.QuataBex.ViewModels
             }
         }
 
-        public ViewModel_DALSARIX_Base Angle
+        public ViewModel_VWMP_Base Angle
         {
             get
             {
@@ -86,7 +85,7 @@ namespace CytaVik.QuataBex.ViewModels
             }
         }
 
-        public ViewModel_DALSARIX_Base MultiClickHeader
+        public ViewModel_VWMP_Base MultiClickHeader
         {
             get
             {

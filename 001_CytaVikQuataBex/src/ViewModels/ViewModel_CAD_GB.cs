@@ -4,10 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-using CytaVik.ESF.Commands.CommandData;
-using CytaVik.ESF.Commands;
 using CytaVik.Toolkit.Command.CommandData;
-using CNCHelper;
 using QuataBex.Properties;
 
 

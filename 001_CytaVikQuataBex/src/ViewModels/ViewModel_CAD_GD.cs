@@ -1,6 +1,5 @@
 using System;
 
-using Polyworks.Geometry;
 
 using CytaVik.Toolkit.Command.CommandData;
 using QuataBex.Properties;
@@ -12,9 +11,9 @@ namespace CytaVik.QuataBex.ViewModels
     /// CAD page for the GD path: a circle feature point with its angle vector, plus how-to
     /// pictures.
     /// </summary>
-    public class ViewModel_CAD_GD : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_GD : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_p;
+        private ViewModel_VWMP_Base m_p;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_GD(QuataBex Command)
@@ -40,7 +39,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base Point
+        public ViewModel_VWMP_Base Point
         {
             get
             {

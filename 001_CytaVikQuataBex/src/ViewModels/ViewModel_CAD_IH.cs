@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using CytaVik.ESF.Commands.CommandData;
-using CytaVik.ESF.Commands;
 using CytaVik.Toolkit.Command.CommandData;
-using CNCHelper;
 using QuataBex.Properties;
 
 

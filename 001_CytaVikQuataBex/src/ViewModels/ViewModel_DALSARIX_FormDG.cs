@@ -4,7 +4,6 @@ using System.Linq;
 using QuataBex;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
-using QuataBex.VWFeature;
 using QuataBex.Properties;
 
 namespace CytaVik.QuataBex.ViewModels
@@ -24,10 +23,10 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_DALSARIX_FormDG : ViewModel_DALSARIX_Base
+    public class ViewModel_DALSARIX_FormDG : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base Slot;
-        public ViewModel_DALSARIX_FormDG(QuataBex.QuataBex Command)
+        private ViewModel_VWMP_Base Slot;
+        public ViewModel_DALSARIX_FormDG(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -39,7 +38,7 @@ namespace CytaVik.QuataBex.ViewModels
         public void DataChangedEvent(String i_Key, Object i_Obj, Guid i_Guid)
         {}
 
-        public ViewModel_DALSARIX_Base RoundSlot
+        public ViewModel_VWMP_Base RoundSlot
         {
             get { return Slot; }
             set { Slot = value; OnPropertyChanged("RoundSlot"); }
@@ -54,15 +53,15 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_BN : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_BN : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_header;
-        private ViewModel_DALSARIX_Base m_cutoffdistance_header;
-        private ViewModel_DALSARIX_Base m_ep1;
-        private ViewModel_DALSARIX_Base m_ep2;
+        private ViewModel_VWMP_Base m_header;
+        private ViewModel_VWMP_Base m_cutoffdistance_header;
+        private ViewModel_VWMP_Base m_ep1;
+        private ViewModel_VWMP_Base m_ep2;
         private ViewModelBase m_picture;
 
-        public ViewModel_CAD_BN(QuataBex.QuataBex Command)
+        public ViewModel_CAD_BN(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -84,25 +83,25 @@ namespace CytaVik.QuataBex.ViewModels
         public void DataChangedEvent(String i_Key, Object i_Obj, Guid i_Guid)
         {}
 
-        public ViewModel_DALSARIX_Base Header
+        public ViewModel_VWMP_Base Header
         {
             get { return m_header; }
             set { m_header = value; OnPropertyChanged("Header"); }
         }
 
-        public ViewModel_DALSARIX_Base CutoffDistanceHeader
+        public ViewModel_VWMP_Base CutoffDistanceHeader
         {
             get { return m_cutoffdistance_header; }
             set { m_cutoffdistance_header = value; OnPropertyChanged("CutoffDistanceHeader"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint1
+        public ViewModel_VWMP_Base EdgePoint1
         {
             get { return m_ep1; }
             set { m_ep1 = value; OnPropertyChanged("EdgePoint1"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint2
+        public ViewModel_VWMP_Base EdgePoint2
         {
             get { return m_ep2; }
             set { m_ep2 = value; OnPropertyChanged("EdgePoint2"); }
@@ -128,15 +127,15 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_DALSARIX_FormContour5Points : ViewModel_DALSARIX_Base
+    public class ViewModel_DALSARIX_FormContour5Points : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_dp1;
-        private ViewModel_DALSARIX_Base m_dp2;
-        private ViewModel_DALSARIX_Base m_dp3;
-        private ViewModel_DALSARIX_Base m_dp4;
-        private ViewModel_DALSARIX_Base m_dp5;
+        private ViewModel_VWMP_Base m_dp1;
+        private ViewModel_VWMP_Base m_dp2;
+        private ViewModel_VWMP_Base m_dp3;
+        private ViewModel_VWMP_Base m_dp4;
+        private ViewModel_VWMP_Base m_dp5;
 
-        public ViewModel_DALSARIX_FormContour5Points(QuataBex.QuataBex Command, String Desc1, String Desc2, String Desc3, String Desc4, String Desc5)
+        public ViewModel_DALSARIX_FormContour5Points(QuataBex Command, String Desc1, String Desc2, String Desc3, String Desc4, String Desc5)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -199,31 +198,31 @@ namespace CytaVik.QuataBex.ViewModels
                 OnPropertyChanged("IsReadonlyID");
         }
 
-        public ViewModel_DALSARIX_Base Point1
+        public ViewModel_VWMP_Base Point1
         {
             get { return m_dp1; }
             set { m_dp1 = value; OnPropertyChanged("Point1"); }
         }
 
-        public ViewModel_DALSARIX_Base Point2
+        public ViewModel_VWMP_Base Point2
         {
             get { return m_dp2; }
             set { m_dp2 = value; OnPropertyChanged("Point2"); }
         }
 
-        public ViewModel_DALSARIX_Base Point3
+        public ViewModel_VWMP_Base Point3
         {
             get { return m_dp3; }
             set { m_dp3 = value; OnPropertyChanged("Point3"); }
         }
 
-        public ViewModel_DALSARIX_Base Point4
+        public ViewModel_VWMP_Base Point4
         {
             get { return m_dp4; }
             set { m_dp4 = value; OnPropertyChanged("Point4"); }
         }
 
-        public ViewModel_DALSARIX_Base Point5
+        public ViewModel_VWMP_Base Point5
         {
             get { return m_dp5; }
             set { m_dp5 = value; OnPropertyChanged("Point5"); }
@@ -259,15 +258,15 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_BM : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_BM : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_header;
-        private ViewModel_DALSARIX_Base m_cutoffdistance_header;
-        private ViewModel_DALSARIX_Base m_ep1;
-        private ViewModel_DALSARIX_Base m_ep2;
+        private ViewModel_VWMP_Base m_header;
+        private ViewModel_VWMP_Base m_cutoffdistance_header;
+        private ViewModel_VWMP_Base m_ep1;
+        private ViewModel_VWMP_Base m_ep2;
         private ViewModelBase m_picture;
 
-        public ViewModel_CAD_BM(QuataBex.QuataBex Command)
+        public ViewModel_CAD_BM(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -289,25 +288,25 @@ namespace CytaVik.QuataBex.ViewModels
         public void DataChangedEvent(String i_Key, Object i_Obj, Guid i_Guid)
         {}
 
-        public ViewModel_DALSARIX_Base Header
+        public ViewModel_VWMP_Base Header
         {
             get { return m_header; }
             set { m_header = value; OnPropertyChanged("Header"); }
         }
 
-        public ViewModel_DALSARIX_Base CutoffDistanceHeader
+        public ViewModel_VWMP_Base CutoffDistanceHeader
         {
             get { return m_cutoffdistance_header; }
             set { m_cutoffdistance_header = value; OnPropertyChanged("CutoffDistanceHeader"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint1
+        public ViewModel_VWMP_Base EdgePoint1
         {
             get { return m_ep1; }
             set { m_ep1 = value; OnPropertyChanged("EdgePoint1"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint2
+        public ViewModel_VWMP_Base EdgePoint2
         {
             get { return m_ep2; }
             set { m_ep2 = value; OnPropertyChanged("EdgePoint2"); }
@@ -333,13 +332,13 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_DALSARIX_FormContour3Points : ViewModel_DALSARIX_Base
+    public class ViewModel_DALSARIX_FormContour3Points : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_dp1;
-        private ViewModel_DALSARIX_Base m_dp2;
-        private ViewModel_DALSARIX_Base m_dp3;
+        private ViewModel_VWMP_Base m_dp1;
+        private ViewModel_VWMP_Base m_dp2;
+        private ViewModel_VWMP_Base m_dp3;
 
-        public ViewModel_DALSARIX_FormContour3Points(QuataBex.QuataBex Command, String Desc1, String Desc2, String Desc3)
+        public ViewModel_DALSARIX_FormContour3Points(QuataBex Command, String Desc1, String Desc2, String Desc3)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -384,19 +383,19 @@ namespace CytaVik.QuataBex.ViewModels
                 OnPropertyChanged("IsReadonlyID");
         }
 
-        public ViewModel_DALSARIX_Base Point1
+        public ViewModel_VWMP_Base Point1
         {
             get { return m_dp1; }
             set { m_dp1 = value; OnPropertyChanged("Point1"); }
         }
 
-        public ViewModel_DALSARIX_Base Point2
+        public ViewModel_VWMP_Base Point2
         {
             get { return m_dp2; }
             set { m_dp2 = value; OnPropertyChanged("Point2"); }
         }
 
-        public ViewModel_DALSARIX_Base Point3
+        public ViewModel_VWMP_Base Point3
         {
             get { return m_dp3; }
             set { m_dp3 = value; OnPropertyChanged("Point3"); }
@@ -430,14 +429,14 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_AC : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_AC : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_header;
-        private ViewModel_DALSARIX_Base m_cutoffdistance_header;
-        private ViewModel_DALSARIX_Base m_p;
+        private ViewModel_VWMP_Base m_header;
+        private ViewModel_VWMP_Base m_cutoffdistance_header;
+        private ViewModel_VWMP_Base m_p;
         private ViewModelBase m_picture;
 
-        public ViewModel_CAD_AC(QuataBex.QuataBex Command)
+        public ViewModel_CAD_AC(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -457,19 +456,19 @@ namespace CytaVik.QuataBex.ViewModels
         public void DataChangedEvent(String i_Key, Object i_Obj, Guid i_Guid)
         {}
 
-        public ViewModel_DALSARIX_Base Header
+        public ViewModel_VWMP_Base Header
         {
             get { return m_header; }
             set { m_header = value; OnPropertyChanged("Header"); }
         }
 
-        public ViewModel_DALSARIX_Base CutoffDistanceHeader
+        public ViewModel_VWMP_Base CutoffDistanceHeader
         {
             get { return m_cutoffdistance_header; }
             set { m_cutoffdistance_header = value; OnPropertyChanged("CutoffDistanceHeader"); }
         }
 
-        public ViewModel_DALSARIX_Base Point
+        public ViewModel_VWMP_Base Point
         {
             get { return m_p; }
             set { m_p = value; OnPropertyChanged("Point"); }
@@ -482,15 +481,15 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_BF : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_BF : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base m_header;
-        private ViewModel_DALSARIX_Base m_cutoffdistance_header;
-        private ViewModel_DALSARIX_Base m_ep1;
-        private ViewModel_DALSARIX_Base m_ep2;
+        private ViewModel_VWMP_Base m_header;
+        private ViewModel_VWMP_Base m_cutoffdistance_header;
+        private ViewModel_VWMP_Base m_ep1;
+        private ViewModel_VWMP_Base m_ep2;
         private ViewModelBase m_picture;
 
-        public ViewModel_CAD_BF(QuataBex.QuataBex Command)
+        public ViewModel_CAD_BF(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -512,25 +511,25 @@ namespace CytaVik.QuataBex.ViewModels
         public void DataChangedEvent(String i_Key, Object i_Obj, Guid i_Guid)
         {}
 
-        public ViewModel_DALSARIX_Base Header
+        public ViewModel_VWMP_Base Header
         {
             get { return m_header; }
             set { m_header = value; OnPropertyChanged("Header"); }
         }
 
-        public ViewModel_DALSARIX_Base CutoffDistanceHeader
+        public ViewModel_VWMP_Base CutoffDistanceHeader
         {
             get { return m_cutoffdistance_header; }
             set { m_cutoffdistance_header = value; OnPropertyChanged("CutoffDistanceHeader"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint1
+        public ViewModel_VWMP_Base EdgePoint1
         {
             get { return m_ep1; }
             set { m_ep1 = value; OnPropertyChanged("EdgePoint1"); }
         }
 
-        public ViewModel_DALSARIX_Base EdgePoint2
+        public ViewModel_VWMP_Base EdgePoint2
         {
             get { return m_ep2; }
             set { m_ep2 = value; OnPropertyChanged("EdgePoint2"); }
@@ -556,11 +555,11 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_CutoffDistance : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_CutoffDistance : ViewModel_VWMP_Base
     {
         private readonly List<string> ValidProperties = new List<string> {"CADCUTOFFDISTANCE"};
 
-        public ViewModel_CAD_CutoffDistance(QuataBex.QuataBex Command)
+        public ViewModel_CAD_CutoffDistance(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);
@@ -635,13 +634,13 @@ namespace CytaVik.QuataBex.ViewModels
         }
     }
 
-    public class ViewModel_CAD_Header : ViewModel_DALSARIX_Base
+    public class ViewModel_CAD_Header : ViewModel_VWMP_Base
     {
         private List<string> ValidProperties = new List<string> { "SNAPTOGRID", "SLICEROTATIONANGLE", "SNAPTOCUTPLANE" };
         private bool _snapToGridEnabled = true;
         private bool _snapToCutPlaneEnabled = true;
 
-        public ViewModel_CAD_Header(QuataBex.QuataBex Command)
+        public ViewModel_CAD_Header(QuataBex Command)
             : base(Command)
         {
             m_Command.Listener.Add(DataChangedEvent);

@@ -11,9 +11,9 @@ namespace CytaVik.QuataBex.ViewModels
     /// Form page for the DH path; it wraps a round-slot view model and exposes that view model's
     /// property list as its own.
     /// </summary>
-    public class ViewModel_DALSARIX_FormDH : ViewModel_DALSARIX_Base
+    public class ViewModel_DALSARIX_FormDH : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base Slot;
+        private ViewModel_VWMP_Base Slot;
 
         public ViewModel_DALSARIX_FormDH(QuataBex Command)
             : base(Command)
@@ -29,7 +29,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base RoundSlot
+        public ViewModel_VWMP_Base RoundSlot
         {
             get
             {

@@ -11,9 +11,9 @@ namespace CytaVik.QuataBex.ViewModels
     /// Form page for the EH path; it wraps a square-slot view model and exposes that view model's
     /// property list as its own.
     /// </summary>
-    public class ViewModel_DALSARIX_FormEH : ViewModel_DALSARIX_Base
+    public class ViewModel_DALSARIX_FormEH : ViewModel_VWMP_Base
     {
-        private ViewModel_DALSARIX_Base Slot;
+        private ViewModel_VWMP_Base Slot;
 
         public ViewModel_DALSARIX_FormEH(QuataBex Command)
             : base(Command)
@@ -29,7 +29,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
         }
 
-        public ViewModel_DALSARIX_Base SquareSlot
+        public ViewModel_VWMP_Base SquareSlot
         {
             get
             {

@@ -9,7 +9,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// Parameter page for the DH path. Each setter writes through to the command store, raises
     /// change notification under the upper-case binding name, then redraws the path lines.
     /// </summary>
-    public class ViewModel_DALSARIX_ParametersDH : ViewModel_DALSARIX_Parameter_Base
+    public class ViewModel_DALSARIX_ParametersDH : ViewModel_VWMP_Parameter_Base
     {
         public ViewModel_DALSARIX_ParametersDH(QuataBex Command)
             : base(Command)

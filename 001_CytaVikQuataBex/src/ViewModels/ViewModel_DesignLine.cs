@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.QuataBex.Resources;
 using QuataBex.Utils;
 
 

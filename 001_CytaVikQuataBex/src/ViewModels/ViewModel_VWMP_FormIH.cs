@@ -7,12 +7,8 @@ using System.Windows.Forms;
 
 using CytaVik.Toolkit;
 using CytaVik.Toolkit.Command.CommandData;  
-using CytaVik.Toolkit.Geometry3D;
-using CytaVik.Toolkit.Geometry;
 
 using QuataBex.Properties;
-using CytaVik.ESF.Commands.CommandData;
-using CytaVik.ESF.Commands;
 
 namespace CytaVik.QuataBex.ViewModels
 {

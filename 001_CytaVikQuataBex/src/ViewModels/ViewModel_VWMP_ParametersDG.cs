@@ -2,12 +2,8 @@ using System.Windows;
 using System.Windows.Input;
 using QuataBex.Properties;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.Command.Events;
 using CytaVik.Toolkit.Execution;
-using CytaVik.Toolkit.FRAMEWORK;
 using CytaVik.Toolkit.Managers;
-using CytaVik.Toolkit.Markers;
-using CytaVik.Toolkit.View;
 
 namespace CytaVik.QuataBex.ViewModels
 {

@@ -6,10 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Forms;
 
-using CytaVik.ESF.Commands.CommandData;   
-using CytaVik.ESF.Commands;  
 using CytaVik.Toolkit.Command.CommandData;
-using CNCHelper;
 using QuataBex.Properties;
 using System.Collections.ObjectModel;
 
@@ -34,7 +31,7 @@ namespace CytaVik.QuataBex.ViewModels
             // list only after DistancesDP2 is raised again.
             DistancesDP2 = m_Command.VWDialog.GetPerimeterDistanceOC();
         }
-        public ObservableCollection<DistanceViewModel> DistancesDP2 { get; private set; }
+        public ObservableCollection<SafeDistanceViewModel> DistancesDP2 { get; private set; }
 
         public void DataChangedEvent(string i_Key, object i_Obj, Guid i_Guid)
         {
@@ -69,8 +66,8 @@ namespace CytaVik.QuataBex.ViewModels
 			get {
                 return new RelayCommand(p => {
                     // A null selection is ignored, and the parameter is expected to be a
-                    // DistanceViewModel; its d value goes through the setter and so also redraws.
-                    if (p != null) DP2DISTANCE = (p as DistanceViewModel).d;
+                    // SafeDistanceViewModel; its d value goes through the setter and so also redraws.
+                    if (p != null) DP2DISTANCE = (p as SafeDistanceViewModel).d;
                 });
 			}
 		}

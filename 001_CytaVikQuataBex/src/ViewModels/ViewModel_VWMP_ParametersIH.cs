@@ -4,9 +4,7 @@ using System.Windows.Input;
 
 
 using CytaVik.QuataBex;
-using CytaVik.ESF.Commands.CommandData;
 using CytaVik.Toolkit.Command.CommandData;
-using CNCHelper;
 using QuataBex.Properties;
 
 

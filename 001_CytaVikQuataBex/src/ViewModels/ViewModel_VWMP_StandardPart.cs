@@ -4,15 +4,9 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
-using QuataBex.Model;
 using QuataBex.Properties;
-using QuataBex.ViewModels;
 using CytaVik.Toolkit.Command.CommandData;
-using CytaVik.Toolkit.CAD;
 using System.Windows.Media.Media3D;
-using CytaVik.Toolkit.WCS;
-using CytaVik.Share;
-using CytaVik.Toolkit.CAD.GraphicsData;
 
 namespace CytaVik.QuataBex.ViewModels
 {

@@ -63,12 +63,12 @@ namespace QuataBex.CopyParams
 		/// </summary>
 		public List<string> GetCopiableContactParams(IQuataBex command)
 		{
-			var itemType = command.DALSARIX;	// get current item command parameter type
+			var itemType = command.VWMP;	// get current item command parameter type
 			var list = new List<string>();	// list of valid parameters for copy
 			switch (itemType)
 			{
 				case "ZENLANOR":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersAC((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersAC((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWBA":
@@ -80,7 +80,7 @@ namespace QuataBex.CopyParams
 
 				// VWBF uses the same AC view model as ZENLANOR.
 				case "VWBF":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersAC((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersAC((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWBP":
@@ -93,61 +93,61 @@ namespace QuataBex.CopyParams
 					break;
 
 				case "VWCA":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersCA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersCA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWCB":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersCB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersCB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWCD":
 				case "VWCK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersCD((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersCD((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWDG":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersDG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersDG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 				case "VWEG":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersEG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersEG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 				case "VWEI":
 				case "VWEK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersEI((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersEG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWGA":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersGA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersGA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWGB":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersGB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersGB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWGD":
 				case "VWGK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersGD((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersGA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWHA":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersHA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersHA((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWHB":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersHB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersHB((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWHD":
 				case "VWHK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersHD((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersHD((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWIG":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersIG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersIG((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWLE":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersLE((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersLE((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWDH":
@@ -159,17 +159,17 @@ namespace QuataBex.CopyParams
 					break;
 
 				case "VWIH":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersIH((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersIH((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWDI":
 				case "VWDK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersDI((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersDI((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 				case "VWII":
 				case "VWIK":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersII((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersII((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 
 #region Non-VW commands
@@ -178,7 +178,7 @@ namespace QuataBex.CopyParams
 					break;
 
 				case "ExtendedEdgePoint":
-					list = new CytaVik.QuataBex.ViewModels.ViewModel_DALSARIX_ParametersExtendedEdgePoint((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
+					list = new CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersExtendedEdgePoint((CytaVik.QuataBex.QuataBex)command).ValidPropertiesList;
 					break;
 #endregion
 

@@ -1,6 +1,5 @@
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.MathTools.Reshaper;
-using CytaVik.Toolkit.Polyline;
 
 namespace QuataBex.Utils
 {

@@ -22,7 +22,7 @@ namespace QuataBex.Utils
         /// Draws fitted design-line sections as fat polylines. type is "THEO", "MEAS" or "ALL";
         /// index -1 draws every section, otherwise only that one.
         /// </summary>
-        public static void Draw(IQuataBex command, string type, int index, bool highLight)
+        public static void Draw(IQuataBex command, string type, int index = -1, bool highLight = false)
         {
             // Nothing is drawn unless the whole chain up to the graphics manager exists.
             if (command != null && command.CommandManager != null && command.CommandManager.PartProgramManager != null && command.CommandManager.PartProgramManager.GraphicsManager != null)

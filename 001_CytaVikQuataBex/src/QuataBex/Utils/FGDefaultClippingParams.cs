@@ -1,5 +1,4 @@
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Polyline;
 using System.Windows;
 
 namespace QuataBex.Utils

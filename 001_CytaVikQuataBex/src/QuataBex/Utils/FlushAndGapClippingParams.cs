@@ -4,7 +4,6 @@ using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.UI;
 using CytaVik.QuataBex;
 
 using Transform = CytaVik.Toolkit.MathTools.Transform;

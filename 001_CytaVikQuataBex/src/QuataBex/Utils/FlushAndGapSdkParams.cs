@@ -1,6 +1,7 @@
 using System.IO;
 
 using CytaVik.Toolkit.MathTools;
+using Reshaper = CytaVik.Toolkit.MathTools.Reshaper;
 
 using VM = CytaVik.Toolkit.MathTools.Reshaper.VWMM.ProcessingName;
 using Ip = CytaVik.Toolkit.MathTools.Reshaper.VWMM.InputParameterId;
@@ -45,7 +46,7 @@ namespace QuataBex.Utils
         public Reshaper.InputParameters obtainInputParameters(IQuataBex cmd, SdkParams sdkParams, double maxDistanceExplode = 0.5)
         {
             // Define the VWMM to process
-            var dalsarixName = cmd.DALSARIX;
+            var dalsarixName = cmd.VWMP;
 
             VM vwmm = VM.UNKNOWN;
             if (dalsarixName == "VWMA")
@@ -128,7 +129,7 @@ namespace QuataBex.Utils
             if (cmd != null)
             {
                 maxDistanceExplode = cmd.Get<double>(gap.TheoGap) / 2.0;
-                if (cmd.DALSARIX.Contains("VWNA"))
+                if (cmd.VWMP.Contains("VWNA"))
                 {
                     maxDistanceExplode = (p1 - p4).Norm() / 2.5;
                 }

@@ -1,5 +1,4 @@
 using CytaVik.Toolkit.MathTools;
-using CytaVik.Toolkit.Polyline;
 using CytaVik.QuataBex;
 
 namespace QuataBex.Utils

@@ -1,0 +1,309 @@
+using System.Collections.Generic;
+using System.Linq;
+using CytaVik.Toolkit.Cad;
+using CytaVik.Toolkit.Command;
+using CytaVik.Toolkit.Command.CommandData;
+using CytaVik.Toolkit.Execution;
+using CytaVik.Toolkit.MathTools;
+using UtilTopMostMessageBox;
+
+namespace CytaVik.QuataBex
+{
+    /// <summary>
+    /// The entry points the host calls: CAD clicks, automation, internal commands, execution,
+    /// loading and messages.
+    /// </summary>
+    public partial class QuataBex
+    {
+        #region CAD selection
+
+        /// <summary>
+        /// A click on the CAD model: the selection scripts compute the nominal points from it, and
+        /// the result is drawn.
+        /// </summary>
+        public bool CADClick(Point3 point, Point3 vector, ICADObject cadObject)
+        {
+            if (!CADSelectionManager.SetSelection(point, vector, cadObject))
+                return false;
+            return RunCADSelection(CADSelectionCommands, CADSelectionManagerExecuteFlag.InteractiveCAD);
+        }
+
+        /// <summary>
+        /// Starts the CAD selection over; with getNominal the nominal points are computed again
+        /// from the stored values.
+        /// </summary>
+        public void ResetCADSelection(bool getNominal)
+        {
+            CADSelectionManager.InvalidateExecute(CADSelectionCommands);
+            CADSelectionManager.Execute(CADSelectionResetCommands, CADSelectionManagerExecuteFlag.All);
+            if (getNominal)
+                RunCADSelection(CADSelectionCommands, CADSelectionManagerExecuteFlag.DataOnly);
+        }
+
+        /// <summary>
+        /// Evaluates the CAD selection again, for example after a parameter changed.
+        /// </summary>
+        public void DoEvaluate(bool draw, CADSelectionManagerExecuteFlag flag)
+        {
+            CADSelectionManager.Execute(CADSelectionCommands, flag);
+            if (draw)
+                CADSelectionManager.Draw();
+        }
+
+        /// <summary>
+        /// Automation: prepares a feature to be created without clicks.
+        /// </summary>
+        public bool AutomationInit() => RunCADSelection(CADSelectionAutomationInitCommands, CADSelectionManagerExecuteFlag.All);
+
+        /// <summary>
+        /// Automation: creates the feature from its stored points.
+        /// </summary>
+        public bool AutomationCreate() => RunCADSelection(CADSelectionAutomationCommands, CADSelectionManagerExecuteFlag.All);
+
+        /// <summary>
+        /// Automation: updates the feature from its stored points and the CAD.
+        /// </summary>
+        public bool AutomationUpdate() => RunCADSelection(CADSelectionAutomationUpdateCommands, CADSelectionManagerExecuteFlag.All);
+
+        private bool RunCADSelection(CADSelectionCommands commands, CADSelectionManagerExecuteFlag flag)
+        {
+            bool rc = CADSelectionManager.Execute(commands, flag);
+            CADSelectionManager.Draw();
+            return rc;
+        }
+
+        #endregion
+
+        #region Internal commands and execution
+
+        public bool IsShortInternalCommands => m_InternalCommandsState == InternalCommandsState.ShortList;
+
+        /// <summary>
+        /// Generates the internal commands the host shows under the feature: the full list, or
+        /// with shortList only the commands that move.
+        /// </summary>
+        public List<IToolkitCommand> CreateInternalCommands(bool shortList = false)
+        {
+            m_InternalCommandsState = shortList ? InternalCommandsState.ShortList : InternalCommandsState.LongList;
+            IExecutionManager executionManager = CommandManager?.PartProgramManager?.ExecutionManager;
+            WireExecutionCommands(executionManager);
+            ResetAlignments();
+
+            InternalCmdCreator.ResetCommandList();
+            new ExecutionInternalCommands(this).Execute(executionManager);
+            InternalCmdCreator.FinalizeList();
+
+            // Commands of an earlier, longer generation are no longer the feature's.
+            List<IToolkitCommand> created = InternalCmdCreator.RetList;
+            foreach (string key in Keys.Where(k => Get(k) is IToolkitCommand c && !created.Contains(c)).ToList())
+                Remove(key);
+            if (created.Count == 0)
+                m_InternalCommandsState = InternalCommandsState.Empty;
+            return created;
+        }
+
+        public bool IsExecuting => m_IsExecuting;
+        public bool LocalStepExecute { get; set; }
+        public bool executedWithError { get; set; }
+        public string errorMessage { get; set; }
+        public IExecutionManager executionMgr { get; set; }
+
+        /// <summary>
+        /// Executes the feature on the machine.
+        /// </summary>
+        public void Execute(IExecutionManager iExecutionManager)
+        {
+            WireExecutionCommands(iExecutionManager);
+            ResetAlignments();
+            m_IsExecuting = true;
+            try
+            {
+                if (DualArmExecution)
+                {
+                    new ExecutionDualArm(this).Execute(iExecutionManager);
+                }
+                else
+                {
+                    new ExecutionStandard(this).Execute(iExecutionManager);
+                    InternalCommandsAfterExecution();
+                }
+            }
+            catch
+            {
+                LocalStepExecute = false;
+                throw;
+            }
+            finally
+            {
+                // A dual-arm run that waits for the machine ends in InternalCommandsAfterExecution.
+                if (!LocalStepExecute)
+                    m_IsExecuting = false;
+            }
+        }
+
+        /// <summary>
+        /// Ends a run: reports an error the run recorded on its way.
+        /// </summary>
+        public void InternalCommandsAfterExecution()
+        {
+            m_IsExecuting = false;
+            if (executedWithError)
+            {
+                executedWithError = false;
+                ShowError(executionMgr, errorMessage, ID);
+            }
+        }
+
+        /// <summary>
+        /// Hands the execution steps the managers of this run.
+        /// </summary>
+        private void WireExecutionCommands(IExecutionManager executionManager)
+        {
+            var commands = new ExecutionCommands(this, executionManager, InternalCmdCreator, CommandManager?.PartProgramManager?.GraphicsManager);
+            ExecutionCommands.ForEach(c => commands.Add(c));
+            ExecutionCommands = commands;
+        }
+
+        /// <summary>
+        /// The steps start from the alignment of the part program at this command.
+        /// </summary>
+        private void ResetAlignments()
+        {
+            this.InitAlignment();
+            this.SaveAlignment();
+            TheoAlign.Clear();
+            TargetAlign.Clear();
+            InternalAligns.Reset(this);
+        }
+
+        #endregion
+
+        #region Edit dialog
+
+        /// <summary>
+        /// Opens the edit dialog over the command. On OK the references to renamed IDs follow and
+        /// the internal commands are generated again.
+        /// </summary>
+        public bool ShowDialog()
+        {
+            if (DefaultParametersViewModels.Properties == null)
+            {
+                var settings = new XmlDialogSettings();
+                settings.SetDefaults();
+                DefaultParametersViewModels.Properties = settings;
+            }
+            var reEvaluate = new ReEvaluate(this);
+            reEvaluate.SavePreviousIDs();
+            VWDialog = new VWDialog(this, DefaultParametersViewModels.Properties);
+            try
+            {
+                if (VWDialog.ShowDialog() != true)
+                    return false;
+            }
+            finally
+            {
+                VWDialog = null;
+            }
+            reEvaluate.ReEvaluateAll();
+            CreateInternalCommands();
+            return true;
+        }
+
+        #endregion
+
+        #region Loading
+
+        private List<(string Key, object Value, ToolkitMetaData MetaData)> m_Loading;
+
+        /// <summary>
+        /// Loads saved values: the feature type first, then the values under their current names,
+        /// then the conversions of older versions.
+        /// </summary>
+        public override void Load(string fileName)
+        {
+            var loaded = m_Loading = new List<(string, object, ToolkitMetaData)>();
+            try
+            {
+                base.Load(fileName);
+            }
+            finally
+            {
+                m_Loading = null;
+            }
+
+            string vwmp = loaded.FirstOrDefault(e => e.Key == "VWMP").Value as string;
+            if (vwmp != null)
+                VWMP = vwmp;
+            if (FeatureGroups.IsStandardPart(vwmp))
+            {
+                // The strategy follows the saved artifact.
+                var artifactKeys = new[] { ARTIFACT_INFO.ArtifactName.Id, ARTIFACT_INFO.Type.Id, ARTIFACT_INFO.MeasureBasePlane.Id };
+                loaded.Where(e => artifactKeys.Contains(e.Key)).ToList().ForEach(e => Set(e.Key, e.Value));
+                this.InitWithStrategy();
+            }
+            this.DeserializingVectorInWorkplane();
+            RenameProperties.Apply();
+            loaded.ForEach(e => LoadValue(e.Key, e.Value, e.MetaData));
+            RenameProperties.Cleanup();
+            m_DataConversion.Convert(this);
+            CADSelectionManager.Execute(DefineVersionUpdateCommands, CADSelectionManagerExecuteFlag.DataOnly);
+        }
+
+        protected override void LoadValue(string key, object value, ToolkitMetaData metaData)
+        {
+            if (m_Loading != null)
+            {
+                m_Loading.Add((key, value, metaData));
+                return;
+            }
+            base.LoadValue(key, value, metaData);
+            RenameProperties.CheckRename(key, value);
+        }
+
+        #endregion
+
+        #region Messages
+
+        /// <summary>
+        /// Reports an error through the host's message box, else through a message box of its own.
+        /// </summary>
+        public void ShowError(IExecutionManager i_Mgr, string message, string title = "")
+        {
+            if (!ShowHostMessage(i_Mgr, message, title, 0))
+                TopMostMessageBox.Show(message, title);
+        }
+
+        /// <summary>
+        /// Asks a yes/no question. The host's message box only shows it, and the answer is yes.
+        /// </summary>
+        public bool ShowQuestion(string message, string title = "")
+        {
+            if (ShowHostMessage(null, message, title, 4))
+                return true;
+            return TopMostMessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.YesNo,
+                                          System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// A note about the CAD selection; it never waits for the user.
+        /// </summary>
+        public void ShowCADMessage(string message)
+        {
+            if (!ShowHostMessage(null, message, "CAD", 0))
+                System.Diagnostics.Trace.WriteLine(message);
+        }
+
+        /// <summary>
+        /// Shows the message through the host's message box (of the given execution manager or the
+        /// part program's) and tells whether the host has one.
+        /// </summary>
+        private bool ShowHostMessage(IExecutionManager mgr, string message, string title, int type)
+        {
+            var messageBox = (mgr ?? CommandManager?.PartProgramManager?.ExecutionManager) as IMessageBox;
+            messageBox?.PCDMessageBox(message, title, type);
+            return messageBox != null;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CytaVik.QuataBex;
+using CytaVik.Toolkit.Cad;
+using CytaVik.Toolkit.Command;
+using CytaVik.Toolkit.Command.CreationInfo.PCDMIS;
+using CytaVik.Toolkit.MathTools;
+using CytaVik.Toolkit.PartProgram;
+using CytaVik.Toolkit.Sensors;
+using Command = CytaVik.QuataBex.QuataBex;
+
+// Plays the host for one command: HostExample CODE [x y z [i j k]] creates a command of the
+// feature type CODE on a small part, clicks the CAD at x y z (seen along -i -j -k), generates and
+// executes the internal commands, then saves the command and loads it into a fresh one.
+string code = args.Length > 0 ? args[0] : "VWBF";
+Point3 up = new Point3(0, 0, 1);
+var manager = new HostCommandManager();
+HostPartProgram program = manager.PartProgram;
+foreach (var guid in new[] { ValviviaCommand.MyCreationGUID, ValviviaPPCommand.MyCreationGUID, ValviviaEEPCommand.MyCreationGUID })
+    manager.RegisterCommandType(guid, DescendableCommandTypes.Unknown, (creation, instance, mgr, id) =>
+        creation == ValviviaPPCommand.MyCreationGUID ? new ValviviaPPCommand(instance, mgr, id)
+        : creation == ValviviaEEPCommand.MyCreationGUID ? new ValviviaEEPCommand(instance, mgr, id)
+        : (IToolkitCommand)new ValviviaCommand(instance, mgr, id));
+
+// The probe: ball tip T1 and its shank tip T6; the shank (diameter 3) touches 5 mm above the ball.
+program.Machine.Sensor = new HostSensor(new HostSensorTip("T1A0B0", 2, up), new HostSensorTip("T6A0B0", 2, up));
+program.CurrentSettings.SettingsTip = program.Machine.Sensor.ActiveTip;
+program.CurrentSettings.Values["ActiveProbeComponent"] = "hotspot 0 0 5\ncylinder 0 0 40 0 0 2 3";
+program.CurrentSettings.Values["Prehit"] = 2.0;
+program.CurrentSettings.Values["Retract"] = 2.0;
+program.CurrentSettings.Values["CheckDistance"] = 5.0;
+
+// The part: a plate with a hole, a slot and a cone on it, a second panel beside it (1 mm gap,
+// 0.5 mm higher), a cylinder and a sphere.
+var cad = (HostCADManager)program.CADManager;
+HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
+cad.AddCircle(top, new Point3(50, 50, 0), up, 5);
+cad.AddCylinder(new Point3(50, 50, -2), up, 5, 2, true);
+cad.AddRoundSlot(top, new Point3(120, 50, 0), up, new Point3(1, 0, 0), 20, 8);
+cad.AddCircle(top, new Point3(160, 25, 0), up, 5);
+cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 10, false);
+cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
+cad.AddCylinder(new Point3(160, 75, 0), up, 5, 20, false);
+cad.AddSphere(new Point3(30, 80, 10), 5);
+
+Guid creationGuid = code == "PerimeterPoint" ? ValviviaPPCommand.MyCreationGUID
+    : code == "ExtendedEdgePoint" ? ValviviaEEPCommand.MyCreationGUID : ValviviaCommand.MyCreationGUID;
+var cmd = (Command)manager.CreateCommand(creationGuid, "F1");
+program.Add(cmd);
+program.CurrentCommand = cmd;
+try
+{
+    cmd.VWMP = code;
+}
+catch (Exception e)
+{
+    Console.WriteLine("Feature type " + code + ": " + e.Message);
+    return 1;
+}
+FeatureGroups.FeatureGroup family = FeatureGroups.GetFeatureGroup(code);
+Console.WriteLine("Feature type " + cmd.VWMP + " (" + family + "), command " + cmd.GetType().Name + " " + cmd.ID);
+
+// The click: on a hole's or artifact's rim (curve), else on the plate near its edge or the gap.
+bool onCurve = family == FeatureGroups.FeatureGroup.GreenHole || family == FeatureGroups.FeatureGroup.BlueHole
+            || family == FeatureGroups.FeatureGroup.PinkHole || family == FeatureGroups.FeatureGroup.StdPart;
+Point3 click = args.Length >= 4 ? Vector(args, 1)
+    : family == FeatureGroups.FeatureGroup.StdPart ? new Point3(165, 25, 0)
+    : onCurve ? new Point3(55, 50, 0)
+    : family == FeatureGroups.FeatureGroup.FlushAndGap ? new Point3(199.5, 50, 0) : new Point3(198, 30, 0);
+Point3 clickVector = args.Length >= 7 ? Vector(args, 4) : up;
+// The host hands over the CAD object within 5 mm of the click; beside the part, an empty one.
+Point3 onCAD = null, cadVector = null;
+ICADObject cadObject = new CADObject();
+cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
+            onCurve ? CADFlags.SEARCH_CURVE_IN_CAD_OBJECT : CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
+bool selected = cmd.CADClick(click, clickVector, cadObject);
+Console.WriteLine("Click at " + Text(click) + " on " + cadObject.GetType().Name + ": " + (selected ? "selected" : "not selected"));
+if (!selected)
+    return 1;
+
+List<MeasurePointInfo> points = cmd.InternalDatatypes.GetMeasurePointInfoList(p => p.IsVisibleInDialog);
+if (points.Count == 0)
+    points = cmd.InternalDatatypes.GetMeasurePointInfoList(p => true);
+Console.WriteLine("Nominal points:");
+points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.TheoCoord)) + " " + Text(cmd.Get<Point3>(p.TheoVector))));
+
+// The operator asks for every dimension of the first point (E-rule H).
+if (points.Count > 0)
+    cmd.Set(points[0].ERule, "H");
+try
+{
+    List<IToolkitCommand> internalCommands = cmd.CreateInternalCommands();
+    Console.WriteLine("Internal commands (" + internalCommands.Count + "):");
+    internalCommands.ForEach(c => Console.WriteLine("  " + c));
+    Console.WriteLine("Dimensions:");
+    foreach (var dimension in internalCommands.OfType<HostDimension>())
+        Console.WriteLine("  " + dimension + " nominal " + dimension.Get<double>("Nominal").ToString(CultureInfo.InvariantCulture));
+    program.Machine.Executing = true;
+    cmd.Execute(program.Machine);
+}
+catch (Exception e)
+{
+    Console.WriteLine("Stopped: " + e.Message);
+}
+finally
+{
+    program.Machine.Executing = false;
+}
+Console.WriteLine("Machine (" + program.Machine.Moves.Count + " moves and hits):");
+program.Machine.Moves.ForEach(m => Console.WriteLine("  " + m));
+Console.WriteLine("Measured points:");
+points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.MeasCoord)) + " " + Text(cmd.Get<Point3>(p.MeasVector))));
+
+string file = Path.Combine(Path.GetTempPath(), "HostExample_" + code + ".xml");
+cmd.Save(file);
+var loaded = (Command)manager.CreateCommand(creationGuid, "F2");
+loaded.Load(file);
+var differences = cmd.Keys.Where(k => !(cmd.Get(k) is IToolkitCommand) && !Same(cmd.Get(k), loaded.Get(k))).ToList();
+Console.WriteLine("Saved to " + file + " and loaded into a fresh command: " + differences.Count + " differences");
+differences.ForEach(k => Console.WriteLine("  " + k + ": " + cmd.Get(k) + " / " + loaded.Get(k)));
+return 0;
+
+static Point3 Vector(string[] args, int first) =>
+    new Point3(double.Parse(args[first], CultureInfo.InvariantCulture), double.Parse(args[first + 1], CultureInfo.InvariantCulture),
+               double.Parse(args[first + 2], CultureInfo.InvariantCulture));
+
+static string Text(Point3 p) =>
+    p == null ? "-" : string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", p.X, p.Y, p.Z);
+
+static bool Same(object a, object b) =>
+    a is Point3 p && b is Point3 q ? p.DistanceTo(q) < 1e-9
+    : a is Color c && b is Color d ? c.ToArgb() == d.ToArgb()
+    : Equals(a, b) || a?.ToString() == b?.ToString();

@@ -1,0 +1,506 @@
+// Stand-in for the ZenvoNia host SDK: a CAD engine over the few simple shapes a host put on the
+// part. Every answer is computed from those shapes and the query.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CytaVik.Toolkit.Command.Optional;
+using CytaVik.Toolkit.MathTools;
+
+namespace CytaVik.Toolkit.Cad
+{
+    /// <summary>
+    /// The CAD model of the part: the shapes added with the Add methods, and the queries of
+    /// ICADManager on them. A query that finds nothing answers CADReturn.NotFound (or false) and
+    /// leaves its ref arguments as they were.
+    /// </summary>
+    public class HostCADManager : ICADManager
+    {
+        private ulong _nextId = 1;
+
+        /// <summary>All shapes, in the order they were added.</summary>
+        public List<HostCADShape> Objects { get; } = new List<HostCADShape>();
+
+        /// <summary>Spacing of the CAD grid used by FindClosestGridIntersection.</summary>
+        public double GridSpacing { get; set; } = 100.0;
+
+        /// <summary>Largest distance between neighbouring points of a section.</summary>
+        public double SliceStep { get; set; } = 1.0;
+
+        /// <summary>Surface select mode (the default) or curve select mode, as SetSurfaceSelectMode left it.</summary>
+        public bool IsSurfaceSelectMode { get; private set; } = true;
+
+        #region Building the part
+
+        /// <summary>A bounded planar face: its corners in order and its (outward) normal.</summary>
+        public HostCADPlane AddPlane(IEnumerable<Point3> outline, Point3 normal) => Add(new HostCADPlane(outline, normal));
+
+        /// <summary>
+        /// A box-shaped plate whose top face is the parallelogram corner, corner + length,
+        /// corner + length + width, corner + width; the material lies below it by thickness.
+        /// Returns its faces: top, bottom, then the four sides.
+        /// </summary>
+        public List<HostCADPlane> AddPlate(Point3 corner, Point3 length, Point3 width, double thickness)
+        {
+            Point3 up = Geo.Unit(length.Cross(width));
+            Point3 down = -thickness * up;
+            Point3 a = corner, b = corner + length, c = corner + length + width, d = corner + width;
+            List<HostCADPlane> faces = new List<HostCADPlane>
+            {
+                AddPlane(new[] { a, b, c, d }, up),
+                AddPlane(new[] { a + down, d + down, c + down, b + down }, -up)
+            };
+            Point3[] top = { a, b, c, d };
+            for (int i = 0; i < 4; i++)
+            {
+                Point3 p0 = top[i], p1 = top[(i + 1) % 4];
+                Point3 outward = Geo.Unit((p1 - p0).Cross(up));
+                faces.Add(AddPlane(new[] { p0, p0 + down, p1 + down, p1 }, outward));
+            }
+            return faces;
+        }
+
+        /// <summary>A circle; on a face it is the rim of a hole cut out of that face.</summary>
+        public HostCADCircle AddCircle(HostCADPlane face, Point3 center, Point3 normal, double radius) =>
+            AddHole(face, new HostCADCircle(center, normal, radius));
+
+        /// <summary>A slot with round ends (overall length along axis); on a face it is cut out of it.</summary>
+        public HostCADRoundSlot AddRoundSlot(HostCADPlane face, Point3 center, Point3 normal, Point3 axis, double length, double width) =>
+            AddHole(face, new HostCADRoundSlot(center, normal, axis, length, width));
+
+        /// <summary>A slot with square ends; on a face it is cut out of it.</summary>
+        public HostCADSquareSlot AddSquareSlot(HostCADPlane face, Point3 center, Point3 normal, Point3 axis, double length, double width) =>
+            AddHole(face, new HostCADSquareSlot(center, normal, axis, length, width));
+
+        /// <summary>A regular polygon (corners on a circle of diameter, the first towards orientation); on a face it is cut out of it.</summary>
+        public HostCADPolygon AddPolygon(HostCADPlane face, Point3 center, Point3 normal, Point3 orientation, double diameter, int numberOfEdges) =>
+            AddHole(face, new HostCADPolygon(center, normal, orientation, diameter, numberOfEdges));
+
+        /// <summary>A cylinder from center along axis; a hole's normals point to the axis.</summary>
+        public HostCADCylinder AddCylinder(Point3 center, Point3 axis, double radius, double length, bool hole) =>
+            Add(new HostCADCylinder(center, axis, radius, length, hole));
+
+        /// <summary>A cone (or frustum) from baseRadius at center to topRadius at center + length * axis.</summary>
+        public HostCADCone AddCone(Point3 center, Point3 axis, double baseRadius, double topRadius, double length, bool hole) =>
+            Add(new HostCADCone(center, axis, baseRadius, topRadius, length, hole));
+
+        public HostCADSphere AddSphere(Point3 center, double radius) => Add(new HostCADSphere(center, radius));
+
+        private T Add<T>(T shape) where T : HostCADShape
+        {
+            shape.CADID = _nextId++;
+            Objects.Add(shape);
+            return shape;
+        }
+
+        private T AddHole<T>(HostCADPlane face, T curve) where T : HostCADCurve
+        {
+            face?.Holes.Add(curve);
+            return Add(curve);
+        }
+
+        /// <summary>The shape behind a CAD object handle (by its id), or null.</summary>
+        public HostCADShape Find(ICADObject cadObject)
+        {
+            if (cadObject == null)
+            {
+                return null;
+            }
+            return Objects.FirstOrDefault(o => ReferenceEquals(o, cadObject)) ?? Objects.FirstOrDefault(o => o.CADID == cadObject.CADID);
+        }
+
+        #endregion
+
+        #region ICADManager
+
+        public CADReturn DropAll(List<ICADObject> i_CADObjects, Point3 i_Point, Point3 i_Vector, ref Point3 o_Point, ref Point3 o_Vector, ref ICADObject o_CADObject, CADFlags i_Flags, double i_Tolerance)
+        {
+            if (i_Point == null)
+            {
+                return CADReturn.NotFound;
+            }
+            bool surfaces = i_Flags.HasFlag(CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT);
+            bool curves = i_Flags.HasFlag(CADFlags.SEARCH_CURVE_IN_CAD_OBJECT);
+            if (!surfaces && !curves)
+            {
+                surfaces = curves = true;
+            }
+            HostCADShape shape = Nearest(Candidates(i_CADObjects, surfaces, curves), i_Point, i_Vector, out HostCADHit hit);
+            if (shape == null || (i_Tolerance > 0 && hit.Distance > i_Tolerance))
+            {
+                return CADReturn.NotFound;
+            }
+            o_Point = new Point3(hit.Point);
+            if (i_Flags.HasFlag(CADFlags.FREE_SELECT_POINT) && !i_Flags.HasFlag(CADFlags.FREE_SELECT_POINT_VECTOR))
+            {
+                o_Vector = i_Vector == null ? new Point3(hit.Normal) : new Point3(i_Vector);
+            }
+            else if (shape.IsCurve && curves && !i_Flags.HasFlag(CADFlags.FREE_SELECT_POINT_TOLERANCE) && !i_Flags.HasFlag(CADFlags.FREE_SELECT_POINT_VECTOR))
+            {
+                o_Vector = new Point3(hit.Tangent);
+            }
+            else
+            {
+                o_Vector = new Point3(hit.Normal);
+            }
+            o_CADObject = shape;
+            return CADReturn.OK;
+        }
+
+        public CADReturn PierceAll(List<ICADObject> i_CADObjects, Point3 i_Point, Point3 i_Vector, ref Point3 o_Point, ref Point3 o_Vector, ref ICADObject o_CADObject, CADFlags i_Flags)
+        {
+            if (i_Point == null || i_Vector == null || i_Vector.Norm() < 1e-12)
+            {
+                return CADReturn.NotFound;
+            }
+            HostCADShape shape = Pierce(Candidates(i_CADObjects, true, false), i_Point, Geo.Unit(i_Vector), i_Flags.HasFlag(CADFlags.SORT_BY_CAD_OBJECT_NORMAL), out HostCADHit hit);
+            if (shape == null)
+            {
+                return CADReturn.NotFound;
+            }
+            o_Point = new Point3(hit.Point);
+            o_Vector = new Point3(hit.Normal);
+            o_CADObject = shape;
+            return CADReturn.OK;
+        }
+
+        public CADReturn DropBoundaryAll(List<ICADObject> i_CADObjects, Point3 i_Point, Point3 i_Vector, ref Point3 o_Point, ref Point3 o_Vector, ref ICADObject o_CADObject, CADFlags i_Flags, int i_Tolerance)
+        {
+            if (i_Point == null)
+            {
+                return CADReturn.NotFound;
+            }
+            // The boundary of the surface the point lies on (the nearest one).
+            List<HostCADShape> candidates = Candidates(i_CADObjects, true, false).Where(s => s.ClosestOnBoundary(i_Point) != null).ToList();
+            HostCADShape shape = Nearest(candidates, i_Point, i_Vector, out HostCADHit _);
+            if (shape == null)
+            {
+                return CADReturn.NotFound;
+            }
+            HostCADHit edge = shape.ClosestOnBoundary(i_Point);
+            if (i_Tolerance > 0 && edge.Distance > i_Tolerance)
+            {
+                return CADReturn.NotFound;
+            }
+            o_Point = new Point3(edge.Point);
+            o_Vector = new Point3(edge.Normal);
+            o_CADObject = shape;
+            return CADReturn.OK;
+        }
+
+        public bool CADProjectPointInPlane(ICADObject i_CADObject, ref Point3 io_Point, ref Point3 io_Vector, Point3 i_PlaneAnchor, Point3 i_PlaneVector)
+        {
+            HostCADShape shape = Find(i_CADObject);
+            if (shape == null || io_Point == null || i_PlaneAnchor == null || i_PlaneVector == null || i_PlaneVector.Norm() < 1e-12)
+            {
+                return false;
+            }
+            Point3 p = new Point3(io_Point);
+            Point3 n = io_Vector == null ? new Point3() : new Point3(io_Vector);
+            if (!shape.ProjectInPlane(ref p, ref n, i_PlaneAnchor, Geo.Unit(i_PlaneVector)))
+            {
+                return false;
+            }
+            // The point must lie on the shape itself, not on its extension.
+            if (shape.Closest(p).Distance > 0.01)
+            {
+                return false;
+            }
+            io_Point = p;
+            io_Vector = n;
+            return true;
+        }
+
+        /// <summary>
+        /// The section points are computed on the surfaces themselves, so projecting them changes
+        /// nothing. A cutoff distance above zero keeps only the points that near the anchor.
+        /// </summary>
+        public bool CADSliceAll(Point3 i_PlaneAnchor, Point3 i_PlaneVector, ref List<Point3> o_Points, ref List<Point3> o_Vectors, ref List<ICADObject> o_CADObjects, bool i_ProjectPoints, bool i_SortPolylines, double i_CutoffDistance)
+        {
+            o_Points = o_Points ?? new List<Point3>();
+            o_Vectors = o_Vectors ?? new List<Point3>();
+            o_CADObjects = o_CADObjects ?? new List<ICADObject>();
+            o_Points.Clear();
+            o_Vectors.Clear();
+            o_CADObjects.Clear();
+            if (i_PlaneAnchor == null || i_PlaneVector == null || i_PlaneVector.Norm() < 1e-12)
+            {
+                return false;
+            }
+            Point3 m = Geo.Unit(i_PlaneVector);
+
+            // Section pieces of each surface, cut back to the cutoff distance around the anchor.
+            List<Piece> pieces = new List<Piece>();
+            foreach (HostCADShape shape in Objects.Where(o => !o.IsCurve))
+            {
+                foreach (List<HostCADHit> line in shape.Slice(i_PlaneAnchor, m, SliceStep))
+                {
+                    List<HostCADHit> part = new List<HostCADHit>();
+                    foreach (HostCADHit h in line)
+                    {
+                        if (i_CutoffDistance > 0 && (h.Point - i_PlaneAnchor).Norm() > i_CutoffDistance)
+                        {
+                            if (part.Count > 1)
+                            {
+                                pieces.Add(new Piece(shape, part));
+                            }
+                            part = new List<HostCADHit>();
+                            continue;
+                        }
+                        part.Add(h);
+                    }
+                    if (part.Count > 1)
+                    {
+                        pieces.Add(new Piece(shape, part));
+                    }
+                }
+            }
+
+            // Pieces meeting end to end are chained into polylines; where two surfaces meet the
+            // shared point appears once for each.
+            List<List<Piece>> chains = new List<List<Piece>>();
+            while (pieces.Count > 0)
+            {
+                List<Piece> chain = new List<Piece> { pieces[0] };
+                pieces.RemoveAt(0);
+                bool grown = true;
+                while (grown)
+                {
+                    grown = false;
+                    for (int i = 0; i < pieces.Count && !grown; i++)
+                    {
+                        Piece first = chain[0], last = chain[chain.Count - 1], p = pieces[i];
+                        if (Same(last.End, p.Start) || Same(last.End, p.End))
+                        {
+                            if (Same(last.End, p.End))
+                            {
+                                p.Reverse();
+                            }
+                            chain.Add(p);
+                            grown = true;
+                        }
+                        else if (Same(first.Start, p.End) || Same(first.Start, p.Start))
+                        {
+                            if (Same(first.Start, p.Start))
+                            {
+                                p.Reverse();
+                            }
+                            chain.Insert(0, p);
+                            grown = true;
+                        }
+                        if (grown)
+                        {
+                            pieces.RemoveAt(i);
+                        }
+                    }
+                }
+                chains.Add(chain);
+            }
+            if (i_SortPolylines)
+            {
+                // The polyline nearest to the anchor comes first.
+                chains = chains.OrderBy(c => c.SelectMany(p => p.Hits).Min(h => (h.Point - i_PlaneAnchor).Norm())).ToList();
+            }
+            foreach (List<Piece> chain in chains)
+            {
+                foreach (Piece piece in chain)
+                {
+                    foreach (HostCADHit h in piece.Hits)
+                    {
+                        o_Points.Add(new Point3(h.Point));
+                        o_Vectors.Add(new Point3(h.Normal));
+                        o_CADObjects.Add(piece.Shape);
+                    }
+                }
+            }
+            return o_Points.Count > 0;
+        }
+
+        /// <summary>The stand-in has one grid (GridSpacing) and one way to follow the vector.</summary>
+        public CADReturn FindClosestGridIntersection(Point3 i_Point, Point3 i_Vector, ref Point3 o_Point, ref Point3 o_Vector, ICADObject i_CADObject, ref ICADObject o_CADObject, int i_GridIndex, SnapToGridType i_SnapType)
+        {
+            if (i_Point == null || i_Vector == null || i_Vector.Norm() < 1e-12 || GridSpacing <= 0)
+            {
+                return CADReturn.NotFound;
+            }
+            // The grid lines across the major axis of the vector meet at the grid point nearest to
+            // the point; it follows the vector onto the object (onto any surface without one).
+            int axis = 0;
+            for (int i = 1; i < 3; i++)
+            {
+                if (Math.Abs(i_Vector[i]) > Math.Abs(i_Vector[axis]))
+                {
+                    axis = i;
+                }
+            }
+            Point3 grid = new Point3(i_Point);
+            for (int i = 0; i < 3; i++)
+            {
+                if (i != axis)
+                {
+                    grid[i] = Math.Round(grid[i] / GridSpacing) * GridSpacing;
+                }
+            }
+            HostCADShape target = Find(i_CADObject);
+            List<HostCADShape> candidates = target != null && !target.IsCurve ? new List<HostCADShape> { target } : Candidates(null, true, false);
+            HostCADShape shape = Pierce(candidates, grid, Geo.Unit(i_Vector), false, out HostCADHit hit);
+            if (shape == null)
+            {
+                return CADReturn.NotFound;
+            }
+            o_Point = new Point3(hit.Point);
+            o_Vector = new Point3(hit.Normal);
+            o_CADObject = shape;
+            return CADReturn.OK;
+        }
+
+        public void getMaxCurvaturePolyline(List<ICADObject> surfaces, Point3 startPoint, Point3 endPoint, double offset, ref List<Point3> designLinePolyline, ref List<Point3> borderUpper, ref List<Point3> borderLower)
+        {
+            designLinePolyline = designLinePolyline ?? new List<Point3>();
+            borderUpper = borderUpper ?? new List<Point3>();
+            borderLower = borderLower ?? new List<Point3>();
+            designLinePolyline.Clear();
+            borderUpper.Clear();
+            borderLower.Clear();
+            List<HostCADShape> candidates = Candidates(surfaces, true, false);
+            if (startPoint == null || endPoint == null || offset <= 0 || candidates.Count == 0)
+            {
+                return;
+            }
+            // The line from start to end laid on the surfaces every offset; the borders run at
+            // offset to each side of it on the surfaces.
+            Point3 direction = endPoint - startPoint;
+            int n = Math.Max(1, (int)Math.Ceiling(direction.Norm() / offset));
+            direction.Normalize();
+            for (int i = 0; i <= n; i++)
+            {
+                Point3 p = startPoint + (endPoint - startPoint) * ((double)i / n);
+                if (Nearest(candidates, p, null, out HostCADHit hit) == null)
+                {
+                    continue;
+                }
+                Point3 side = Geo.Unit(direction.Cross(hit.Normal));
+                designLinePolyline.Add(new Point3(hit.Point));
+                if (Nearest(candidates, hit.Point + offset * side, null, out HostCADHit upper) != null)
+                {
+                    borderUpper.Add(new Point3(upper.Point));
+                }
+                if (Nearest(candidates, hit.Point - offset * side, null, out HostCADHit lower) != null)
+                {
+                    borderLower.Add(new Point3(lower.Point));
+                }
+            }
+        }
+
+        public void HighLightSurfaces(List<ICADObject> surfaces)
+        {
+            foreach (HostCADShape shape in Candidates(surfaces, true, true))
+            {
+                shape.Hilighted = true;
+            }
+        }
+
+        public void CADElemsUnSelectAll(bool redraw)
+        {
+            foreach (HostCADShape shape in Objects)
+            {
+                shape.Hilighted = false;
+            }
+        }
+
+        public void SetSurfaceSelectMode(bool isSurface)
+        {
+            IsSurfaceSelectMode = isSurface;
+        }
+
+        public bool HasCAD() => Objects.Count > 0;
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>The shapes named in the list (all shapes when it is empty) of the kinds asked for.</summary>
+        private List<HostCADShape> Candidates(List<ICADObject> cadObjects, bool surfaces, bool curves)
+        {
+            IEnumerable<HostCADShape> shapes = cadObjects == null || cadObjects.Count == 0
+                ? Objects
+                : cadObjects.Select(Find).Where(s => s != null).Distinct();
+            return shapes.Where(s => s.IsCurve ? curves : surfaces).ToList();
+        }
+
+        /// <summary>
+        /// The shape nearest to p; among shapes equally near, the one whose normal there is most
+        /// along the given vector.
+        /// </summary>
+        private static HostCADShape Nearest(List<HostCADShape> shapes, Point3 p, Point3 vector, out HostCADHit best)
+        {
+            HostCADShape bestShape = null;
+            best = null;
+            foreach (HostCADShape shape in shapes)
+            {
+                HostCADHit hit = shape.Closest(p);
+                bool better = best == null || hit.Distance < best.Distance - 1e-6;
+                if (!better && vector != null && Math.Abs(hit.Distance - best.Distance) <= 1e-6)
+                {
+                    better = hit.Normal.Dot(vector) > best.Normal.Dot(vector) + 1e-9;
+                }
+                if (better)
+                {
+                    best = hit;
+                    bestShape = shape;
+                }
+            }
+            return bestShape;
+        }
+
+        /// <summary>
+        /// The crossing of the line o + t d with the surfaces nearest to o; with byNormal, among
+        /// crossings equally near, the one whose normal is most parallel to the line.
+        /// </summary>
+        private static HostCADShape Pierce(List<HostCADShape> shapes, Point3 o, Point3 d, bool byNormal, out HostCADHit best)
+        {
+            HostCADShape bestShape = null;
+            best = null;
+            foreach (HostCADShape shape in shapes)
+            {
+                foreach (HostCADHit hit in shape.Pierce(o, d))
+                {
+                    bool better = best == null || Math.Abs(hit.Distance) < Math.Abs(best.Distance) - 1e-6;
+                    if (!better && byNormal && Math.Abs(Math.Abs(hit.Distance) - Math.Abs(best.Distance)) <= 1e-6)
+                    {
+                        better = Math.Abs(hit.Normal.Dot(d)) > Math.Abs(best.Normal.Dot(d)) + 1e-9;
+                    }
+                    if (better)
+                    {
+                        best = hit;
+                        bestShape = shape;
+                    }
+                }
+            }
+            return bestShape;
+        }
+
+        private static bool Same(Point3 a, Point3 b) => (a - b).Norm() < 1e-5;
+
+        /// <summary>A run of section points on one shape.</summary>
+        private class Piece
+        {
+            public Piece(HostCADShape shape, List<HostCADHit> hits)
+            {
+                Shape = shape;
+                Hits = hits;
+            }
+
+            public HostCADShape Shape { get; }
+
+            public List<HostCADHit> Hits { get; }
+
+            public Point3 Start => Hits[0].Point;
+
+            public Point3 End => Hits[Hits.Count - 1].Point;
+
+            public void Reverse() => Hits.Reverse();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,208 @@
+// Stand-in for the ZenvoNia host SDK: a simulated machine on a perfect part.
+using System;
+using System.Collections.Generic;
+using CytaVik.Toolkit.Command;
+using CytaVik.Toolkit.Exceptions;
+using CytaVik.Toolkit.Features;
+using CytaVik.Toolkit.Managers;
+using CytaVik.Toolkit.MathTools;
+using CytaVik.Toolkit.PartProgram;
+using CytaVik.Toolkit.Sensors;
+
+namespace CytaVik.Toolkit.Execution
+{
+    /// <summary>
+    /// One thing the machine did: a move, a hit or a guarded move, with where the probe centre went.
+    /// </summary>
+    public class HostMove
+    {
+        public HostMove(string kind, Point3 position, Point3 vector, double speed)
+        {
+            Kind = kind;
+            Position = new Point3(position);
+            Vector = vector == null ? null : new Point3(vector);
+            Speed = speed;
+        }
+
+        /// <summary>"move", "hit", "circular hit", "check hit" or "check miss".</summary>
+        public string Kind { get; }
+
+        /// <summary>Where the probe centre ended.</summary>
+        public Point3 Position { get; }
+
+        /// <summary>The hit's vector, or null for a move.</summary>
+        public Point3 Vector { get; }
+
+        public double Speed { get; }
+
+        public override string ToString()
+        {
+            return Vector == null ? $"{Kind} to {Position} at {Speed}" : $"{Kind} at {Position} vector {Vector} at {Speed}";
+        }
+    }
+
+    /// <summary>
+    /// A machine on a perfect part: a hit measures the point it targets (the ball centre is the
+    /// target plus the probe radius along the vector), every move and hit is recorded in Moves,
+    /// and nothing waits, so callbacks run at once. Messages are printed to the console.
+    /// </summary>
+    public class HostMachine : IExecutionManager, IToolkitManager, IDCCMeasurePoint, IMoveMachine, ISearchMove,
+        IReadMachinePosition, IGoDCCMode, IGoManualMode, ISetActiveTip, IExecuteDialog, IMessageBox, ICreatePathLines
+    {
+        private double _checkDistance;
+        private bool _missedPart;
+        private bool _circularNext;
+
+        public IPartProgramManager PartProgramManager { get; set; }
+
+        public double MoveSpeed { get; set; } = 50;
+
+        /// <summary>The probe: one ball tip T1A0B0 of 2 mm pointing up (+Z) at the start.</summary>
+        public HostSensor Sensor { get; set; } = new HostSensor(new HostSensorTip("T1A0B0", 2.0, new Point3(0, 0, 1)));
+
+        public ISensor ActiveSensor => Sensor;
+
+        /// <summary>Radius of the active tip's ball.</summary>
+        public double ProbeRadius => (Sensor.ActiveTip?.Diameter ?? 0) / 2;
+
+        /// <summary>Where the probe centre is.</summary>
+        public Point3 Position { get; private set; } = new Point3();
+
+        /// <summary>Everything the machine did, oldest first.</summary>
+        public List<HostMove> Moves { get; } = new List<HostMove>();
+
+        /// <summary>Set by the host while the part program runs.</summary>
+        public bool Executing { get; set; }
+
+        /// <summary>Set by the host for a run that only creates the path lines.</summary>
+        public bool CreatingPathLines { get; set; }
+
+        /// <summary>True while the operator has the machine (jog box).</summary>
+        public bool ManualMode { get; private set; }
+
+        /// <summary>Set in the execution dialog.</summary>
+        public bool BreakPoint { get; set; }
+
+        /// <summary>Set when a command asked to skip the rest of its execution.</summary>
+        public bool SkipRequested { get; set; }
+
+        public bool IsExecuting()
+        {
+            return Executing;
+        }
+
+        public void WaitForAllObjectsToExecute()
+        {
+        }
+
+        public void CallbackWhenAllObjectsExecuted(ExecutionCallback callback, object executionData)
+        {
+            callback(this, executionData);
+        }
+
+        public void MoveMachine(Point3 position, double speed)
+        {
+            Position = new Point3(position);
+            Moves.Add(new HostMove("move", Position, null, speed));
+        }
+
+        public void DCCMeasurePoint(IPoint point, double speed, ExecutionAddIContactPointDelegate addPoint, IUpdateAlignments command)
+        {
+            Point3 vector = new Point3(point.TheoVector);
+            vector.Normalize();
+            Point3 target = new Point3(point.TheoCentroid);
+            Position = target + ProbeRadius * vector;
+            Moves.Add(new HostMove(_circularNext ? "circular hit" : "hit", Position, vector, speed));
+            _circularNext = false;
+
+            point.MeasCentroid = target;
+            point.MeasVector = vector;
+            if (point is IContactPoint contact)
+                contact.MeasBallCenter = new Point3(Position);
+            addPoint?.Invoke(point);
+        }
+
+        public void NextMeasurePointWithCircularMoves()
+        {
+            _circularNext = true;
+        }
+
+        public double SetCheckDistance(double distance)
+        {
+            double old = _checkDistance;
+            _checkDistance = distance;
+            return old;
+        }
+
+        /// <summary>
+        /// Moves towards the point against its vector, at most the check distance past it: the ball
+        /// touches the surface unless the probe starts closer to it than its radius.
+        /// </summary>
+        public void DCCMoveCheck(IPoint point)
+        {
+            Point3 vector = new Point3(point.TheoVector);
+            vector.Normalize();
+            _missedPart = (Position - point.TheoCentroid).Dot(vector) < ProbeRadius;
+            Position = point.TheoCentroid + (_missedPart ? -_checkDistance : ProbeRadius) * vector;
+            Moves.Add(new HostMove(_missedPart ? "check miss" : "check hit", Position, vector, MoveSpeed));
+        }
+
+        public bool DCCMoveCheckResultMissedPart()
+        {
+            return _missedPart;
+        }
+
+        public void ReadMachinePosition(ref Point3 position, ref Point3 vector, ref Point3 traverse, ref Point3 jogSpeed)
+        {
+            position = new Point3(Position);
+            vector = new Point3(Sensor.ActiveTip?.TipOrientation ?? new Point3(0, 0, 1));
+            traverse = new Point3();
+            jogSpeed = new Point3();
+        }
+
+        public void GoDCCMode()
+        {
+            ManualMode = false;
+        }
+
+        public void GoManualMode()
+        {
+            ManualMode = true;
+        }
+
+        public void SetActiveTip(string tipId)
+        {
+            ISensorTip tip = Sensor.Tips.Find(t => t.ID == tipId);
+            if (tip == null)
+                throw new ExecutionException("Tip " + tipId + " is not defined");
+            Sensor.ActiveTip = tip;
+        }
+
+        public bool HaveBreakPoint()
+        {
+            return BreakPoint;
+        }
+
+        public void ExecuteSkip()
+        {
+            SkipRequested = true;
+        }
+
+        /// <summary>Prints the message and goes on (nobody has to press OK).</summary>
+        public void PCDMessageBox(string message, string title, int type)
+        {
+            Console.WriteLine(string.IsNullOrEmpty(title) ? "Message: " + message : "Message (" + title + "): " + message);
+        }
+
+        public bool IsCreatePathLines()
+        {
+            return CreatingPathLines;
+        }
+
+        /// <summary>The path lines are the recorded moves.</summary>
+        public void ClearPathLines()
+        {
+            Moves.Clear();
+        }
+    }
+}

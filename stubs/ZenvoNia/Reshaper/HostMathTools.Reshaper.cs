@@ -1,0 +1,530 @@
+// Stand-in for the ZenvoNia host SDK: the math tools manager (shape-fitting half).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CytaVik.Toolkit.Cad;
+using CytaVik.Toolkit.MathTools.Reshaper;
+using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
+
+namespace CytaVik.Toolkit.MathTools
+{
+    /// <summary>
+    /// Shape fitting on the point clouds of HostPointClouds: a computation takes the cloud points
+    /// within the larger window size of the nominal feature and fits the feature to them (the
+    /// cloud is read as points on the feature's surface or edge). A missing cloud or argument
+    /// answers VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
+    /// </summary>
+    public partial class HostMathTools : IReshaperSDK
+    {
+        private const ExitCode Success = ExitCode.VwmmExitCode_Success;
+        private const ExitCode BadInput = ExitCode.VwmmExitCode_badInput;
+        private const ExitCode Failed = ExitCode.VwmmExitCode_FailedToCompute;
+
+        /// <summary>Drops xyz on the plane fitted to the cloud points within searchRadius; ijk becomes the plane normal.</summary>
+        public ExitCode computeMeasuredPointFeature(string pointCloudName, InputParameters parameters, double searchRadius, double maxDistance,
+            ref Point3 xyz, ref Point3 ijk)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk))
+                return BadInput;
+            return SurfacePoint(cloud, searchRadius, ref xyz, ref ijk) ? Success : Failed;
+        }
+
+        /// <summary>Each input point (type, point, vector) dropped on the cloud as in computeMeasuredPointFeature.</summary>
+        public ExitCode computeExtendedSurfacePointFeature(string pointCloudName, InputParameters parameters, double searchRadius, double maxDistance,
+            List<Tuple<SurfacePointTypeId, Point3, Point3>> inputPoints, ref List<Tuple<SurfacePointTypeId, Point3, Point3>> outputPoints)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || inputPoints == null || inputPoints.Count == 0
+                || inputPoints.Any(t => t == null || t.Item2 == null || !IsVector(t.Item3)))
+                return BadInput;
+
+            outputPoints = new List<Tuple<SurfacePointTypeId, Point3, Point3>>();
+            foreach (Tuple<SurfacePointTypeId, Point3, Point3> input in inputPoints)
+            {
+                Point3 point = new Point3(input.Item2);
+                Point3 vector = FitMath.Unit(input.Item3);
+                if (SurfacePoint(cloud, searchRadius, ref point, ref vector))
+                    outputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(input.Item1, point, vector));
+            }
+            return outputPoints.Count == inputPoints.Count ? Success : Failed;
+        }
+
+        public ExitCode computeMeasuredCircleFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref double radius)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || radius <= 0)
+                return BadInput;
+
+            Point3 c = xyz, n = FitMath.Unit(ijk);
+            double r = radius, window = Math.Max(window1, window2);
+            List<Point3> near = cloud.Where(p =>
+            {
+                double h = (p - c).Dot(n);
+                double rho = (p - c - h * n).Norm();
+                return Math.Sqrt(h * h + (rho - r) * (rho - r)) <= window;
+            }).ToList();
+            if (near.Count < 3)
+                return Failed;
+
+            Point3 normal = FitMath.PlaneNormal(near, n);
+            if (!FitCircle(near, FitMath.Centroid(near), normal, out Point3 centre, out double fitted))
+                return Failed;
+            xyz = centre;
+            ijk = normal;
+            radius = fitted;
+            return Success;
+        }
+
+        /// <summary>The sphere through the cloud points; ijk stays as given.</summary>
+        public ExitCode computeMeasuredSphereFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref double radius)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || radius <= 0)
+                return BadInput;
+
+            Point3 c = xyz;
+            double r = radius, window = Math.Max(window1, window2);
+            List<Point3> near = cloud.Where(p => Math.Abs(p.DistanceTo(c) - r) <= window).ToList();
+            if (near.Count < 4)
+                return Failed;
+
+            // x^2 + y^2 + z^2 = 2 a x + 2 b y + 2 c z + k with (a, b, c) the centre.
+            double[] s = FitMath.LeastSquares(near.Select(p => new[] { 2 * p.X, 2 * p.Y, 2 * p.Z, 1.0 }).ToList(), near.Select(p => p.Dot(p)).ToList());
+            if (s == null)
+                return Failed;
+            xyz = new Point3(s[0], s[1], s[2]);
+            radius = Math.Sqrt(s[3] + xyz.Dot(xyz));
+            return Success;
+        }
+
+        /// <summary>The cylinder through the cloud points around the given axis direction (kept as it is).</summary>
+        public ExitCode computeMeasuredCylinderFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref double radius, double length)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || radius <= 0)
+                return BadInput;
+
+            Point3 c = xyz, a = FitMath.Unit(ijk);
+            double r = radius, window = Math.Max(window1, window2);
+            List<Point3> near = cloud.Where(p => Math.Abs(Radial(p, c, a) - r) <= window).ToList();
+            if (near.Count < 3 || !FitCircle(near, c, a, out Point3 centre, out double fitted))
+                return Failed;
+            xyz = centre;
+            ijk = a;
+            radius = fitted;
+            return Success;
+        }
+
+        /// <summary>
+        /// The cone through the cloud points around the given axis direction (kept as it is): the
+        /// radius at xyz (base) and at height along the axis (top).
+        /// </summary>
+        public ExitCode computeMeasuredConeFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref double baseRadius, ref double topRadius, double height)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || height == 0)
+                return BadInput;
+
+            Point3 c = xyz, a = FitMath.Unit(ijk);
+            double r0 = baseRadius, slope = (topRadius - baseRadius) / height, window = Math.Max(window1, window2);
+            List<Point3> near = cloud.Where(p => Math.Abs(Radial(p, c, a) - (r0 + slope * (p - c).Dot(a))) <= window).ToList();
+            if (near.Count < 5)
+                return Failed;
+
+            // In the plane across the axis: x^2 + y^2 = 2 cx x + 2 cy y + (r^2 - cx^2 - cy^2) + 2 r s h + s^2 h^2
+            // with (cx, cy) the axis, r the radius at h = 0 and s the change of radius along the axis.
+            Point3 e1 = FitMath.Perpendicular(a), e2 = a.Cross(e1);
+            double[] k = FitMath.LeastSquares(
+                near.Select(p => { Point3 d = p - c; double h = d.Dot(a); return new[] { 2 * d.Dot(e1), 2 * d.Dot(e2), 1.0, h, h * h }; }).ToList(),
+                near.Select(p => { Point3 d = p - c; return d.Dot(e1) * d.Dot(e1) + d.Dot(e2) * d.Dot(e2); }).ToList());
+            double r2 = k == null ? 0 : k[2] + k[0] * k[0] + k[1] * k[1];
+            if (r2 <= 0)
+                return Failed;
+            double r = Math.Sqrt(r2);
+            xyz = c + k[0] * e1 + k[1] * e2;
+            ijk = a;
+            baseRadius = r;
+            topRadius = r + k[3] / (2 * r) * height;
+            return Success;
+        }
+
+        public ExitCode computeMeasuredRoundslotFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
+        {
+            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
+        }
+
+        public ExitCode computeMeasuredSquareslotFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
+        {
+            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
+        }
+
+        public ExitCode computeMeasuredPolygonFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 dir, int numberOfEdges, ref double radius)
+        {
+            return MeasurePolygon(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref dir, numberOfEdges, ref radius);
+        }
+
+        /// <summary>
+        /// Sections at every sampling distance (DistanceAlongRefLine, else DMLPOINTSDISTANCE, else a
+        /// tenth of the main line) along the main line. The nominal section runs from the nearest
+        /// point of the lower border through the main line to the nearest point of the upper border;
+        /// the measured one is made of the cloud points within half a sampling distance of the
+        /// section plane, between the borders. A section with fewer than 3 such points is in error.
+        /// </summary>
+        public ExitCode computeDesignLineVWFeature(List<ICADObject> surfaces, string pointCloudName, InputParameters parameters,
+            List<Point3> mainLine, List<Point3> upperBorder, List<Point3> lowerBorder, ref DesignLineResults results)
+        {
+            if (parameters == null || mainLine == null || mainLine.Count < 2 || upperBorder == null || upperBorder.Count == 0
+                || lowerBorder == null || lowerBorder.Count == 0)
+                return BadInput;
+            List<Point3> cloud = null;
+            if (!string.IsNullOrEmpty(pointCloudName))
+            {
+                cloud = Cloud(pointCloudName);
+                if (cloud == null)
+                    return ExitCode.VwmmExitCode_badElement;
+            }
+
+            List<double> stations = new List<double> { 0 };
+            for (int i = 1; i < mainLine.Count; i++)
+                stations.Add(stations[i - 1] + mainLine[i].DistanceTo(mainLine[i - 1]));
+            double total = stations[stations.Count - 1];
+            if (total <= 0)
+                return BadInput;
+            double spacing = parameters.GetDouble(InputParameterId.DistanceAlongRefLine) ?? parameters.GetDouble(InputParameterId.DMLPOINTSDISTANCE) ?? 0;
+            if (spacing <= 0)
+                spacing = total / 10;
+
+            results = new DesignLineResults();
+            for (double at = 0; at <= total + 1e-9; at += spacing)
+            {
+                int seg = 1;
+                while (seg < mainLine.Count - 1 && stations[seg] < at)
+                    seg++;
+                Point3 direction = FitMath.Unit(mainLine[seg] - mainLine[seg - 1]);
+                Point3 refPoint = mainLine[seg - 1] + (at - stations[seg - 1]) * direction;
+                Point3 lower = ClosestOnPolyline(lowerBorder, refPoint);
+                Point3 upper = ClosestOnPolyline(upperBorder, refPoint);
+                List<Point3> nominal = Subdivide(lower, refPoint, 10);
+                nominal.AddRange(Subdivide(refPoint, upper, 10).Skip(1));
+
+                results.SamplingPositions.Add(new DesignLineSamplingPosition { refPoint = refPoint, direction = direction });
+                results.SectionsInCAD.Add(nominal);
+                results.SectionResultsNom.Add(Section(nominal, direction, spacing, null));
+                if (cloud == null)
+                {
+                    results.IsPositionComputationInError.Add(false);
+                    continue;
+                }
+
+                Point3 chord = upper - lower;
+                double chord2 = chord.Dot(chord);
+                List<Point3> measured = cloud
+                    .Where(p => Math.Abs((p - refPoint).Dot(direction)) <= spacing / 2)
+                    .Select(p => p - (p - refPoint).Dot(direction) * direction)
+                    .Where(p => chord2 > 0 && (p - lower).Dot(chord) >= 0 && (p - lower).Dot(chord) <= chord2)
+                    .OrderBy(p => (p - lower).Dot(chord)).ToList();
+                bool inError = measured.Count < 3;
+                results.IsPositionComputationInError.Add(inError);
+                results.SectionsInMeas.Add(measured);
+                results.SectionResultsMeas.Add(Section(inError ? nominal : measured, direction, spacing, nominal));
+            }
+
+            int errors = results.IsPositionComputationInError.Count(e => e);
+            return errors == 0 ? Success : errors < results.IsPositionComputationInError.Count ? ExitCode.VwmmExitCode_Info : Failed;
+        }
+
+        /// <summary>
+        /// The contours are cut to the segregation box; each side's edge is its contour point
+        /// nearest the other contour, and the gap is the distance between the edges across the
+        /// section (square to the click normal). masterGaugeEdgePoints holds, for the master then the
+        /// gauge side, the edge, the middle and the far end of the contour with their normals.
+        /// </summary>
+        public ExitCode computeFlushOrGapVWFeature(string comment, InputParameters parameters, Tuple<Point3, Point3, Point3> pointsVectors,
+            ref List<Point3> masterContour, ref List<Point3> gaugeContour, ref double gap,
+            ref List<Tuple<Point3, Point3>> masterGaugeEdgePoints, Tuple<Point3, Point3, Point3, Point3> segregationBox,
+            ref List<Point3> masterContourVectors2d, ref List<Point3> masterContourVectors3d,
+            ref List<Point3> gaugeContourVectors2d, ref List<Point3> gaugeContourVectors3d,
+            ref List<Point3> masterContourGeos, ref List<Point3> gaugeContourGeos, ref List<Point3> segregationGeos)
+        {
+            if (parameters == null || pointsVectors == null || !IsVector(pointsVectors.Item2) || !IsVector(pointsVectors.Item3)
+                || masterContour == null || gaugeContour == null)
+                return BadInput;
+
+            Point3 normal = FitMath.Unit(pointsVectors.Item2);
+            Point3 slice = FitMath.Unit(pointsVectors.Item3);
+            if (segregationBox != null)
+            {
+                Tuple<Point3, Point3, Point3, Point3> box = segregationBox;
+                masterContour = masterContour.Where(p => InBox(p, box)).ToList();
+                gaugeContour = gaugeContour.Where(p => InBox(p, box)).ToList();
+                segregationGeos = BoxCorners(box);
+            }
+            if (masterContour.Count < 2 || gaugeContour.Count < 2)
+                return ExitCode.VwmmExitCode_badElement;
+
+            List<Point3> gaugeSide = gaugeContour;
+            Point3 masterEdge = masterContour.OrderBy(p => gaugeSide.Min(q => q.DistanceTo(p))).First();
+            Point3 gaugeEdge = gaugeContour.OrderBy(q => q.DistanceTo(masterEdge)).First();
+            Point3 d = gaugeEdge - masterEdge;
+            d = d - d.Dot(slice) * slice;
+            gap = (d - d.Dot(normal) * normal).Norm();
+
+            Point3 across = FitMath.Unit(normal.Cross(slice));
+            masterContourVectors3d = ContourNormals(masterContour, slice, normal);
+            gaugeContourVectors3d = ContourNormals(gaugeContour, slice, normal);
+            masterContourVectors2d = masterContourVectors3d.Select(v => new Point3(v.Dot(across), v.Dot(normal), 0)).ToList();
+            gaugeContourVectors2d = gaugeContourVectors3d.Select(v => new Point3(v.Dot(across), v.Dot(normal), 0)).ToList();
+            masterContourGeos = EdgeGeos(masterContour, masterEdge);
+            gaugeContourGeos = EdgeGeos(gaugeContour, gaugeEdge);
+
+            masterGaugeEdgePoints = new List<Tuple<Point3, Point3>>();
+            foreach (var side in new[] { Tuple.Create(masterContour, masterContourVectors3d, masterContourGeos), Tuple.Create(gaugeContour, gaugeContourVectors3d, gaugeContourGeos) })
+                foreach (Point3 geo in side.Item3)
+                    masterGaugeEdgePoints.Add(new Tuple<Point3, Point3>(geo, side.Item2[side.Item1.IndexOf(geo)]));
+            return Success;
+        }
+
+        /// <summary>The polygon through the cloud points: its centre, the radius across the flats, dir laid in the fitted plane.</summary>
+        internal static ExitCode MeasurePolygon(string pointCloudName, InputParameters parameters, double window,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 dir, int numberOfEdges, ref double radius)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || !IsVector(dir) || numberOfEdges < 3 || radius <= 0)
+                return BadInput;
+
+            Point3 c = xyz, n = FitMath.Unit(ijk);
+            double corner = radius / Math.Cos(Math.PI / numberOfEdges);
+            List<Point3> near = cloud.Where(p => Math.Abs((p - c).Dot(n)) <= window && Radial(p, c, n) <= corner + window).ToList();
+            if (near.Count < 3)
+                return Failed;
+
+            Point3 normal = FitMath.PlaneNormal(near, n);
+            Point3 centre = FitMath.Centroid(near);
+            Point3 inPlane = dir - dir.Dot(normal) * normal;
+            if (!IsVector(inPlane))
+                return Failed;
+            xyz = centre;
+            ijk = normal;
+            dir = FitMath.Unit(inPlane);
+            radius = near.Min(p => Radial(p, centre, normal));
+            return Success;
+        }
+
+        /// <summary>The slot's outline from the extent of the cloud points along and across its axis.</summary>
+        private static ExitCode MeasureSlot(string pointCloudName, InputParameters parameters, double window,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
+        {
+            List<Point3> cloud = Cloud(pointCloudName);
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || !IsVector(i2j2k2) || length <= 0 || width <= 0)
+                return BadInput;
+
+            Point3 c = xyz, n = FitMath.Unit(ijk);
+            Point3 axis = i2j2k2 - i2j2k2.Dot(n) * n;
+            if (!IsVector(axis))
+                return BadInput;
+            axis = FitMath.Unit(axis);
+            Point3 across = n.Cross(axis);
+            double halfLength = length / 2 + window, halfWidth = width / 2 + window;
+            List<Point3> near = cloud.Where(p =>
+            {
+                Point3 d = p - c;
+                return Math.Abs(d.Dot(n)) <= window && Math.Abs(d.Dot(axis)) <= halfLength && Math.Abs(d.Dot(across)) <= halfWidth;
+            }).ToList();
+            if (near.Count < 3)
+                return Failed;
+
+            Point3 normal = FitMath.PlaneNormal(near, n);
+            Point3 centroid = FitMath.Centroid(near);
+            axis = FitMath.Unit(axis - axis.Dot(normal) * normal);
+            across = normal.Cross(axis);
+            // The slot's axis is the direction in which the points spread most.
+            double sxx = near.Sum(p => Math.Pow((p - centroid).Dot(axis), 2));
+            double syy = near.Sum(p => Math.Pow((p - centroid).Dot(across), 2));
+            double sxy = near.Sum(p => (p - centroid).Dot(axis) * (p - centroid).Dot(across));
+            double angle = 0.5 * Math.Atan2(2 * sxy, sxx - syy);
+            axis = Math.Cos(angle) * axis + Math.Sin(angle) * across;
+            across = normal.Cross(axis);
+            List<double> s = near.Select(p => (p - centroid).Dot(axis)).ToList();
+            List<double> t = near.Select(p => (p - centroid).Dot(across)).ToList();
+            xyz = centroid + (s.Max() + s.Min()) / 2 * axis + (t.Max() + t.Min()) / 2 * across;
+            ijk = normal;
+            i2j2k2 = axis;
+            length = s.Max() - s.Min();
+            width = t.Max() - t.Min();
+            return Success;
+        }
+
+        /// <summary>The named cloud, or null when there is none or it is empty.</summary>
+        private static List<Point3> Cloud(string name)
+        {
+            return name != null && HostPointClouds.Clouds.TryGetValue(name, out List<Point3> cloud) && cloud != null && cloud.Count > 0 ? cloud : null;
+        }
+
+        private static bool IsVector(Point3 v)
+        {
+            return v != null && v.Norm() > 1e-12;
+        }
+
+        /// <summary>Distance of p from the axis through c along the unit vector a.</summary>
+        private static double Radial(Point3 p, Point3 c, Point3 a)
+        {
+            Point3 d = p - c;
+            return (d - d.Dot(a) * a).Norm();
+        }
+
+        /// <summary>Drops point on the plane fitted to the cloud points within radius of it; vector becomes the plane normal.</summary>
+        private static bool SurfacePoint(List<Point3> cloud, double radius, ref Point3 point, ref Point3 vector)
+        {
+            Point3 p0 = point;
+            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).ToList();
+            if (near.Count < 3)
+                return false;
+            Point3 normal = FitMath.PlaneNormal(near, vector);
+            point = point - (point - FitMath.Centroid(near)).Dot(normal) * normal;
+            vector = normal;
+            return true;
+        }
+
+        /// <summary>The least-squares circle of the points dropped on the plane through origin across normal.</summary>
+        private static bool FitCircle(List<Point3> points, Point3 origin, Point3 normal, out Point3 centre, out double radius)
+        {
+            Point3 e1 = FitMath.Perpendicular(normal), e2 = normal.Cross(e1);
+            double[] circle = FitMath.Circle2D(points.Select(p => (p - origin).Dot(e1)).ToList(), points.Select(p => (p - origin).Dot(e2)).ToList());
+            centre = circle == null ? null : origin + circle[0] * e1 + circle[1] * e2;
+            radius = circle == null ? 0 : circle[2];
+            return circle != null;
+        }
+
+        private static Point3 ClosestOnSegment(Point3 a, Point3 b, Point3 p)
+        {
+            Point3 ab = b - a;
+            double len2 = ab.Dot(ab);
+            double t = len2 > 0 ? Math.Max(0, Math.Min(1, (p - a).Dot(ab) / len2)) : 0;
+            return a + t * ab;
+        }
+
+        private static Point3 ClosestOnPolyline(List<Point3> line, Point3 p)
+        {
+            if (line.Count == 1)
+                return new Point3(line[0]);
+            return Enumerable.Range(1, line.Count - 1).Select(i => ClosestOnSegment(line[i - 1], line[i], p)).OrderBy(q => q.DistanceTo(p)).First();
+        }
+
+        /// <summary>from, to and the points between them at parts equal steps.</summary>
+        private static List<Point3> Subdivide(Point3 from, Point3 to, int parts)
+        {
+            return Enumerable.Range(0, parts + 1).Select(i => from + (double)i / parts * (to - from)).ToList();
+        }
+
+        /// <summary>The radius of the circle through a, b and c; 0 when they are in line.</summary>
+        private static double Circumradius(Point3 a, Point3 b, Point3 c)
+        {
+            double area2 = (b - a).Cross(c - a).Norm();
+            return area2 > 1e-12 ? a.DistanceTo(b) * b.DistanceTo(c) * c.DistanceTo(a) / (2 * area2) : 0;
+        }
+
+        /// <summary>The results of one design-line section made of points (in order across the line).</summary>
+        private static DesignLineSectionResult Section(List<Point3> points, Point3 direction, double spacing, List<Point3> nominal)
+        {
+            int last = points.Count - 1;
+            Point3 first = points[0], end = points[last];
+            Point3 chord = FitMath.Unit(end - first);
+            Point3 maxPoint = points.OrderByDescending(p => (p - first - (p - first).Dot(chord) * chord).Norm()).First();
+            Point3 projPoint = first + (maxPoint - first).Dot(chord) * chord;
+            Point3 up = maxPoint.DistanceTo(projPoint) > 1e-12 ? FitMath.Unit(maxPoint - projPoint) : direction.Cross(chord);
+            List<Point3> normals = points.Select((p, i) =>
+            {
+                Point3 n = FitMath.Unit(direction.Cross(points[Math.Min(i + 1, last)] - points[Math.Max(i - 1, 0)]));
+                return n.Dot(up) < 0 ? -n : n;
+            }).ToList();
+
+            // Where the lines through the first and the last two points come closest.
+            Point3 d1 = points[1] - first, d2 = points[last - 1] - end, w = first - end;
+            double a = d1.Dot(d1), b = d1.Dot(d2), c = d2.Dot(d2), den = a * c - b * b;
+            Point3 virtPoint = den > 1e-12 * a * c
+                ? ((first + (b * d2.Dot(w) - c * d1.Dot(w)) / den * d1) + (end + (a * d2.Dot(w) - b * d1.Dot(w)) / den * d2)) / 2
+                : new Point3(maxPoint);
+            Point3 toFirst = FitMath.Unit(first - virtPoint), toEnd = FitMath.Unit(end - virtPoint);
+
+            int maxIndex = points.IndexOf(maxPoint);
+            return new DesignLineSectionResult
+            {
+                Fitted = points,
+                Normals = normals,
+                Deviations = points.Select(p => nominal == null ? 0 : p.DistanceTo(ClosestOnPolyline(nominal, p))).ToList(),
+                REPs = new List<Point3> { first, maxPoint, end },
+                REPNormals = new List<Point3> { normals[0], normals[maxIndex], normals[last] },
+                MaxPoint = maxPoint,
+                ProjPoint = projPoint,
+                VirtPoint = virtPoint,
+                Angle = Math.Acos(Math.Max(-1, Math.Min(1, toFirst.Dot(toEnd)))) * 180 / Math.PI,
+                MaxRadius = Circumradius(first, maxPoint, end),
+                VirtRadius = Circumradius(first, virtPoint, end),
+                ArcLength = Enumerable.Range(1, last).Sum(i => points[i].DistanceTo(points[i - 1])),
+                ChordLength = first.DistanceTo(end),
+                Height = maxPoint.DistanceTo(projPoint),
+                DLM = maxPoint.DistanceTo(virtPoint),
+                SamplingDistance = spacing,
+            };
+        }
+
+        /// <summary>
+        /// Box: centre, size (length, width, height), height direction, length direction; the width
+        /// runs across both.
+        /// </summary>
+        private static bool InBox(Point3 p, Tuple<Point3, Point3, Point3, Point3> box)
+        {
+            Point3 d = p - box.Item1, up = FitMath.Unit(box.Item3), along = FitMath.Unit(box.Item4), across = up.Cross(along);
+            return Math.Abs(d.Dot(along)) <= box.Item2.X / 2 && Math.Abs(d.Dot(across)) <= box.Item2.Y / 2 && Math.Abs(d.Dot(up)) <= box.Item2.Z / 2;
+        }
+
+        private static List<Point3> BoxCorners(Tuple<Point3, Point3, Point3, Point3> box)
+        {
+            Point3 up = FitMath.Unit(box.Item3), along = FitMath.Unit(box.Item4), across = up.Cross(along);
+            List<Point3> corners = new List<Point3>();
+            foreach (int i in new[] { -1, 1 })
+                foreach (int j in new[] { -1, 1 })
+                    foreach (int k in new[] { -1, 1 })
+                        corners.Add(box.Item1 + i * box.Item2.X / 2 * along + j * box.Item2.Y / 2 * across + k * box.Item2.Z / 2 * up);
+            return corners;
+        }
+
+        /// <summary>Normal of the contour at each point, in the section plane and on the side of normal.</summary>
+        private static List<Point3> ContourNormals(List<Point3> contour, Point3 slice, Point3 normal)
+        {
+            int last = contour.Count - 1;
+            return contour.Select((p, i) =>
+            {
+                Point3 n = FitMath.Unit((contour[Math.Min(i + 1, last)] - contour[Math.Max(i - 1, 0)]).Cross(slice));
+                return n.Dot(normal) < 0 ? -n : n;
+            }).ToList();
+        }
+
+        /// <summary>The edge, the middle and the far end of the contour (by distance from the edge).</summary>
+        private static List<Point3> EdgeGeos(List<Point3> contour, Point3 edge)
+        {
+            List<Point3> byDistance = contour.OrderBy(p => p.DistanceTo(edge)).ToList();
+            return new List<Point3> { edge, byDistance[byDistance.Count / 2], byDistance[byDistance.Count - 1] };
+        }
+    }
+
+    /// <summary>
+    /// The shape-fitting engine's static entry points.
+    /// </summary>
+    public static class ResharperMath
+    {
+        public static ExitCode computeMeasuredPolygonFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
+            ref Point3 xyz, ref Point3 ijk, ref Point3 dir, int numberOfEdges, ref double radius)
+        {
+            return HostMathTools.MeasurePolygon(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref dir, numberOfEdges, ref radius);
+        }
+    }
+}
