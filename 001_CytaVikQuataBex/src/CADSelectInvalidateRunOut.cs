@@ -17,8 +17,15 @@ namespace CytaVik.QuataBex
 
         public override bool DoExecute()
         {
-            base.DoExecute();
-            this.Command.Set(m_RunOut.TheoEdgeVector, new Point3(0, 0, 0));
+            // Most features give their run-outs no measured keys, so only the keys it has are
+            // cleared.
+            foreach (string key in new[] { m_RunOut.TheoCoord, m_RunOut.TheoVector, m_RunOut.TheoEdgeVector, m_RunOut.MeasCoord, m_RunOut.MeasVector })
+            {
+                if (!string.IsNullOrEmpty(key))
+                {
+                    this.Command.Set(key, new Point3(0, 0, 0));
+                }
+            }
             this.Command.Set(m_RunOut.Valid, false);
             return true;
         }

@@ -194,7 +194,7 @@ namespace CytaVik.QuataBex
 
                 // If the created object is not an IBestfitSlot, bf is null and Initialize throws.
                 var bf = (Command.CommandManager.PartProgramManager.MathToolsManager as IPCDMISMathToolsManager).CreateBestfit(FEATTYPE.F_SLOT) as IBestfitSlot;
-                bf.Initialize(IpList, MATHCALC.BESTFIT, SLOTTYPE.ROUND, CoordTheo, Point3Theo, AxisTheo, TheoWidth, TheoLength);
+                bf.Initialize(IpList, MATHCALC.BESTFIT, SLOTTYPE.ROUND, Point3Theo, AxisTheo, CoordTheo, TheoWidth, TheoLength);
                 bf.DoMath();
                 // The fit results go back to global with the same options used going forward, so
                 // coordinates translate and vectors only rotate.

@@ -90,7 +90,7 @@ namespace CytaVik.QuataBex
             dir2 = LocalizeCoordinates.GetGlobalTargetVector(Command, m_plane.TheoVector);
             // Only the direction is transformed back, with no translation, so dir2 stays a pure
             // vector when it is passed as the Direction parameter.
-            Command.CommandManager.PartProgramManager.MathToolsManager.Transform.GetMachineToPartTransform(Command).TransformPointBack(TransformOptions.VectorOnly, dir2, ref dir2);
+            Command.GetMachineToPartTransform().TransformPointBack(TransformOptions.VectorOnly, dir2, ref dir2);
 
             // set up cylinder to move in
             int numEdge = Command.Get<int>(m_NumberOfEdges);   // Number of edges/segments

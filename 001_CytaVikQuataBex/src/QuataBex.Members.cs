@@ -96,7 +96,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public bool IsInsertMode => CommandManager == null || CommandManager.GetCommand(ID) != this;
 
-        public VWDialog VWDialog { get; private set; }
+        public VWDialog VWDialog { get; set; }
         public bool IsVWDialog => VWDialog != null;
 
         public bool ShowPathLines { get; set; }

@@ -79,7 +79,11 @@ namespace CytaVik.QuataBex
         [XmlAttribute]
         public string OffsetPrefix { get; set; }
 
-        [XmlElement]
+        /// <summary>
+        /// A List&lt;string&gt; is not a simple type, so XmlSerializer cannot map it to an
+        /// attribute.
+        /// </summary>
+        [XmlAttribute]
         public List<string> PointIDs { get; set; }
 
         public XmlExecConstOffsetPlane2() { }

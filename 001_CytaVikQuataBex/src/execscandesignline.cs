@@ -152,7 +152,7 @@ namespace CytaVik.QuataBex
                                                                 mainLinePointsTheo,
                                                                 upperBorderPointsTheo,
                                                                 lowerBorderPointsTheo,
-                                                                out designLineResults);
+                                                                ref designLineResults);
 
             // The out call overwrites this value; it is later used as a format string with
             // placeholders {0}, {1} and {2}.

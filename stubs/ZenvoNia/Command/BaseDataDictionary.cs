@@ -11,14 +11,15 @@ using CytaVik.Toolkit.Command.FeatureData;
 namespace CytaVik.Toolkit.Command.CommandData
 {
     /// <summary>
-    /// Stores a command's values in insertion order, each under the name of its metadata.
+    /// Stores a command's values in insertion order, each under the name of its metadata; names
+    /// match without regard to case.
     /// Set on a key that is not there adds it with default metadata; every Set fires the
     /// Listener with the key and the new value. Save and Load write and read the values as XML.
     /// </summary>
     public class BaseDataDictionary : IDataDictionary
     {
-        private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-        private readonly Dictionary<string, IToolkitMetaData> m_MetaData = new Dictionary<string, IToolkitMetaData>();
+        private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, IToolkitMetaData> m_MetaData = new Dictionary<string, IToolkitMetaData>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> m_Keys = new List<string>();
 
         public BaseDataDictionary()
@@ -86,7 +87,7 @@ namespace CytaVik.Toolkit.Command.CommandData
             if (m_Values.Remove(key))
             {
                 m_MetaData.Remove(key);
-                m_Keys.Remove(key);
+                m_Keys.RemoveAll(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase));
             }
         }
 

@@ -78,12 +78,4 @@ namespace CytaVik.Toolkit.Command
 
         Transform MachineToPartTransform { get; set; }
     }
-
-    public static class UpdateAlignmentExtensions
-    {
-        public static Transform GetMachineToPartTransform(this IUpdateAlignments command)
-        {
-            return command.MachineToPartTransform;
-        }
-    }
 }

@@ -119,6 +119,8 @@ namespace CytaVik.Toolkit.Execution
             point.MeasVector = vector;
             if (point is IContactPoint contact)
                 contact.MeasBallCenter = new Point3(Position);
+            if (point is HostContactPoint hostContact)
+                hostContact.BallRadius = ProbeRadius;
             addPoint?.Invoke(point);
         }
 

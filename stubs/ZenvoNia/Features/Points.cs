@@ -76,5 +76,8 @@ namespace CytaVik.Toolkit.Features
     public class HostContactPoint : HostPoint, IContactPoint
     {
         public Point3 MeasBallCenter { get; set; } = new Point3();
+
+        /// <summary>The radius of the ball that touched the point; the best fits compensate it.</summary>
+        public double BallRadius { get; set; }
     }
 }

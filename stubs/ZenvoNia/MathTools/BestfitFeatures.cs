@@ -329,10 +329,19 @@ namespace CytaVik.Toolkit.MathTools
     /// <summary>Shared least-squares helpers of the best fits.</summary>
     static class FitMath
     {
-        /// <summary>The measured position of each point: a contact point's ball centre, otherwise its centroid.</summary>
+        /// <summary>
+        /// The measured position of each point: a contact point's ball centre moved back one ball
+        /// radius against its vector onto the surface, otherwise its centroid.
+        /// </summary>
         public static List<Point3> MeasPositions(List<IPoint> points)
         {
-            return points.Select(p => (p as IContactPoint)?.MeasBallCenter ?? p.MeasCentroid).Where(p => p != null).ToList();
+            return points.Select(p => p is IContactPoint c && c.MeasBallCenter != null ? SurfacePoint(c) : p.MeasCentroid).Where(p => p != null).ToList();
+        }
+
+        static Point3 SurfacePoint(IContactPoint point)
+        {
+            double radius = (point as HostContactPoint)?.BallRadius ?? 0;
+            return point.MeasVector == null || radius == 0 ? point.MeasBallCenter : point.MeasBallCenter - radius * Unit(point.MeasVector);
         }
 
         public static Point3 Centroid(List<Point3> points)
