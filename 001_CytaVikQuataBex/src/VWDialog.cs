@@ -50,7 +50,7 @@ namespace CytaVik.QuataBex
         /// Builds the pages of the command's feature, then the relative measurement, other and
         /// naming pages every feature has.
         /// </summary>
-        public void CreatePages()
+        private void CreatePages()
         {
             Pages.Clear();
             string code = m_Command.VWMP.StartsWith("VW") ? m_Command.VWMP.Substring(2) : m_Command.VWMP;
