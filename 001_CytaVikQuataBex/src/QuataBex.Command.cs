@@ -7,7 +7,6 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command.Optional;
-using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex
@@ -84,16 +83,14 @@ namespace CytaVik.QuataBex
         /// The internal commands the host shows under the command: those the dictionary holds as
         /// visible.
         /// </summary>
-        public List<IToolkitCommand> CurrentInternalCommands =>
-            Keys.Where(k => (GetMetaData(k) as ToolkitMetaData)?.Visible == true)
-                .Select(k => Get(k) as IToolkitCommand).Where(c => c != null).ToList();
+        public List<IToolkitCommand> CurrentInternalCommands => GetInternalCommands(false).ToList();
 
-        public IEnumerable<IToolkitCommand> GetInternalCommands(bool generateIfEmpty)
-        {
-            if (generateIfEmpty && m_InternalCommandsState == InternalCommandsState.Empty)
-                CreateInternalCommands();
-            return CurrentInternalCommands;
-        }
+        /// <summary>
+        /// The internal commands the dictionary holds, the hidden ones too with includeHidden.
+        /// </summary>
+        public IEnumerable<IToolkitCommand> GetInternalCommands(bool includeHidden) =>
+            Keys.Where(k => includeHidden || (GetMetaData(k) as ToolkitMetaData)?.Visible == true)
+                .Select(k => Get(k) as IToolkitCommand).Where(c => c != null);
 
         #endregion
 

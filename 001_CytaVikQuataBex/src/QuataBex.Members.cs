@@ -25,6 +25,9 @@ namespace CytaVik.QuataBex
         private ISensorTip ActiveTip =>
             Settings?.SettingsTip ?? CommandManager?.PartProgramManager?.ExecutionManager?.ActiveSensor?.ActiveTip;
 
+        /// <summary>
+        /// The probe's approach distances are named settings of the part program.
+        /// </summary>
         private double GetSetting(string name) => Convert.ToDouble(Settings?.Get(name) ?? 0.0);
 
         private void SetSetting(string name, double value)

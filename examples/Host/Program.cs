@@ -72,9 +72,11 @@ Point3 click = args.Length >= 4 ? Vector(args, 1)
     : onCurve ? new Point3(55, 50, 0)
     : family == FeatureGroups.FeatureGroup.FlushAndGap ? new Point3(199.5, 50, 0) : new Point3(198, 30, 0);
 Point3 clickVector = args.Length >= 7 ? Vector(args, 4) : up;
-// The host picks curves or surfaces by its select mode and hands over the CAD object within
-// 5 mm of the click; beside the part, an empty one.
+// The host picks curves or surfaces by its select mode (the command starts its selection over
+// when the mode changes) and hands over the CAD object within 5 mm of the click; beside the
+// part, an empty one.
 cad.SetSurfaceSelectMode(!onCurve);
+cmd.ResetCADSelection(false);
 Point3 onCAD = null, cadVector = null;
 ICADObject cadObject = new CADObject();
 cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
