@@ -98,7 +98,7 @@ namespace CytaVik.QuataBex
             // the naming convention flag actually changed.
             if (checkCloseDialog && showWarning)
             {
-                MessageBox.Show(global::QuataBex.Properties.AppRes.ESFDialogCloseWarning, global::QuataBex.Properties.AppRes.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
+                cmd.ShowError(null, global::QuataBex.Properties.AppRes.ESFDialogCloseWarning, global::QuataBex.Properties.AppRes.Warning);
                 if (cmd != null && cmd.VWDialog != null)
                 {
                     cmd.VWDialog.CloseDialog();

@@ -31,6 +31,9 @@ namespace CytaVik.QuataBex
             MeasCoord = NewVal.MeasCoord;
             MeasVector = NewVal.MeasVector;
             Color = NewVal.Color;
+            PointSizeType = NewVal.PointSizeType;
+            PointSize = NewVal.PointSize;
+            VectorSize = NewVal.VectorSize;
             IsDrawable = NewVal.IsDrawable;
             IsVisibleInDialog = NewVal.IsVisibleInDialog;
         }

@@ -95,9 +95,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // mpi is optional in the constructor but is read unguarded here, so serializing needs
-            // a measure point.
-            return new XmlCADSelectSliceCADCalculate(Point.Id, ErrorMessageBase, mpi.Id);
+            return new XmlCADSelectSliceCADCalculate(Point.Id, ErrorMessageBase, mpi?.Id);
         }
     }
 }

@@ -871,8 +871,7 @@ namespace CytaVik.QuataBex
 		}
 
 		/// <summary>
-		/// The names are taken from the serialized form. EdgeVectorSize is not set by this
-		/// constructor.
+		/// The names are taken from the serialized form.
 		/// </summary>
 		public EdgePoint(XmlEdgePoint NewVal)
 			: base(NewVal)
@@ -881,6 +880,7 @@ namespace CytaVik.QuataBex
 			MeasEdgeVector = NewVal.MeasEdgeVector;
 			Valid = NewVal.Valid;
 			EdgeColor = NewVal.EdgeColor;
+			EdgeVectorSize = NewVal.EdgeVectorSize;
 		}
 
 		/// <summary>

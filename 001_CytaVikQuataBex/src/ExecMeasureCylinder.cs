@@ -199,7 +199,7 @@ namespace CytaVik.QuataBex
         ///<returns></returns>
         public XmlAddToList ToSerializable()
         {
-            return new XmlExecMeasureCone(Cylinder.Id);
+            return new XmlExecMeasureCylinder(Cylinder.Id);
         }
 		#endregion
 

@@ -19,12 +19,15 @@ namespace CytaVik.QuataBex
 
         /// <summary>
         /// A click on the CAD model: the selection scripts compute the nominal points from it, and
-        /// the result is drawn.
+        /// the result is drawn. The host hands the picked CAD object and the objects selected with
+        /// it (for example the surface a picked curve lies on).
         /// </summary>
-        public bool CADClick(Point3 point, Point3 vector, ICADObject cadObject)
+        public bool CADClick(Point3 point, Point3 vector, ICADObject cadObject, List<ICADObject> selectionObjects = null)
         {
             if (!CADSelectionManager.SetSelection(point, vector, cadObject))
                 return false;
+            if (selectionObjects != null)
+                CADSelectionManager.SelectionObjects = selectionObjects;
             return RunCADSelection(CADSelectionCommands, CADSelectionManagerExecuteFlag.InteractiveCAD);
         }
 
@@ -45,6 +48,14 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void DoEvaluate(bool draw, CADSelectionManagerExecuteFlag flag)
         {
+            // A standard part newly chosen brings its values, and its type the strategy.
+            if (FeatureGroups.IsStandardPart(VWMP))
+            {
+                StandardPartFixture fixture = CurrentFixture;
+                this.InitializeStandardPart();
+                if (CurrentFixture != fixture)
+                    this.InitWithStrategy();
+            }
             CADSelectionManager.Execute(CADSelectionCommands, flag);
             if (draw)
                 CADSelectionManager.Draw();
@@ -187,11 +198,7 @@ namespace CytaVik.QuataBex
         public bool ShowDialog()
         {
             if (DefaultParametersViewModels.Properties == null)
-            {
-                var settings = new XmlDialogSettings();
-                settings.SetDefaults();
-                DefaultParametersViewModels.Properties = settings;
-            }
+                DefaultParametersViewModels.Properties = XmlPersistence<XmlDialogSettings>.Read(DialogSettingsFilename, s => s.SetDefaults());
             var reEvaluate = new ReEvaluate(this);
             reEvaluate.SavePreviousIDs();
             VWDialog = new VWDialog(this, DefaultParametersViewModels.Properties);
@@ -203,6 +210,8 @@ namespace CytaVik.QuataBex
             finally
             {
                 VWDialog = null;
+                // What the dialog added to the option lists, and on OK the parameters last used.
+                XmlPersistence<XmlDialogSettings>.Write(DialogSettingsFilename, DefaultParametersViewModels.Properties);
             }
             reEvaluate.ReEvaluateAll();
             CreateInternalCommands();

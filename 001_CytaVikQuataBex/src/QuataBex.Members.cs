@@ -133,7 +133,11 @@ namespace CytaVik.QuataBex
             BasicPoint slice = SliceCADInfo();
             if (slice == null || !Get<bool>(slice.Valid, false))
                 return false;
-            return CADSelectionManager.SetSliceCAD(Get<Point3>(slice.Coord), Get<Point3>(slice.Vector));
+            // The slice position is a point of the CAD: selected, the slice is cut through it.
+            Point3 coord = CADSelectionManager.GetDictionaryValue<Point3>(slice.Coord);
+            Point3 vector = CADSelectionManager.GetDictionaryValue<Point3>(slice.Vector);
+            return CADSelectionManager.CheckCADPoint(coord, vector) && CADSelectionManager.GetSliceCAD()
+                && CADSelectionManager.SetSliceCAD(coord, vector) && IsValidSliceCAD;
         }
 
         public int NumberOfDecimalPlaces => Convert.ToInt32(Settings?.Get("NumberOfDecimalPlaces") ?? 3);
@@ -181,7 +185,19 @@ namespace CytaVik.QuataBex
             return value is T ? (T)value : default(T);
         }
 
-        public IToolkitCommand GetToolkitCommandFromID(string ID) => CommandManager?.GetCommand(ID);
+        /// <summary>
+        /// The part-program command with the ID; "ID.ITEM[item]" is the internal command item of
+        /// that command (the form FeatureListFromPP lists), "ID.ITEM[ID]" the command itself.
+        /// </summary>
+        public IToolkitCommand GetToolkitCommandFromID(string ID)
+        {
+            IToolkitCommand cmd = CommandManager?.GetCommand(ID.NameWithoutItem());
+            string item = ID.NameWithoutLeadingItem();
+            if (cmd == null || item == ID || item == cmd.ID)
+                return cmd;
+            var items = cmd is QuataBex q ? q.GetInternalCommands(true) : (cmd as Toolkit.Command.Optional.IInternalCommandContainer)?.CurrentInternalCommands;
+            return items?.FirstOrDefault(c => c.ID == item);
+        }
 
         /// <summary>
         /// The command of this plug-in with the ID in the part program, or null.
@@ -192,8 +208,9 @@ namespace CytaVik.QuataBex
             return find.IsUsed(id) ? find.Cmd : null;
         }
 
-        public List<string> AlignmentListBeforeCommand => new AlignmentListFromPP(CommandManager, CreationGuids).Get(false);
-        public List<string> FeatureListBeforeCommand => new FeatureListFromPP(CommandManager, CreationGuids).Get(false);
+        // A command being inserted is not yet in the part program: the current command is before it.
+        public List<string> AlignmentListBeforeCommand => new AlignmentListFromPP(CommandManager, CreationGuids).Get(IsInsertMode);
+        public List<string> FeatureListBeforeCommand => new FeatureListFromPP(CommandManager, CreationGuids).Get(IsInsertMode);
 
         #endregion
 
@@ -209,9 +226,9 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// The last counter the feature's IDs use.
+        /// The last counter the feature's IDs use; none before it has a counter.
         /// </summary>
-        public int UsedCounter => Counter + NumberOfIDs - 1;
+        public int UsedCounter => Counter > 0 ? Counter + NumberOfIDs - 1 : 0;
 
         /// <summary>
         /// The rule letter of the point's ID, "_" when it has none.
@@ -223,32 +240,57 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// Names the point by the naming rule; with updateCommandID the command takes the name too.
+        /// Names the point by the naming rule, its dimension after it; with updateCommandID the
+        /// command takes the name too.
         /// </summary>
         public void UpdateFeatureID(MeasurePointInfo info, bool updateCommandID = true)
         {
             NamingRule.MP = Get<string>("FEATURE_IDPREFIX");
-            int counter = Counter + (info.CounterOffset != null ? Get<int>(info.CounterOffset.Id) : 0);
             bool isComputed = info.IsComputed != null && Get<bool>(info.IsComputed.Id);
             Point3 vector = Get<Point3>(info.TheoVector);
             Point3 reportVector = info.ReportVector != null ? Get<Point3>(info.ReportVector) ?? vector : vector;
             string id = NamingRule.Compute(new Point3(Get<Point3>(info.TheoCoord)), new Point3(vector), new Point3(reportVector),
-                                           ERuleString(info), counter, isComputed);
-            Set(info.Id, id);
+                                           ERuleString(info), CounterOf(info), isComputed);
+            SetFeatureID(info, id);
             if (updateCommandID)
                 Set("ID", id);
         }
 
         /// <summary>
-        /// Names every point of the feature by the naming rule, the first one naming the command.
-        /// A feature without a counter takes the next one free in the part program.
+        /// The counter of an ID: the feature's counter plus the ID's offset.
+        /// </summary>
+        private int CounterOf(IIdChangeable info) => Counter + (info.CounterOffset != null ? Get<int>(info.CounterOffset.Id) : 0);
+
+        /// <summary>
+        /// The dimension is named after the ID as ReEvaluate expects (IdExtensions.DimensionFromId).
+        /// </summary>
+        private void SetFeatureID(IIdChangeable info, string id)
+        {
+            Set(info.Id, id);
+            if (info.DimensionName != null)
+                Set(info.DimensionName, id.DimensionFromId(NamingRule.Type));
+        }
+
+        /// <summary>
+        /// Names every ID of the feature that has a counter offset by the naming rule (points by
+        /// their position and direction, distances by counter alone); the visible one with the
+        /// lowest counter names the command. A feature without a counter takes the next one free
+        /// in the part program.
         /// </summary>
         public void ApplyNamingRules()
         {
             if (Counter <= 0)
                 Counter = (CommandManager != null ? new FindPP_DALSARIX(CreationGuids, CounterName, CommandManager).FindMaxUsedCounter() : 0) + 1;
-            List<MeasurePointInfo> points = InternalDatatypes.GetMeasurePointInfoList(p => true);
-            points.ForEach(p => UpdateFeatureID(p, p == points[0]));
+            NamingRule.MP = Get<string>("FEATURE_IDPREFIX");
+            List<IIdChangeable> ids = InternalDatatypes.GetIIdChangeableList(p => p.CounterOffset != null);
+            IIdChangeable commandId = ids.Where(p => p.IsVisibleInDialog).OrderBy(CounterOf).FirstOrDefault();
+            foreach (IIdChangeable info in ids)
+            {
+                if (info is MeasurePointInfo point)
+                    UpdateFeatureID(point, info == commandId);
+                else
+                    SetFeatureID(info, NamingRule.ComputeDistance(CounterOf(info)));
+            }
         }
 
         public IEnumerable<string> AssemblyIds => ParsedIds(r => r.Type == NamingRule.NamingRuleType_VW, r => r.AssemblyID, NamingRule.AssemblyID);

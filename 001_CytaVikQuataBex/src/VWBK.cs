@@ -343,7 +343,7 @@ namespace CytaVik.QuataBex
                 new ExecMoveCSToMeasurePointRelatedToVector("ALIGN3", PPPImp),
                 new ExecMovePoint("SAFEMOVEPNT"),
 
-                new ExecIf($"Cmd.ActualThickness!=0.0 && {_pInfoImp.TheoVector}.Dot({_pInfoImp.ReportVector})>0.0"),
+                new ExecIf($"Cmd.ActualThickness!=0.0 && {_pInfoImp.TheoVector}.Dot({_pInfoImp.ReportVector})>0.0", false),
                 new ExecMeasurePoint(_PPPThicknessImp2),
                 new ExecConstVectorDistancePoint(_PPPImp2, _PPPThicknessImp2, PPPImp, "ActlThickness", -1.0),
                 new ExecMoveCSToMeasurePointRelatedToVector("ALIGN4", _PPPImp2),
@@ -358,7 +358,7 @@ namespace CytaVik.QuataBex
                 new ExecMoveCSToMeasurePointRelatedToVector("ALIGN5", _pInfoImp),
                 new ExecMovePoint("SAFEMOVEPNT"),
 
-                new ExecIf($"Cmd.ActualThickness!=0.0 && {_pInfoImp.TheoVector}.Dot({_pInfoImp.ReportVector})>0.0"),
+                new ExecIf($"Cmd.ActualThickness!=0.0 && {_pInfoImp.TheoVector}.Dot({_pInfoImp.ReportVector})>0.0", false),
                 new ExecMeasurePoint(_pInfoThicknessImp2),
                 new ExecConstVectorDistancePoint(_pInfoImp2, _pInfoThicknessImp2, PPPImp, "ActlThickness", -1.0),
                 new ExecMoveCSToMeasurePointRelatedToVector("ALIGN6", _pInfoImp2),

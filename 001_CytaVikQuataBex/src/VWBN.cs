@@ -365,7 +365,7 @@ namespace CytaVik.QuataBex
                 new ExecEndif(),
                 new ExecEndif(),
                 //scan
-                new ExecIf("MeasurementTypeOptTact != 1"),
+                new ExecIf("MeasurementTypeOptTact != 1", false),
                 new ExecScanBN(P1,P2,DP12,DP13,DP14,DP5,SliceCAD,
                     nameof(ICmd.PointCloudName),
                     nameof(ICmd.SphereDiameter),
@@ -385,7 +385,7 @@ namespace CytaVik.QuataBex
                 new ExecTextToOutput(DP3),
                 new ExecDimension(DP3),
                 new ExecCopyPoint(DP1, cmd.GetBasicPointInfoFromId("CenterDef")),
-                new ExecIf("MeasurementTypeOptTact == 1"),
+                new ExecIf("MeasurementTypeOptTact == 1", false),
                 new ExecConstCornerPoint("PLANE11", "PLANE12", "LINE11", "PLANE13", DP3, DP2, DP5),
                 new ExecEndif(),
                 new ExecTextToOutput(DP5),

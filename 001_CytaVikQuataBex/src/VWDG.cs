@@ -432,7 +432,7 @@ namespace CytaVik.QuataBex
                 new ExecSetPrehitAndRetractDiameter(dg.TheoWidth, "Prehit", "Retract"),
 
                 //if SHANKDG  > 7 and SHANKDG> round slot width or SHANKDG > 12, use two 3 point circles for orientation
-                new ExecIf($"({dg.TheoLength} - {dg.TheoWidth}) >= 7 && ({dg.TheoLength} - {dg.TheoWidth}) >= {dg.TheoWidth} || ({dg.TheoLength} - {dg.TheoWidth}) >= 12" ),
+                new ExecIf($"({dg.TheoLength} - {dg.TheoWidth}) >= 7 && ({dg.TheoLength} - {dg.TheoWidth}) >= {dg.TheoWidth} || ({dg.TheoLength} - {dg.TheoWidth}) >= 12", false),
                 new ExecMeasurePoint(ap2_id),
                 new ExecMeasurePoint(ap3_id),
                 new ExecSymmetryPoint( ap2_id, ap3_id, shankdg_1_id, false),
@@ -526,8 +526,8 @@ namespace CytaVik.QuataBex
                 new ExecEndif(),
 
                 new ExecRecallCS("ORIGINALCS"),
-                new ExecIf($"{CommonDef.MEASUREMENT_TYPE_OPT_TACT} == 1"),
-                new ExecIf("ActlThickness == 0.0"),
+                new ExecIf($"{CommonDef.MEASUREMENT_TYPE_OPT_TACT} == 1", false),
+                new ExecIf("ActlThickness == 0.0", false),
                 new ExecConstProjectRoundslotOnPlane(dgMeas, apl1_id, dg),
                 new ExecElse(),
                 new ExecConstProjectRoundslotOnPlane(dgMeas, apl2_id, dg),

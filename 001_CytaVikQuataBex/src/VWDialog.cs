@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CytaVik.QuataBex.ViewModels;
 
 namespace CytaVik.QuataBex
@@ -72,16 +73,28 @@ namespace CytaVik.QuataBex
         public bool? ShowDialog()
         {
             CreatePages();
+            // A new feature starts with the parameters last used for its type; OK keeps its own.
+            if (m_Command.IsInsertMode)
+                ForEachParameterPage(DefaultParametersViewModels.RestoreLastParameter);
             var window = new UserControls.VWDialogWindow { DataContext = this, Topmost = true };
             m_CloseWindow = window.Close;
             try
             {
-                return window.ShowDialog();
+                bool? ok = window.ShowDialog();
+                if (ok == true)
+                    ForEachParameterPage(DefaultParametersViewModels.SaveLastParameter);
+                return ok;
             }
             finally
             {
                 m_CloseWindow = null;
             }
+        }
+
+        private void ForEachParameterPage(Action<IQuataBex, string, ViewModel_VWMP_Base> copy)
+        {
+            foreach (var page in Pages.OfType<ViewModel_VWMP_Base>())
+                copy(m_Command, m_Command.VWMP, page);
         }
 
         public void CloseDialog()

@@ -451,13 +451,13 @@ namespace CytaVik.QuataBex {
             // SymmetryPointDistanceFromCenter 2, probe radius 1 gives 20 - 4 - 2 = 14 ≥ 2, so both
             // pairs and the line are used. The same test appears in the CAD selection, so the
             // generated hits match the branch taken here.
-            cmd.ExecutionCommands.Add(new ExecIf("(TheoLength - 2 * SymmetryPointDistanceFromCenter - Cmd.ProbeRadius * 2.0) >= 2.0"));
+            cmd.ExecutionCommands.Add(new ExecIf("(TheoLength - 2 * SymmetryPointDistanceFromCenter - Cmd.ProbeRadius * 2.0) >= 2.0", false));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap2));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap3));
-            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap2, ap3, sp1));
+            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap2, ap3, sp1, false));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap4));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap5));
-            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap4, ap5, sp2));
+            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap4, ap5, sp2, false));
             // The best-fit line through the two symmetry points gives the slot's actual direction.
             // The frame is then rotated about the measured slot vector onto that line.
             cmd.ExecutionCommands.Add(new ExecConstBfLine(sp1, sp2, Line1));
@@ -469,7 +469,7 @@ namespace CytaVik.QuataBex {
             cmd.ExecutionCommands.Add(new ExecElse());
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap2));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap3));
-            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap2, ap3, sp1));
+            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap2, ap3, sp1, false));
             cmd.ExecutionCommands.Add(new ExecMoveCSToMeasurePointRelatedToVector("ALIGN8", sp1));
 
             cmd.ExecutionCommands.Add(new ExecEndif());
@@ -478,7 +478,7 @@ namespace CytaVik.QuataBex {
             // centring.
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap6));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap7));
-            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap6, ap7, sp3));
+            cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap6, ap7, sp3, false));
             cmd.ExecutionCommands.Add(new ExecMoveCSToMeasurePointRelatedToVector("ALIGN9", sp3));
             cmd.ExecutionCommands.Add(new ExecRestorePrehitAndRetract("Prehit", "Retract"));
             cmd.ExecutionCommands.Add(new ExecMovePointInDistance("TheoCenter", "TheoVector", "ActlThickness"));
@@ -597,9 +597,9 @@ namespace CytaVik.QuataBex {
             /*******************
              * Post-measurement
              *******************/
-            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1"));
-            cmd.ExecutionCommands.Add(new ExecIf("!(TheoLength <= 7 && TheoDiameter <= 7)"));
-            cmd.ExecutionCommands.Add(new ExecIf("ActlThickness == 0.0"));
+            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1", false));
+            cmd.ExecutionCommands.Add(new ExecIf("!(TheoLength <= 7 && TheoDiameter <= 7)", false));
+            cmd.ExecutionCommands.Add(new ExecIf("ActlThickness == 0.0", false));
             // With no thickness, the result is projected onto the probed plane APL1. Otherwise it
             // is projected onto the defined plane APL2.
             cmd.ExecutionCommands.Add(new ExecConstProjectSquareslotOnPlane(squareslotFinal, plane1, squareslot));
@@ -611,7 +611,7 @@ namespace CytaVik.QuataBex {
             cmd.ExecutionCommands.Add(new ExecDimension((MeasurePointInfo)squareslotFinal));
             cmd.ExecutionCommands.Add(new ExecElse());
 
-            cmd.ExecutionCommands.Add(new ExecIf("ActlThickness == 0.0"));
+            cmd.ExecutionCommands.Add(new ExecIf("ActlThickness == 0.0", false));
             // For a small slot, the reported result is the point projected from the second
             // symmetry point. It is dimensioned under the final feature's id.
             cmd.ExecutionCommands.Add(new ExecProjectPointOnPlane(mp, plane1, blueShank2));

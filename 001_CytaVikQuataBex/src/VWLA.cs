@@ -529,13 +529,13 @@ namespace CytaVik.QuataBex
             cmd.ExecutionCommands.Add(new ExecEndif());
             cmd.ExecutionCommands.Add(new ExecRecallCS("ORIGINALCS"));
 
-            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact != 1"));
+            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact != 1", false));
             // Scan results are thickness-corrected into FeatureID. Contact results take the
             // projected point instead, so exactly one of the two blocks writes FeatureID.
             cmd.ExecutionCommands.Add(new ExecConstRemoveThicknessFromPoint(FeatureID, ArtifactMain));
             cmd.ExecutionCommands.Add(new ExecEndif());
 
-            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1"));
+            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1", false));
             cmd.ExecutionCommands.Add(new ExecConstCastPoint(FeatureID, ProjectedPoint2));
             cmd.ExecutionCommands.Add(new ExecEndif());
 

@@ -1036,7 +1036,7 @@ namespace CytaVik.QuataBex
             cmd.ExecutionCommands.Add(new ExecRecallCS("ORIGINALCS"));
             // Contact mode reports the point where the cylinder axis meets the base plane. Optical
             // mode takes the cylinder with its thickness removed.
-            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1"));
+            cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact == 1", false));
             cmd.ExecutionCommands.Add(new ExecConstCastPoint(FeatureID, ProjectedPoint));
             cmd.ExecutionCommands.Add(new ExecElse());
             cmd.ExecutionCommands.Add(new ExecConstRemoveThicknessFromPoint(FeatureID, ART_INFO));

@@ -25,6 +25,12 @@ namespace CytaVik.QuataBex
         public string MeasVector { set; get; }
         [System.Xml.Serialization.XmlAttribute]
         public string Color { set; get; }
+        [System.Xml.Serialization.XmlAttribute]
+        public string PointSizeType { set; get; }
+        [System.Xml.Serialization.XmlAttribute]
+        public string PointSize { set; get; }
+        [System.Xml.Serialization.XmlAttribute]
+        public string VectorSize { set; get; }
         /// <summary>
         /// The display flags are plain bools, so a missing attribute loads as false.
         /// </summary>
@@ -50,6 +56,9 @@ namespace CytaVik.QuataBex
             MeasCoord = NewVal.MeasCoord;
             MeasVector = NewVal.MeasVector;
             Color = NewVal.Color;
+            PointSizeType = NewVal.PointSizeType;
+            PointSize = NewVal.PointSize;
+            VectorSize = NewVal.VectorSize;
             IsDrawable = NewVal.IsDrawable;
             IsVisibleInDialog = NewVal.IsVisibleInDialog;
         }

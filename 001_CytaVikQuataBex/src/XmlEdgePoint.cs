@@ -16,6 +16,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public string Valid { set; get; }
         public string EdgeColor { set; get; }
+        public string EdgeVectorSize { set; get; }
 
         public XmlEdgePoint() { }
 
@@ -29,6 +30,7 @@ namespace CytaVik.QuataBex
             MeasEdgeVector = NewVal.MeasEdgeVector;
             Valid = NewVal.Valid;
             EdgeColor = NewVal.EdgeColor;
+            EdgeVectorSize = NewVal.EdgeVectorSize;
         }
 
         public static implicit operator XmlEdgePoint(EdgePoint NewVal)

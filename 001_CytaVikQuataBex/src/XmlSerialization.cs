@@ -220,6 +220,21 @@ namespace CytaVik.QuataBex
     [XmlInclude(typeof(XmlCADSelectDrawSquareslotDiameterOffset))]
     [XmlInclude(typeof(XmlCADSelectDrawSegregatedPointsInCylinder))]
     [XmlInclude(typeof(XmlCADSelectDrawMeasuredPointsCop))]
+    [XmlInclude(typeof(XmlCADSelectDesignLine))]
+    [XmlInclude(typeof(XmlCADSelectGLinePointsSquareSlot))]
+    [XmlInclude(typeof(XmlCADSelectGPointsOnCone))]
+    [XmlInclude(typeof(XmlCADSelectGPointsOnCylinder))]
+    [XmlInclude(typeof(XmlCADSelectInvalidateSlice))]
+    [XmlInclude(typeof(XmlExecMeasureCone))]
+    [XmlInclude(typeof(XmlExecMeasureCylinder))]
+    [XmlInclude(typeof(XmlExecMeasurePlaneWithCircularMoves))]
+    [XmlInclude(typeof(XmlExecMeasureSquareslot))]
+    [XmlInclude(typeof(XmlExecConstBfPlane))]
+    [XmlInclude(typeof(XmlExecConstOffsetPlane))]
+    [XmlInclude(typeof(XmlExecConstProjectSquareslotOnPlane))]
+    [XmlInclude(typeof(XmlConeInfo))]
+    [XmlInclude(typeof(XmlSphereInfo))]
+    [XmlInclude(typeof(XmlFlushAndGapInfo))]
 
     public abstract class XmlAddToList
     {

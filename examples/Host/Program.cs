@@ -13,9 +13,10 @@ using CytaVik.Toolkit.PartProgram;
 using CytaVik.Toolkit.Sensors;
 using Command = CytaVik.QuataBex.QuataBex;
 
-// Plays the host for one command: HostExample CODE [x y z [i j k]] creates a command of the
-// feature type CODE on a small part, clicks the CAD at x y z (seen along -i -j -k), generates and
-// executes the internal commands, then saves the command and loads it into a fresh one.
+// Plays the host for one command: HostExample CODE [x,y,z[,i,j,k] ...] creates a command of the
+// feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j -k; without
+// clicks, the feature type's default clicks), generates and executes the internal commands, then
+// saves the command and loads it into a fresh one.
 string code = args.Length > 0 ? args[0] : "VWBF";
 Point3 up = new Point3(0, 0, 1);
 var manager = new HostCommandManager();
@@ -34,13 +35,17 @@ program.CurrentSettings.Values["Prehit"] = 2.0;
 program.CurrentSettings.Values["Retract"] = 2.0;
 program.CurrentSettings.Values["CheckDistance"] = 5.0;
 
-// The part: a plate with a hole, a slot and a cone on it, a second panel beside it (1 mm gap,
-// 0.5 mm higher), a cylinder and a sphere.
+// The part: a plate with a hole, a round slot, a square slot, a hexagon and a cone on it, a second
+// panel beside it (1 mm gap, 0.5 mm higher), a sheet whose edge bends down by 120 degrees over a
+// 1 mm radius into a flange, a cylinder and a sphere.
 var cad = (HostCADManager)program.CADManager;
 HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
 cad.AddCircle(top, new Point3(50, 50, 0), up, 5);
 cad.AddCylinder(new Point3(50, 50, -2), up, 5, 2, true);
 cad.AddRoundSlot(top, new Point3(120, 50, 0), up, new Point3(1, 0, 0), 20, 8);
+cad.AddSquareSlot(top, new Point3(90, 20, 0), up, new Point3(1, 0, 0), 16, 8);
+cad.AddPolygon(top, new Point3(90, 80, 0), up, new Point3(1, 0, 0), 12, 6);
+cad.AddBentSheet(new Point3(310, 0, 0), new Point3(49, 0, 0), new Point3(0, 100, 0), 1, 120, 5);
 cad.AddCircle(top, new Point3(160, 25, 0), up, 5);
 cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 10, false);
 cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
@@ -64,27 +69,48 @@ catch (Exception e)
 FeatureGroups.FeatureGroup family = FeatureGroups.GetFeatureGroup(code);
 Console.WriteLine("Feature type " + cmd.VWMP + " (" + family + "), command " + cmd.GetType().Name + " " + cmd.ID);
 
-// The click: on a hole's or artifact's rim (curve), else on the plate near its edge or the gap.
+// The default clicks: on the rim of the hole, slot, hexagon or artifact (curves), near the bent
+// edge for contours, near the plate edge for points, in the gap and then on the gauge panel for
+// flush and gap, at both ends of the bend (seen from outside) for a design line.
 bool onCurve = family == FeatureGroups.FeatureGroup.GreenHole || family == FeatureGroups.FeatureGroup.BlueHole
             || family == FeatureGroups.FeatureGroup.PinkHole || family == FeatureGroups.FeatureGroup.StdPart;
-Point3 click = args.Length >= 4 ? Vector(args, 1)
-    : family == FeatureGroups.FeatureGroup.StdPart ? new Point3(165, 25, 0)
-    : onCurve ? new Point3(55, 50, 0)
-    : family == FeatureGroups.FeatureGroup.FlushAndGap ? new Point3(199.5, 50, 0) : new Point3(198, 30, 0);
-Point3 clickVector = args.Length >= 7 ? Vector(args, 4) : up;
+string[] clicks = args.Length > 1 ? args.Skip(1).ToArray() : code switch
+{
+    "VWDG" or "VWIG" => new[] { "120,54,0" },
+    "VWEG" or "VWEI" or "VWEK" => new[] { "90,24,0" },
+    "VWGA" or "VWGD" or "VWGK" => new[] { "96,80,0" },
+    _ => family switch
+    {
+        FeatureGroups.FeatureGroup.StdPart => new[] { "165,25,0" },
+        FeatureGroups.FeatureGroup.Contour => new[] { "357,30,0" },
+        FeatureGroups.FeatureGroup.FlushAndGap => new[] { "199.5,50,0", "201.5,50,0.5" },
+        FeatureGroups.FeatureGroup.DesignLine => new[] { "360,20,-1,1,0,0", "360,80,-1,1,0,0" },
+        _ => onCurve ? new[] { "55,50,0" } : new[] { "198,30,0" }
+    }
+};
 // The host picks curves or surfaces by its select mode (the command starts its selection over
-// when the mode changes) and hands over the CAD object within 5 mm of the click; beside the
-// part, an empty one.
+// when the mode changes) and hands over the CAD object within 5 mm of the click (beside the part,
+// an empty one) and the surface it lies on.
 cad.SetSurfaceSelectMode(!onCurve);
 cmd.ResetCADSelection(false);
-Point3 onCAD = null, cadVector = null;
-ICADObject cadObject = new CADObject();
-cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
-            onCurve ? CADFlags.SEARCH_CURVE_IN_CAD_OBJECT : CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
-bool selected = cmd.CADClick(click, clickVector, cadObject);
-Console.WriteLine("Click at " + Text(click) + " on " + cadObject.GetType().Name + ": " + (selected ? "selected" : "not selected"));
-if (!selected)
-    return 1;
+// The operator picks the design line's end points, not its surfaces (a choice in the dialog).
+if (family == FeatureGroups.FeatureGroup.DesignLine)
+    cmd.Set("SurfacesSelection", false);
+foreach (string text in clicks)
+{
+    double[] numbers = text.Split(',').Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+    Point3 click = new Point3(numbers[0], numbers[1], numbers[2]);
+    Point3 clickVector = numbers.Length >= 6 ? new Point3(numbers[3], numbers[4], numbers[5]) : up;
+    Point3 onCAD = null, cadVector = null;
+    ICADObject cadObject = new CADObject(), surface = new CADObject();
+    cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
+                onCurve ? CADFlags.SEARCH_CURVE_IN_CAD_OBJECT : CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
+    cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref surface, CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
+    bool selected = cmd.CADClick(click, clickVector, cadObject, new List<ICADObject> { surface });
+    Console.WriteLine("Click at " + Text(click) + " on " + cadObject.GetType().Name + ": " + (selected ? "selected" : "not selected"));
+    if (!selected)
+        return 1;
+}
 
 List<MeasurePointInfo> points = cmd.InternalDatatypes.GetMeasurePointInfoList(p => p.IsVisibleInDialog);
 if (points.Count == 0)
@@ -127,10 +153,6 @@ var differences = cmd.Keys.Where(k => !(cmd.Get(k) is IToolkitCommand) && !Same(
 Console.WriteLine("Saved to " + file + " and loaded into a fresh command: " + differences.Count + " differences");
 differences.ForEach(k => Console.WriteLine("  " + k + ": " + cmd.Get(k) + " / " + loaded.Get(k)));
 return 0;
-
-static Point3 Vector(string[] args, int first) =>
-    new Point3(double.Parse(args[first], CultureInfo.InvariantCulture), double.Parse(args[first + 1], CultureInfo.InvariantCulture),
-               double.Parse(args[first + 2], CultureInfo.InvariantCulture));
 
 static string Text(Point3 p) =>
     p == null ? "-" : string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", p.X, p.Y, p.Z);

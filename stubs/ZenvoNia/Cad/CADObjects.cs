@@ -62,12 +62,12 @@ namespace CytaVik.Toolkit.Cad
 
         Point3 Normal { get; }
 
-        /// <summary>Diameter of the circle through the corners.</summary>
+        /// <summary>Diameter of the circle that touches the edges (across the flats).</summary>
         double Diameter { get; }
 
         int NumberOfEdges { get; }
 
-        /// <summary>Direction from the centre to the first corner.</summary>
+        /// <summary>Direction from the centre to the middle of the first edge.</summary>
         Point3 Orientation { get; }
     }
 

@@ -59,6 +59,29 @@ namespace CytaVik.Toolkit.Cad
             return faces;
         }
 
+        /// <summary>
+        /// A sheet (faces without thickness): the flat face corner, corner + length, corner + length
+        /// + width, corner + width, whose edge at corner + length bends down over radius by
+        /// bendDegrees into a flange of flangeLength. Returns its faces: flat face, bend, flange.
+        /// </summary>
+        public List<HostCADShape> AddBentSheet(Point3 corner, Point3 length, Point3 width, double radius, double bendDegrees, double flangeLength)
+        {
+            Point3 up = Geo.Unit(length.Cross(width));
+            Point3 along = Geo.Unit(length);
+            Point3 edge = corner + length;
+            Point3 axis = edge - radius * up;
+            double angle = bendDegrees * Math.PI / 180.0;
+            Point3 outward = Math.Sin(angle) * along + Math.Cos(angle) * up;
+            Point3 start = axis + radius * outward;
+            Point3 end = start + flangeLength * (Math.Cos(angle) * along - Math.Sin(angle) * up);
+            return new List<HostCADShape>
+            {
+                AddPlane(new[] { corner, edge, edge + width, corner + width }, up),
+                AddCylinder(axis, width, radius, width.Norm(), false, up, bendDegrees),
+                AddPlane(new[] { start, end, end + width, start + width }, outward)
+            };
+        }
+
         /// <summary>A circle; on a face it is the rim of a hole cut out of that face.</summary>
         public HostCADCircle AddCircle(HostCADPlane face, Point3 center, Point3 normal, double radius) =>
             AddHole(face, new HostCADCircle(center, normal, radius));
@@ -71,13 +94,16 @@ namespace CytaVik.Toolkit.Cad
         public HostCADSquareSlot AddSquareSlot(HostCADPlane face, Point3 center, Point3 normal, Point3 axis, double length, double width) =>
             AddHole(face, new HostCADSquareSlot(center, normal, axis, length, width));
 
-        /// <summary>A regular polygon (corners on a circle of diameter, the first towards orientation); on a face it is cut out of it.</summary>
+        /// <summary>A regular polygon (diameter across the flats, the middle of its first edge towards orientation); on a face it is cut out of it.</summary>
         public HostCADPolygon AddPolygon(HostCADPlane face, Point3 center, Point3 normal, Point3 orientation, double diameter, int numberOfEdges) =>
             AddHole(face, new HostCADPolygon(center, normal, orientation, diameter, numberOfEdges));
 
-        /// <summary>A cylinder from center along axis; a hole's normals point to the axis.</summary>
-        public HostCADCylinder AddCylinder(Point3 center, Point3 axis, double radius, double length, bool hole) =>
-            Add(new HostCADCylinder(center, axis, radius, length, hole));
+        /// <summary>
+        /// A cylinder from center along axis; a hole's normals point to the axis. With start and
+        /// sweepDegrees, the patch from the direction start round the axis (counter-clockwise).
+        /// </summary>
+        public HostCADCylinder AddCylinder(Point3 center, Point3 axis, double radius, double length, bool hole, Point3 start = null, double sweepDegrees = 360.0) =>
+            Add(new HostCADCylinder(center, axis, radius, length, hole, start, sweepDegrees));
 
         /// <summary>A cone (or frustum) from baseRadius at center to topRadius at center + length * axis.</summary>
         public HostCADCone AddCone(Point3 center, Point3 axis, double baseRadius, double topRadius, double length, bool hole) =>

@@ -52,7 +52,7 @@ namespace CytaVik.Toolkit.Command
         }
 
         /// <summary>The text of field fieldType at index 0; "" when never set.</summary>
-        public string GetText(int fieldType)
+        public virtual string GetText(int fieldType)
         {
             return m_Texts.TryGetValue(Tuple.Create(fieldType, 0), out var text) ? text : "";
         }
@@ -92,6 +92,20 @@ namespace CytaVik.Toolkit.Command
         public Point3 MeasCentroid => Get<Point3>("MeasCenter");
 
         public Point3 MeasVector => Get<Point3>("MeasVector");
+
+        /// <summary>
+        /// A feature's fields 7-9 and 22-24 are its nominal and measured centre, 16-18 and 25-27 its
+        /// nominal and measured vector (X, Y, Z); "" while the value is not set.
+        /// </summary>
+        public override string GetText(int fieldType)
+        {
+            int first = fieldType >= 25 ? 25 : fieldType >= 22 ? 22 : fieldType >= 16 ? 16 : 7;
+            string key = first == 7 ? "TheoCenter" : first == 16 ? "TheoVector" : first == 22 ? "MeasCenter" : "MeasVector";
+            if (fieldType < 7 || fieldType > 27 || fieldType - first > 2)
+                return base.GetText(fieldType);
+            Point3 value = Get<Point3>(key);
+            return value == null ? "" : value[fieldType - first].ToString("R");
+        }
     }
 
     /// <summary>

@@ -243,7 +243,8 @@ namespace CytaVik.Toolkit.MathTools
 
         /// <summary>
         /// The contours are cut to the segregation box; each side's edge is its contour point
-        /// nearest the other contour, and the gap is the distance between the edges across the
+        /// nearest the other contour (of the master's equally near points, the one nearest the
+        /// clicked point), and the gap is the distance between the edges across the
         /// section (square to the click normal). masterGaugeEdgePoints holds, for the master then the
         /// gauge side, the edge, the middle and the far end of the contour with their normals.
         /// </summary>
@@ -271,7 +272,9 @@ namespace CytaVik.Toolkit.MathTools
                 return ExitCode.VwmmExitCode_badElement;
 
             List<Point3> gaugeSide = gaugeContour;
-            Point3 masterEdge = masterContour.OrderBy(p => gaugeSide.Min(q => q.DistanceTo(p))).First();
+            double nearest = masterContour.Min(p => gaugeSide.Min(q => q.DistanceTo(p)));
+            Point3 masterEdge = masterContour.Where(p => gaugeSide.Min(q => q.DistanceTo(p)) <= nearest + 1e-6)
+                .OrderBy(p => p.DistanceTo(pointsVectors.Item1)).First();
             Point3 gaugeEdge = gaugeContour.OrderBy(q => q.DistanceTo(masterEdge)).First();
             Point3 d = gaugeEdge - masterEdge;
             d = d - d.Dot(slice) * slice;
@@ -503,7 +506,13 @@ namespace CytaVik.Toolkit.MathTools
             int last = contour.Count - 1;
             return contour.Select((p, i) =>
             {
-                Point3 n = FitMath.Unit((contour[Math.Min(i + 1, last)] - contour[Math.Max(i - 1, 0)]).Cross(slice));
+                // Neighbours on the point itself (where two surfaces meet) are stepped over.
+                int before = Math.Max(i - 1, 0), after = Math.Min(i + 1, last);
+                while (before > 0 && contour[before].DistanceTo(p) < 1e-9)
+                    before--;
+                while (after < last && contour[after].DistanceTo(p) < 1e-9)
+                    after++;
+                Point3 n = FitMath.Unit((contour[after] - contour[before]).Cross(slice));
                 return n.Dot(normal) < 0 ? -n : n;
             }).ToList();
         }
