@@ -44,7 +44,7 @@ namespace CytaVik.QuataBex
         // IScriptingCommand
         public XmlAddToList ToSerializable()
         {
-            return new XmlExecGoto(Label);
+            return new XmlExecGotoEnd(FeatureId.Id);
         }
     }
 }

@@ -202,6 +202,8 @@ namespace CytaVik.QuataBex
             var reEvaluate = new ReEvaluate(this);
             reEvaluate.SavePreviousIDs();
             VWDialog = new VWDialog(this, DefaultParametersViewModels.Properties);
+            // Editing a command already in the part program, not a new one.
+            IsEdit = !IsInsertMode;
             try
             {
                 if (VWDialog.ShowDialog() != true)
@@ -209,6 +211,7 @@ namespace CytaVik.QuataBex
             }
             finally
             {
+                IsEdit = false;
                 VWDialog = null;
                 // What the dialog added to the option lists, and on OK the parameters last used.
                 XmlPersistence<XmlDialogSettings>.Write(DialogSettingsFilename, DefaultParametersViewModels.Properties);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CytaVik.PCDMIS;
 using CytaVik.QuataBex.ViewModels;
+using QuataBex.Properties;
 
 namespace CytaVik.QuataBex
 {
@@ -13,13 +15,30 @@ namespace CytaVik.QuataBex
     public class VWDialog
     {
         /// <summary>
-        /// The pages of a feature are the view models named after its code, e.g. for VWDH
-        /// ViewModel_DALSARIX_FormDH, ViewModel_CAD_DH and ViewModel_DALSARIX_ParametersDH.
+        /// The form and CAD pages of a feature are the view models named after its code or its
+        /// group, e.g. for VWDH ViewModel_DALSARIX_FormDH and ViewModel_CAD_DH, for VWDL
+        /// ViewModel_VWMP_FormDesignLine.
         /// </summary>
-        private static readonly string[] PagePrefixes =
+        private static readonly string[] FormPrefixes = { "ViewModel_Form", "ViewModel_VWMP_Form", "ViewModel_DALSARIX_Form" };
+
+        /// <summary>
+        /// Codes whose pages carry another code: the point and the shank point are AA and AC, and
+        /// a K hole has the pages of the hole it is built from.
+        /// </summary>
+        private static readonly Dictionary<string, string> PageCodes = new Dictionary<string, string>
         {
-            "ViewModel_Form", "ViewModel_VWMP_Form", "ViewModel_DALSARIX_Form", "ViewModel_CAD_",
-            "ViewModel_VWMP_Parameters", "ViewModel_DALSARIX_Parameters"
+            { "RALBERO", "AA" }, { "ZENLANOR", "AC" },
+            { "VWCK", "CD" }, { "VWDK", "DI" }, { "VWEK", "EI" }, { "VWGK", "GD" }, { "VWHK", "HD" }, { "VWIK", "II" }
+        };
+
+        /// <summary>
+        /// Contact parameter pages not named after the code, as in CopiableParameters.
+        /// </summary>
+        private static readonly Dictionary<string, string> ParameterCodes = new Dictionary<string, string>
+        {
+            { "VWBA", "Distances2" }, { "VWBD", "Distances2" }, { "VWBN", "Distances2" }, { "VWBM", "Distances2" },
+            { "VWBP", "Distances1" }, { "VWBH", "Distances1" }, { "VWBF", "AC" },
+            { "VWEI", "EG" }, { "VWEK", "EG" }, { "VWGD", "GA" }, { "VWGK", "GA" }
         };
 
         private readonly QuataBex m_Command;
@@ -48,22 +67,86 @@ namespace CytaVik.QuataBex
         public List<ViewModelBase> Pages { get; private set; }
 
         /// <summary>
-        /// Builds the pages of the command's feature, then the relative measurement, other and
-        /// naming pages every feature has.
+        /// Builds the pages of the command's feature: its form, CAD and parameter pages, the pages
+        /// its data asks for, then the relative measurement, other and naming pages every feature
+        /// has.
         /// </summary>
-        private void CreatePages()
+        public void CreatePages()
         {
             Pages.Clear();
-            string code = m_Command.VWMP.StartsWith("VW") ? m_Command.VWMP.Substring(2) : m_Command.VWMP;
-            foreach (var prefix in PagePrefixes)
+            string vwmp = m_Command.VWMP;
+            string code;
+            if (!PageCodes.TryGetValue(vwmp, out code))
+                code = vwmp.StartsWith("VW") ? vwmp.Substring(2) : vwmp;
+            string group = FeatureGroups.GroupName(FeatureGroups.GetFeatureGroup(vwmp));
+            bool form = false;
+            foreach (var prefix in FormPrefixes)
+                form |= AddPage(prefix + code, prefix + group);
+            // A form of the measured points DP1..DPn where the feature has no form of its own.
+            int points = 0;
+            while (points < 5 && m_Command.GetBaseDatatypeFromID("DP" + (points + 1) + "FeatureID") is MeasurePointInfo)
+                points++;
+            if (!form && points >= 2)
+                Pages.Add(CreateContourForm(points));
+            AddPage("ViewModel_CAD_" + code, "ViewModel_CAD_" + group);
+            foreach (var gap in m_Command.InternalDatatypes.OfType<FlushAndGapInfo>())
+                Pages.Add(new ViewModel_FlushAndGap(m_Command, gap, AppRes.GAP));
+            if (m_Command.Contains("HorizontalOffset"))
+                Pages.Add(new ViewModel_CAD_HorizontalOffset(m_Command));
+            // The parameter pages of the probe, as CopiableParameters picks them.
+            if (m_Command.CommandManager.PartProgramManager.CurrentSettings.ProbeType == PCDMISProbeTypes.PT_NONCONTACT_LASER_STRIPE)
             {
-                Type page = typeof(ViewModelBase).Assembly.GetType(typeof(ViewModelBase).Namespace + "." + prefix + code);
-                if (page != null)
-                    Pages.Add((ViewModelBase)Activator.CreateInstance(page, m_Command));
+                if (m_Command.IsFlushAndGapOpticalFeature())
+                    Pages.Add(new ViewModel_DALSARIX_OpticalParameterCOP_FG(m_Command));
+                else
+                {
+                    Pages.Add(new ViewModel_DALSARIX_OpticalParameterDistance(m_Command));
+                    Pages.Add(new ViewModel_DALSARIX_OpticalParameterCOP(m_Command));
+                }
             }
+            else
+            {
+                string parameters;
+                if (!ParameterCodes.TryGetValue(vwmp, out parameters))
+                    parameters = code;
+                AddPage("ViewModel_VWMP_Parameters" + parameters, "ViewModel_DALSARIX_Parameters" + parameters);
+            }
+            if (m_Command.Contains("HOLE_SEARCH"))
+                Pages.Add(new ViewModel_FindHole(m_Command));
+            if (FeatureGroups.SupportsStandardParts(vwmp))
+                Pages.Add(new ViewModel_VWMP_StandardPart(m_Command));
             Pages.Add(new ViewModel_VWMP_RelativeMeasurement(m_Command));
-            Pages.Add(new ViewModel_VWMP_Others(m_Command));
+            // Without one thickness for the feature, each measured point carries its own.
+            Pages.Add(m_Command.Contains("ActlThickness") ? new ViewModel_VWMP_Others(m_Command) : new ViewModel_VWMP_Others_OneSheetMetal(m_Command));
             Pages.Add(new ViewModel_VWMP_NamingRules(m_Command));
+        }
+
+        /// <summary>
+        /// Adds the first view model of these names that exists; false when none does.
+        /// </summary>
+        private bool AddPage(params string[] names)
+        {
+            foreach (var name in names)
+            {
+                Type page = typeof(ViewModelBase).Assembly.GetType(typeof(ViewModelBase).Namespace + "." + name);
+                if (page != null)
+                {
+                    Pages.Add((ViewModelBase)Activator.CreateInstance(page, m_Command));
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private ViewModelBase CreateContourForm(int points)
+        {
+            switch (points)
+            {
+                case 2: return new ViewModel_VWMP_FormContour2Points(m_Command, AppRes.DesiredPoint1, AppRes.DesiredPoint2);
+                case 3: return new ViewModel_DALSARIX_FormContour3Points(m_Command, AppRes.DesiredPoint1, AppRes.DesiredPoint2, AppRes.DesiredPoint3);
+                case 4: return new ViewModel_VWMP_FormContour4Points(m_Command, AppRes.DesiredPoint1, AppRes.DesiredPoint2, AppRes.DesiredPoint3, AppRes.DesiredPoint4);
+                default: return new ViewModel_DALSARIX_FormContour5Points(m_Command, AppRes.DesiredPoint1, AppRes.DesiredPoint2, AppRes.DesiredPoint3, AppRes.DesiredPoint4, AppRes.DesiredPoint5);
+            }
         }
 
         /// <summary>

@@ -15,8 +15,9 @@ using Command = CytaVik.QuataBex.QuataBex;
 
 // Plays the host for one command: HostExample CODE [x,y,z[,i,j,k] ...] creates a command of the
 // feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j -k; without
-// clicks, the feature type's default clicks), generates and executes the internal commands, then
-// saves the command and loads it into a fresh one.
+// clicks, the feature type's default clicks), generates and executes the internal commands, saves
+// the command and loads it into a fresh one, pastes a copy, and writes the feature type as a
+// measurement principle and reads it back.
 string code = args.Length > 0 ? args[0] : "VWBF";
 Point3 up = new Point3(0, 0, 1);
 var manager = new HostCommandManager();
@@ -152,6 +153,29 @@ loaded.Load(file);
 var differences = cmd.Keys.Where(k => !(cmd.Get(k) is IToolkitCommand) && !Same(cmd.Get(k), loaded.Get(k))).ToList();
 Console.WriteLine("Saved to " + file + " and loaded into a fresh command: " + differences.Count + " differences");
 differences.ForEach(k => Console.WriteLine("  " + k + ": " + cmd.Get(k) + " / " + loaded.Get(k)));
+
+// The host's copy and paste: a new command in the part program becomes a copy of this one.
+var pasted = (Command)manager.CreateCommand(creationGuid, "F3");
+program.Add(pasted);
+Console.WriteLine("Pasted as a new command: " + (pasted.Paste(cmd) ? pasted.ID : "failed"));
+
+// The feature type's definition written as a measurement principle beside the plug-in and read
+// back as the feature type X<CODE>.
+string principle = "X" + code;
+try
+{
+    string folder = Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), "MeasurementPrinciples");
+    Directory.CreateDirectory(folder);
+    cmd.WriteMeasurementPrinciple(Path.Combine(folder, principle + ".xml"));
+    var fromXml = (Command)manager.CreateCommand(creationGuid, "F4");
+    fromXml.VWMP = principle;
+    Console.WriteLine("Measurement principle " + principle + " written and read back: " + fromXml.InternalDatatypes.Count
+                      + " datatypes, " + fromXml.ExecutionCommands.Count + " execution steps");
+}
+catch (Exception e)
+{
+    Console.WriteLine("Measurement principle " + principle + ": " + e.Message);
+}
 return 0;
 
 static string Text(Point3 p) =>
