@@ -142,6 +142,41 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
+        public void AStandardPartGetsTheStandardPartPage()
+        {
+            Command cmd = Open("VWLA");
+
+            cmd.VWDialog.CreatePages();
+
+            Assert.Equal(new[] { typeof(ViewModel_VWMP_StandardPart), typeof(ViewModel_VWMP_RelativeMeasurement), typeof(ViewModel_VWMP_Others), typeof(ViewModel_VWMP_NamingRules) },
+                cmd.VWDialog.Pages.Select(p => p.GetType()));
+        }
+
+        [Fact]
+        public void AKHoleHasTheParameterAndFindHolePagesOfItsBaseHole()
+        {
+            Command cmd = Open("VWCK");
+
+            cmd.VWDialog.CreatePages();
+
+            Assert.IsType<ViewModel_VWMP_ParametersCD>(cmd.VWDialog.Pages[0]);
+            Assert.IsType<ViewModel_FindHole>(cmd.VWDialog.Pages[1]);
+        }
+
+        [Fact]
+        public void ALaserProbeGetsTheOpticalParameterPages()
+        {
+            m_Manager.PartProgram.CurrentSettings.ProbeType = CytaVik.PCDMIS.PCDMISProbeTypes.PT_NONCONTACT_LASER_STRIPE;
+            Command cmd = Open("VWCB");
+
+            cmd.VWDialog.CreatePages();
+
+            Assert.IsType<ViewModel_DALSARIX_OpticalParameterDistance>(cmd.VWDialog.Pages[0]);
+            Assert.IsType<ViewModel_DALSARIX_OpticalParameterCOP>(cmd.VWDialog.Pages[1]);
+            Assert.DoesNotContain(cmd.VWDialog.Pages, p => p is ViewModel_VWMP_ParametersCB);
+        }
+
+        [Fact]
         public void ValidationMessagesComeFromTheEmbeddedResources()
         {
             // The rules themselves derive from WPF's ValidationRule and cannot load here.
