@@ -48,13 +48,14 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void DoEvaluate(bool draw, CADSelectionManagerExecuteFlag flag)
         {
-            // A standard part newly chosen brings its values, and its type the strategy.
+            // A standard part newly chosen brings its values, and its type the strategy: the
+            // feature is set up again (keeping its values), as a strategy builds on a fresh setup.
             if (FeatureGroups.IsStandardPart(VWMP))
             {
                 StandardPartFixture fixture = CurrentFixture;
                 this.InitializeStandardPart();
                 if (CurrentFixture != fixture)
-                    this.InitWithStrategy();
+                    VWMP = VWMP;
             }
             CADSelectionManager.Execute(CADSelectionCommands, flag);
             if (draw)
@@ -248,10 +249,10 @@ namespace CytaVik.QuataBex
                 VWMP = vwmp;
             if (FeatureGroups.IsStandardPart(vwmp))
             {
-                // The strategy follows the saved artifact.
+                // The strategy follows the saved artifact: the feature is set up again with it.
                 var artifactKeys = new[] { ARTIFACT_INFO.ArtifactName.Id, ARTIFACT_INFO.Type.Id, ARTIFACT_INFO.MeasureBasePlane.Id };
                 loaded.Where(e => artifactKeys.Contains(e.Key)).ToList().ForEach(e => Set(e.Key, e.Value));
-                this.InitWithStrategy();
+                VWMP = vwmp;
             }
             this.DeserializingVectorInWorkplane();
             RenameProperties.Apply();

@@ -474,8 +474,8 @@ namespace CytaVik.QuataBex {
 
             cmd.ExecutionCommands.Add(new ExecEndif());
 
-            // The cross pair AP6/AP7 centres the frame across the slot width after the lengthwise
-            // centring.
+            // The cross pair AP6/AP7 on the slot's ends centres the frame along the slot after the
+            // centring across its width.
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap6));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(ap7));
             cmd.ExecutionCommands.Add(new ExecSymmetryPoint(ap6, ap7, sp3, false));
