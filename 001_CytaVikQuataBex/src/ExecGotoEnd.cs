@@ -35,9 +35,9 @@ namespace CytaVik.QuataBex
         {
             if (CreatePCDCommands)
             {
-                // The internal goto target is the command ID joined to the label, e.g. ID "C12"
-                // gives "C12_EK".
-                InternalCommandCreator.AddGoto(false, Command.ID + "_" + Label);
+                // The internal goto target is the feature name joined to the label, as
+                // ExecLabelEnd names it, e.g. "CD12" gives "CD12_EK".
+                InternalCommandCreator.AddGoto(false, Command.Get<string>(FeatureId.Id) + "_" + Label);
             }
         }
 
