@@ -66,23 +66,24 @@ namespace CytaVik.QuataBex
 
     /// <summary>
     /// Holds the border, main-line, sampling and section data for a design line, kept separately
-    /// for theoretical and measured results.
+    /// for theoretical and measured results. It is saved with the command's values as XML through
+    /// its properties; the surfaces are saved as handles (CAD id and form).
     /// </summary>
-    class DesignLineData : IDesignLineData, ICloneable
+    public class DesignLineData : IDesignLineData, ICloneable
     {
         #region Local
 
-        public List<ICADObject> m_surfaces;
+        [XmlIgnore] public List<ICADObject> m_surfaces;
 
-        public List<Point3> m_LowerBorderPoints;
-        public List<Point3> m_UpperBorderPoints;
-        public List<Point3> m_MainLinePoints;
-        public List<SamplingPosition> m_SamplingPointsTheo;
-        public List<SectionResult> m_SectionResultsTheo;
-        public List<List<Point3>> m_SectionsInCADTheo;
-        public List<SamplingPosition> m_SamplingPointsMeas;
-        public List<SectionResult> m_SectionResultsMeas;
-        public List<List<Point3>> m_SectionsInCADMeas;
+        [XmlIgnore] public List<Point3> m_LowerBorderPoints;
+        [XmlIgnore] public List<Point3> m_UpperBorderPoints;
+        [XmlIgnore] public List<Point3> m_MainLinePoints;
+        [XmlIgnore] public List<SamplingPosition> m_SamplingPointsTheo;
+        [XmlIgnore] public List<SectionResult> m_SectionResultsTheo;
+        [XmlIgnore] public List<List<Point3>> m_SectionsInCADTheo;
+        [XmlIgnore] public List<SamplingPosition> m_SamplingPointsMeas;
+        [XmlIgnore] public List<SectionResult> m_SectionResultsMeas;
+        [XmlIgnore] public List<List<Point3>> m_SectionsInCADMeas;
 
         public bool isValid { get; set; }
 
@@ -93,6 +94,7 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// Write-only from outside, so only this class reads it.
         /// </summary>
+        [XmlIgnore]
         public IQuataBex Command { private get; set; }
 
         public bool IsValid { get { return isValid; } set { isValid = value; } }
@@ -185,7 +187,15 @@ namespace CytaVik.QuataBex
 
         public List<SectionResult> SectionResultsTheo { get { return m_SectionResultsTheo; } set { m_SectionResultsTheo = value; } }
 
+        [XmlIgnore]
         public List<ICADObject> Surfaces { get { return m_surfaces; } set { m_surfaces = value; } }
+
+        [XmlArray("Surfaces")]
+        public CADObject[] SurfaceHandles
+        {
+            get { return m_surfaces.ConvertAll(s => new CADObject { CADID = s.CADID, FormType = s.FormType }).ToArray(); }
+            set { m_surfaces = new List<ICADObject>(value); }
+        }
 
         /// <summary>
         /// The outer lists are new, but their elements are shared, so SectionResult objects and

@@ -461,6 +461,7 @@ namespace CytaVik.QuataBex
 
             var CADSelectionCmds = new CADSelectionCommands(cmd, "");
             // Slicing of the CAD model
+            CADSelectionCmds.Add(new CADSelectSetSelectionPoint(dp2, "error during calculation of slice via update"));
             CADSelectionCmds.Add(new CADSelectSliceCAD("error during slicing CAD", Color.Black));
 
             CADSelectionCmds.Add(new CADSelectSliceCADCalculate(sliceCad, "error during slicing CAD", dp2));

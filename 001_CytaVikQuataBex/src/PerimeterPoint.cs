@@ -215,6 +215,7 @@ namespace CytaVik.QuataBex
 
             var list = new CADSelectionCommands(cmd)
             {
+                new CADSelectSetSelectionPoint(DP1, "error during calculation of slice via update"),
                 new CADSelectSliceCAD("error during slicing CAD", System.Drawing.Color.Black),
                 new CADSelectSliceCADCalculate(sliceCAD, "error during slicing CAD", DP1),
                 new CADSelectCopyPoint(DP1, PP1),

@@ -230,7 +230,8 @@ namespace CytaVik.QuataBex
 
         /// <summary>
         /// Loads saved values: the feature type first, then the values under their current names,
-        /// then the conversions of older versions.
+        /// then the conversions of older versions; last the CAD slices an optical flush and gap
+        /// measures against.
         /// </summary>
         public override void Load(string fileName)
         {
@@ -260,6 +261,10 @@ namespace CytaVik.QuataBex
             RenameProperties.Cleanup();
             m_DataConversion.Convert(this);
             CADSelectionManager.Execute(DefineVersionUpdateCommands, CADSelectionManagerExecuteFlag.DataOnly);
+            // Optical flush and gap measures against the CAD slices, which are no values: they are
+            // cut again from the stored points, as the automation update does.
+            if (IsFlushAndGapOpticalFeature())
+                AutomationUpdate();
         }
 
         protected override void LoadValue(string key, object value, ToolkitMetaData metaData)

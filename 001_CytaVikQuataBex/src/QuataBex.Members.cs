@@ -147,7 +147,10 @@ namespace CytaVik.QuataBex
         public int DimensionInfoGraphicId { get; set; }
         public List<int> DimensionInfoGraphicIds { get; } = new List<int>();
         public List<int> SectionPtsGraphicIds { get; set; } = new List<int>();
-        public IDesignLineData DesignLine { get; set; }
+        /// <summary>
+        /// The design line is one of the command's values, so it is saved and loaded with them.
+        /// </summary>
+        public IDesignLineData DesignLine { get => Get<IDesignLineData>("DesignLine"); set => Set("DesignLine", value); }
 
         #endregion
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
 {
@@ -245,7 +246,7 @@ namespace CytaVik.QuataBex
         protected override StringList DefineFeatureProbings(QuataBex cmd)
         {
             // This feature defines no probing.
-            return new StringList {};
+            return new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
         }
 
         protected override void DefineDefaultValues(QuataBex cmd)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
 {
@@ -474,7 +475,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         protected override StringList DefineFeatureProbings(QuataBex cmd)
         {
-            return new StringList();
+            return new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
         }
 
         /// <summary>

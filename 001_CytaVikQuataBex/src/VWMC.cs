@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
 {
@@ -524,6 +525,8 @@ namespace CytaVik.QuataBex
         {
             StringList plist = new StringList
             {
+                Id = "FeatureProbings",
+                Items = new SerializableList<string>()
             };
             return plist;
         }

@@ -476,7 +476,7 @@ namespace CytaVik.QuataBex
         protected override StringList DefineFeatureProbings(QuataBex cmd)
         {
             // An empty list is returned rather than null so callers can enumerate it.
-            return new StringList();
+            return new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using CytaVik.QuataBex;
+using CytaVik.Toolkit.Command.CommandData;
 
 namespace CytaVik.QuataBex
 {
@@ -211,7 +212,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		protected override StringList DefineFeatureProbings(QuataBex cmd)
 		{
-			StringList featureProbings = new StringList();
+			StringList featureProbings = new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
 			return featureProbings;
 		}
 

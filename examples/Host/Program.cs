@@ -13,12 +13,15 @@ using CytaVik.Toolkit.PartProgram;
 using CytaVik.Toolkit.Sensors;
 using Command = CytaVik.QuataBex.QuataBex;
 
-// Plays the host for one command: HostExample CODE [x,y,z[,i,j,k] ...] creates a command of the
-// feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j -k; without
-// clicks, the feature type's default clicks), generates and executes the internal commands, saves
-// the command and loads it into a fresh one, pastes a copy, and writes the feature type as a
-// measurement principle and reads it back.
+// Plays the host for one command: HostExample CODE [laser] [x,y,z[,i,j,k] ...] creates a command of
+// the feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j -k; without
+// clicks, the feature type's default clicks), generates and executes the internal commands (with
+// "laser", measured from a laser scan of the part instead of by the touch probe), saves
+// the command and loads it into a fresh one that executes again in its place, pastes a copy, and
+// writes the feature type as a measurement principle and reads it back.
 string code = args.Length > 0 ? args[0] : "VWBF";
+bool laser = args.Length > 1 && args[1] == "laser";
+int firstClick = laser ? 2 : 1;
 Point3 up = new Point3(0, 0, 1);
 var manager = new HostCommandManager();
 HostPartProgram program = manager.PartProgram;
@@ -38,7 +41,8 @@ program.CurrentSettings.Values["CheckDistance"] = 5.0;
 
 // The part: a plate with a hole, a round slot, a square slot, a hexagon and a cone on it, a second
 // panel beside it (1 mm gap, 0.5 mm higher), a sheet whose edge bends down by 120 degrees over a
-// 1 mm radius into a flange, a cylinder and a sphere.
+// 1 mm radius into a flange, a cylinder, a sphere and a strip whose edge folds back under it
+// (a hem).
 var cad = (HostCADManager)program.CADManager;
 HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
 cad.AddCircle(top, new Point3(50, 50, 0), up, 5);
@@ -52,6 +56,7 @@ cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 10, false);
 cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
 cad.AddCylinder(new Point3(160, 75, 0), up, 5, 20, false);
 cad.AddSphere(new Point3(30, 80, 10), 5);
+cad.AddBentSheet(new Point3(310, 110, 0), new Point3(49, 0, 0), new Point3(0, 40, 0), 1, 180, 5);
 
 Guid creationGuid = code == "PerimeterPoint" ? ValviviaPPCommand.MyCreationGUID
     : code == "ExtendedEdgePoint" ? ValviviaEEPCommand.MyCreationGUID : ValviviaCommand.MyCreationGUID;
@@ -75,7 +80,7 @@ Console.WriteLine("Feature type " + cmd.VWMP + " (" + family + "), command " + c
 // flush and gap, at both ends of the bend (seen from outside) for a design line.
 bool onCurve = family == FeatureGroups.FeatureGroup.GreenHole || family == FeatureGroups.FeatureGroup.BlueHole
             || family == FeatureGroups.FeatureGroup.PinkHole || family == FeatureGroups.FeatureGroup.StdPart;
-string[] clicks = args.Length > 1 ? args.Skip(1).ToArray() : code switch
+string[] clicks = args.Length > firstClick ? args.Skip(firstClick).ToArray() : code switch
 {
     "VWDG" or "VWIG" => new[] { "120,54,0" },
     "VWEG" or "VWEI" or "VWEK" => new[] { "90,24,0" },
@@ -97,11 +102,13 @@ cmd.ResetCADSelection(false);
 // The operator picks the design line's end points, not its surfaces (a choice in the dialog).
 if (family == FeatureGroups.FeatureGroup.DesignLine)
     cmd.Set("SurfacesSelection", false);
+Point3 aim = null;
 foreach (string text in clicks)
 {
     double[] numbers = text.Split(',').Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray();
     Point3 click = new Point3(numbers[0], numbers[1], numbers[2]);
     Point3 clickVector = numbers.Length >= 6 ? new Point3(numbers[3], numbers[4], numbers[5]) : up;
+    aim ??= clickVector;
     Point3 onCAD = null, cadVector = null;
     ICADObject cadObject = new CADObject(), surface = new CADObject();
     cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
@@ -119,6 +126,28 @@ if (points.Count == 0)
 Console.WriteLine("Nominal points:");
 points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.TheoCoord)) + " " + Text(cmd.Get<Point3>(p.TheoVector))));
 
+// With the laser probe, the part program holds a scan before the feature (a mesh of it for a
+// design line): the laser is aimed as the first click looked and sweeps a cube round the nominal
+// points, 40 mm wider than they spread. The operator picks the scan and the laser mode on the
+// optical page.
+HostCommand scan = null;
+if (laser)
+{
+    program.CurrentSettings.ProbeType = CytaVik.PCDMIS.PCDMISProbeTypes.PT_NONCONTACT_LASER_STRIPE;
+    List<Point3> at = points.Select(p => cmd.Get<Point3>(p.TheoCoord)).Where(p => p != null).ToList();
+    bool mesh = cmd.Contains("MeshName");
+    scan = (HostCommand)manager.CreatePCDMISCommand((int)(mesh ? DescendableCommandTypes.CLOUD_MESH : DescendableCommandTypes.SHAPE_SCAN), false);
+    scan.Set("ID", "SCAN1");
+    scan.Set("Center", at.Aggregate(new Point3(), (sum, p) => sum + p) / at.Count);
+    scan.Set("Vector", aim);
+    scan.Set("Size", 40 + at.Max(p => at.Max(q => p.DistanceTo(q))));
+    scan.Set("Spacing", 0.2);
+    program.Commands.Insert(program.Commands.IndexOf(cmd), scan);
+    cmd.Set(mesh ? "MeshName" : "PointCloudName", scan.ID);
+    if (cmd.Contains("MeasurementTypeOptTact"))
+        cmd.Set("MeasurementTypeOptTact", 2);
+}
+
 // The operator asks for every dimension of the first point (E-rule H).
 if (points.Count > 0)
     cmd.Set(points[0].ERule, "H");
@@ -130,7 +159,10 @@ try
     Console.WriteLine("Dimensions:");
     foreach (var dimension in internalCommands.OfType<HostDimension>())
         Console.WriteLine("  " + dimension + " nominal " + dimension.Get<double>("Nominal").ToString(CultureInfo.InvariantCulture));
+    // The host runs the part program: the scan, then the command.
     program.Machine.Executing = true;
+    if (scan != null)
+        program.Machine.Scan(scan);
     cmd.Execute(program.Machine);
 }
 catch (Exception e)
@@ -153,6 +185,28 @@ loaded.Load(file);
 var differences = cmd.Keys.Where(k => !(cmd.Get(k) is IToolkitCommand) && !Same(cmd.Get(k), loaded.Get(k))).ToList();
 Console.WriteLine("Saved to " + file + " and loaded into a fresh command: " + differences.Count + " differences");
 differences.ForEach(k => Console.WriteLine("  " + k + ": " + cmd.Get(k) + " / " + loaded.Get(k)));
+// The loaded command, in the saved one's place, generates and executes as the saved one did.
+string[] run = program.Machine.Moves.Select(m => m.ToString()).ToArray();
+program.Commands[program.Commands.IndexOf(cmd)] = loaded;
+program.Machine.Moves.Clear();
+try
+{
+    int count = loaded.CreateInternalCommands().Count;
+    program.Machine.Executing = true;
+    if (scan != null)
+        program.Machine.Scan(scan);
+    loaded.Execute(program.Machine);
+    bool same = program.Machine.Moves.Select(m => m.ToString()).SequenceEqual(run)
+                && cmd.Keys.All(k => cmd.Get(k) is IToolkitCommand || Same(cmd.Get(k), loaded.Get(k)));
+    Console.WriteLine("Loaded command executed: " + count + " internal commands, " + program.Machine.Moves.Count + " moves and hits, "
+                      + (same ? "results as saved" : "results NOT as saved"));
+}
+catch (Exception e)
+{
+    Console.WriteLine("Loaded command stopped: " + e.Message);
+}
+program.Machine.Executing = false;
+program.Commands[program.Commands.IndexOf(loaded)] = cmd;
 
 // The host's copy and paste: a new command in the part program becomes a copy of this one.
 var pasted = (Command)manager.CreateCommand(creationGuid, "F3");

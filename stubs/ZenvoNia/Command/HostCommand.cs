@@ -75,6 +75,25 @@ namespace CytaVik.Toolkit.Command
     }
 
     /// <summary>
+    /// A mesh of a point cloud: its points are the cloud of the same name (HostPointClouds).
+    /// </summary>
+    public class HostPointCloudMesh : HostCommand, IPointCloudMesh
+    {
+        public HostPointCloudMesh(ICommandManager commandManager, DescendableCommandTypes type, Guid uid)
+            : base(commandManager, type, uid)
+        {
+        }
+
+        /// <summary>Whether the operator can pick the mesh in the graphics.</summary>
+        public bool Selectable { get; private set; }
+
+        public void setSelectable(bool selectable)
+        {
+            Selectable = selectable;
+        }
+    }
+
+    /// <summary>
     /// A host feature: its nominal and measured position and direction are the values
     /// "TheoCenter", "TheoVector", "MeasCenter" and "MeasVector".
     /// </summary>

@@ -1,11 +1,13 @@
 // Stand-in for the ZenvoNia host SDK: a simulated machine on a perfect part.
 using System;
 using System.Collections.Generic;
+using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Exceptions;
 using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.MathTools;
+using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.PartProgram;
 using CytaVik.Toolkit.Sensors;
 
@@ -24,7 +26,7 @@ namespace CytaVik.Toolkit.Execution
             Speed = speed;
         }
 
-        /// <summary>"move", "hit", "circular hit", "check hit" or "check miss".</summary>
+        /// <summary>"move", "hit", "circular hit", "check hit", "check miss" or "scan".</summary>
         public string Kind { get; }
 
         /// <summary>Where the probe centre ended.</summary>
@@ -122,6 +124,19 @@ namespace CytaVik.Toolkit.Execution
             if (point is HostContactPoint hostContact)
                 hostContact.BallRadius = ProbeRadius;
             addPoint?.Invoke(point);
+        }
+
+        /// <summary>
+        /// Runs a point-cloud command (a laser scan): the laser looks against the command's
+        /// "Vector" at the cube of side "Size" round "Center" and samples the part every "Spacing";
+        /// what it sees becomes the point cloud named by the command's ID.
+        /// </summary>
+        public void Scan(IToolkitCommand cloud)
+        {
+            Point3 centre = cloud.Get<Point3>("Center"), vector = cloud.Get<Point3>("Vector");
+            var cad = (HostCADManager)PartProgramManager.CADManager;
+            HostPointClouds.Clouds[cloud.ID] = HostCADScan.Scan(cad.Objects, centre, vector, cloud.Get<double>("Size"), cloud.Get<double>("Spacing"));
+            Moves.Add(new HostMove("scan", centre, vector, MoveSpeed));
         }
 
         public void NextMeasurePointWithCircularMoves()

@@ -191,8 +191,8 @@ namespace CytaVik.Toolkit.PartProgram
         }
 
         /// <summary>
-        /// A new host command of the type: a dimension, dimension info or feature command where the
-        /// type is one, else a plain host command. A new command has nothing drawn, so clearDraw
+        /// A new host command of the type: a dimension, dimension info, feature or mesh command where
+        /// the type is one, else a plain host command. A new command has nothing drawn, so clearDraw
         /// changes nothing here.
         /// </summary>
         public IToolkitCommand CreatePCDMISCommand(int type, bool clearDraw)
@@ -209,6 +209,8 @@ namespace CytaVik.Toolkit.PartProgram
                 return new HostDimension(this, commandType, uid);
             if (commandType >= DescendableCommandTypes.LINE_FEATURE && commandType <= DescendableCommandTypes.MEASURED_POINT)
                 return new HostFeature(this, commandType, uid);
+            if (commandType == DescendableCommandTypes.CLOUD_MESH)
+                return new HostPointCloudMesh(this, commandType, uid);
             return new HostCommand(this, commandType, uid);
         }
 

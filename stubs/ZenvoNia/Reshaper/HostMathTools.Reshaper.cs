@@ -11,8 +11,9 @@ namespace CytaVik.Toolkit.MathTools
     /// <summary>
     /// Shape fitting on the point clouds of HostPointClouds: a computation takes the cloud points
     /// within the larger window size of the nominal feature and fits the feature to them (the
-    /// cloud is read as points on the feature's surface or edge). A missing cloud or argument
-    /// answers VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
+    /// cloud is read as points on the feature's surface; a hole, slot or polygon is fitted to the
+    /// rim of the scanned face round it). A missing cloud or argument answers
+    /// VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
     /// </summary>
     public partial class HostMathTools : IReshaperSDK
     {
@@ -30,7 +31,19 @@ namespace CytaVik.Toolkit.MathTools
             return SurfacePoint(cloud, searchRadius, ref xyz, ref ijk) ? Success : Failed;
         }
 
-        /// <summary>Each input point (type, point, vector) dropped on the cloud as in computeMeasuredPointFeature.</summary>
+        /// <summary>The corner points: the two surface points whose planes meet in each.</summary>
+        private static readonly Dictionary<SurfacePointTypeId, SurfacePointTypeId[]> Corners = new Dictionary<SurfacePointTypeId, SurfacePointTypeId[]>
+        {
+            { SurfacePointTypeId.GeometricCenterPoint, new[] { SurfacePointTypeId.ScanningFormPoint, SurfacePointTypeId.ProbingPoint } },
+            { SurfacePointTypeId.EdgePoint, new[] { SurfacePointTypeId.ScanningFormPoint, SurfacePointTypeId.ProbingPoint } },
+            { SurfacePointTypeId.CornerIntersection, new[] { SurfacePointTypeId.FirstForm, SurfacePointTypeId.SecondForm } },
+        };
+
+        /// <summary>
+        /// Each input point (type, point, vector) dropped on the cloud as in
+        /// computeMeasuredPointFeature; a corner point is the point nearest to it where the planes of
+        /// its two measured surface points meet, with the direction of that edge.
+        /// </summary>
         public ExitCode computeExtendedSurfacePointFeature(string pointCloudName, InputParameters parameters, double searchRadius, double maxDistance,
             List<Tuple<SurfacePointTypeId, Point3, Point3>> inputPoints, ref List<Tuple<SurfacePointTypeId, Point3, Point3>> outputPoints)
         {
@@ -40,12 +53,27 @@ namespace CytaVik.Toolkit.MathTools
                 return BadInput;
 
             outputPoints = new List<Tuple<SurfacePointTypeId, Point3, Point3>>();
-            foreach (Tuple<SurfacePointTypeId, Point3, Point3> input in inputPoints)
+            foreach (Tuple<SurfacePointTypeId, Point3, Point3> input in inputPoints.Where(t => !Corners.ContainsKey(t.Item1)))
             {
                 Point3 point = new Point3(input.Item2);
                 Point3 vector = FitMath.Unit(input.Item3);
                 if (SurfacePoint(cloud, searchRadius, ref point, ref vector))
                     outputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(input.Item1, point, vector));
+            }
+            List<Tuple<SurfacePointTypeId, Point3, Point3>> measured = outputPoints;
+            foreach (Tuple<SurfacePointTypeId, Point3, Point3> input in inputPoints.Where(t => Corners.ContainsKey(t.Item1)))
+            {
+                var a = measured.Find(t => t.Item1 == Corners[input.Item1][0]);
+                var b = measured.Find(t => t.Item1 == Corners[input.Item1][1]);
+                Point3 edge = a == null || b == null ? null : a.Item3.Cross(b.Item3);
+                if (!IsVector(edge))
+                    continue;
+                // p0 + s na + t nb on both planes.
+                Point3 p0 = input.Item2, na = a.Item3, nb = b.Item3;
+                double cos = na.Dot(nb), da = na.Dot(a.Item2 - p0), db = nb.Dot(b.Item2 - p0), det = 1 - cos * cos;
+                edge = FitMath.Unit(edge);
+                outputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(input.Item1,
+                    p0 + (da - cos * db) / det * na + (db - cos * da) / det * nb, edge.Dot(input.Item3) < 0 ? -edge : edge));
             }
             return outputPoints.Count == inputPoints.Count ? Success : Failed;
         }
@@ -69,7 +97,8 @@ namespace CytaVik.Toolkit.MathTools
                 return Failed;
 
             Point3 normal = FitMath.PlaneNormal(near, n);
-            if (!FitCircle(near, FitMath.Centroid(near), normal, out Point3 centre, out double fitted))
+            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
+            if (rim.Count < 3 || !FitCircle(rim, FitMath.Centroid(rim), normal, out Point3 centre, out double fitted))
                 return Failed;
             xyz = centre;
             ijk = normal;
@@ -121,7 +150,8 @@ namespace CytaVik.Toolkit.MathTools
 
         /// <summary>
         /// The cone through the cloud points around the given axis direction (kept as it is): the
-        /// radius at xyz (base) and at height along the axis (top).
+        /// radius at xyz (base) and at height along the axis (top). Only points between the focus
+        /// heights along the axis (ConeFocusMinHeight, ConeFocusMaxHeight) count where they are given.
         /// </summary>
         public ExitCode computeMeasuredConeFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref double baseRadius, ref double topRadius, double height)
@@ -132,7 +162,10 @@ namespace CytaVik.Toolkit.MathTools
 
             Point3 c = xyz, a = FitMath.Unit(ijk);
             double r0 = baseRadius, slope = (topRadius - baseRadius) / height, window = Math.Max(window1, window2);
-            List<Point3> near = cloud.Where(p => Math.Abs(Radial(p, c, a) - (r0 + slope * (p - c).Dot(a))) <= window).ToList();
+            double low = parameters.GetDouble(InputParameterId.ConeFocusMinHeight) ?? double.MinValue;
+            double high = parameters.GetDouble(InputParameterId.ConeFocusMaxHeight) ?? double.MaxValue;
+            List<Point3> near = cloud.Where(p => Math.Abs(Radial(p, c, a) - (r0 + slope * (p - c).Dot(a))) <= window
+                                                 && (p - c).Dot(a) >= low && (p - c).Dot(a) <= high).ToList();
             if (near.Count < 5)
                 return Failed;
 
@@ -156,13 +189,13 @@ namespace CytaVik.Toolkit.MathTools
         public ExitCode computeMeasuredRoundslotFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
         {
-            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
+            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), true, ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
         }
 
         public ExitCode computeMeasuredSquareslotFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
         {
-            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
+            return MeasureSlot(pointCloudName, parameters, Math.Max(window1, window2), false, ref xyz, ref ijk, ref i2j2k2, ref length, ref width);
         }
 
         public ExitCode computeMeasuredPolygonFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
@@ -175,8 +208,10 @@ namespace CytaVik.Toolkit.MathTools
         /// Sections at every sampling distance (DistanceAlongRefLine, else DMLPOINTSDISTANCE, else a
         /// tenth of the main line) along the main line. The nominal section runs from the nearest
         /// point of the lower border through the main line to the nearest point of the upper border;
-        /// the measured one is made of the cloud points within half a sampling distance of the
-        /// section plane, between the borders. A section with fewer than 3 such points is in error.
+        /// the measured one runs the same way through those three points moved onto the scanned
+        /// surface along its normal there (as in computeMeasuredPointFeature, the normal found from
+        /// the direction across the line from the lower to the upper point). A section where one of
+        /// them is not found is in error.
         /// </summary>
         public ExitCode computeDesignLineVWFeature(List<ICADObject> surfaces, string pointCloudName, InputParameters parameters,
             List<Point3> mainLine, List<Point3> upperBorder, List<Point3> lowerBorder, ref DesignLineResults results)
@@ -224,14 +259,17 @@ namespace CytaVik.Toolkit.MathTools
                     continue;
                 }
 
-                Point3 chord = upper - lower;
-                double chord2 = chord.Dot(chord);
-                List<Point3> measured = cloud
-                    .Where(p => Math.Abs((p - refPoint).Dot(direction)) <= spacing / 2)
-                    .Select(p => p - (p - refPoint).Dot(direction) * direction)
-                    .Where(p => chord2 > 0 && (p - lower).Dot(chord) >= 0 && (p - lower).Dot(chord) <= chord2)
-                    .OrderBy(p => (p - lower).Dot(chord)).ToList();
-                bool inError = measured.Count < 3;
+                Point3 across = direction.Cross(upper - lower);
+                List<Point3> found = new[] { lower, refPoint, upper }.Select(p =>
+                {
+                    Point3 point = new Point3(p), vector = new Point3(across);
+                    if (!IsVector(across) || !SurfacePoint(cloud, spacing, ref point, ref vector))
+                        return null;
+                    point = new Point3(p);
+                    return SurfacePoint(cloud, spacing, ref point, ref vector) ? point : null;
+                }).ToList();
+                bool inError = found.Contains(null);
+                List<Point3> measured = inError ? new List<Point3>() : Subdivide(found[0], found[1], 10).Concat(Subdivide(found[1], found[2], 10).Skip(1)).ToList();
                 results.IsPositionComputationInError.Add(inError);
                 results.SectionsInMeas.Add(measured);
                 results.SectionResultsMeas.Add(Section(inError ? nominal : measured, direction, spacing, nominal));
@@ -310,19 +348,36 @@ namespace CytaVik.Toolkit.MathTools
                 return Failed;
 
             Point3 normal = FitMath.PlaneNormal(near, n);
-            Point3 centre = FitMath.Centroid(near);
+            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
             Point3 inPlane = dir - dir.Dot(normal) * normal;
-            if (!IsVector(inPlane))
+            if (rim.Count < 3 || !IsVector(inPlane))
                 return Failed;
-            xyz = centre;
+            // The regular polygon through the rim points: x holds the shift of the centre, the
+            // turn of its first flat from dir and its radius across the flats.
+            Point3 start = FitMath.Centroid(rim), d0 = FitMath.Unit(inPlane), side = normal.Cross(d0);
+            double step = 2 * Math.PI / numberOfEdges;
+            Func<double[], Point3> flat = x => Math.Cos(x[2]) * d0 + Math.Sin(x[2]) * side;
+            Func<double[], Point3, double> outside = (x, p) =>
+            {
+                Point3 q = p - start - x[0] * d0 - x[1] * side, f = flat(x), g = normal.Cross(f);
+                double k = Math.Round(Math.Atan2(q.Dot(g), q.Dot(f)) / step);
+                return q.Dot(Math.Cos(k * step) * f + Math.Sin(k * step) * g) - x[3];
+            };
+            double[] fit = FitRim(near, c, normal, rim, outside, new[] { 0, 0, 0, rim.Min(p => Radial(p, start, normal)) });
+            // dir keeps its place on the polygon (a flat or a corner) and turns with it.
+            double turn = fit[2] - Math.Round(fit[2] / (step / 2)) * step / 2;
+            xyz = start + fit[0] * d0 + fit[1] * side;
             ijk = normal;
-            dir = FitMath.Unit(inPlane);
-            radius = near.Min(p => Radial(p, centre, normal));
+            dir = Math.Cos(turn) * d0 + Math.Sin(turn) * side;
+            radius = fit[3];
             return Success;
         }
 
-        /// <summary>The slot's outline from the extent of the cloud points along and across its axis.</summary>
-        private static ExitCode MeasureSlot(string pointCloudName, InputParameters parameters, double window,
+        /// <summary>
+        /// The slot (round or square ends) through the rim points, from their extent along and
+        /// across the direction in which they spread most.
+        /// </summary>
+        private static ExitCode MeasureSlot(string pointCloudName, InputParameters parameters, double window, bool round,
             ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
         {
             List<Point3> cloud = Cloud(pointCloudName);
@@ -345,23 +400,35 @@ namespace CytaVik.Toolkit.MathTools
                 return Failed;
 
             Point3 normal = FitMath.PlaneNormal(near, n);
-            Point3 centroid = FitMath.Centroid(near);
+            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
+            Point3 centroid = FitMath.Centroid(rim);
             axis = FitMath.Unit(axis - axis.Dot(normal) * normal);
             across = normal.Cross(axis);
-            // The slot's axis is the direction in which the points spread most.
-            double sxx = near.Sum(p => Math.Pow((p - centroid).Dot(axis), 2));
-            double syy = near.Sum(p => Math.Pow((p - centroid).Dot(across), 2));
-            double sxy = near.Sum(p => (p - centroid).Dot(axis) * (p - centroid).Dot(across));
+            // The slot's axis is the direction in which the rim points spread most.
+            double sxx = rim.Sum(p => Math.Pow((p - centroid).Dot(axis), 2));
+            double syy = rim.Sum(p => Math.Pow((p - centroid).Dot(across), 2));
+            double sxy = rim.Sum(p => (p - centroid).Dot(axis) * (p - centroid).Dot(across));
             double angle = 0.5 * Math.Atan2(2 * sxy, sxx - syy);
             axis = Math.Cos(angle) * axis + Math.Sin(angle) * across;
             across = normal.Cross(axis);
-            List<double> s = near.Select(p => (p - centroid).Dot(axis)).ToList();
-            List<double> t = near.Select(p => (p - centroid).Dot(across)).ToList();
-            xyz = centroid + (s.Max() + s.Min()) / 2 * axis + (t.Max() + t.Min()) / 2 * across;
+            List<double> s = rim.Select(p => (p - centroid).Dot(axis)).ToList();
+            List<double> t = rim.Select(p => (p - centroid).Dot(across)).ToList();
+            Point3 start = centroid + (s.Max() + s.Min()) / 2 * axis + (t.Max() + t.Min()) / 2 * across, a0 = axis, b0 = across;
+            Func<double[], Point3> along = x => Math.Cos(x[2]) * a0 + Math.Sin(x[2]) * b0;
+            // A point's distance outside the outline: x holds the shift of the centre, the turn of
+            // the axis and the half length and half width.
+            Func<double[], Point3, double> outside = (x, p) =>
+            {
+                Point3 q = p - start - x[0] * a0 - x[1] * b0, a = along(x);
+                double u = Math.Abs(q.Dot(a)), v = Math.Abs(q.Dot(normal.Cross(a)));
+                return round ? Math.Sqrt(Math.Pow(Math.Max(u - x[3] + x[4], 0), 2) + v * v) - x[4] : Math.Max(u - x[3], v - x[4]);
+            };
+            double[] fit = FitRim(near, c, normal, rim, outside, new[] { 0, 0, 0, (s.Max() - s.Min()) / 2, (t.Max() - t.Min()) / 2 });
+            xyz = start + fit[0] * a0 + fit[1] * b0;
             ijk = normal;
-            i2j2k2 = axis;
-            length = s.Max() - s.Min();
-            width = t.Max() - t.Min();
+            i2j2k2 = along(fit);
+            length = 2 * fit[3];
+            width = 2 * fit[4];
             return Success;
         }
 
@@ -383,16 +450,61 @@ namespace CytaVik.Toolkit.MathTools
             return (d - d.Dot(a) * a).Norm();
         }
 
-        /// <summary>Drops point on the plane fitted to the cloud points within radius of it; vector becomes the plane normal.</summary>
+        /// <summary>
+        /// The rim of the hole round the axis (c, n) in the scanned face the points lie on: of the
+        /// points in each 2-degree sector round the axis, the one deepest into the hole (smallest
+        /// depth); of equally deep ones (a wall under the rim), the one highest along n.
+        /// </summary>
+        private static List<Point3> Rim(List<Point3> points, Point3 c, Point3 n, Func<Point3, double> depth)
+        {
+            Point3 e1 = FitMath.Perpendicular(n), e2 = n.Cross(e1);
+            return points.GroupBy(p => (int)Math.Floor((Math.Atan2((p - c).Dot(e2), (p - c).Dot(e1)) + Math.PI) * 90 / Math.PI))
+                .Select(sector =>
+                {
+                    double deepest = sector.Min(depth);
+                    return sector.Where(p => depth(p) <= deepest + 1e-6).OrderByDescending(p => (p - c).Dot(n)).First();
+                }).ToList();
+        }
+
+        /// <summary>
+        /// The parameters x of an outline (outside(x, p): how far p lies outside it) fitted to the
+        /// rim, from start: the rim is taken again as the points deepest into the fitted outline
+        /// until it stays the same (at most 5 times).
+        /// </summary>
+        private static double[] FitRim(List<Point3> points, Point3 c, Point3 n, List<Point3> rim, Func<double[], Point3, double> outside, double[] start)
+        {
+            double[] fit = start;
+            for (int pass = 0; pass < 5; pass++)
+            {
+                List<Point3> taken = rim;
+                fit = FitMath.Minimize(x => taken.Select(p => outside(x, p)).ToArray(), fit);
+                rim = Rim(points, c, n, p => outside(fit, p));
+                if (rim.SequenceEqual(taken))
+                    break;
+            }
+            return fit;
+        }
+
+        /// <summary>
+        /// Moves point along vector onto the scanned surface: the height over the plane across
+        /// vector, fitted as a quadric to the 25 cloud points within radius nearest to the point;
+        /// vector becomes the surface normal there.
+        /// </summary>
         private static bool SurfacePoint(List<Point3> cloud, double radius, ref Point3 point, ref Point3 vector)
         {
-            Point3 p0 = point;
-            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).ToList();
-            if (near.Count < 3)
+            Point3 p0 = point, n = FitMath.Unit(vector), e1 = FitMath.Perpendicular(n), e2 = n.Cross(e1);
+            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).OrderBy(p => p.DistanceTo(p0)).Take(25).ToList();
+            if (near.Count < 6)
                 return false;
-            Point3 normal = FitMath.PlaneNormal(near, vector);
-            point = point - (point - FitMath.Centroid(near)).Dot(normal) * normal;
-            vector = normal;
+            double[] q = FitMath.LeastSquares(near.Select(p =>
+            {
+                double x = (p - p0).Dot(e1), y = (p - p0).Dot(e2);
+                return new[] { 1, x, y, x * x, x * y, y * y };
+            }).ToList(), near.Select(p => (p - p0).Dot(n)).ToList());
+            if (q == null)
+                return false;
+            point = p0 + q[0] * n;
+            vector = FitMath.Unit(n - q[1] * e1 - q[2] * e2);
             return true;
         }
 
