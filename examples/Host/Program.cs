@@ -52,7 +52,7 @@ cad.AddSquareSlot(top, new Point3(90, 20, 0), up, new Point3(1, 0, 0), 16, 8);
 cad.AddPolygon(top, new Point3(90, 80, 0), up, new Point3(1, 0, 0), 12, 6);
 cad.AddBentSheet(new Point3(310, 0, 0), new Point3(49, 0, 0), new Point3(0, 100, 0), 1, 120, 5);
 cad.AddCircle(top, new Point3(160, 25, 0), up, 5);
-cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 10, false);
+cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 20, false);
 cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
 cad.AddCylinder(new Point3(160, 75, 0), up, 5, 20, false);
 cad.AddSphere(new Point3(30, 80, 10), 5);
@@ -102,13 +102,13 @@ cmd.ResetCADSelection(false);
 // The operator picks the design line's end points, not its surfaces (a choice in the dialog).
 if (family == FeatureGroups.FeatureGroup.DesignLine)
     cmd.Set("SurfacesSelection", false);
-Point3 aim = null;
+var clicked = new List<Tuple<Point3, Point3>>();
 foreach (string text in clicks)
 {
     double[] numbers = text.Split(',').Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray();
     Point3 click = new Point3(numbers[0], numbers[1], numbers[2]);
     Point3 clickVector = numbers.Length >= 6 ? new Point3(numbers[3], numbers[4], numbers[5]) : up;
-    aim ??= clickVector;
+    clicked.Add(Tuple.Create(click, clickVector));
     Point3 onCAD = null, cadVector = null;
     ICADObject cadObject = new CADObject(), surface = new CADObject();
     cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
@@ -127,19 +127,19 @@ Console.WriteLine("Nominal points:");
 points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.TheoCoord)) + " " + Text(cmd.Get<Point3>(p.TheoVector))));
 
 // With the laser probe, the part program holds a scan before the feature (a mesh of it for a
-// design line): the laser is aimed as the first click looked and sweeps a cube round the nominal
-// points, 40 mm wider than they spread. The operator picks the scan and the laser mode on the
-// optical page.
+// design line): the laser is aimed as the first click looked and sweeps a cube round the clicks,
+// 40 mm wider than they spread. The operator picks the scan and the laser mode on the optical
+// page.
 HostCommand scan = null;
 if (laser)
 {
     program.CurrentSettings.ProbeType = CytaVik.PCDMIS.PCDMISProbeTypes.PT_NONCONTACT_LASER_STRIPE;
-    List<Point3> at = points.Select(p => cmd.Get<Point3>(p.TheoCoord)).Where(p => p != null).ToList();
+    List<Point3> at = clicked.Select(c => c.Item1).ToList();
     bool mesh = cmd.Contains("MeshName");
     scan = (HostCommand)manager.CreatePCDMISCommand((int)(mesh ? DescendableCommandTypes.CLOUD_MESH : DescendableCommandTypes.SHAPE_SCAN), false);
     scan.Set("ID", "SCAN1");
     scan.Set("Center", at.Aggregate(new Point3(), (sum, p) => sum + p) / at.Count);
-    scan.Set("Vector", aim);
+    scan.Set("Vector", clicked[0].Item2);
     scan.Set("Size", 40 + at.Max(p => at.Max(q => p.DistanceTo(q))));
     scan.Set("Spacing", 0.2);
     program.Commands.Insert(program.Commands.IndexOf(cmd), scan);

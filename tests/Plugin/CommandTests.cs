@@ -48,22 +48,6 @@ namespace CytaVik.Tests.Plugin
             return cmd;
         }
 
-        [Theory]
-        [InlineData("VWBF", "")]
-        [InlineData("VWCD", "")]
-        [InlineData("VWLA", "VWLA")]
-        public void FeatureTypeInitialisesTheCommand(string code, string strategy)
-        {
-            Command cmd = Create(code);
-
-            Assert.Equal(code, cmd.Get<string>("VWMP"));
-            Assert.NotEmpty(cmd.InternalDatatypes);
-            Assert.NotEmpty(cmd.ExecutionCommands);
-            Assert.NotEmpty(cmd.CADSelectionCommands);
-            Assert.All(cmd.InternalDatatypes.OfType<DataDouble>(), d => Assert.True(cmd.Contains(d.Id)));
-            Assert.Equal(strategy, cmd.VWMPStrategy);
-        }
-
         [Fact]
         public void CADClickOnTheRimGivesTheHole()
         {

@@ -95,6 +95,8 @@ namespace CytaVik.Tests.Plugin
                 Assert.True(cmd.InternalDatatypes.Count > 0, code);
                 Assert.True(cmd.ExecutionCommands.Count > 0, code);
                 Assert.True(cmd.CADSelectionCommands.Count > 0, code);
+                Assert.All(cmd.InternalDatatypes.OfType<DataDouble>(), d => Assert.True(cmd.Contains(d.Id), code + " " + d.Id));
+                Assert.Equal(FeatureGroups.IsStandardPart(code) ? code : "", cmd.VWMPStrategy);
             }
         }
 

@@ -7,11 +7,11 @@ using CytaVik.Toolkit.MathTools;
 namespace CytaVik.Toolkit.Cad
 {
     /// <summary>
-    /// What a laser sweeping a cube round a centre sees of the CAD shapes: from its aim and from
-    /// four directions tilted by 45 degrees round it, on a grid of lines along each direction, the
-    /// first surface each line meets where it faces the laser, and the edges of the planar faces
-    /// that face it (outlines and hole rims) where nothing lies in front of them; all points at
-    /// most spacing apart and inside the cube.
+    /// What a laser sweeping a cube round a centre sees of the CAD shapes: from its aim, from four
+    /// directions tilted by 45 degrees round it and from the four sides, on a grid of lines along
+    /// each direction, the first surface each line meets where it faces the laser, and the edges
+    /// of the planar faces that face it (outlines and hole rims) where nothing lies in front of
+    /// them; all points at most spacing apart and inside the cube.
     /// </summary>
     public static class HostCADScan
     {
@@ -27,7 +27,7 @@ namespace CytaVik.Toolkit.Cad
             List<HostCADShape> near = shapes.Where(s => !s.IsCurve && Bounds(s, out Point3 c, out double r) && (c - centre).Norm() <= half * Math.Sqrt(3) + r).ToList();
             List<Point3> cloud = new List<Point3>();
             int n = (int)Math.Floor(half / spacing);
-            foreach (Point3 view in new[] { d, Geo.Unit(d + e1), Geo.Unit(d - e1), Geo.Unit(d + e2), Geo.Unit(d - e2) })
+            foreach (Point3 view in new[] { d, Geo.Unit(d + e1), Geo.Unit(d - e1), Geo.Unit(d + e2), Geo.Unit(d - e2), e1, -e1, e2, -e2 })
             {
                 Point3 f1 = Geo.AnyPerpendicular(view), f2 = view.Cross(f1);
                 for (int i = -n; i <= n; i++)

@@ -12,8 +12,8 @@ namespace CytaVik.Toolkit.MathTools
     /// Shape fitting on the point clouds of HostPointClouds: a computation takes the cloud points
     /// within the larger window size of the nominal feature and fits the feature to them (the
     /// cloud is read as points on the feature's surface; a hole, slot or polygon is fitted to the
-    /// rim of the scanned face round it). A missing cloud or argument answers
-    /// VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
+    /// rim of the scanned face round it, in the plane of that rim). A missing cloud or argument
+    /// answers VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
     /// </summary>
     public partial class HostMathTools : IReshaperSDK
     {
@@ -37,6 +37,7 @@ namespace CytaVik.Toolkit.MathTools
             { SurfacePointTypeId.GeometricCenterPoint, new[] { SurfacePointTypeId.ScanningFormPoint, SurfacePointTypeId.ProbingPoint } },
             { SurfacePointTypeId.EdgePoint, new[] { SurfacePointTypeId.ScanningFormPoint, SurfacePointTypeId.ProbingPoint } },
             { SurfacePointTypeId.CornerIntersection, new[] { SurfacePointTypeId.FirstForm, SurfacePointTypeId.SecondForm } },
+            { SurfacePointTypeId.SidePoint, new[] { SurfacePointTypeId.FirstForm, SurfacePointTypeId.SecondForm } },
         };
 
         /// <summary>
@@ -60,7 +61,7 @@ namespace CytaVik.Toolkit.MathTools
                 if (SurfacePoint(cloud, searchRadius, ref point, ref vector))
                     outputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(input.Item1, point, vector));
             }
-            List<Tuple<SurfacePointTypeId, Point3, Point3>> measured = outputPoints;
+            List<Tuple<SurfacePointTypeId, Point3, Point3>> measured = outputPoints; // (no ref parameter in a lambda)
             foreach (Tuple<SurfacePointTypeId, Point3, Point3> input in inputPoints.Where(t => Corners.ContainsKey(t.Item1)))
             {
                 var a = measured.Find(t => t.Item1 == Corners[input.Item1][0]);
@@ -96,8 +97,8 @@ namespace CytaVik.Toolkit.MathTools
             if (near.Count < 3)
                 return Failed;
 
-            Point3 normal = FitMath.PlaneNormal(near, n);
-            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
+            List<Point3> rim = Rim(near, c, n, p => Radial(p, c, n));
+            Point3 normal = FitMath.PlaneNormal(rim, n);
             if (rim.Count < 3 || !FitCircle(rim, FitMath.Centroid(rim), normal, out Point3 centre, out double fitted))
                 return Failed;
             xyz = centre;
@@ -347,8 +348,8 @@ namespace CytaVik.Toolkit.MathTools
             if (near.Count < 3)
                 return Failed;
 
-            Point3 normal = FitMath.PlaneNormal(near, n);
-            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
+            List<Point3> rim = Rim(near, c, n, p => Radial(p, c, n));
+            Point3 normal = FitMath.PlaneNormal(rim, n);
             Point3 inPlane = dir - dir.Dot(normal) * normal;
             if (rim.Count < 3 || !IsVector(inPlane))
                 return Failed;
@@ -374,8 +375,8 @@ namespace CytaVik.Toolkit.MathTools
         }
 
         /// <summary>
-        /// The slot (round or square ends) through the rim points, from their extent along and
-        /// across the direction in which they spread most.
+        /// The slot (round or square ends) fitted to the rim points, starting from their extent
+        /// along and across the direction in which they spread most.
         /// </summary>
         private static ExitCode MeasureSlot(string pointCloudName, InputParameters parameters, double window, bool round,
             ref Point3 xyz, ref Point3 ijk, ref Point3 i2j2k2, ref double length, ref double width)
@@ -399,8 +400,8 @@ namespace CytaVik.Toolkit.MathTools
             if (near.Count < 3)
                 return Failed;
 
-            Point3 normal = FitMath.PlaneNormal(near, n);
-            List<Point3> rim = Rim(near, c, normal, p => Radial(p, c, normal));
+            List<Point3> rim = Rim(near, c, n, p => Radial(p, c, n));
+            Point3 normal = FitMath.PlaneNormal(rim, n);
             Point3 centroid = FitMath.Centroid(rim);
             axis = FitMath.Unit(axis - axis.Dot(normal) * normal);
             across = normal.Cross(axis);
@@ -453,7 +454,8 @@ namespace CytaVik.Toolkit.MathTools
         /// <summary>
         /// The rim of the hole round the axis (c, n) in the scanned face the points lie on: of the
         /// points in each 2-degree sector round the axis, the one deepest into the hole (smallest
-        /// depth); of equally deep ones (a wall under the rim), the one highest along n.
+        /// depth); of equally deep ones (to a micrometre: a wall under the rim), the one highest
+        /// along n.
         /// </summary>
         private static List<Point3> Rim(List<Point3> points, Point3 c, Point3 n, Func<Point3, double> depth)
         {
@@ -462,7 +464,7 @@ namespace CytaVik.Toolkit.MathTools
                 .Select(sector =>
                 {
                     double deepest = sector.Min(depth);
-                    return sector.Where(p => depth(p) <= deepest + 1e-6).OrderByDescending(p => (p - c).Dot(n)).First();
+                    return sector.Where(p => depth(p) <= deepest + 1e-3).OrderByDescending(p => (p - c).Dot(n)).First();
                 }).ToList();
         }
 
@@ -487,13 +489,14 @@ namespace CytaVik.Toolkit.MathTools
 
         /// <summary>
         /// Moves point along vector onto the scanned surface: the height over the plane across
-        /// vector, fitted as a quadric to the 25 cloud points within radius nearest to the point;
-        /// vector becomes the surface normal there.
+        /// vector, fitted as a quadric to the cloud points within radius nearest to the point (6
+        /// from each quarter round it); vector becomes the surface normal there.
         /// </summary>
         private static bool SurfacePoint(List<Point3> cloud, double radius, ref Point3 point, ref Point3 vector)
         {
             Point3 p0 = point, n = FitMath.Unit(vector), e1 = FitMath.Perpendicular(n), e2 = n.Cross(e1);
-            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).OrderBy(p => p.DistanceTo(p0)).Take(25).ToList();
+            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).OrderBy(p => p.DistanceTo(p0))
+                .GroupBy(p => ((p - p0).Dot(e1) >= 0 ? 1 : 0) + ((p - p0).Dot(e2) >= 0 ? 2 : 0)).SelectMany(q => q.Take(6)).ToList();
             if (near.Count < 6)
                 return false;
             double[] q = FitMath.LeastSquares(near.Select(p =>
