@@ -18,14 +18,14 @@ namespace CytaVik.Tests.Plugin
     /// The part: a plate 200 x 100 x 2 with a hole of diameter 10 at (50, 50, 0).
     /// </summary>
     [Collection("Settings files")]
-    public class LeftoverFaultTests
+    public class StandardPartAndGotoTests
     {
         private static readonly Point3 Up = new Point3(0, 0, 1);
 
         private readonly HostCommandManager m_Manager = new HostCommandManager();
         private readonly HostCADCircle m_Hole;
 
-        public LeftoverFaultTests()
+        public StandardPartAndGotoTests()
         {
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
             HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
@@ -48,7 +48,7 @@ namespace CytaVik.Tests.Plugin
             string parts = Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), "StandardParts.xml");
             File.WriteAllText(parts, "<ArrayOfNormteil><Normteil><ID>K20</ID><Typ>Kegel</Typ>" +
                 "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>true</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
-            string file = Path.Combine(Path.GetTempPath(), "LeftoverFaultTests_VWLB.xml");
+            string file = Path.Combine(Path.GetTempPath(), "StandardPartAndGotoTests_VWLB.xml");
             try
             {
                 Command cmd = Create("VWLB", "F1");
