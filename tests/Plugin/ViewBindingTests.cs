@@ -52,8 +52,8 @@ namespace CytaVik.Tests.Plugin
 
         /// <summary>
         /// Each binding of each view names a public property of the view model it is shown with
-        /// (a Command binding an ICommand, a two-way binding a settable property), each x:Static a
-        /// public static member and each StaticResource a key of its file. Bindings with
+        /// (a Command binding an ICommand, a two-way binding a settable property) and each
+        /// StaticResource a key of its file; the XAML compiler checks neither. Bindings with
         /// ElementName, RelativeSource or Source are skipped; inside an ItemTemplate, a GridView or
         /// a DisplayMemberPath the item type of the ItemsSource is used; a DataContext binding
         /// changes the type for the element and what it holds.
@@ -192,11 +192,6 @@ namespace CytaVik.Tests.Plugin
             /// </summary>
             private string Binding(XElement element, string property, string value, string context)
             {
-                if (value.StartsWith("{x:Static ") || value.StartsWith("{x:Static}"))
-                {
-                    Static(element, Extension.Parse(value).Positional);
-                    return null;
-                }
                 if (!value.StartsWith("{Binding"))
                     return null;
                 var binding = Extension.Parse(value);
@@ -234,14 +229,6 @@ namespace CytaVik.Tests.Plugin
                     type = found.Type;
                 }
                 return type;
-            }
-
-            private void Static(XElement element, string member)
-            {
-                int dot = member.LastIndexOf('.');
-                string type = TypeOf(element, member.Substring(0, dot));
-                if (!m_Types.HasStatic(type, member.Substring(dot + 1)))
-                    Fault(element, "x:Static", member + " is no public static member");
             }
 
             public void CheckResources(XElement root)
@@ -329,7 +316,6 @@ namespace CytaVik.Tests.Plugin
             {
                 public string Type;
                 public bool CanWrite;
-                public bool IsStatic;
             }
 
             private class TypeData
@@ -337,7 +323,6 @@ namespace CytaVik.Tests.Plugin
                 public string Base;
                 public List<string> Interfaces = new List<string>();
                 public Dictionary<string, Prop> Properties = new Dictionary<string, Prop>();
-                public HashSet<string> StaticFields = new HashSet<string>();
             }
 
             private readonly Dictionary<string, TypeData> m_Types = new Dictionary<string, TypeData>();
@@ -373,14 +358,7 @@ namespace CytaVik.Tests.Plugin
                     {
                         Type = property.DecodeSignature(this, null).ReturnType,
                         CanWrite = !accessors.Setter.IsNil && IsPublic(reader, accessors.Setter),
-                        IsStatic = (reader.GetMethodDefinition(accessors.Getter).Attributes & MethodAttributes.Static) != 0,
                     };
-                }
-                foreach (FieldDefinitionHandle fieldHandle in definition.GetFields())
-                {
-                    FieldDefinition field = reader.GetFieldDefinition(fieldHandle);
-                    if ((field.Attributes & FieldAttributes.Public) == FieldAttributes.Public && (field.Attributes & FieldAttributes.Static) != 0)
-                        data.StaticFields.Add(reader.GetString(field.Name));
                 }
                 m_Types[GetTypeFromDefinition(reader, handle, 0)] = data;
             }
@@ -414,14 +392,6 @@ namespace CytaVik.Tests.Plugin
                         return found;
                 }
                 return null;
-            }
-
-            public bool HasStatic(string type, string name)
-            {
-                for (string current = type; current != null && m_Types.ContainsKey(current); current = Open(m_Types[current].Base))
-                    if (m_Types[current].StaticFields.Contains(name) || (m_Types[current].Properties.TryGetValue(name, out Prop found) && found.IsStatic))
-                        return true;
-                return false;
             }
 
             public bool IsCommand(string type)
