@@ -148,6 +148,7 @@ namespace CytaVik.Tests.Plugin
         [Fact]
         public void ChoosingAStandardPartBringsItsSizeAndStrategy()
         {
+            string shipped = File.ReadAllText(Beside("StandardParts.xml"));
             File.WriteAllText(Beside("StandardParts.xml"),
                 "<ArrayOfNormteil><Normteil><ID>K12</ID><Typ>Kegel</Typ>" +
                 "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>false</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
@@ -168,7 +169,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(Beside("StandardParts.xml"));
+                File.WriteAllText(Beside("StandardParts.xml"), shipped);
             }
         }
 

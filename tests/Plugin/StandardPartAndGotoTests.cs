@@ -46,6 +46,7 @@ namespace CytaVik.Tests.Plugin
         public void AConeChosenForACylinderFeatureGetsTheConeStrategyAndKeepsItWhenLoaded()
         {
             string parts = Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), "StandardParts.xml");
+            string shipped = File.ReadAllText(parts);
             File.WriteAllText(parts, "<ArrayOfNormteil><Normteil><ID>K20</ID><Typ>Kegel</Typ>" +
                 "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>true</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
             string file = Path.Combine(Path.GetTempPath(), "StandardPartAndGotoTests_VWLB.xml");
@@ -63,7 +64,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(parts);
+                File.WriteAllText(parts, shipped);
                 File.Delete(file);
             }
         }
