@@ -9,9 +9,9 @@ namespace CytaVik.QuataBex
     /// </summary>
     internal class CADSelectPerimeterPointEEP : CADSelectionDrawableCommand
     {
-        protected PerimeterPointInfo PerimeterPoint;
-        protected EdgePoint RunOut;
-        protected bool DrawRT;
+        private PerimeterPointInfo PerimeterPoint;
+        private EdgePoint RunOut;
+        private bool DrawRT;
 
         public CADSelectPerimeterPointEEP(PerimeterPointInfo Point, EdgePoint RunOut, string ErrorMessage, Drawing Color, bool DrawRT = true)
             : base(ErrorMessage, Color)
@@ -36,7 +36,7 @@ namespace CytaVik.QuataBex
 
             // A null target means no perimeter point could be derived at the requested distance;
             // the command then fails and leaves the stored point unchanged.
-            TargetPoint target = this.CalculatePoint(Runout, targetLength);
+            TargetPoint target = this.CADSelectionManager.EEP_CalculatePointFromRunOutPoint(Runout, targetLength);
             if (target == null)
                 return false;
 
@@ -44,14 +44,6 @@ namespace CytaVik.QuataBex
             // ids of the base point info.
             CADManagerUtils.SetDictionaryValue(this.CADSelectionManager, (MeasurePointInfo)this.PerimeterPoint, target);
             return true;
-        }
-
-        /// <summary>
-        /// The point at the distance from the run-out; the subclasses place it their own way.
-        /// </summary>
-        protected virtual TargetPoint CalculatePoint(RunOut runOut, double distance)
-        {
-            return this.CADSelectionManager.EEP_CalculatePointFromRunOutPoint(runOut, distance);
         }
 
         public override void Draw()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Serialization;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
@@ -32,12 +31,19 @@ namespace CytaVik.QuataBex
         public IGraphicsManager GraphicsMgr { private get; set; }
 
         /// <summary>
-        /// Plane receives the fitted result; the points are the inputs, each shifted by the offset
-        /// name at the same index.
+        /// Plane receives the fitted result; the four points are the inputs shifted by the matching
+        /// offset names.
         /// </summary>
-        protected PlaneInfo Plane { get; set; }
-        protected BasicPointInfo[] Points { get; set; }
-        protected string[] Offsets { get; set; }
+        private PlaneInfo Plane { get; set; }
+        private BasicPointInfo Point1 { get; set; }
+        private BasicPointInfo Point2 { get; set; }
+        private BasicPointInfo Point3 { get; set; }
+        private BasicPointInfo Point4 { get; set; }
+
+        private string Offset1 { get; set; }
+        private string Offset2 { get; set; }
+        private string Offset3 { get; set; }
+        private string Offset4 { get; set; }
 
         /// <summary>
         /// The command that is exectuted in the internal align sequence list
@@ -60,18 +66,17 @@ namespace CytaVik.QuataBex
             string Offset3,
             string Offset4
             )
-            : this(Plane, new[] { Point1, Point2, Point3, Point4 }, new[] { Offset1, Offset2, Offset3, Offset4 })
-        {
-        }
-
-        /// <summary>
-        /// Any number of points, with one offset name per point.
-        /// </summary>
-        protected ExecConstOffsetPlane(PlaneInfo Plane, BasicPointInfo[] Points, string[] Offsets)
         {
             this.Plane = Plane;
-            this.Points = Points;
-            this.Offsets = Offsets;
+            this.Point1 = Point1;
+            this.Point2 = Point2;
+            this.Point3 = Point3;
+            this.Point4 = Point4;
+
+            this.Offset1 = Offset1;
+            this.Offset2 = Offset2;
+            this.Offset3 = Offset3;
+            this.Offset4 = Offset4;
         }
 
         #region IExecutionToolkitCommand Members
@@ -103,11 +108,14 @@ namespace CytaVik.QuataBex
 
             // Offsets are names of values held by the command, read as doubles here rather than
             // parsed from the strings.
-            var OffsetValues = Offsets.Select(o => Command.Get<Double>(o)).ToList();
+            var Offset1Cv = Command.Get<Double>(Offset1);
+            var Offset2Cv = Command.Get<Double>(Offset2);
+            var Offset3Cv = Command.Get<Double>(Offset3);
+            var Offset4Cv = Command.Get<Double>(Offset4);
 
             // The best fit needs the math tools manager in this concrete form; any other manager
             // leaves the plane at the theoretical location and direction converted to target
-            // coordinates, ignoring the points and offsets.
+            // coordinates, ignoring the four points and offsets.
             if (Command.CommandManager.PartProgramManager.MathToolsManager is IPCDMISMathToolsManager)
             {
                 var bestfitPlane = ((Command.CommandManager.PartProgramManager.MathToolsManager as IPCDMISMathToolsManager)
@@ -115,12 +123,12 @@ namespace CytaVik.QuataBex
                 List<IPoint> list = new List<IPoint>();
 
                 // Each point is shifted along the reference plane vector by its own offset, so
-                // offsets of 0.5 give points 0.5 further along that vector and a fitted plane
+                // four offsets of 0.5 give points 0.5 further along that vector and a fitted plane
                 // moved 0.5 the same way.
-                for (int i = 0; i < Points.Length; i++)
-                {
-                    list.Add(Command.CreateIPoint(Points[i], refPlaneVector, OffsetValues[i]));
-                }
+                list.Add(Command.CreateIPoint(Point1, refPlaneVector, Offset1Cv));
+                list.Add(Command.CreateIPoint(Point2, refPlaneVector, Offset2Cv));
+                list.Add(Command.CreateIPoint(Point3, refPlaneVector, Offset3Cv));
+                list.Add(Command.CreateIPoint(Point4, refPlaneVector, Offset4Cv));
 
                 // The reference vector is handed to the fit as its nominal direction for the
                 // iterative least squares calculation.
@@ -177,11 +185,17 @@ namespace CytaVik.QuataBex
                 Point3 localMeasPlaneVector = LocalizeCoordinates.GetLocalTargetVector(Command, Plane.MeasVector);
                 // get local names
                 string localPlaneName = Command.Get<string>(Plane.Id);
-                List<string> localPointNames = Points.Select(p => Command.Get<string>(p.Id)).ToList();
+                string localPointName1 = Command.Get<string>(Point1.Id);
+                string localPointName2 = Command.Get<string>(Point2.Id);
+                string localPointName3 = Command.Get<string>(Point3.Id);
+                string localPointName4 = Command.Get<string>(Point4.Id);
 
                 // Offsets are read again so the internal command records the same values used by
                 // the fit.
-                List<double> OffsetValues = Offsets.Select(o => Command.Get<Double>(o)).ToList();
+                var Offset1Cv = Command.Get<Double>(Offset1);
+                var Offset2Cv = Command.Get<Double>(Offset2);
+                var Offset3Cv = Command.Get<Double>(Offset3);
+                var Offset4Cv = Command.Get<Double>(Offset4);
 
                 InternalCommand =
                     InternalCommandCreator.AddOffsetPlane(
@@ -191,8 +205,14 @@ namespace CytaVik.QuataBex
                         localPlaneVector,
                         localMeasPoint,
                         localMeasPlaneVector,
-                        localPointNames,
-                        OffsetValues
+                        localPointName1,
+                        localPointName2,
+                        localPointName3,
+                        localPointName4,
+                        Offset1Cv,
+                        Offset2Cv,
+                        Offset3Cv,
+                        Offset4Cv
                         );
                 // The feature is registered before its command, which is then stored under the
                 // same name.
@@ -229,11 +249,11 @@ namespace CytaVik.QuataBex
 
         #region ToSerializable
 
-        public virtual XmlAddToList ToSerializable()
+        public XmlAddToList ToSerializable()
         {
             // Offsets are serialized as their names, not their current values, so they are looked
             // up again when the command is rebuilt.
-            return new XmlExecConstOffsetPlane(Plane.Id, Points[0].Id, Points[1].Id, Points[2].Id, Points[3].Id, Offsets[0], Offsets[1], Offsets[2], Offsets[3]);
+            return new XmlExecConstOffsetPlane(Plane.Id, Point1.Id, Point2.Id, Point3.Id, Point4.Id, Offset1, Offset2, Offset3, Offset4);
         }
 
         #endregion ToSerializable

@@ -14,9 +14,7 @@ namespace CytaVik.QuataBex.ViewModels
 {
     public class ViewModel_RoundSlot : ViewModel_VWMP_Base, ITRulesHost, IERuleHost, ICalculateToleranceXYZByRT
     {
-        private MeasurePointInfo m_RoundSlot;
-        private string m_TheoWidth;
-        private string m_TheoLength;
+        private RoundSlotInfo m_RoundSlot;
         private string m_Description;
         private System.Windows.Media.Brush m_ForegroundColor;
         private CalculateToleranceXYZByRT _calculateToleranceXYZByRT;
@@ -73,20 +71,10 @@ namespace CytaVik.QuataBex.ViewModels
             "ISDIMENSIONX", "ISDIMENSIONY", "ISDIMENSIONZ", "ISDIMENSIONRT", "ISDIMENSIONW", "ISDIMENSIONL"
         };
 
-        public ViewModel_RoundSlot(QuataBex Command, RoundSlotInfo RoundSlot, string Description)
-            : this(Command, RoundSlot, RoundSlot.TheoWidth, RoundSlot.TheoLength, Description)
-        {
-        }
-
-        /// <summary>
-        /// For any slot: the width and length keys are the slot's own, the rest are its point keys.
-        /// </summary>
-        protected ViewModel_RoundSlot(QuataBex Command, MeasurePointInfo RoundSlot, string TheoWidth, string TheoLength, string Description) : base(Command)
+        public ViewModel_RoundSlot(QuataBex Command, RoundSlotInfo RoundSlot, string Description) : base(Command)
         {
             m_Command.Listener.Add(new DataChangedEvent(this.DataChangedEvent));
             m_RoundSlot = RoundSlot;
-            m_TheoWidth = TheoWidth;
-            m_TheoLength = TheoLength;
             m_Description = Description;
             _calculateToleranceXYZByRT = new CalculateToleranceXYZByRT(this);
 
@@ -156,11 +144,11 @@ namespace CytaVik.QuataBex.ViewModels
                 _calculateToleranceXYZByRT.Update();
                 OnPropertyChanged("IsTolXYZEnabled");
             }
-            else if (string.Compare(i_Key, m_TheoWidth, true) == 0)
+            else if (string.Compare(i_Key, m_RoundSlot.TheoWidth, true) == 0)
             {
                 OnPropertyChanged("THEOWIDTH");
             }
-            else if (string.Compare(i_Key, m_TheoLength, true) == 0)
+            else if (string.Compare(i_Key, m_RoundSlot.TheoLength, true) == 0)
             {
                 OnPropertyChanged("THEOLENGTH");
             }
@@ -393,13 +381,13 @@ namespace CytaVik.QuataBex.ViewModels
 
         public double THEOWIDTH
         {
-            get { return m_Command.Get<double>(m_TheoWidth); }
-            set { m_Command.Set(m_TheoWidth, value); }
+            get { return m_Command.Get<double>(m_RoundSlot.TheoWidth); }
+            set { m_Command.Set(m_RoundSlot.TheoWidth, value); }
         }
         public double THEOLENGTH
         {
-            get { return m_Command.Get<double>(m_TheoLength); }
-            set { m_Command.Set(m_TheoLength, value); }
+            get { return m_Command.Get<double>(m_RoundSlot.TheoLength); }
+            set { m_Command.Set(m_RoundSlot.TheoLength, value); }
         }
 
         /// <summary>
