@@ -349,7 +349,7 @@ namespace CytaVik.QuataBex
 				// The first drop looks only for curves and returns the curve direction in
 				// curveVector. The selection object comes from this drop.
 				CADReturn _rc = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref curveVector, ref m_SelectionObject, flags, dTolerance);
-				double diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
+				double diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
 
 				if (_rc == CADReturn.OK)
 				{
@@ -364,7 +364,7 @@ namespace CytaVik.QuataBex
 					// the curve point. Its CAD object goes to a throwaway so the curve object from
 					// the first drop stays selected.
 					CADReturn _rc2 = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref m_SelectionVector, ref dummyObj, flags, dTolerance);
-					diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
+					diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
 
 					// This cross product is perpendicular to both the curve direction and the
 					// surface normal, which gives the normal of the plane the curve lies in.
@@ -399,7 +399,7 @@ namespace CytaVik.QuataBex
 			CADReturn _rc = GraphicsManager.PartProgramManager.CADManager.DropAll(cadObjs, i_Point, i_Vector, ref m_SelectionPoint, ref m_SelectionVector, ref m_SelectionObject, flags, Tolerance);
 			// The distance is truncated, not rounded, before the test below. A 0.1099 offset
 			// becomes 0.10 and passes; a 0.11 offset fails.
-			double diff = Truncate((i_Point - m_SelectionPoint).Norm(), 2);
+			double diff = Truncate(Point3Extensions.Subtract(i_Point, m_SelectionPoint).Norm(), 2);
 			
 			return (_rc == CADReturn.OK) && diff <= 0.1;
 		}
