@@ -98,12 +98,21 @@ namespace CytaVik.QuataBex
             // the naming convention flag actually changed.
             if (checkCloseDialog && showWarning)
             {
-                cmd.ShowError(null, global::QuataBex.Properties.AppRes.ESFDialogCloseWarning, global::QuataBex.Properties.AppRes.Warning);
+                ShowCloseWarning();
                 if (cmd != null && cmd.VWDialog != null)
                 {
                     cmd.VWDialog.CloseDialog();
                 }
             }
+        }
+
+        /// <summary>
+        /// The WPF message box is named in this method only, so that SaveAppSettings also loads
+        /// where WPF does not run; the warning shows only from the settings editor.
+        /// </summary>
+        private static void ShowCloseWarning()
+        {
+            MessageBox.Show(global::QuataBex.Properties.AppRes.ESFDialogCloseWarning, global::QuataBex.Properties.AppRes.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
 
         /// <summary>

@@ -563,15 +563,6 @@ namespace CytaVik.QuataBex
         [System.ComponentModel.DefaultValue(0)]
         [System.ComponentModel.Description("Subsample method the optical cylinder fit passes to the shape fitting")]
         public int CylinderSubsampleMethod { get; set; }
-
-        /// <summary>
-        /// A value the settings file leaves out (an older file) keeps its default.
-        /// </summary>
-        [System.Runtime.Serialization.OnDeserializing]
-        private void OnDeserializing(System.Runtime.Serialization.StreamingContext context)
-        {
-            this.LoadXmlDefaults();
-        }
     } //~ AppSettings
 
     /// <summary>

@@ -301,25 +301,33 @@ namespace CytaVik.QuataBex
         public string VWHDPOINTCLOUDNAME { get; set; }
 
 
-        [XmlElement(ElementName = "VWHDSMOOTHINGFACTOR", DataType = "double", IsNullable = false)]
+        /// <summary>
+        /// The XML element is VWGDSMOOTHINGFACTOR while the property is VWHDSMOOTHINGFACTOR. Files
+        /// store the VWGD name, so keeping that ElementName keeps existing files readable.
+        /// </summary>
+        [XmlElement(ElementName = "VWGDSMOOTHINGFACTOR", DataType = "double", IsNullable = false)]
         [DefaultValue(0.007)]
         public double VWHDSMOOTHINGFACTOR { get; set; }
 
-        [XmlElement(ElementName = "VWHDMAXDISTBETWEENPOINTS", DataType = "double", IsNullable = false)]
+        /// <summary>
+        /// This is stored under VWGDMAXDISTBETWEENPOINTS, the same VWGD element prefix as the
+        /// smoothing factor.
+        /// </summary>
+        [XmlElement(ElementName = "VWGDMAXDISTBETWEENPOINTS", DataType = "double", IsNullable = false)]
         [DefaultValue(1d)]
         public double VWHDMAXDISTBETWEENPOINTS { get; set; }
 
         /// <summary>
-        /// The default of 0.3 matches VWHKMAXAVGDISTANCE.
+        /// This is stored under VWGDMAXAVGDISTANCE. The default of 0.3 matches VWHKMAXAVGDISTANCE.
         /// </summary>
-        [XmlElement(ElementName = "VWHDMAXAVGDISTANCE", DataType = "double", IsNullable = false)]
+        [XmlElement(ElementName = "VWGDMAXAVGDISTANCE", DataType = "double", IsNullable = false)]
         [DefaultValue(0.3)]
         public double VWHDMAXAVGDISTANCE { get; set; }
 
         /// <summary>
-        /// Only true is written.
+        /// This is stored under VWGDFORCECOMPUTATION, and only true is written.
         /// </summary>
-        [XmlElement(ElementName = "VWHDFORCECOMPUTATION", DataType = "boolean", IsNullable = false)]
+        [XmlElement(ElementName = "VWGDFORCECOMPUTATION", DataType = "boolean", IsNullable = false)]
         [DefaultValue(false)]
         public bool VWHDFORCECOMPUTATION { get; set; }
 

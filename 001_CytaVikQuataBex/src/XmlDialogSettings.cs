@@ -45,15 +45,6 @@ namespace CytaVik.QuataBex
 			// element in a read file leaves this empty list in place.
 			TRules = new ListOfTRules();
 		}
-
-		/// <summary>
-		/// A value the settings file leaves out (an older file) keeps the value SetDefaults gives.
-		/// </summary>
-		[System.Runtime.Serialization.OnDeserializing]
-		private void OnDeserializing(System.Runtime.Serialization.StreamingContext context)
-		{
-			SetDefaults();
-		}
 		/// <summary>
 		/// These list properties have no XmlElement or DefaultValue attribute, so XmlSerializer
 		/// writes them under their property names and skips them when they are null.

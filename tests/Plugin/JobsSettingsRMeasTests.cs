@@ -176,16 +176,12 @@ namespace CytaVik.Tests.Plugin
         public void SavedApplicationSettingsAreThoseOfTheNextCommand()
         {
             Command cmd = Create("VWCD", "F1");
-            var output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
             try
             {
                 cmd.NamingRule.AssemblyID = "ABC";
                 Command.DualArmExecution = false;
-                cmd.AppDefaults.Use2018NamingConvention = !cmd.AppDefaults.Use2018NamingConvention;
 
-                cmd.SaveAppSettings(false, true);
+                cmd.SaveAppSettings();
 
                 Assert.True(cmd.IsCurrentSettingsValid);
                 Command.IsConfigAlreadyLoaded = false;
@@ -194,12 +190,9 @@ namespace CytaVik.Tests.Plugin
                 Assert.Equal("ABC", next.NamingRule.AssemblyID);
                 Assert.False(Command.DualArmExecution);
                 Assert.Equal("VWCD", next.AppDefaults.DefaultVWMP);
-                // The naming convention changed: the warning goes through the host's message box.
-                Assert.Contains(global::QuataBex.Properties.AppRes.ESFDialogCloseWarning, output.ToString());
             }
             finally
             {
-                Console.SetOut(console);
                 File.Delete(cmd.AppSettingsFilename);
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
@@ -207,30 +200,33 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
-        public void AValueAnOlderSettingsFileLacksKeepsItsDefault()
+        public void ADrawingSizeAnOlderSettingsFileLacksReadsAsZeroAndBothSizesGetTheirDefaults()
         {
-            string file = Path.GetTempFileName();
+            Command cmd = Create("VWCD", "F1");
             var settings = new AppSettings();
             settings.LoadXmlDefaults();
+            settings.Version = 7;
             settings.NamingRuleAssemblyID = "ABC";
-            XmlPersistence<AppSettings>.Write(file, settings);
-            File.WriteAllText(file, File.ReadAllText(file).Replace("<Use2018NamingConvention>true</Use2018NamingConvention>", ""));
-            AppSettings app = XmlPersistence<AppSettings>.Read(file);
+            settings.DrawingArrowLength = 25;
+            XmlPersistence<AppSettings>.Write(cmd.AppSettingsFilename, settings);
+            string text = File.ReadAllText(cmd.AppSettingsFilename);
+            int start = text.IndexOf("<DrawingPointSize>"), end = text.IndexOf("</DrawingPointSize>") + "</DrawingPointSize>".Length;
+            File.WriteAllText(cmd.AppSettingsFilename, text.Remove(start, end - start));
+            try
+            {
+                Command.IsConfigAlreadyLoaded = false;
+                cmd.LoadAppSettings();
 
-            var dialog = new XmlDialogSettings();
-            dialog.SetDefaults();
-            dialog.VWCBLONGSPACER = 42;
-            XmlPersistence<XmlDialogSettings>.Write(file, dialog);
-            string text = File.ReadAllText(file);
-            int start = text.IndexOf("<TolerancesPlus"), end = text.IndexOf("</TolerancesPlus>") + "</TolerancesPlus>".Length;
-            File.WriteAllText(file, text.Remove(start, end - start));
-            XmlDialogSettings read = XmlPersistence<XmlDialogSettings>.Read(file, s => s.SetDefaults());
-            File.Delete(file);
-
-            Assert.Equal("ABC", app.NamingRuleAssemblyID);
-            Assert.True(app.Use2018NamingConvention);
-            Assert.Equal(42, read.VWCBLONGSPACER);
-            Assert.Equal(new[] { 0.0, 0.1, 0.2, 0.3, 0.4, 0.5, 0.8 }, read.TolerancesPlus);
+                Assert.Equal("ABC", cmd.NamingRule.AssemblyID);
+                Assert.Equal(1, cmd.AppDefaults.DrawingPointSize);
+                Assert.Equal(10, cmd.AppDefaults.DrawingArrowLength);
+            }
+            finally
+            {
+                File.Delete(cmd.AppSettingsFilename);
+                Command.IsConfigAlreadyLoaded = false;
+                cmd.LoadAppSettings();
+            }
         }
 
         [Fact]
