@@ -1,30 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using QuataBex.CopyParams;
 
 namespace CytaVik.QuataBex
 {
     /// <summary>
-    /// Measurement principles as XML; copy and paste; copy parameters.
+    /// Measurement principles as XML; copy and paste.
     /// </summary>
     public partial class QuataBex
     {
-        /// <summary>
-        /// Copies the parameters the feature type lets copy (CopiableParameters) to the other
-        /// features that hold them; one with a valid slice evaluates its CAD selection again with
-        /// them, as the parameter pages do.
-        /// </summary>
-        public void CopyParameters(IEnumerable<QuataBex> features)
-        {
-            List<string> parameters = new CopiableParameters().GetCopiableParams(this).Where(p => Contains(p)).ToList();
-            foreach (QuataBex feature in features)
-            {
-                parameters.Where(p => feature.Contains(p)).ToList().ForEach(p => feature.Copy(this, p));
-                if (feature.IsValidSliceCAD)
-                    feature.DoEvaluate(false, CADSelectionManagerExecuteFlag.DataOnly);
-            }
-        }
-
         /// <summary>
         /// The host's paste: this command, new in the part program, becomes a copy of the copied
         /// one (feature type, values, design line) with IDs of its own, and is created again from

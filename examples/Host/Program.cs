@@ -11,6 +11,7 @@ using CytaVik.Toolkit.Command.CreationInfo.PCDMIS;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.PartProgram;
 using CytaVik.Toolkit.Sensors;
+using QuataBex.CopyParams;
 using Command = CytaVik.QuataBex.QuataBex;
 
 // Plays the host for one command: HostExample CODE [laser] [x,y,z[,i,j,k] ...] creates a command of
@@ -212,6 +213,32 @@ program.Commands[program.Commands.IndexOf(loaded)] = cmd;
 var pasted = (Command)manager.CreateCommand(creationGuid, "F3");
 program.Add(pasted);
 Console.WriteLine("Pasted as a new command: " + (pasted.Paste(cmd) ? pasted.ID : "failed"));
+
+// The host's copy of parameters: it asks the command which of its parameters may be copied and
+// copies those a picked feature holds to it; the user picks one of the same type and one of
+// another.
+var sameType = (Command)manager.CreateCommand(creationGuid, "F5");
+var otherType = (Command)manager.CreateCommand(ValviviaCommand.MyCreationGUID, "F6");
+program.Add(sameType);
+program.Add(otherType);
+sameType.VWMP = code;
+otherType.VWMP = code == "VWCD" ? "VWCK" : "VWCD";
+try
+{
+    ICopiableParameters copiable = new CopiableParameters();
+    List<string> parameters = copiable.GetCopiableParams(cmd).Where(p => cmd.Contains(p)).ToList();
+    foreach (Command feature in new[] { sameType, otherType })
+    {
+        List<string> copied = parameters.Where(p => feature.Contains(p)).ToList();
+        copied.ForEach(p => feature.Set(p, cmd.Get(p)));
+        Console.WriteLine("Parameters copied to " + feature.ID + " (" + feature.VWMP + "): "
+                          + (copied.Count == 0 ? "none" : string.Join(", ", copied.Select(p => p + " = " + Convert.ToString(feature.Get(p), CultureInfo.InvariantCulture)))));
+    }
+}
+catch (Exception e)
+{
+    Console.WriteLine("Parameters not copied: " + e.Message);
+}
 
 // The feature type's definition written as a measurement principle beside the plug-in and read
 // back as the feature type X<CODE>.

@@ -8,14 +8,15 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.PartProgram;
+using QuataBex.CopyParams;
 using Xunit;
 using Command = CytaVik.QuataBex.QuataBex;
 
 namespace CytaVik.Tests.Plugin
 {
     /// <summary>
-    /// Measurement principles as XML, naming rules, renames, copy and paste, copy parameters. The
-    /// part: a plate 200 x 100, 2 mm thick, its top face at z = 0; a contour (VWBF) is clicked
+    /// Measurement principles as XML, naming rules, renames, copy and paste, copiable parameters.
+    /// The part: a plate 200 x 100, 2 mm thick, its top face at z = 0; a contour (VWBF) is clicked
     /// near the edge at x = 200.
     /// </summary>
     public class JobsXmlNamingCopyTests
@@ -248,15 +249,18 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
-        public void CopyParametersReachesTheFeaturesThatHoldThem()
+        public void CopiableParametersAreThoseOfTheFeatureTypesParameterPage()
         {
             Command cmd = Create("VWCD"), hole = Create("VWCD", "F2"), contour = Create("VWBF", "F3");
-            cmd.Set("LongSpacer", 6.5);
+            ICopiableParameters copiable = new CopiableParameters();
 
-            cmd.CopyParameters(new[] { hole, contour });
+            List<string> parameters = copiable.GetCopiableParams(cmd);
 
-            Assert.Equal(6.5, hole.Get<double>("LongSpacer"));
-            Assert.False(contour.Contains("LongSpacer"));
+            // The host copies those a picked feature holds: a hole holds them all; a contour's
+            // page offers its own.
+            Assert.Equal(new[] { "LONGSPACER", "SHORTSPACER", "LONGDEPTH", "SHORTDEPTH", "STARTANGLE" }, parameters);
+            Assert.All(parameters, p => Assert.True(hole.Contains(p), p));
+            Assert.DoesNotContain("LONGSPACER", copiable.GetCopiableParams(contour));
         }
     }
 }
