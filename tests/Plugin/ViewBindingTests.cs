@@ -99,6 +99,36 @@ namespace CytaVik.Tests.Plugin
             Assert.True(faults.Count == 0, string.Join(Environment.NewLine, faults));
         }
 
+        /// <summary>
+        /// View models a page never shows by a DataTemplate: the picture view binds the commands of
+        /// ViewModel_CADSelectFeature to its buttons; the parameter pages of VWDK and VWIK, codes
+        /// IInitExtension has no initializer for.
+        /// </summary>
+        private static readonly string[] NotShownAsPage =
+        {
+            "CytaVik.QuataBex.ViewModels.ViewModel_CADSelectFeature",
+            "CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersDI",
+            "CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersII",
+        };
+
+        /// <summary>
+        /// Every view model of a page or a part of one (a ViewModel_VWMP_Base) has a DataTemplate
+        /// in the dialog window for its type or a base type; without one WPF shows its type name.
+        /// </summary>
+        [Fact]
+        public void EveryPageViewModelHasADataTemplate()
+        {
+            var types = new MetadataTypes(typeof(CytaVik.QuataBex.QuataBex).Assembly.Location);
+            XElement window = XDocument.Load(Path.Combine(SourceRoot(), "001_CytaVikQuataBex", "src", "UserControls", "VWDialogWindow.xaml")).Root;
+            var templated = new HashSet<string>(window.Descendants().Where(e => e.Name.LocalName == "DataTemplate" && e.Attribute("DataType") != null)
+                .Select(e => ViewCheck.TypeOf(e, Extension.Parse((string)e.Attribute("DataType")).Positional)));
+
+            var missing = types.Derived("CytaVik.QuataBex.ViewModels.ViewModel_VWMP_Base")
+                .Where(bases => !bases.Any(templated.Contains) && !NotShownAsPage.Contains(bases[0])).Select(bases => bases[0]);
+
+            Assert.Empty(missing);
+        }
+
         private static string SourceRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -246,7 +276,7 @@ namespace CytaVik.Tests.Plugin
                     m_Faults.Add(View + ": <" + element.Name.LocalName + " " + ((string)element.Attribute(Xaml + "Name") ?? "") + "> " + property + ": " + message);
             }
 
-            private string TypeOf(XElement element, string prefixed)
+            public static string TypeOf(XElement element, string prefixed)
             {
                 int colon = prefixed.IndexOf(':');
                 XNamespace ns = colon < 0 ? element.GetDefaultNamespace() : element.GetNamespaceOfPrefix(prefixed.Substring(0, colon));
@@ -321,6 +351,7 @@ namespace CytaVik.Tests.Plugin
             private class TypeData
             {
                 public string Base;
+                public bool Abstract;
                 public List<string> Interfaces = new List<string>();
                 public Dictionary<string, Prop> Properties = new Dictionary<string, Prop>();
             }
@@ -346,6 +377,7 @@ namespace CytaVik.Tests.Plugin
                 var data = new TypeData();
                 if (!definition.BaseType.IsNil)
                     data.Base = Name(reader, definition.BaseType);
+                data.Abstract = (definition.Attributes & TypeAttributes.Abstract) != 0;
                 foreach (InterfaceImplementationHandle implementation in definition.GetInterfaceImplementations())
                     data.Interfaces.Add(Name(reader, reader.GetInterfaceImplementation(implementation).Interface));
                 foreach (PropertyDefinitionHandle propertyHandle in definition.GetProperties())
@@ -392,6 +424,22 @@ namespace CytaVik.Tests.Plugin
                         return found;
                 }
                 return null;
+            }
+
+            /// <summary>
+            /// The types read here that derive from a type, abstract ones left out, each with its
+            /// bases read here, itself first.
+            /// </summary>
+            public IEnumerable<List<string>> Derived(string baseType)
+            {
+                foreach (var type in m_Types.Where(t => !t.Value.Abstract))
+                {
+                    var bases = new List<string>();
+                    for (string current = type.Key; current != null && m_Types.ContainsKey(current); current = Open(m_Types[current].Base))
+                        bases.Add(current);
+                    if (bases.Skip(1).Contains(baseType))
+                        yield return bases;
+                }
             }
 
             public bool IsCommand(string type)

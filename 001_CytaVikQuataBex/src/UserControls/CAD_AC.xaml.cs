@@ -9,7 +9,7 @@ namespace CytaVik.QuataBex.UserControls
     public partial class CAD_AC : UserControl
     {
         /// <summary>
-        /// Builds the empty CADSelectionStackPanel from the XAML; no selection rows exist yet.
+        /// Builds the CADSelectionStackPanel and its selection rows from the XAML.
         /// </summary>
         public CAD_AC()
         {

@@ -9,7 +9,7 @@ namespace CytaVik.QuataBex.UserControls
     {
         public CAD_EI()
         {
-            // Creates the empty selection stack panel from XAML.
+            // Creates the selection stack panel and its rows from XAML.
             this.InitializeComponent();
         }
     }
