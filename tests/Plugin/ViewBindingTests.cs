@@ -101,14 +101,11 @@ namespace CytaVik.Tests.Plugin
 
         /// <summary>
         /// View models a page never shows by a DataTemplate: the picture view binds the commands of
-        /// ViewModel_CADSelectFeature to its buttons; the parameter pages of VWDK and VWIK, codes
-        /// IInitExtension has no initializer for.
+        /// ViewModel_CADSelectFeature to its buttons.
         /// </summary>
         private static readonly string[] NotShownAsPage =
         {
             "CytaVik.QuataBex.ViewModels.ViewModel_CADSelectFeature",
-            "CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersDI",
-            "CytaVik.QuataBex.ViewModels.ViewModel_VWMP_ParametersII",
         };
 
         /// <summary>
