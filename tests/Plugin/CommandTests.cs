@@ -13,8 +13,8 @@ using Command = CytaVik.QuataBex.QuataBex;
 namespace CytaVik.Tests.Plugin
 {
     /// <summary>
-    /// The command class as the host example joins it: a part program with a plate and a hole of
-    /// diameter 10 at (50, 50, 0), a probe of diameter 2, prehit 2 and retract 3.
+    /// The command class as the host example joins it: a part program with a plate 6 mm thick and
+    /// a hole of diameter 10 at (50, 50, 0), a probe of diameter 2, prehit 2 and retract 3.
     /// </summary>
     public class CommandTests
     {
@@ -28,9 +28,9 @@ namespace CytaVik.Tests.Plugin
             m_Manager.PartProgram.CurrentSettings.Values["Prehit"] = 2.0;
             m_Manager.PartProgram.CurrentSettings.Values["Retract"] = 3.0;
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
-            HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
+            HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
             m_Hole = cad.AddCircle(top, new Point3(50, 50, 0), Up, 5);
-            cad.AddCylinder(new Point3(50, 50, -2), Up, 5, 2, true);
+            cad.AddCylinder(new Point3(50, 50, -6), Up, 5, 6, true);
         }
 
         private Command Create(string code)
@@ -115,6 +115,7 @@ namespace CytaVik.Tests.Plugin
             machine.Executing = false;
 
             Assert.False(cmd.IsExecuting);
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
             Assert.Contains(machine.Moves, m => m.Kind == "hit");
             var hole = (CircleInfo)cmd.GetBaseDatatypeFromID("FeatureID");
             Assert.Equal(0, cmd.Get<Point3>(hole.MeasCoord).DistanceTo(new Point3(50, 50, 0)), 6);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using CytaVik.QuataBex;
@@ -32,7 +33,7 @@ namespace CytaVik.Tests.Plugin
             manager.PartProgram.CurrentSettings.Values["Retract"] = 2.0;
             manager.PartProgram.CurrentSettings.Values["CheckDistance"] = 5.0;
             cad = (HostCADManager)manager.PartProgram.CADManager;
-            top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
+            top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
         }
 
         private Command Create(string code)
@@ -119,6 +120,10 @@ namespace CytaVik.Tests.Plugin
         public void OffsetPlaneIsFittedThroughTheMeasuredPointsShiftedByTheirOffsets()
         {
             cad.AddPolygon(top, new Point3(50, 50, 0), Up, new Point3(1, 0, 0), 20, 6);
+            // Its walls, down to the bottom of the plate.
+            Point3[] corners = Enumerable.Range(0, 6).Select(k => new Point3(50, 50, 0) + 10 / Math.Cos(Math.PI / 6) * new Point3(Math.Cos(Math.PI * (2 * k + 1) / 6), Math.Sin(Math.PI * (2 * k + 1) / 6), 0)).ToArray();
+            for (int k = 0; k < 6; k++)
+                cad.AddPlane(new[] { corners[k], corners[k] - 6 * Up, corners[(k + 1) % 6] - 6 * Up, corners[(k + 1) % 6] }, Up.Cross(corners[(k + 1) % 6] - corners[k]));
             Command cmd = Create("VWGD");
             Assert.True(Click(cmd, new Point3(59, 50, 0)));
             var plane = (PlaneInfo)cmd.GetBaseDatatypeFromID("PLANE1_ID");
@@ -132,6 +137,7 @@ namespace CytaVik.Tests.Plugin
             machine.Executing = false;
 
             Assert.NotEmpty(machine.Moves);
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
             Assert.Equal(depth + 0.5, cmd.Get<Point3>(plane.MeasCoord).Z, 6);
             Assert.True(cmd.Get<Point3>(plane.MeasVector).DistanceTo(Up) < 1e-9);
         }

@@ -100,16 +100,45 @@ namespace CytaVik.Toolkit.Cad
 
         /// <summary>
         /// A cylinder from center along axis; a hole's normals point to the axis. With start and
-        /// sweepDegrees, the patch from the direction start round the axis (counter-clockwise).
+        /// sweepDegrees, the patch from the direction start round the axis (counter-clockwise). A
+        /// whole cylinder has its end circles as edges.
         /// </summary>
         public HostCADCylinder AddCylinder(Point3 center, Point3 axis, double radius, double length, bool hole, Point3 start = null, double sweepDegrees = 360.0) =>
-            Add(new HostCADCylinder(center, axis, radius, length, hole, start, sweepDegrees));
+            AddEdges(Add(new HostCADCylinder(center, axis, radius, length, hole, start, sweepDegrees)), sweepDegrees);
 
-        /// <summary>A cone (or frustum) from baseRadius at center to topRadius at center + length * axis.</summary>
+        /// <summary>A cone (or frustum) from baseRadius at center to topRadius at center + length * axis, with its end circles as edges.</summary>
         public HostCADCone AddCone(Point3 center, Point3 axis, double baseRadius, double topRadius, double length, bool hole) =>
-            Add(new HostCADCone(center, axis, baseRadius, topRadius, length, hole));
+            AddEdges(Add(new HostCADCone(center, axis, baseRadius, topRadius, length, hole)), 360.0);
 
-        public HostCADSphere AddSphere(Point3 center, double radius) => Add(new HostCADSphere(center, radius));
+        /// <summary>A sphere, made of two half spheres: its equator (across +Z) is an edge.</summary>
+        public HostCADSphere AddSphere(Point3 center, double radius)
+        {
+            HostCADSphere sphere = Add(new HostCADSphere(center, radius));
+            AddEdge(center, new Point3(0, 0, 1), radius);
+            return sphere;
+        }
+
+        /// <summary>The end circles of a whole surface of revolution, as the edges a host picks in curve mode.</summary>
+        private T AddEdges<T>(T revolved, double sweepDegrees) where T : HostCADRevolved
+        {
+            if (sweepDegrees >= 360.0)
+            {
+                AddEdge(revolved.Center, revolved.Axis, revolved.BaseRadius);
+                AddEdge(revolved.Center + revolved.Length * revolved.Axis, revolved.Axis, revolved.TopRadius);
+            }
+            return revolved;
+        }
+
+        /// <summary>A circle edge, unless the part has that circle already (a hole rim where the surface starts).</summary>
+        private void AddEdge(Point3 center, Point3 normal, double radius)
+        {
+            bool known = Objects.OfType<HostCADCircle>().Any(c => (c.Center - center).Norm() < 1e-9 && Math.Abs(Math.Abs(c.Normal.Dot(Geo.Unit(normal))) - 1) < 1e-9
+                                                                 && Math.Abs(c.Radius - radius) < 1e-9);
+            if (radius > 0 && !known)
+            {
+                Add(new HostCADCircle(center, normal, radius));
+            }
+        }
 
         private T Add<T>(T shape) where T : HostCADShape
         {
@@ -439,6 +468,80 @@ namespace CytaVik.Toolkit.Cad
         }
 
         public bool HasCAD() => Objects.Count > 0;
+
+        #endregion
+
+        #region The machine's probe
+
+        /// <summary>
+        /// Where a ball of radius, its centre moving from start along the unit direction for at
+        /// most length, first touches a surface it moves against (a surface it only slides along
+        /// does not stop it): the point touched, with the direction from it to the ball centre as
+        /// normal and the distance travelled; null when it touches nothing. centre is where the
+        /// ball centre stopped. A ball that overlaps the part at start touches it there, at the
+        /// nearest surface point.
+        /// </summary>
+        public HostCADHit Touch(Point3 start, Point3 direction, double length, double radius, out Point3 centre)
+        {
+            List<HostCADShape> surfaces = Objects.Where(o => !o.IsCurve).ToList();
+            Point3 d = Geo.Unit(direction);
+            // The nearest surface point of each surface to the ball centre at t.
+            Func<double, List<HostCADHit>> near = t => surfaces.Select(shape => shape.Closest(start + t * d)).ToList();
+            // A surface stops the ball where the ball reaches it moving against it.
+            Func<double, HostCADHit, bool> against = (t, hit) => (start + t * d - hit.Point).Dot(d) < -1e-9 * radius;
+            List<HostCADHit> hits = near(0);
+            HostCADHit overlap = hits.Where(h => h.Distance < radius - 1e-6).OrderBy(h => h.Distance).FirstOrDefault();
+            if (overlap != null)
+            {
+                return Touched(start, 0, overlap, d, radius, out centre);
+            }
+            double travelled = 0;
+            for (int i = 0; i < 100000 && travelled <= length; i++)
+            {
+                double t = travelled;
+                HostCADHit touching = hits.Where(h => h.Distance - radius <= 1e-10 && against(t, h)).OrderBy(h => h.Distance).FirstOrDefault();
+                if (touching != null)
+                {
+                    return Touched(start, travelled, touching, d, radius, out centre);
+                }
+                // Sphere tracing: the ball moves by its gap to the nearest surface without touching
+                // it; along a surface it slides on, by a small step at a time.
+                double step = hits.Count == 0 ? length + 1 : hits.Min(h => h.Distance - radius > 1e-10 ? h.Distance - radius : 0.02);
+                List<HostCADHit> next = near(travelled + step);
+                if (next.Any(h => h.Distance < radius - 1e-9 && against(travelled + step, h)))
+                {
+                    // It slid into a surface: the touch lies within the step.
+                    double low = travelled, high = travelled + step;
+                    for (int k = 0; k < 60; k++)
+                    {
+                        double mid = (low + high) / 2;
+                        if (near(mid).Any(h => h.Distance < radius - 1e-12 && against(mid, h)))
+                            high = mid;
+                        else
+                            low = mid;
+                    }
+                    HostCADHit hit = near(high).Where(h => against(high, h)).OrderBy(h => h.Distance).First();
+                    return high <= length ? Touched(start, high, hit, d, radius, out centre) : Missed(out centre);
+                }
+                travelled += step;
+                hits = next;
+            }
+            return Missed(out centre);
+        }
+
+        private static HostCADHit Touched(Point3 start, double travelled, HostCADHit hit, Point3 d, double radius, out Point3 centre)
+        {
+            centre = start + travelled * d;
+            Point3 normal = centre - hit.Point;
+            normal = normal.Norm() > radius / 2 ? Geo.Unit(normal) : (hit.Normal.Dot(d) > 0 ? -hit.Normal : new Point3(hit.Normal));
+            return new HostCADHit { Point = new Point3(hit.Point), Normal = normal, Distance = travelled };
+        }
+
+        private static HostCADHit Missed(out Point3 centre)
+        {
+            centre = null;
+            return null;
+        }
 
         #endregion
 

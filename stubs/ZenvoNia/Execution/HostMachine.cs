@@ -26,7 +26,7 @@ namespace CytaVik.Toolkit.Execution
             Speed = speed;
         }
 
-        /// <summary>"move", "hit", "circular hit", "check hit", "check miss" or "scan".</summary>
+        /// <summary>"move", "hit" or "circular hit" (with " missed" or " blocked" when it failed), "check hit", "check miss" or "scan".</summary>
         public string Kind { get; }
 
         /// <summary>Where the probe centre ended.</summary>
@@ -44,14 +44,17 @@ namespace CytaVik.Toolkit.Execution
     }
 
     /// <summary>
-    /// A machine on a perfect part: a hit measures the point it targets (the ball centre is the
-    /// target plus the probe radius along the vector), every move and hit is recorded in Moves,
-    /// and nothing waits, so callbacks run at once. Messages are printed to the console.
+    /// A machine on a perfect part, the CAD part: a hit moves the ball from the prehit distance
+    /// before its target along its vector until it touches a CAD surface, at most the check
+    /// distance past the target, and measures the point touched; it fails when it touches nothing
+    /// or when the ball touches the part already at the prehit point. A run that only creates the
+    /// path lines touches nothing: its hits go to their targets. Every move and hit is recorded in
+    /// Moves, and nothing waits, so callbacks run at once. Messages are printed to the console.
     /// </summary>
     public class HostMachine : IExecutionManager, IToolkitManager, IDCCMeasurePoint, IMoveMachine, ISearchMove,
         IReadMachinePosition, IGoDCCMode, IGoManualMode, ISetActiveTip, IExecuteDialog, IMessageBox, ICreatePathLines
     {
-        private double _checkDistance;
+        private double? _checkDistance;
         private bool _missedPart;
         private bool _circularNext;
 
@@ -112,13 +115,41 @@ namespace CytaVik.Toolkit.Execution
         {
             Point3 vector = new Point3(point.TheoVector);
             vector.Normalize();
-            Point3 target = new Point3(point.TheoCentroid);
-            Position = target + ProbeRadius * vector;
-            Moves.Add(new HostMove(_circularNext ? "circular hit" : "hit", Position, vector, speed));
+            // The ball centre touches the target one probe radius off it along the vector.
+            Point3 target = point.TheoCentroid + ProbeRadius * vector;
+            double prehit = Setting("Prehit");
+            string kind = _circularNext ? "circular hit" : "hit";
             _circularNext = false;
+            if (CreatingPathLines)
+            {
+                // Only the path is drawn: the probe goes to the target and touches nothing.
+                Position = target;
+                Moves.Add(new HostMove(kind, Position, vector, speed));
+                point.MeasCentroid = new Point3(point.TheoCentroid);
+                point.MeasVector = vector;
+                if (point is IContactPoint planned)
+                    planned.MeasBallCenter = new Point3(Position);
+                addPoint?.Invoke(point);
+                return;
+            }
+            HostCADHit touched = Cad.Touch(target + prehit * vector, -vector, prehit + CheckDistance, ProbeRadius, out Point3 centre);
+            if (touched == null)
+            {
+                Position = target - CheckDistance * vector;
+                Moves.Add(new HostMove(kind + " missed", Position, vector, speed));
+                throw new ExecutionException("Missed hit: the probe touched nothing within the check distance of " + point.TheoCentroid);
+            }
+            if (centre.DistanceTo(touched.Point) < ProbeRadius - 1e-6)
+            {
+                Position = centre;
+                Moves.Add(new HostMove(kind + " blocked", Position, vector, speed));
+                throw new ExecutionException("Unexpected hit: the probe touches the part at the prehit point of " + point.TheoCentroid);
+            }
+            Position = centre;
+            Moves.Add(new HostMove(kind, Position, vector, speed));
 
-            point.MeasCentroid = target;
-            point.MeasVector = vector;
+            point.MeasCentroid = touched.Point;
+            point.MeasVector = touched.Normal;
             if (point is IContactPoint contact)
                 contact.MeasBallCenter = new Point3(Position);
             if (point is HostContactPoint hostContact)
@@ -136,6 +167,7 @@ namespace CytaVik.Toolkit.Execution
             Point3 centre = cloud.Get<Point3>("Center"), vector = cloud.Get<Point3>("Vector");
             var cad = (HostCADManager)PartProgramManager.CADManager;
             HostPointClouds.Clouds[cloud.ID] = HostCADScan.Scan(cad.Objects, centre, vector, cloud.Get<double>("Size"), cloud.Get<double>("Spacing"));
+            HostPointClouds.Views[cloud.ID] = new Point3(vector);
             Moves.Add(new HostMove("scan", centre, vector, MoveSpeed));
         }
 
@@ -144,23 +176,31 @@ namespace CytaVik.Toolkit.Execution
             _circularNext = true;
         }
 
+        /// <summary>How far past its target a hit or a guarded move searches: as SetCheckDistance left it, else the part program's "CheckDistance".</summary>
+        public double CheckDistance => _checkDistance ?? Setting("CheckDistance");
+
         public double SetCheckDistance(double distance)
         {
-            double old = _checkDistance;
+            double old = CheckDistance;
             _checkDistance = distance;
             return old;
         }
 
         /// <summary>
-        /// Moves towards the point against its vector, at most the check distance past it: the ball
-        /// touches the surface unless the probe starts closer to it than its radius.
+        /// Moves the probe straight towards the point (its ball centre touching it), at most the
+        /// check distance past it, and stops where the ball touches the part; it missed the part
+        /// when it touched nothing.
         /// </summary>
         public void DCCMoveCheck(IPoint point)
         {
             Point3 vector = new Point3(point.TheoVector);
             vector.Normalize();
-            _missedPart = (Position - point.TheoCentroid).Dot(vector) < ProbeRadius;
-            Position = point.TheoCentroid + (_missedPart ? -_checkDistance : ProbeRadius) * vector;
+            Point3 end = point.TheoCentroid + (ProbeRadius - CheckDistance) * vector;
+            double length = (end - Position).Norm();
+            Point3 centre = null;
+            HostCADHit touched = length > 0 && !CreatingPathLines ? Cad.Touch(Position, end - Position, length, ProbeRadius, out centre) : null;
+            _missedPart = touched == null && !CreatingPathLines;
+            Position = touched != null ? centre : CreatingPathLines ? point.TheoCentroid + ProbeRadius * vector : end;
             Moves.Add(new HostMove(_missedPart ? "check miss" : "check hit", Position, vector, MoveSpeed));
         }
 
@@ -209,6 +249,14 @@ namespace CytaVik.Toolkit.Execution
         public void PCDMessageBox(string message, string title, int type)
         {
             Console.WriteLine(string.IsNullOrEmpty(title) ? "Message: " + message : "Message (" + title + "): " + message);
+        }
+
+        private HostCADManager Cad => (HostCADManager)PartProgramManager.CADManager;
+
+        /// <summary>A distance setting of the part program (0 when it is not set).</summary>
+        private double Setting(string name)
+        {
+            return Convert.ToDouble(PartProgramManager.CurrentSettings.Get(name) ?? 0.0);
         }
 
         public bool IsCreatePathLines()

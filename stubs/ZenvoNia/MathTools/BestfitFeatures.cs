@@ -331,7 +331,9 @@ namespace CytaVik.Toolkit.MathTools
     {
         /// <summary>
         /// The measured position of each point: a contact point's ball centre moved back one ball
-        /// radius against its vector onto the surface, otherwise its centroid.
+        /// radius against its vector onto the surface, otherwise its centroid. A ball centre the
+        /// caller already moved onto the point touched (its measured centroid) is no ball centre:
+        /// it is taken as it is.
         /// </summary>
         public static List<Point3> MeasPositions(List<IPoint> points)
         {
@@ -341,7 +343,8 @@ namespace CytaVik.Toolkit.MathTools
         static Point3 SurfacePoint(IContactPoint point)
         {
             double radius = (point as HostContactPoint)?.BallRadius ?? 0;
-            return point.MeasVector == null || radius == 0 ? point.MeasBallCenter : point.MeasBallCenter - radius * Unit(point.MeasVector);
+            bool onPoint = point.MeasCentroid != null && point.MeasBallCenter.DistanceTo(point.MeasCentroid) < 1e-6;
+            return point.MeasVector == null || radius == 0 || onPoint ? point.MeasBallCenter : point.MeasBallCenter - radius * Unit(point.MeasVector);
         }
 
         public static Point3 Centroid(List<Point3> points)

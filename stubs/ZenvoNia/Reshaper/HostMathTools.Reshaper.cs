@@ -38,12 +38,16 @@ namespace CytaVik.Toolkit.MathTools
             { SurfacePointTypeId.EdgePoint, new[] { SurfacePointTypeId.ScanningFormPoint, SurfacePointTypeId.ProbingPoint } },
             { SurfacePointTypeId.CornerIntersection, new[] { SurfacePointTypeId.FirstForm, SurfacePointTypeId.SecondForm } },
             { SurfacePointTypeId.SidePoint, new[] { SurfacePointTypeId.FirstForm, SurfacePointTypeId.SecondForm } },
+            { SurfacePointTypeId.TargetApproachPoint, new[] { SurfacePointTypeId.PositioningPoint, SurfacePointTypeId.Predefined_Surface_Point4 } },
+            { SurfacePointTypeId.IntersectionPoint, new[] { SurfacePointTypeId.PositioningPoint, SurfacePointTypeId.Predefined_Surface_Point4 } },
         };
 
         /// <summary>
         /// Each input point (type, point, vector) dropped on the cloud as in
-        /// computeMeasuredPointFeature; a corner point is the point nearest to it where the planes of
-        /// its two measured surface points meet, with the direction of that edge.
+        /// computeMeasuredPointFeature; a LINEAR_POINT, whose vector is the normal of the slice
+        /// through it, is dropped on the scanned surface in that slice; a corner point is the point
+        /// nearest to it where the planes of its two measured surface points meet, with the
+        /// direction of that edge.
         /// </summary>
         public ExitCode computeExtendedSurfacePointFeature(string pointCloudName, InputParameters parameters, double searchRadius, double maxDistance,
             List<Tuple<SurfacePointTypeId, Point3, Point3>> inputPoints, ref List<Tuple<SurfacePointTypeId, Point3, Point3>> outputPoints)
@@ -58,7 +62,8 @@ namespace CytaVik.Toolkit.MathTools
             {
                 Point3 point = new Point3(input.Item2);
                 Point3 vector = FitMath.Unit(input.Item3);
-                if (SurfacePoint(cloud, searchRadius, ref point, ref vector))
+                if (input.Item1 == SurfacePointTypeId.LINEAR_POINT ? SlicePoint(pointCloudName, cloud, searchRadius, ref point, ref vector)
+                    : SurfacePoint(cloud, searchRadius, ref point, ref vector))
                     outputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(input.Item1, point, vector));
             }
             List<Tuple<SurfacePointTypeId, Point3, Point3>> measured = outputPoints; // (no ref parameter in a lambda)
@@ -107,22 +112,25 @@ namespace CytaVik.Toolkit.MathTools
             return Success;
         }
 
-        /// <summary>The sphere through the cloud points; ijk stays as given.</summary>
+        /// <summary>
+        /// The sphere through the cloud points within window1 of the nominal sphere and within
+        /// window2 of its centre along ijk (which stays as given); points off the fitted sphere are
+        /// dropped and the fit repeated.
+        /// </summary>
         public ExitCode computeMeasuredSphereFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref double radius)
         {
             List<Point3> cloud = Cloud(pointCloudName);
-            if (cloud == null || parameters == null || xyz == null || radius <= 0)
+            if (cloud == null || parameters == null || xyz == null || !IsVector(ijk) || radius <= 0)
                 return BadInput;
 
-            Point3 c = xyz;
-            double r = radius, window = Math.Max(window1, window2);
-            List<Point3> near = cloud.Where(p => Math.Abs(p.DistanceTo(c) - r) <= window).ToList();
-            if (near.Count < 4)
-                return Failed;
-
+            Point3 c = xyz, a = FitMath.Unit(ijk);
+            double r = radius;
+            List<Point3> near = cloud.Where(p => Math.Abs(p.DistanceTo(c) - r) <= window1 && Math.Abs((p - c).Dot(a)) <= window2).ToList();
             // x^2 + y^2 + z^2 = 2 a x + 2 b y + 2 c z + k with (a, b, c) the centre.
-            double[] s = FitMath.LeastSquares(near.Select(p => new[] { 2 * p.X, 2 * p.Y, 2 * p.Z, 1.0 }).ToList(), near.Select(p => p.Dot(p)).ToList());
+            Func<List<Point3>, double[]> fit = points => points.Count < 4 ? null
+                : FitMath.LeastSquares(points.Select(p => new[] { 2 * p.X, 2 * p.Y, 2 * p.Z, 1.0 }).ToList(), points.Select(p => p.Dot(p)).ToList());
+            double[] s = Robust(near, fit, (x, p) => Math.Abs(p.DistanceTo(new Point3(x[0], x[1], x[2])) - Math.Sqrt(x[3] + x[0] * x[0] + x[1] * x[1] + x[2] * x[2])));
             if (s == null)
                 return Failed;
             xyz = new Point3(s[0], s[1], s[2]);
@@ -130,7 +138,13 @@ namespace CytaVik.Toolkit.MathTools
             return Success;
         }
 
-        /// <summary>The cylinder through the cloud points around the given axis direction (kept as it is).</summary>
+        /// <summary>
+        /// The cylinder round the given axis direction (kept as it is) through the cloud points
+        /// within window1 of the nominal surface and within window2 of xyz along the axis; of
+        /// those, only the heights above xyz from OutsideDistance1 to OutsideDistance2, or the
+        /// orbits from ZMIN_ORBIT_MM to ZMAX_ORBIT_MM below it (give or take TOLERANCE_MAX_DIST),
+        /// where they are given. Points off the fitted cylinder are dropped and the fit repeated.
+        /// </summary>
         public ExitCode computeMeasuredCylinderFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref double radius, double length)
         {
@@ -139,13 +153,34 @@ namespace CytaVik.Toolkit.MathTools
                 return BadInput;
 
             Point3 c = xyz, a = FitMath.Unit(ijk);
-            double r = radius, window = Math.Max(window1, window2);
-            List<Point3> near = cloud.Where(p => Math.Abs(Radial(p, c, a) - r) <= window).ToList();
-            if (near.Count < 3 || !FitCircle(near, c, a, out Point3 centre, out double fitted))
+            double r = radius, low = -window2, high = window2;
+            double? from = parameters.GetDouble(InputParameterId.OutsideDistance1), to = parameters.GetDouble(InputParameterId.OutsideDistance2);
+            double? zmin = parameters.GetDouble(InputParameterId.ZMIN_ORBIT_MM), zmax = parameters.GetDouble(InputParameterId.ZMAX_ORBIT_MM);
+            if (from != null && to != null)
+            {
+                low = Math.Min(from.Value, to.Value);
+                high = Math.Max(from.Value, to.Value);
+            }
+            else if (zmin != null && zmax != null)
+            {
+                double tolerance = parameters.GetDouble(InputParameterId.TOLERANCE_MAX_DIST) ?? 0;
+                low = -Math.Max(zmin.Value, zmax.Value) - tolerance;
+                high = -Math.Min(zmin.Value, zmax.Value) + tolerance;
+            }
+            List<Point3> near = cloud.Where(p =>
+            {
+                double h = (p - c).Dot(a);
+                return Math.Abs(Radial(p, c, a) - r) <= window1 && Math.Abs(h) <= window2 && h >= low && h <= high;
+            }).ToList();
+            Point3 e1 = FitMath.Perpendicular(a), e2 = a.Cross(e1);
+            Func<List<Point3>, double[]> fit = points => points.Count < 3 ? null
+                : FitMath.Circle2D(points.Select(p => (p - c).Dot(e1)).ToList(), points.Select(p => (p - c).Dot(e2)).ToList());
+            double[] circle = Robust(near, fit, (x, p) => Math.Abs(Radial(p, c + x[0] * e1 + x[1] * e2, a) - x[2]));
+            if (circle == null)
                 return Failed;
-            xyz = centre;
+            xyz = c + circle[0] * e1 + circle[1] * e2;
             ijk = a;
-            radius = fitted;
+            radius = circle[2];
             return Success;
         }
 
@@ -281,40 +316,65 @@ namespace CytaVik.Toolkit.MathTools
         }
 
         /// <summary>
-        /// The contours are cut to the segregation box; each side's edge is its contour point
-        /// nearest the other contour (of the master's equally near points, the one nearest the
-        /// clicked point), and the gap is the distance between the edges across the
-        /// section (square to the click normal). masterGaugeEdgePoints holds, for the master then the
-        /// gauge side, the edge, the middle and the far end of the contour with their normals.
+        /// The gap in the section through the clicked point across the slice vector. The nominal
+        /// contours handed over are cut to the segregation box; with a point cloud named, each
+        /// side's contour is then the cloud's section (its points within their spacing of the
+        /// section plane, moved into it, in the box) nearest to that side's nominal contour, in its
+        /// order; a named cloud that does not exist answers VwmmExitCode_badElement. Each side's
+        /// edge is its contour point farthest towards the other side (of equally far ones, the
+        /// highest along the click normal), and the gap is the distance between the edges across
+        /// the section (square to the click normal). masterGaugeEdgePoints holds, for the master
+        /// then the gauge side, the edge, the middle and the far end of the contour with their
+        /// normals.
         /// </summary>
-        public ExitCode computeFlushOrGapVWFeature(string comment, InputParameters parameters, Tuple<Point3, Point3, Point3> pointsVectors,
+        public ExitCode computeFlushOrGapVWFeature(string pointCloudName, InputParameters parameters, Tuple<Point3, Point3, Point3> pointsVectors,
             ref List<Point3> masterContour, ref List<Point3> gaugeContour, ref double gap,
             ref List<Tuple<Point3, Point3>> masterGaugeEdgePoints, Tuple<Point3, Point3, Point3, Point3> segregationBox,
             ref List<Point3> masterContourVectors2d, ref List<Point3> masterContourVectors3d,
             ref List<Point3> gaugeContourVectors2d, ref List<Point3> gaugeContourVectors3d,
             ref List<Point3> masterContourGeos, ref List<Point3> gaugeContourGeos, ref List<Point3> segregationGeos)
         {
-            if (parameters == null || pointsVectors == null || !IsVector(pointsVectors.Item2) || !IsVector(pointsVectors.Item3)
+            if (parameters == null || pointsVectors == null || pointsVectors.Item1 == null || !IsVector(pointsVectors.Item2) || !IsVector(pointsVectors.Item3)
                 || masterContour == null || gaugeContour == null)
                 return BadInput;
 
+            Point3 click = pointsVectors.Item1;
             Point3 normal = FitMath.Unit(pointsVectors.Item2);
             Point3 slice = FitMath.Unit(pointsVectors.Item3);
-            if (segregationBox != null)
+            Tuple<Point3, Point3, Point3, Point3> box = segregationBox;
+            if (box != null)
             {
-                Tuple<Point3, Point3, Point3, Point3> box = segregationBox;
                 masterContour = masterContour.Where(p => InBox(p, box)).ToList();
                 gaugeContour = gaugeContour.Where(p => InBox(p, box)).ToList();
                 segregationGeos = BoxCorners(box);
             }
             if (masterContour.Count < 2 || gaugeContour.Count < 2)
                 return ExitCode.VwmmExitCode_badElement;
+            if (!string.IsNullOrEmpty(pointCloudName))
+            {
+                List<Point3> cloud = Cloud(pointCloudName);
+                if (cloud == null)
+                    return ExitCode.VwmmExitCode_badElement;
+                List<Point3> nominalMaster = masterContour, nominalGauge = gaugeContour;
+                double reach = Math.Max(1, new[] { nominalMaster, nominalGauge }.Max(c => Enumerable.Range(1, c.Count - 1).Max(i => c[i].DistanceTo(c[i - 1]))));
+                double spacing = Spacing(cloud.Where(p => p.DistanceTo(click) <= 1).ToList());
+                List<Point3> section = cloud.Where(p => Math.Abs((p - click).Dot(slice)) <= spacing && (box == null || InBox(p, box)))
+                    .Select(p => p - (p - click).Dot(slice) * slice)
+                    .Where(p => Math.Min(Nearest(nominalMaster, p), Nearest(nominalGauge, p)) <= reach).ToList();
+                masterContour = InOrder(section.Where(p => Nearest(nominalMaster, p) <= Nearest(nominalGauge, p)).ToList(), nominalMaster);
+                gaugeContour = InOrder(section.Where(p => Nearest(nominalMaster, p) > Nearest(nominalGauge, p)).ToList(), nominalGauge);
+                if (masterContour.Count < 2 || gaugeContour.Count < 2)
+                    return Failed;
+            }
 
-            List<Point3> gaugeSide = gaugeContour;
-            double nearest = masterContour.Min(p => gaugeSide.Min(q => q.DistanceTo(p)));
-            Point3 masterEdge = masterContour.Where(p => gaugeSide.Min(q => q.DistanceTo(p)) <= nearest + 1e-6)
-                .OrderBy(p => p.DistanceTo(pointsVectors.Item1)).First();
-            Point3 gaugeEdge = gaugeContour.OrderBy(q => q.DistanceTo(masterEdge)).First();
+            Point3 towards = FitMath.Centroid(gaugeContour) - FitMath.Centroid(masterContour);
+            towards = towards - towards.Dot(slice) * slice;
+            towards = towards - towards.Dot(normal) * normal;
+            if (!IsVector(towards))
+                return ExitCode.VwmmExitCode_badElement;
+            towards = FitMath.Unit(towards);
+            Point3 masterEdge = Edge(masterContour, towards, normal);
+            Point3 gaugeEdge = Edge(gaugeContour, -towards, normal);
             Point3 d = gaugeEdge - masterEdge;
             d = d - d.Dot(slice) * slice;
             gap = (d - d.Dot(normal) * normal).Norm();
@@ -332,6 +392,39 @@ namespace CytaVik.Toolkit.MathTools
                 foreach (Point3 geo in side.Item3)
                     masterGaugeEdgePoints.Add(new Tuple<Point3, Point3>(geo, side.Item2[side.Item1.IndexOf(geo)]));
             return Success;
+        }
+
+        /// <summary>The contour point farthest along towards; of those as far to a micrometre, the highest along up.</summary>
+        private static Point3 Edge(List<Point3> contour, Point3 towards, Point3 up)
+        {
+            double farthest = contour.Max(p => p.Dot(towards));
+            return contour.Where(p => p.Dot(towards) >= farthest - 1e-3).OrderByDescending(p => p.Dot(up)).First();
+        }
+
+        /// <summary>The distance from p to the nearest point of points.</summary>
+        private static double Nearest(List<Point3> points, Point3 p)
+        {
+            return points.Min(q => q.DistanceTo(p));
+        }
+
+        /// <summary>The points in the order of the contour: by the nearest contour point, then along the contour there.</summary>
+        private static List<Point3> InOrder(List<Point3> points, List<Point3> contour)
+        {
+            return points.Select(p =>
+            {
+                int i = Enumerable.Range(0, contour.Count).OrderBy(k => contour[k].DistanceTo(p)).First();
+                Point3 along = contour[Math.Min(i + 1, contour.Count - 1)] - contour[Math.Max(i - 1, 0)];
+                return new { p, i, t = (p - contour[i]).Dot(along) };
+            }).OrderBy(x => x.i).ThenBy(x => x.t).Select(x => x.p).ToList();
+        }
+
+        /// <summary>The median distance from each point to its nearest neighbour (0.1 for fewer than two points).</summary>
+        private static double Spacing(List<Point3> points)
+        {
+            if (points.Count < 2)
+                return 0.1;
+            List<double> nearest = points.Select(p => points.Where(q => !ReferenceEquals(q, p)).Min(q => q.DistanceTo(p))).OrderBy(x => x).ToList();
+            return nearest[nearest.Count / 2];
         }
 
         /// <summary>The polygon through the cloud points: its centre, the radius across the flats, dir laid in the fitted plane.</summary>
@@ -452,6 +545,27 @@ namespace CytaVik.Toolkit.MathTools
         }
 
         /// <summary>
+        /// fit of the points, fitted again without the points farther off it (distance) than twice
+        /// their root mean square distance and 0.05, until none is dropped (at most 20 times);
+        /// null when a fit fails.
+        /// </summary>
+        private static double[] Robust(List<Point3> points, Func<List<Point3>, double[]> fit, Func<double[], Point3, double> distance)
+        {
+            double[] x = fit(points);
+            for (int pass = 0; pass < 20 && x != null; pass++)
+            {
+                double[] current = x;
+                double limit = Math.Max(0.05, 2 * Math.Sqrt(points.Average(p => Math.Pow(distance(current, p), 2))));
+                List<Point3> kept = points.Where(p => distance(current, p) <= limit).ToList();
+                if (kept.Count == points.Count)
+                    break;
+                points = kept;
+                x = fit(points);
+            }
+            return x;
+        }
+
+        /// <summary>
         /// The rim of the hole round the axis (c, n) in the scanned face the points lie on: of the
         /// points in each 2-degree sector round the axis, the one deepest into the hole (smallest
         /// depth); of equally deep ones (to a micrometre: a wall under the rim), the one highest
@@ -508,6 +622,33 @@ namespace CytaVik.Toolkit.MathTools
                 return false;
             point = p0 + q[0] * n;
             vector = FitMath.Unit(n - q[1] * e1 - q[2] * e2);
+            return true;
+        }
+
+        /// <summary>
+        /// Moves point, in the slice through it across slice, onto the scanned surface along the
+        /// surface normal there (the normal of the plane through the cloud points within radius,
+        /// facing the laser); slice becomes that normal, in the slice.
+        /// </summary>
+        private static bool SlicePoint(string pointCloudName, List<Point3> cloud, double radius, ref Point3 point, ref Point3 slice)
+        {
+            Point3 p0 = point, m = FitMath.Unit(slice);
+            List<Point3> near = cloud.Where(p => p.DistanceTo(p0) <= radius).ToList();
+            HostPointClouds.Views.TryGetValue(pointCloudName, out Point3 towardsLaser);
+            if (near.Count < 6)
+                return false;
+            Point3 n = FitMath.PlaneNormal(near, towardsLaser);
+            n = n - n.Dot(m) * m;
+            if (!IsVector(n))
+                return false;
+            n = FitMath.Unit(n);
+            if (!SurfacePoint(cloud, radius, ref p0, ref n))
+                return false;
+            n = n - n.Dot(m) * m;
+            if (!IsVector(n))
+                return false;
+            point = p0 - (p0 - point).Dot(m) * m;
+            slice = FitMath.Unit(n);
             return true;
         }
 

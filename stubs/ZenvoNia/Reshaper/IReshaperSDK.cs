@@ -179,5 +179,8 @@ namespace CytaVik.Toolkit.MathTools.Reshaper
     public static class HostPointClouds
     {
         public static Dictionary<string, List<Point3>> Clouds { get; } = new Dictionary<string, List<Point3>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The direction towards the laser each cloud was scanned from, by the cloud's name.</summary>
+        public static Dictionary<string, Point3> Views { get; } = new Dictionary<string, Point3>(StringComparer.OrdinalIgnoreCase);
     }
 }
