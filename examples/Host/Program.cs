@@ -75,7 +75,8 @@ catch (Exception e)
 FeatureGroups.FeatureGroup family = FeatureGroups.GetFeatureGroup(code);
 Console.WriteLine("Feature type " + cmd.VWMP + " (" + family + "), command " + cmd.GetType().Name + " " + cmd.ID);
 
-// The default clicks: on the rim of the hole, slot, hexagon or artifact (curves), near the bent
+// The default clicks: on the rim of the hole, slot, hexagon or artifact (curves: the cone, the
+// pin and the sphere's equator for the standard parts that stand on them), near the bent
 // edge for contours, near the plate edge for points, in the gap and then on the gauge panel for
 // flush and gap, at both ends of the bend (seen from outside) for a design line.
 bool onCurve = family == FeatureGroups.FeatureGroup.GreenHole || family == FeatureGroups.FeatureGroup.BlueHole
@@ -85,6 +86,8 @@ string[] clicks = args.Length > firstClick ? args.Skip(firstClick).ToArray() : c
     "VWDG" or "VWIG" => new[] { "120,54,0" },
     "VWEG" or "VWEI" or "VWEK" => new[] { "90,24,0" },
     "VWGA" or "VWGD" or "VWGK" => new[] { "96,80,0" },
+    "VWLB" or "VWLD" or "VWLG" => new[] { "165,75,0" },
+    "VWLC" => new[] { "35,80,10" },
     _ => family switch
     {
         FeatureGroups.FeatureGroup.StdPart => new[] { "165,25,0" },
@@ -109,12 +112,13 @@ foreach (string text in clicks)
     Point3 click = new Point3(numbers[0], numbers[1], numbers[2]);
     Point3 clickVector = numbers.Length >= 6 ? new Point3(numbers[3], numbers[4], numbers[5]) : up;
     clicked.Add(Tuple.Create(click, clickVector));
-    Point3 onCAD = null, cadVector = null;
+    Point3 onCAD = null, cadVector = null, onSurface = null, surfaceVector = null;
     ICADObject cadObject = new CADObject(), surface = new CADObject();
     cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref cadObject,
                 onCurve ? CADFlags.SEARCH_CURVE_IN_CAD_OBJECT : CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
-    cad.DropAll(new List<ICADObject>(), click, clickVector, ref onCAD, ref cadVector, ref surface, CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
-    bool selected = cmd.CADClick(click, clickVector, cadObject, new List<ICADObject> { surface });
+    cad.DropAll(new List<ICADObject>(), click, clickVector, ref onSurface, ref surfaceVector, ref surface, CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
+    // The plug-in gets the point picked on the CAD object (beside the part, the click itself).
+    bool selected = cmd.CADClick(onCAD ?? click, clickVector, cadObject, new List<ICADObject> { surface });
     Console.WriteLine("Click at " + Text(click) + " on " + cadObject.GetType().Name + ": " + (selected ? "selected" : "not selected"));
     if (!selected)
         return 1;
