@@ -47,8 +47,8 @@ namespace CytaVik.Toolkit.Features
     public interface IDCCMeasurePoint
     {
         /// <summary>
-        /// Takes a hit at the point's theoretical centroid along its vector, fills in the measured
-        /// values and hands the point to addPoint.
+        /// Takes a hit at the point's theoretical centroid, approaching along its vector, fills in
+        /// the measured values of the point touched and hands the point to addPoint.
         /// </summary>
         void DCCMeasurePoint(IPoint point, double speed, ExecutionAddIContactPointDelegate addPoint, IUpdateAlignments command);
 

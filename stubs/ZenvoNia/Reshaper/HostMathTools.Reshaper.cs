@@ -10,10 +10,10 @@ namespace CytaVik.Toolkit.MathTools
 {
     /// <summary>
     /// Shape fitting on the point clouds of HostPointClouds: a computation takes the cloud points
-    /// within the larger window size of the nominal feature and fits the feature to them (the
-    /// cloud is read as points on the feature's surface; a hole, slot or polygon is fitted to the
-    /// rim of the scanned face round it, in the plane of that rim). A missing cloud or argument
-    /// answers VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
+    /// within its windows round the nominal feature and fits the feature to them (the cloud is
+    /// read as points on the feature's surface; a hole, slot or polygon is fitted to the rim of
+    /// the scanned face round it, in the plane of that rim). A missing cloud or argument answers
+    /// VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
     /// </summary>
     public partial class HostMathTools : IReshaperSDK
     {
