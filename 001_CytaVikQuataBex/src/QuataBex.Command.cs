@@ -231,6 +231,10 @@ namespace CytaVik.QuataBex
         /// </summary>
         public string DefaultMP
         {
+            get
+            {
+                return CreationGUID == ValviviaCommand.MyCreationGUID ? AppDefaults.DefaultVWMP : AppDefaults.DefaultValviviaMP;
+            }
             set
             {
                 if (FeatureGroups.GetFeatureGroup(value) == FeatureGroups.FeatureGroup.ValviviaPoint)

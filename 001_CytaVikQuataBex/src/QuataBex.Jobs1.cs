@@ -11,8 +11,8 @@ namespace CytaVik.QuataBex
     {
         /// <summary>
         /// Copies the parameters the feature type lets copy (CopiableParameters) to the other
-        /// features that hold them; one with a valid slice evaluates its CAD selection again with
-        /// them, as the parameter pages do.
+        /// features that hold them; each evaluates its CAD selection again with them (one cut from a
+        /// slice only with its slice), as the parameter pages do.
         /// </summary>
         public void CopyParameters(IEnumerable<QuataBex> features)
         {
@@ -20,7 +20,7 @@ namespace CytaVik.QuataBex
             foreach (QuataBex feature in features)
             {
                 parameters.Where(p => feature.Contains(p)).ToList().ForEach(p => feature.Copy(this, p));
-                if (feature.IsValidSliceCAD)
+                if (feature.SliceCADInfo() == null || feature.IsValidSliceCAD)
                     feature.DoEvaluate(false, CADSelectionManagerExecuteFlag.DataOnly);
             }
         }

@@ -244,10 +244,13 @@ namespace CytaVik.QuataBex
 
         /// <summary>
         /// Names the point by the naming rule, its dimension after it; with updateCommandID the
-        /// command takes the name too.
+        /// command takes the name too. A feature without a counter takes the next one free in the
+        /// part program.
         /// </summary>
         public void UpdateFeatureID(MeasurePointInfo info, bool updateCommandID = true)
         {
+            if (Counter <= 0)
+                Counter = (CommandManager != null ? new FindPP_DALSARIX(CreationGuids, CounterName, CommandManager).FindMaxUsedCounter() : 0) + 1;
             NamingRule.MP = Get<string>("FEATURE_IDPREFIX");
             bool isComputed = info.IsComputed != null && Get<bool>(info.IsComputed.Id);
             Point3 vector = Get<Point3>(info.TheoVector);

@@ -74,6 +74,9 @@ namespace CytaVik.QuataBex
         public void CreatePages()
         {
             Pages.Clear();
+            // A command the host created without a feature type starts as the saved default one.
+            if (m_Command.VWMP == null)
+                m_Command.VWMP = m_Command.DefaultMP;
             string vwmp = m_Command.VWMP;
             string code;
             if (!PageCodes.TryGetValue(vwmp, out code))
@@ -174,10 +177,19 @@ namespace CytaVik.QuataBex
             }
         }
 
+        /// <summary>
+        /// The settings hold a point's values under its page code (VWAA, VWAC), its tolerances and
+        /// dimensions under its own code (RALBERO, ZENLANOR).
+        /// </summary>
         private void ForEachParameterPage(Action<IQuataBex, string, ViewModel_VWMP_Base> copy)
         {
+            string code;
             foreach (var page in Pages.OfType<ViewModel_VWMP_Base>())
+            {
                 copy(m_Command, m_Command.VWMP, page);
+                if (!m_Command.VWMP.StartsWith("VW") && PageCodes.TryGetValue(m_Command.VWMP, out code))
+                    copy(m_Command, "VW" + code, page);
+            }
         }
 
         public void CloseDialog()

@@ -23,12 +23,13 @@ namespace CytaVik.QuataBex.ViewModels
         }
 
         /// <summary>
-        /// With a valid slice the selection data is recomputed with the new parameter, drawn, and
-        /// the path lines are refreshed; without one the stored value only changes.
+        /// The selection data is recomputed with the new parameter, drawn, and the path lines are
+        /// refreshed; a feature cut from a slice needs its slice for that, without it the stored
+        /// value only changes.
         /// </summary>
         protected virtual void RefreshPathLines()
         {
-            if (m_Command.IsValidSliceCAD)
+            if (m_Command.SliceCADInfo() == null || m_Command.IsValidSliceCAD)
             {
                 m_Command.CADSelectionManager.Execute(m_Command.CADSelectionCommands, CADSelectionManagerExecuteFlag.DataOnly);
                 m_Command.CADSelectionManager.Draw();
