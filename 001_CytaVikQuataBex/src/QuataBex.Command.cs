@@ -114,10 +114,11 @@ namespace CytaVik.QuataBex
                 IInit init = IInitExtension.InitVWMP(value);
                 init.Init(this);
                 (init as IInit2)?.Init2(this);
-                // The artifact a feature can be measured against, with the type the feature set.
+                // The artifact a feature can be measured against, with the type the feature set,
+                // and the strategy of the artifact chosen.
                 if (FeatureGroups.SupportsStandardParts(value))
                     ARTIFACT_INFO.Add(this);
-                if (FeatureGroups.IsStandardPart(value))
+                if (FeatureGroups.SupportsStandardParts(value))
                     this.InitWithStrategy();
             }
         }

@@ -50,7 +50,7 @@ namespace CytaVik.QuataBex
         {
             // A standard part newly chosen brings its values, and its type the strategy: the
             // feature is set up again (keeping its values), as a strategy builds on a fresh setup.
-            if (FeatureGroups.IsStandardPart(VWMP))
+            if (FeatureGroups.SupportsStandardParts(VWMP))
             {
                 StandardPartFixture fixture = CurrentFixture;
                 this.InitializeStandardPart();
@@ -101,14 +101,15 @@ namespace CytaVik.QuataBex
             WireExecutionCommands(executionManager);
             ResetAlignments();
 
+            // The commands of an earlier generation are no longer the feature's: they go first, so
+            // none is taken for a twin of a new one.
+            foreach (string key in Keys.Where(k => Get(k) is IToolkitCommand).ToList())
+                Remove(key);
             InternalCmdCreator.ResetCommandList();
             new ExecutionInternalCommands(this).Execute(executionManager);
             InternalCmdCreator.FinalizeList();
 
-            // Commands of an earlier, longer generation are no longer the feature's.
             List<IToolkitCommand> created = InternalCmdCreator.RetList;
-            foreach (string key in Keys.Where(k => Get(k) is IToolkitCommand c && !created.Contains(c)).ToList())
-                Remove(key);
             if (created.Count == 0)
                 m_InternalCommandsState = InternalCommandsState.Empty;
             return created;
@@ -248,7 +249,7 @@ namespace CytaVik.QuataBex
             string vwmp = loaded.FirstOrDefault(e => e.Key == "VWMP").Value as string;
             if (vwmp != null)
                 VWMP = vwmp;
-            if (FeatureGroups.IsStandardPart(vwmp))
+            if (FeatureGroups.SupportsStandardParts(vwmp))
             {
                 // The strategy follows the saved artifact: the feature is set up again with it.
                 var artifactKeys = new[] { ARTIFACT_INFO.ArtifactName.Id, ARTIFACT_INFO.Type.Id, ARTIFACT_INFO.MeasureBasePlane.Id };
@@ -292,12 +293,14 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// Asks a yes/no question. The host's message box only shows it, and the answer is yes.
+        /// Asks a yes/no question through the host's message box, which gives the operator's
+        /// answer, else through a message box of its own.
         /// </summary>
         public bool ShowQuestion(string message, string title = "")
         {
-            if (ShowHostMessage(null, message, title, 4))
-                return true;
+            var messageBox = CommandManager?.PartProgramManager?.ExecutionManager as IMessageBox;
+            if (messageBox != null)
+                return messageBox.PCDMessageBox(message, title, 4);
             return TopMostMessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.YesNo,
                                           System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
         }

@@ -318,6 +318,24 @@ namespace CytaVik.QuataBex
             cmd.InternalDatatypes.Add(new DataDouble {Id = "ShankOffset", Value = 10d});
             cmd.InternalDatatypes.Add(new DataPoint {Id = "TheoCenterWithThickness", Value = new Point3()});
             cmd.InternalDatatypes.Add(new DataDouble { Id = "Radius", Value = 5d });
+            cmd.InternalDatatypes.Add(new DataInteger { Id = "MeasurementTypeOptTact", Value = 1 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "Cylinder1", Value = 3d });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "Cylinder2", Value = 5d });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "FromAbove", Value = 2d });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "FromBelow", Value = 2d });
+            cmd.InternalDatatypes.Add(new DataBool { Id = "ShowOpticalParameter", Value = false });
+            cmd.InternalDatatypes.Add(new DataBool { Id = "ShowMeasuredPoints", Value = false });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "Cylinder1PlusBaseDiameter", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "Cylinder2PlusBaseDiameter", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "MeasureFromAbove", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "MeasureFromBelow", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "MinusFromAbove", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "MinusFromBelow", Value = -2 });
+            cmd.InternalDatatypes.Add(new DataBool { Id = "SingleClickSelection", Value = false });
+            cmd.InternalDatatypes.Add(new DataInteger { Id = "MultiClickCounter", Value = 1 });
+            cmd.InternalDatatypes.Add(new DataBool { Id = "ISMULTICLICKCOUNTER", Value = true });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "ShowFromAbove", Value = 0.1d });
+            cmd.InternalDatatypes.Add(new DataDouble { Id = "ShowFromBelow", Value = 0.1d });
 
             // Each feature is added only when its id is missing, so values already set by Init or
             // by an earlier selection are kept.

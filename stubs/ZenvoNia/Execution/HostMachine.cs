@@ -205,10 +205,18 @@ namespace CytaVik.Toolkit.Execution
             SkipRequested = true;
         }
 
-        /// <summary>Prints the message and goes on (nobody has to press OK).</summary>
-        public void PCDMessageBox(string message, string title, int type)
+        /// <summary>The operator's answer to a Yes/No question (type 4): yes unless the host says no.</summary>
+        public bool AnswerYes { get; set; } = true;
+
+        /// <summary>
+        /// Prints the message and goes on (nobody has to press OK); a Yes/No question (type 4) gets
+        /// the operator's answer, printed after it.
+        /// </summary>
+        public bool PCDMessageBox(string message, string title, int type)
         {
-            Console.WriteLine(string.IsNullOrEmpty(title) ? "Message: " + message : "Message (" + title + "): " + message);
+            string answer = type == 4 ? (AnswerYes ? " -> Yes" : " -> No") : "";
+            Console.WriteLine((string.IsNullOrEmpty(title) ? "Message: " + message : "Message (" + title + "): " + message) + answer);
+            return type != 4 || AnswerYes;
         }
 
         public bool IsCreatePathLines()

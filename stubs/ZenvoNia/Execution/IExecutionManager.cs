@@ -113,7 +113,8 @@ namespace CytaVik.Toolkit.Execution
     /// </summary>
     public interface IMessageBox
     {
-        void PCDMessageBox(string message, string title, int type);
+        /// <summary>Shows the message; true when the operator answers Yes (or OK).</summary>
+        bool PCDMessageBox(string message, string title, int type);
     }
 
     /// <summary>
