@@ -170,7 +170,7 @@ namespace CytaVik.QuataBex
             double rx, ry, rz;
 
             // compute max determinant
-            if (Math.Abs(rAx) > eps)
+            if (Math.Abs(rAx) > eps && Math.Abs(rAx) >= Math.Abs(rBy) && Math.Abs(rAx) >= Math.Abs(rCz))
             {
                 // Fixes x = 0 and solves the two plane equations for y and z by Cramer's rule.
                 // Example: plane z=0 with normal (0,0,1) and plane y=2 with normal (0,1,0) give
@@ -180,9 +180,9 @@ namespace CytaVik.QuataBex
                 ry = (n1_z*d2 - n2_z*d1)/r_det;
                 rz = (-n1_y*d2 + n2_y*d1)/r_det;
             }
-            else if (Math.Abs(rBy) > eps)
+            else if (Math.Abs(rBy) > eps && Math.Abs(rBy) >= Math.Abs(rCz))
             {
-                // Used when the line has no usable x crossing. Fixes y = 0 and solves for x and z.
+                // Fixes y = 0 and solves for x and z.
                 var r_det = rBy;
                 ry = 0.0;
                 rx = (n1_z*d2 - n2_z*d1)/r_det;
@@ -190,7 +190,7 @@ namespace CytaVik.QuataBex
             }
             else if (Math.Abs(rCz) > eps)
             {
-                // Last choice. Fixes z = 0 and solves for x and y.
+                // Fixes z = 0 and solves for x and y.
                 var r_det = rCz;
                 rz = 0.0;
                 rx = (n1_y*d2 - n2_y*d1)/r_det;

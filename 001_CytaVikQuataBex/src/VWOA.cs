@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 
 using CytaVik.Toolkit.Command.CommandData;
 
@@ -324,12 +325,30 @@ namespace CytaVik.QuataBex
 
             var sliceCAD = cmd.GetBaseDatatypeFromID("SliceCAD_ID");
 
-            // The SingleClickSelection If/Endif pair encloses no commands, so the flag changes
-            // nothing here. Steps appended after it run regardless of the flag.
+            // The SingleClickSelection If/Endif pair encloses no commands. The first click sets DP1
+            // and cuts the slice through it, the second sets DP2 (on the slice when snapping to
+            // it); a drawing shows both.
             var cadSelectionCommand = new CADSelectionCommands(cmd, string.Empty)
             {
                 new CADSelectIf("SingleClickSelection"),
-                new CADSelectEndif()
+                new CADSelectEndif(),
+                new CADSelectIf("MultiClickCounter == 1 || Cmd.CADManager.IsDraw"),
+                new CADSelectGetSelectionPoint(measurePointInfo1, "Please select a point on CAD."),
+                new CADSelectSliceCAD("error during slicing CAD", Color.Red),
+                new CADSelectDrawBasicPoint(measurePointInfo1, Color.Blue, false),
+                new CADSelectEndif(),
+                new CADSelectIf("MultiClickCounter == 2 || Cmd.CADManager.IsDraw"),
+                new CADSelectGetSelectionPoint(measurePointInfo2, "Please select a point on CAD."),
+                new CADSelectDrawBasicPoint(measurePointInfo2, Color.Blue, false),
+                new CADSelectEndif(),
+                new CADSelectIf("!Cmd.CADManager.IsDraw && !Cmd.CADManager.FlippingVector"),
+                new CADSelectIf("MultiClickCounter == 1"),
+                new CADSelectFormula("MultiClickCounter = 2"),
+                new CADSelectElse(),
+                new CADSelectFormula("MultiClickCounter = 1"),
+                new CADSelectEndif(),
+                new CADSelectEndif(),
+                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false)
             };
 
             // The safe point calculation is appended before the comments update, and the same
@@ -341,10 +360,12 @@ namespace CytaVik.QuataBex
 
         protected override CADSelectionCommands DefineCadSelectionReset(QuataBex cmd)
         {
-            // Reset only clears the CAD drawing. The stored point values are not touched here.
+            // Reset clears the CAD drawing and starts again at the first click. The stored point
+            // values are not touched here.
             return new CADSelectionCommands(cmd, string.Empty)
             {
-                new CADSelectFormula("Cmd.CADManager.ClearDrawing()")
+                new CADSelectFormula("Cmd.CADManager.ClearDrawing()"),
+                new CADSelectFormula("MultiClickCounter = 1")
             };
 
         }
@@ -358,12 +379,21 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// Automation runs the same two appended lists as interactive selection, without the
-        /// single-click block.
+        /// Automation keeps the stored DP1 and DP2 (a paste drops them onto the CAD) and runs the
+        /// same two appended lists as interactive selection.
         /// </summary>
         protected override CADSelectionCommands DefineCadSelectionAutomation(QuataBex cmd)
         {
-            var autoCad = new CADSelectionCommands(cmd, string.Empty);
+            var measurePointInfo1 = cmd.GetMeasurePointInfoFromId("DP1FeatureID");
+            var measurePointInfo2 = cmd.GetMeasurePointInfoFromId("DP2FeatureID");
+            var autoCad = new CADSelectionCommands(cmd, string.Empty)
+            {
+                new CADSelectIf("Cmd.IsPasting"),
+                new CADDropPointOnCAD(measurePointInfo1),
+                new CADDropPointOnCAD(measurePointInfo2),
+                new CADSelectEndif(),
+                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false)
+            };
             autoCad.AddRange(DefineSafePointCalculationList(cmd));
             autoCad.AddRange(DefineUpdateCommentsList(cmd));
             return autoCad;
