@@ -235,6 +235,10 @@ try
     {
         List<string> copied = parameters.Where(p => feature.Contains(p)).ToList();
         copied.ForEach(p => feature.Set(p, cmd.Get(p)));
+        // The feature evaluates its CAD selection again with them (one cut from a slice only with
+        // its slice), as after a change on its parameter page.
+        if (feature.SliceCADInfo() == null || feature.IsValidSliceCAD)
+            feature.DoEvaluate(false, CADSelectionManagerExecuteFlag.DataOnly);
         Console.WriteLine("Parameters copied to " + feature.ID + " (" + feature.VWMP + "): "
                           + (copied.Count == 0 ? "none" : string.Join(", ", copied.Select(p => p + " = " + Convert.ToString(feature.Get(p), CultureInfo.InvariantCulture)))));
     }
