@@ -322,12 +322,13 @@ namespace CytaVik.QuataBex
         {
             var measurePointInfo1 = cmd.GetMeasurePointInfoFromId("DP1FeatureID");
             var measurePointInfo2 = cmd.GetMeasurePointInfoFromId("DP2FeatureID");
+            var distanceInfo1 = cmd.GetDistanceInfoFromId("DP3FeatureID");
 
             var sliceCAD = cmd.GetBaseDatatypeFromID("SliceCAD_ID");
 
             // The SingleClickSelection If/Endif pair encloses no commands. The first click sets DP1
             // and cuts the slice through it, the second sets DP2 (on the slice when snapping to
-            // it); a drawing shows both.
+            // it); a drawing shows both, and the nominal distance is the one between them.
             var cadSelectionCommand = new CADSelectionCommands(cmd, string.Empty)
             {
                 new CADSelectIf("SingleClickSelection"),
@@ -348,7 +349,8 @@ namespace CytaVik.QuataBex
                 new CADSelectFormula("MultiClickCounter = 1"),
                 new CADSelectEndif(),
                 new CADSelectEndif(),
-                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false)
+                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false),
+                new CADSelectFormula(distanceInfo1.TheoDistance + " = (" + measurePointInfo2.TheoCoord + " - " + measurePointInfo1.TheoCoord + ").Norm()")
             };
 
             // The safe point calculation is appended before the comments update, and the same
@@ -386,13 +388,15 @@ namespace CytaVik.QuataBex
         {
             var measurePointInfo1 = cmd.GetMeasurePointInfoFromId("DP1FeatureID");
             var measurePointInfo2 = cmd.GetMeasurePointInfoFromId("DP2FeatureID");
+            var distanceInfo1 = cmd.GetDistanceInfoFromId("DP3FeatureID");
             var autoCad = new CADSelectionCommands(cmd, string.Empty)
             {
                 new CADSelectIf("Cmd.IsPasting"),
                 new CADDropPointOnCAD(measurePointInfo1),
                 new CADDropPointOnCAD(measurePointInfo2),
                 new CADSelectEndif(),
-                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false)
+                new CADSelectCopyPoint(measurePointInfo1, cmd.GetBasicPointInfoFromId("CenterDef"), false),
+                new CADSelectFormula(distanceInfo1.TheoDistance + " = (" + measurePointInfo2.TheoCoord + " - " + measurePointInfo1.TheoCoord + ").Norm()")
             };
             autoCad.AddRange(DefineSafePointCalculationList(cmd));
             autoCad.AddRange(DefineUpdateCommentsList(cmd));

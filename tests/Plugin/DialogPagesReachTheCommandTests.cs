@@ -287,6 +287,7 @@ namespace CytaVik.Tests.Plugin
             {
                 Near(new Point3(199.5, 50, 0), feature.Get<Point3>(dp1.TheoCoord));
                 Near(new Point3(201.5, 50, 0.5), feature.Get<Point3>(dp2.TheoCoord));
+                Assert.Equal(System.Math.Sqrt(4.25), feature.Get<double>("DP3TheoDistance"), 9);
             }
         }
     }
