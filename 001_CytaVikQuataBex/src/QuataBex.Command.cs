@@ -7,6 +7,8 @@ using CytaVik.Scripting;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Command.Optional;
+using CytaVik.Toolkit.Execution;
+using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 
 namespace CytaVik.QuataBex
@@ -60,8 +62,14 @@ namespace CytaVik.QuataBex
             TargetAlign = new VWMPAlignment();
             InternalAligns = new InternalAlignments();
             InternalCmdCreator = new InternalCommandListCreator(this, cmdMgr, m_SavedUIDs);
-            ExecutionCommands = new ExecutionCommands(this, cmdMgr?.PartProgramManager?.ExecutionManager, InternalCmdCreator,
-                                                      cmdMgr?.PartProgramManager?.GraphicsManager);
+            IExecutionManager executionManager = null;
+            IGraphicsManager graphicsManager = null;
+            if (cmdMgr != null && cmdMgr.PartProgramManager != null)
+            {
+                executionManager = cmdMgr.PartProgramManager.ExecutionManager;
+                graphicsManager = cmdMgr.PartProgramManager.GraphicsManager;
+            }
+            ExecutionCommands = new ExecutionCommands(this, executionManager, InternalCmdCreator, graphicsManager);
             this.InitializeScriptCommands();
             ARTIFACT_INFO = StandardPartExtensions.DefaultArtifactInfo;
 
@@ -70,10 +78,10 @@ namespace CytaVik.QuataBex
 
         #region IToolkitCommand, IUpdateAlignments, IInternalCommandContainer
 
-        public string ID => Get<string>("ID");
-        public ICommandManager CommandManager => m_CommandManager;
-        public Guid InstanceGUID => m_InstanceGUID;
-        public Guid CreationGUID => m_CreationGUID;
+        public string ID { get { return Get<string>("ID"); } }
+        public ICommandManager CommandManager { get { return m_CommandManager; } }
+        public Guid InstanceGUID { get { return m_InstanceGUID; } }
+        public Guid CreationGUID { get { return m_CreationGUID; } }
         public IToolkitCommand ParentCommand { get; set; }
 
         public Transform CADToPartTransform { get; set; } = new Transform();
@@ -83,14 +91,24 @@ namespace CytaVik.QuataBex
         /// The internal commands the host shows under the command: those the dictionary holds as
         /// visible.
         /// </summary>
-        public List<IToolkitCommand> CurrentInternalCommands => GetInternalCommands(false).ToList();
+        public List<IToolkitCommand> CurrentInternalCommands
+        {
+            get { return GetInternalCommands(false).ToList(); }
+        }
 
         /// <summary>
         /// The internal commands the dictionary holds, the hidden ones too with includeHidden.
         /// </summary>
-        public IEnumerable<IToolkitCommand> GetInternalCommands(bool includeHidden) =>
-            Keys.Where(k => includeHidden || (GetMetaData(k) as ToolkitMetaData)?.Visible == true)
-                .Select(k => Get(k) as IToolkitCommand).Where(c => c != null);
+        public IEnumerable<IToolkitCommand> GetInternalCommands(bool includeHidden)
+        {
+            return Keys.Where(k =>
+            {
+                if (includeHidden)
+                    return true;
+                ToolkitMetaData metaData = GetMetaData(k) as ToolkitMetaData;
+                return metaData != null && metaData.Visible;
+            }).Select(k => Get(k) as IToolkitCommand).Where(c => c != null);
+        }
 
         #endregion
 
@@ -102,7 +120,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public string VWMP
         {
-            get => Get<string>("VWMP");
+            get { return Get<string>("VWMP"); }
             set
             {
                 // VWXML reads the code from the dictionary.
@@ -113,7 +131,9 @@ namespace CytaVik.QuataBex
 
                 IInit init = IInitExtension.InitVWMP(value);
                 init.Init(this);
-                (init as IInit2)?.Init2(this);
+                IInit2 init2 = init as IInit2;
+                if (init2 != null)
+                    init2.Init2(this);
                 // The artifact a feature can be measured against, with the type the feature set,
                 // and the strategy of the artifact chosen.
                 if (FeatureGroups.SupportsStandardParts(value))
@@ -148,7 +168,10 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The CAD selection manager under the name the formulas use.
         /// </summary>
-        public ICADSelectionManager CADManager => CADSelectionManager;
+        public ICADSelectionManager CADManager
+        {
+            get { return CADSelectionManager; }
+        }
 
         public IInternalCommandListCreator InternalCmdCreator { get; }
         public IVWMPAlignment TheoAlign { get; set; }
@@ -159,7 +182,10 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// Input values of the dialogs: the command's own dictionary.
         /// </summary>
-        public IDataDictionary InputVars => this;
+        public IDataDictionary InputVars
+        {
+            get { return this; }
+        }
 
         #endregion
 
@@ -172,7 +198,10 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The dictionary values the formulas use by name.
         /// </summary>
-        public Dictionary<string, Type> ScriptingProperties => PropertyList.Properties;
+        public Dictionary<string, Type> ScriptingProperties
+        {
+            get { return PropertyList.Properties; }
+        }
 
         public List<ICSharpScriptCode> ScriptCommandList { get; private set; } = new List<ICSharpScriptCode>();
 
@@ -210,22 +239,30 @@ namespace CytaVik.QuataBex
 
         public AppSettings AppDefaults
         {
-            get => s_AppDefaults;
-            set => s_AppDefaults = value;
+            get { return s_AppDefaults; }
+            set { s_AppDefaults = value; }
         }
 
-        public ICADSettings CADSettings => AppDefaults;
+        public ICADSettings CADSettings
+        {
+            get { return AppDefaults; }
+        }
 
         /// <summary>
         /// The settings file beside the plug-in.
         /// </summary>
-        public string AppSettingsFilename =>
-            Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "AppSettings.xml");
+        public string AppSettingsFilename
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "AppSettings.xml"); }
+        }
 
         /// <summary>
         /// Settings of the version SaveAppSettings writes.
         /// </summary>
-        public bool IsCurrentSettingsValid => AppDefaults != null && AppDefaults.Version == 7;
+        public bool IsCurrentSettingsValid
+        {
+            get { return AppDefaults != null && AppDefaults.Version == 7; }
+        }
 
         /// <summary>
         /// The feature type new commands of this kind start with.
