@@ -4,6 +4,7 @@ using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Command.CommandData;
 using CytaVik.Toolkit.Execution;
+using CytaVik.Toolkit.Graphics;
 using CytaVik.Toolkit.MathTools;
 using UtilTopMostMessageBox;
 
@@ -65,17 +66,26 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// Automation: prepares a feature to be created without clicks.
         /// </summary>
-        public bool AutomationInit() => RunCADSelection(CADSelectionAutomationInitCommands, CADSelectionManagerExecuteFlag.All);
+        public bool AutomationInit()
+        {
+            return RunCADSelection(CADSelectionAutomationInitCommands, CADSelectionManagerExecuteFlag.All);
+        }
 
         /// <summary>
         /// Automation: creates the feature from its stored points.
         /// </summary>
-        public bool AutomationCreate() => RunCADSelection(CADSelectionAutomationCommands, CADSelectionManagerExecuteFlag.All);
+        public bool AutomationCreate()
+        {
+            return RunCADSelection(CADSelectionAutomationCommands, CADSelectionManagerExecuteFlag.All);
+        }
 
         /// <summary>
         /// Automation: updates the feature from its stored points and the CAD.
         /// </summary>
-        public bool AutomationUpdate() => RunCADSelection(CADSelectionAutomationUpdateCommands, CADSelectionManagerExecuteFlag.All);
+        public bool AutomationUpdate()
+        {
+            return RunCADSelection(CADSelectionAutomationUpdateCommands, CADSelectionManagerExecuteFlag.All);
+        }
 
         private bool RunCADSelection(CADSelectionCommands commands, CADSelectionManagerExecuteFlag flag)
         {
@@ -88,7 +98,10 @@ namespace CytaVik.QuataBex
 
         #region Internal commands and execution
 
-        public bool IsShortInternalCommands => m_InternalCommandsState == InternalCommandsState.ShortList;
+        public bool IsShortInternalCommands
+        {
+            get { return m_InternalCommandsState == InternalCommandsState.ShortList; }
+        }
 
         /// <summary>
         /// Generates the internal commands the host shows under the feature: the full list, or
@@ -97,7 +110,9 @@ namespace CytaVik.QuataBex
         public List<IToolkitCommand> CreateInternalCommands(bool shortList = false)
         {
             m_InternalCommandsState = shortList ? InternalCommandsState.ShortList : InternalCommandsState.LongList;
-            IExecutionManager executionManager = CommandManager?.PartProgramManager?.ExecutionManager;
+            IExecutionManager executionManager = null;
+            if (CommandManager != null && CommandManager.PartProgramManager != null)
+                executionManager = CommandManager.PartProgramManager.ExecutionManager;
             WireExecutionCommands(executionManager);
             ResetAlignments();
 
@@ -115,7 +130,7 @@ namespace CytaVik.QuataBex
             return created;
         }
 
-        public bool IsExecuting => m_IsExecuting;
+        public bool IsExecuting { get { return m_IsExecuting; } }
         public bool LocalStepExecute { get; set; }
         public bool executedWithError { get; set; }
         public string errorMessage { get; set; }
@@ -172,7 +187,10 @@ namespace CytaVik.QuataBex
         /// </summary>
         private void WireExecutionCommands(IExecutionManager executionManager)
         {
-            var commands = new ExecutionCommands(this, executionManager, InternalCmdCreator, CommandManager?.PartProgramManager?.GraphicsManager);
+            IGraphicsManager graphicsManager = null;
+            if (CommandManager != null && CommandManager.PartProgramManager != null)
+                graphicsManager = CommandManager.PartProgramManager.GraphicsManager;
+            var commands = new ExecutionCommands(this, executionManager, InternalCmdCreator, graphicsManager);
             ExecutionCommands.ForEach(c => commands.Add(c));
             ExecutionCommands = commands;
         }
@@ -227,7 +245,23 @@ namespace CytaVik.QuataBex
 
         #region Loading
 
-        private List<(string Key, object Value, ToolkitMetaData MetaData)> m_Loading;
+        /// <summary>
+        /// A value Load reads, held until the feature type is set up.
+        /// </summary>
+        private class LoadedValue
+        {
+            public LoadedValue(string key, object value, ToolkitMetaData metaData)
+            {
+                Key = key;
+                Value = value;
+                MetaData = metaData;
+            }
+            public string Key { get; private set; }
+            public object Value { get; private set; }
+            public ToolkitMetaData MetaData { get; private set; }
+        }
+
+        private List<LoadedValue> m_Loading;
 
         /// <summary>
         /// Loads saved values: the feature type first, then the values under their current names,
@@ -236,7 +270,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public override void Load(string fileName)
         {
-            var loaded = m_Loading = new List<(string, object, ToolkitMetaData)>();
+            var loaded = m_Loading = new List<LoadedValue>();
             try
             {
                 base.Load(fileName);
@@ -246,14 +280,19 @@ namespace CytaVik.QuataBex
                 m_Loading = null;
             }
 
-            string vwmp = loaded.FirstOrDefault(e => e.Key == "VWMP").Value as string;
+            LoadedValue loadedVWMP = loaded.FirstOrDefault(e => e.Key == "VWMP");
+            string vwmp = loadedVWMP != null ? loadedVWMP.Value as string : null;
             if (vwmp != null)
                 VWMP = vwmp;
             if (FeatureGroups.SupportsStandardParts(vwmp))
             {
                 // The strategy follows the saved artifact: the feature is set up again with it.
                 var artifactKeys = new[] { ARTIFACT_INFO.ArtifactName.Id, ARTIFACT_INFO.Type.Id, ARTIFACT_INFO.MeasureBasePlane.Id };
-                loaded.Where(e => artifactKeys.Contains(e.Key)).ToList().ForEach(e => Set(e.Key, e.Value));
+                foreach (LoadedValue entry in loaded)
+                {
+                    if (artifactKeys.Contains(entry.Key))
+                        Set(entry.Key, entry.Value);
+                }
                 VWMP = vwmp;
             }
             this.DeserializingVectorInWorkplane();
@@ -272,7 +311,7 @@ namespace CytaVik.QuataBex
         {
             if (m_Loading != null)
             {
-                m_Loading.Add((key, value, metaData));
+                m_Loading.Add(new LoadedValue(key, value, metaData));
                 return;
             }
             base.LoadValue(key, value, metaData);
@@ -298,7 +337,9 @@ namespace CytaVik.QuataBex
         /// </summary>
         public bool ShowQuestion(string message, string title = "")
         {
-            var messageBox = CommandManager?.PartProgramManager?.ExecutionManager as IMessageBox;
+            IMessageBox messageBox = null;
+            if (CommandManager != null && CommandManager.PartProgramManager != null)
+                messageBox = CommandManager.PartProgramManager.ExecutionManager as IMessageBox;
             if (messageBox != null)
                 return messageBox.PCDMessageBox(message, title, 4);
             return TopMostMessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.YesNo,
@@ -320,8 +361,12 @@ namespace CytaVik.QuataBex
         /// </summary>
         private bool ShowHostMessage(IExecutionManager mgr, string message, string title, int type)
         {
-            var messageBox = (mgr ?? CommandManager?.PartProgramManager?.ExecutionManager) as IMessageBox;
-            messageBox?.PCDMessageBox(message, title, type);
+            IExecutionManager executionManager = mgr;
+            if (executionManager == null && CommandManager != null && CommandManager.PartProgramManager != null)
+                executionManager = CommandManager.PartProgramManager.ExecutionManager;
+            IMessageBox messageBox = executionManager as IMessageBox;
+            if (messageBox != null)
+                messageBox.PCDMessageBox(message, title, type);
             return messageBox != null;
         }
 
