@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
@@ -18,17 +19,48 @@ namespace CytaVik.QuataBex
     {
         #region Probe
 
-        private HostSettings Settings => CommandManager?.PartProgramManager?.CurrentSettings;
+        private HostSettings Settings
+        {
+            get
+            {
+                if (CommandManager == null || CommandManager.PartProgramManager == null)
+                    return null;
+                return CommandManager.PartProgramManager.CurrentSettings;
+            }
+        }
 
-        public Toolkit.MathTools.Mathematics.PartProgramType PartProgramType => CommandManager.PartProgramManager.PartProgramType;
+        public Toolkit.MathTools.Mathematics.PartProgramType PartProgramType
+        {
+            get { return CommandManager.PartProgramManager.PartProgramType; }
+        }
 
-        private ISensorTip ActiveTip =>
-            Settings?.SettingsTip ?? CommandManager?.PartProgramManager?.ExecutionManager?.ActiveSensor?.ActiveTip;
+        private ISensorTip ActiveTip
+        {
+            get
+            {
+                HostSettings settings = Settings;
+                if (settings != null && settings.SettingsTip != null)
+                    return settings.SettingsTip;
+                if (CommandManager == null || CommandManager.PartProgramManager == null)
+                    return null;
+                IExecutionManager executionManager = CommandManager.PartProgramManager.ExecutionManager;
+                if (executionManager == null || executionManager.ActiveSensor == null)
+                    return null;
+                return executionManager.ActiveSensor.ActiveTip;
+            }
+        }
 
         /// <summary>
         /// The probe's approach distances are named settings of the part program.
         /// </summary>
-        private double GetSetting(string name) => Convert.ToDouble(Settings?.Get(name) ?? 0.0);
+        private double GetSetting(string name)
+        {
+            HostSettings settings = Settings;
+            object value = settings != null ? settings.Get(name) : null;
+            if (value == null)
+                value = 0.0;
+            return Convert.ToDouble(value);
+        }
 
         private void SetSetting(string name, double value)
         {
@@ -36,41 +68,65 @@ namespace CytaVik.QuataBex
                 Settings.Values[name] = value;
         }
 
-        public double ProbeRadius => (ActiveTip?.Diameter ?? 0.0) / 2.0;
+        public double ProbeRadius
+        {
+            get
+            {
+                ISensorTip tip = ActiveTip;
+                return (tip != null ? tip.Diameter : 0.0) / 2.0;
+            }
+        }
 
         public double Prehit
         {
-            get => GetSetting("Prehit");
-            set => SetSetting("Prehit", value);
+            get { return GetSetting("Prehit"); }
+            set { SetSetting("Prehit", value); }
         }
 
         public double Retract
         {
-            get => GetSetting("Retract");
-            set => SetSetting("Retract", value);
+            get { return GetSetting("Retract"); }
+            set { SetSetting("Retract", value); }
         }
 
-        public double CheckDistance => GetSetting("CheckDistance");
+        public double CheckDistance
+        {
+            get { return GetSetting("CheckDistance"); }
+        }
 
-        public double ProbeRadiusMaxPrehitRetract => ProbeRadius + Math.Max(Prehit, Retract);
+        public double ProbeRadiusMaxPrehitRetract
+        {
+            get { return ProbeRadius + Math.Max(Prehit, Retract); }
+        }
 
         /// <summary>
         /// ProbeRadiusMaxPrehitRetract, kept inside a hole of this diameter.
         /// </summary>
-        public double ProbeRadiusMaxPrehitRetractHole(double holeDiameter) =>
-            Math.Min(ProbeRadiusMaxPrehitRetract, holeDiameter / 2.0);
+        public double ProbeRadiusMaxPrehitRetractHole(double holeDiameter)
+        {
+            return Math.Min(ProbeRadiusMaxPrehitRetract, holeDiameter / 2.0);
+        }
 
         /// <summary>
         /// The larger of the safe distance and the probe's clearance.
         /// </summary>
-        public double MaxSafeDistance => Math.Max(Get<double>("SafeDistance"), ProbeRadiusMaxPrehitRetract);
+        public double MaxSafeDistance
+        {
+            get { return Math.Max(Get<double>("SafeDistance"), ProbeRadiusMaxPrehitRetract); }
+        }
 
         /// <summary>
         /// MaxSafeDistance above the actual thickness of the material.
         /// </summary>
-        public double MaxSafeDistanceAT => MaxSafeDistance + ActualThickness;
+        public double MaxSafeDistanceAT
+        {
+            get { return MaxSafeDistance + ActualThickness; }
+        }
 
-        public double ActualThickness => this.GetActualThickness();
+        public double ActualThickness
+        {
+            get { return this.GetActualThickness(); }
+        }
 
         /// <summary>
         /// Shank diameter of the active probe at the immersion depth, from the probe description
@@ -78,7 +134,8 @@ namespace CytaVik.QuataBex
         /// </summary>
         public bool GetShankDiameter(double immersionDepth, ref double shankDiameter)
         {
-            string probeComponent = Settings?.Get("ActiveProbeComponent") as string;
+            HostSettings settings = Settings;
+            string probeComponent = settings != null ? settings.Get("ActiveProbeComponent") as string : null;
             if (probeComponent == null)
                 return false;
             return ProbeUtilities.GetShankDiameter(probeComponent, immersionDepth, ref shankDiameter);
@@ -97,10 +154,13 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The command is not yet in the part program.
         /// </summary>
-        public bool IsInsertMode => CommandManager == null || CommandManager.GetCommand(ID) != this;
+        public bool IsInsertMode
+        {
+            get { return CommandManager == null || CommandManager.GetCommand(ID) != this; }
+        }
 
         public VWDialog VWDialog { get; set; }
-        public bool IsVWDialog => VWDialog != null;
+        public bool IsVWDialog { get { return VWDialog != null; } }
 
         public bool ShowPathLines { get; set; }
 
@@ -109,7 +169,9 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void RefreshPathLines()
         {
-            var pathLines = CommandManager?.PartProgramManager?.ExecutionManager as ICreatePathLines;
+            ICreatePathLines pathLines = null;
+            if (CommandManager != null && CommandManager.PartProgramManager != null)
+                pathLines = CommandManager.PartProgramManager.ExecutionManager as ICreatePathLines;
             if (pathLines == null)
                 return;
             pathLines.ClearPathLines();
@@ -117,13 +179,36 @@ namespace CytaVik.QuataBex
                 Execute((IExecutionManager)pathLines);
         }
 
-        public bool CADExists => CommandManager?.PartProgramManager?.CADManager != null;
-        public bool IsCADSurfaceSelectMode => CADExists && CommandManager.PartProgramManager.CADManager.IsSurfaceSelectMode;
-        public bool IsCADCurveSelectMode => CADExists && !CommandManager.PartProgramManager.CADManager.IsSurfaceSelectMode;
-        public Toolkit.Cad.ICADManager CADViewManager => CommandManager?.PartProgramManager?.CADManager;
+        public bool CADExists
+        {
+            get { return CommandManager != null && CommandManager.PartProgramManager != null && CommandManager.PartProgramManager.CADManager != null; }
+        }
+        public bool IsCADSurfaceSelectMode
+        {
+            get { return CADExists && CommandManager.PartProgramManager.CADManager.IsSurfaceSelectMode; }
+        }
+        public bool IsCADCurveSelectMode
+        {
+            get { return CADExists && !CommandManager.PartProgramManager.CADManager.IsSurfaceSelectMode; }
+        }
+        public Toolkit.Cad.ICADManager CADViewManager
+        {
+            get
+            {
+                if (CommandManager == null || CommandManager.PartProgramManager == null)
+                    return null;
+                return CommandManager.PartProgramManager.CADManager;
+            }
+        }
 
-        public bool IsValidSliceCAD => CADSelectionManager.ValidSliceCAD();
-        public BasicPoint SliceCADInfo() => GetBaseDatatypeFromID("SliceCAD_ID") as BasicPoint;
+        public bool IsValidSliceCAD
+        {
+            get { return CADSelectionManager.ValidSliceCAD(); }
+        }
+        public BasicPoint SliceCADInfo()
+        {
+            return GetBaseDatatypeFromID("SliceCAD_ID") as BasicPoint;
+        }
 
         /// <summary>
         /// Builds the slice of the CAD from the slice position the command stored.
@@ -140,8 +225,28 @@ namespace CytaVik.QuataBex
                 && CADSelectionManager.SetSliceCAD(coord, vector) && IsValidSliceCAD;
         }
 
-        public int NumberOfDecimalPlaces => Convert.ToInt32(Settings?.Get("NumberOfDecimalPlaces") ?? 3);
-        public int NumberOfDecimalPlaces2 => Convert.ToInt32(Settings?.Get("NumberOfDecimalPlaces2") ?? 4);
+        public int NumberOfDecimalPlaces
+        {
+            get
+            {
+                HostSettings settings = Settings;
+                object value = settings != null ? settings.Get("NumberOfDecimalPlaces") : null;
+                if (value == null)
+                    value = 3;
+                return Convert.ToInt32(value);
+            }
+        }
+        public int NumberOfDecimalPlaces2
+        {
+            get
+            {
+                HostSettings settings = Settings;
+                object value = settings != null ? settings.Get("NumberOfDecimalPlaces2") : null;
+                if (value == null)
+                    value = 4;
+                return Convert.ToInt32(value);
+            }
+        }
 
         public double VwmpTessellationFactor { get; set; } = 1.0;
         public int DimensionInfoGraphicId { get; set; }
@@ -150,33 +255,63 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The design line is one of the command's values, so it is saved and loaded with them.
         /// </summary>
-        public IDesignLineData DesignLine { get => Get<IDesignLineData>("DesignLine"); set => Set("DesignLine", value); }
+        public IDesignLineData DesignLine
+        {
+            get { return Get<IDesignLineData>("DesignLine"); }
+            set { Set("DesignLine", value); }
+        }
 
         #endregion
 
         #region Feature
 
-        public List<Guid> CreationGuids => new List<Guid>
+        public List<Guid> CreationGuids
         {
-            ValviviaCommand.MyCreationGUID, ValviviaPPCommand.MyCreationGUID, ValviviaEEPCommand.MyCreationGUID
-        };
+            get
+            {
+                return new List<Guid>
+                {
+                    ValviviaCommand.MyCreationGUID, ValviviaPPCommand.MyCreationGUID, ValviviaEEPCommand.MyCreationGUID
+                };
+            }
+        }
 
-        public bool IsValvivia => CreationGuids.Contains(CreationGUID);
-        public bool IsSlot => InternalDatatypes.Any(d => d is RoundSlotInfo || d is SquareSlotInfo);
-        public bool IsDesignLineFeature() => VWMP == "VWDL";
+        public bool IsValvivia
+        {
+            get { return CreationGuids.Contains(CreationGUID); }
+        }
+        public bool IsSlot
+        {
+            get { return InternalDatatypes.Any(d => d is RoundSlotInfo || d is SquareSlotInfo); }
+        }
+        public bool IsDesignLineFeature()
+        {
+            return VWMP == "VWDL";
+        }
 
         /// <summary>
         /// Design lines show the DLM once their sections are computed.
         /// </summary>
-        public bool ShowDML() => IsDesignLineFeature() && DesignLine?.SectionResultsTheo?.Count > 0;
+        public bool ShowDML()
+        {
+            if (!IsDesignLineFeature())
+                return false;
+            IDesignLineData designLine = DesignLine;
+            return designLine != null && designLine.SectionResultsTheo != null && designLine.SectionResultsTheo.Count > 0;
+        }
 
         /// <summary>
         /// A flush-and-gap feature measured without contact.
         /// </summary>
-        public bool IsFlushAndGapOpticalFeature() =>
-            FeatureGroups.GetFeatureGroup(VWMP) == FeatureGroups.FeatureGroup.FlushAndGap && Get<int>("MeasurementTypeOptTact", 1) != 1;
+        public bool IsFlushAndGapOpticalFeature()
+        {
+            return FeatureGroups.GetFeatureGroup(VWMP) == FeatureGroups.FeatureGroup.FlushAndGap && Get<int>("MeasurementTypeOptTact", 1) != 1;
+        }
 
-        public BaseDatatype GetBaseDatatypeFromID(string Id) => InternalDatatypes.FirstOrDefault(d => d.Id == Id);
+        public BaseDatatype GetBaseDatatypeFromID(string Id)
+        {
+            return InternalDatatypes.FirstOrDefault(d => d.Id == Id);
+        }
 
         /// <summary>
         /// The value the feature type starts with under this key.
@@ -184,7 +319,13 @@ namespace CytaVik.QuataBex
         public T GetDefault<T>(string key)
         {
             BaseDatatype datatype = GetBaseDatatypeFromID(key);
-            object value = datatype?.GetType().GetProperty("Value")?.GetValue(datatype, null);
+            object value = null;
+            if (datatype != null)
+            {
+                PropertyInfo property = datatype.GetType().GetProperty("Value");
+                if (property != null)
+                    value = property.GetValue(datatype, null);
+            }
             return value is T ? (T)value : default(T);
         }
 
@@ -194,12 +335,26 @@ namespace CytaVik.QuataBex
         /// </summary>
         public IToolkitCommand GetToolkitCommandFromID(string ID)
         {
-            IToolkitCommand cmd = CommandManager?.GetCommand(ID.NameWithoutItem());
+            IToolkitCommand cmd = null;
+            if (CommandManager != null)
+                cmd = CommandManager.GetCommand(ID.NameWithoutItem());
             string item = ID.NameWithoutLeadingItem();
             if (cmd == null || item == ID || item == cmd.ID)
                 return cmd;
-            var items = cmd is QuataBex q ? q.GetInternalCommands(true) : (cmd as Toolkit.Command.Optional.IInternalCommandContainer)?.CurrentInternalCommands;
-            return items?.FirstOrDefault(c => c.ID == item);
+            IEnumerable<IToolkitCommand> items = null;
+            if (cmd is QuataBex)
+            {
+                items = ((QuataBex)cmd).GetInternalCommands(true);
+            }
+            else
+            {
+                var container = cmd as Toolkit.Command.Optional.IInternalCommandContainer;
+                if (container != null)
+                    items = container.CurrentInternalCommands;
+            }
+            if (items == null)
+                return null;
+            return items.FirstOrDefault(c => c.ID == item);
         }
 
         /// <summary>
@@ -212,26 +367,41 @@ namespace CytaVik.QuataBex
         }
 
         // A command being inserted is not yet in the part program: the current command is before it.
-        public List<string> AlignmentListBeforeCommand => new AlignmentListFromPP(CommandManager, CreationGuids).Get(IsInsertMode);
-        public List<string> FeatureListBeforeCommand => new FeatureListFromPP(CommandManager, CreationGuids).Get(IsInsertMode);
+        public List<string> AlignmentListBeforeCommand
+        {
+            get { return new AlignmentListFromPP(CommandManager, CreationGuids).Get(IsInsertMode); }
+        }
+        public List<string> FeatureListBeforeCommand
+        {
+            get { return new FeatureListFromPP(CommandManager, CreationGuids).Get(IsInsertMode); }
+        }
 
         #endregion
 
         #region Naming
 
-        public string CounterName => Get<string>("CounterName");
-        public int NumberOfIDs => Get<int>("NumberOfIDs", 1);
+        public string CounterName
+        {
+            get { return Get<string>("CounterName"); }
+        }
+        public int NumberOfIDs
+        {
+            get { return Get<int>("NumberOfIDs", 1); }
+        }
 
         public int Counter
         {
-            get => Get<int>("Counter", 0);
-            set => Set("Counter", value);
+            get { return Get<int>("Counter", 0); }
+            set { Set("Counter", value); }
         }
 
         /// <summary>
         /// The last counter the feature's IDs use; none before it has a counter.
         /// </summary>
-        public int UsedCounter => Counter > 0 ? Counter + NumberOfIDs - 1 : 0;
+        public int UsedCounter
+        {
+            get { return Counter > 0 ? Counter + NumberOfIDs - 1 : 0; }
+        }
 
         /// <summary>
         /// The rule letter of the point's ID, "_" when it has none.
@@ -254,7 +424,13 @@ namespace CytaVik.QuataBex
             NamingRule.MP = Get<string>("FEATURE_IDPREFIX");
             bool isComputed = info.IsComputed != null && Get<bool>(info.IsComputed.Id);
             Point3 vector = Get<Point3>(info.TheoVector);
-            Point3 reportVector = info.ReportVector != null ? Get<Point3>(info.ReportVector) ?? vector : vector;
+            Point3 reportVector = vector;
+            if (info.ReportVector != null)
+            {
+                reportVector = Get<Point3>(info.ReportVector);
+                if (reportVector == null)
+                    reportVector = vector;
+            }
             string id = NamingRule.Compute(new Point3(Get<Point3>(info.TheoCoord)), new Point3(vector), new Point3(reportVector),
                                            ERuleString(info), CounterOf(info), isComputed);
             SetFeatureID(info, id);
@@ -265,7 +441,10 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The counter of an ID: the feature's counter plus the ID's offset.
         /// </summary>
-        private int CounterOf(IIdChangeable info) => Counter + (info.CounterOffset != null ? Get<int>(info.CounterOffset.Id) : 0);
+        private int CounterOf(IIdChangeable info)
+        {
+            return Counter + (info.CounterOffset != null ? Get<int>(info.CounterOffset.Id) : 0);
+        }
 
         /// <summary>
         /// The dimension is named after the ID as ReEvaluate expects (IdExtensions.DimensionFromId).
@@ -292,16 +471,26 @@ namespace CytaVik.QuataBex
             IIdChangeable commandId = ids.Where(p => p.IsVisibleInDialog).OrderBy(CounterOf).FirstOrDefault();
             foreach (IIdChangeable info in ids)
             {
-                if (info is MeasurePointInfo point)
+                MeasurePointInfo point = info as MeasurePointInfo;
+                if (point != null)
                     UpdateFeatureID(point, info == commandId);
                 else
                     SetFeatureID(info, NamingRule.ComputeDistance(CounterOf(info)));
             }
         }
 
-        public IEnumerable<string> AssemblyIds => ParsedIds(r => r.Type == NamingRule.NamingRuleType_VW, r => r.AssemblyID, NamingRule.AssemblyID);
-        public IEnumerable<string> PrefixIds => ParsedIds(r => r.Type == NamingRule.NamingRuleType_Custom, r => r.Prefix, NamingRule.Prefix);
-        public IEnumerable<string> PostfixIds => ParsedIds(r => r.Type == NamingRule.NamingRuleType_Custom, r => r.Postfix, NamingRule.Postfix);
+        public IEnumerable<string> AssemblyIds
+        {
+            get { return ParsedIds(r => r.Type == NamingRule.NamingRuleType_VW, r => r.AssemblyID, NamingRule.AssemblyID); }
+        }
+        public IEnumerable<string> PrefixIds
+        {
+            get { return ParsedIds(r => r.Type == NamingRule.NamingRuleType_Custom, r => r.Prefix, NamingRule.Prefix); }
+        }
+        public IEnumerable<string> PostfixIds
+        {
+            get { return ParsedIds(r => r.Type == NamingRule.NamingRuleType_Custom, r => r.Postfix, NamingRule.Postfix); }
+        }
 
         /// <summary>
         /// A part of the IDs of the plug-in's commands in the part program, read by the naming
@@ -325,19 +514,34 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The sets the plug-in's commands in the part program belong to.
         /// </summary>
-        public ICollection<string> Sets => m_Sets ?? (m_Sets = PartProgramCommands().Append(this)
-            .Select(c => c.Get<string>("Set")).Where(s => !string.IsNullOrEmpty(s)).Distinct().ToList());
+        public ICollection<string> Sets
+        {
+            get
+            {
+                if (m_Sets == null)
+                {
+                    List<QuataBex> commands = PartProgramCommands();
+                    commands.Add(this);
+                    m_Sets = commands.Select(c => c.Get<string>("Set")).Where(s => !string.IsNullOrEmpty(s)).Distinct().ToList();
+                }
+                return m_Sets;
+            }
+        }
 
         private List<QuataBex> PartProgramCommands()
         {
             var commands = new List<QuataBex>();
-            IPartProgramManager ppm = CommandManager?.PartProgramManager;
-            ppm?.FindCommandForward(c =>
+            IPartProgramManager ppm = CommandManager != null ? CommandManager.PartProgramManager : null;
+            if (ppm != null)
             {
-                if (c is QuataBex q && q != this && CreationGuids.Contains(q.CreationGUID))
-                    commands.Add(q);
-                return true;
-            }, ppm.FirstCommand, true);
+                ppm.FindCommandForward(c =>
+                {
+                    QuataBex q = c as QuataBex;
+                    if (q != null && q != this && CreationGuids.Contains(q.CreationGUID))
+                        commands.Add(q);
+                    return true;
+                }, ppm.FirstCommand, true);
+            }
             return commands;
         }
 
@@ -348,7 +552,10 @@ namespace CytaVik.QuataBex
         public string[] RelativeMeasurementKeys { get; } =
             { "RELATIVEMEASUREFEATURE", "RELATIVEMEASUREFEATUREX", "RELATIVEMEASUREFEATUREY", "RELATIVEMEASUREFEATUREZ" };
 
-        public string[] RelativeMeasuremenKeysXYZ => RelativeMeasurementKeys.Skip(1).ToArray();
+        public string[] RelativeMeasuremenKeysXYZ
+        {
+            get { return RelativeMeasurementKeys.Skip(1).ToArray(); }
+        }
 
         /// <summary>
         /// Shows the relative measurement of the RMEASTYPE chosen (0 none, 1 one feature, 2 one per
@@ -363,7 +570,10 @@ namespace CytaVik.QuataBex
             CADSelectionManager.UpdateCommentsRMeas(CADSelectionCommands);
         }
 
-        public void ReplaceRMeasID(string key, string oldValue, string newValue) => this.ReplaceID(key, oldValue, newValue);
+        public void ReplaceRMeasID(string key, string oldValue, string newValue)
+        {
+            this.ReplaceID(key, oldValue, newValue);
+        }
 
         #endregion
 
@@ -377,9 +587,17 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// The standard parts of the catalogue beside the plug-in, read again when it changes.
         /// </summary>
-        public List<StandardPartBase> StandardParts => s_StandardParts = s_StandardParts == null
-            ? CSVConverterUtilities.LoadStandardParts(Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "StandardParts.xml"))
-            : CSVConverterUtilities.RefreshStandardParts(s_StandardParts);
+        public List<StandardPartBase> StandardParts
+        {
+            get
+            {
+                if (s_StandardParts == null)
+                    s_StandardParts = CSVConverterUtilities.LoadStandardParts(Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "StandardParts.xml"));
+                else
+                    s_StandardParts = CSVConverterUtilities.RefreshStandardParts(s_StandardParts);
+                return s_StandardParts;
+            }
+        }
 
         #endregion
     }
