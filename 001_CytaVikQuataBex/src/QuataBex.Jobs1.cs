@@ -8,6 +8,8 @@ namespace CytaVik.QuataBex
     /// </summary>
     public partial class QuataBex
     {
+        #region Copy and paste
+
         /// <summary>
         /// The host's paste: this command, new in the part program, becomes a copy of the copied
         /// one (feature type, values, design line) with IDs of its own, and is created again from
@@ -33,6 +35,10 @@ namespace CytaVik.QuataBex
                 IsEdit = false;
             }
         }
+
+        #endregion
+
+        #region Measurement principles
 
         /// <summary>
         /// Writes the feature type's definition (datatypes, execution steps, CAD selection lists) as
@@ -67,5 +73,7 @@ namespace CytaVik.QuataBex
                 list.AddToXmlList(item);
             }
         }
+
+        #endregion
     }
 }

@@ -7,10 +7,16 @@ namespace CytaVik.QuataBex
     /// </summary>
     public partial class QuataBex
     {
+        #region Dialog settings
+
         /// <summary>
         /// The dialog settings file beside the plug-in.
         /// </summary>
-        public string DialogSettingsFilename =>
-            Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "DialogSettings.xml");
+        public string DialogSettingsFilename
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "DialogSettings.xml"); }
+        }
+
+        #endregion
     }
 }
