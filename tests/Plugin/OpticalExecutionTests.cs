@@ -110,7 +110,8 @@ namespace CytaVik.Tests.Plugin
         [Fact]
         public void PolygonIsFittedToTheRimOfTheScannedFace()
         {
-            m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 6);
+            // Its walls are scanned too (from the tilted and side views) and stay out of the rim.
+            m_Cad.AddWalls(m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 6), 2);
             Command cmd = Create("VWGD", true);
             Assert.True(Click(cmd, new Point3(96, 80, 0)));
 
@@ -123,7 +124,7 @@ namespace CytaVik.Tests.Plugin
         [Fact]
         public void RoundSlotKeepsItsLengthAndWidth()
         {
-            m_Cad.AddRoundSlot(m_Top, new Point3(120, 50, 0), Up, new Point3(1, 0, 0), 20, 8);
+            m_Cad.AddWalls(m_Cad.AddRoundSlot(m_Top, new Point3(120, 50, 0), Up, new Point3(1, 0, 0), 20, 8), 2);
             Command cmd = Create("VWDG", true);
             Assert.True(Click(cmd, new Point3(120, 54, 0)));
 

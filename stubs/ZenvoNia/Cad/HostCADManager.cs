@@ -110,6 +110,45 @@ namespace CytaVik.Toolkit.Cad
         public HostCADCone AddCone(Point3 center, Point3 axis, double baseRadius, double topRadius, double length, bool hole) =>
             AddEdges(Add(new HostCADCone(center, axis, baseRadius, topRadius, length, hole)), 360.0);
 
+        /// <summary>
+        /// The walls of a hole cut under its rim, depth deep, their normals into the hole: a hole
+        /// cylinder under a circle, a flat face under each straight edge and a half cylinder under
+        /// each round end of a slot.
+        /// </summary>
+        public List<HostCADShape> AddWalls(HostCADCurve rim, double depth)
+        {
+            Point3 down = -depth * rim.Normal;
+            List<HostCADShape> walls = new List<HostCADShape>();
+            switch (rim)
+            {
+                case HostCADCircle circle:
+                    walls.Add(AddCylinder(circle.Center + down, circle.Normal, circle.Radius, depth, true));
+                    break;
+                case HostCADRoundSlot slot:
+                    Point3 side = Geo.Unit(slot.Normal.Cross(slot.AxisVector));
+                    Point3 half = Math.Max(0.0, (slot.Length - slot.Width) / 2.0) * slot.AxisVector;
+                    foreach (double s in new[] { 1.0, -1.0 })
+                    {
+                        Point3 a = slot.Center - half + s * slot.Width / 2.0 * side, b = a + 2.0 * half;
+                        walls.Add(AddPlane(new[] { a, b, b + down, a + down }, -s * side));
+                        walls.Add(AddCylinder(slot.Center + s * half + down, slot.Normal, slot.Width / 2.0, depth, true, -s * side, 180.0));
+                    }
+                    break;
+                case HostCADConvexCurve convex:
+                    List<Point3> c = convex.Corners();
+                    for (int i = 0; i < c.Count; i++)
+                    {
+                        Point3 a = c[i], b = c[(i + 1) % c.Count];
+                        walls.Add(AddPlane(new[] { a, b, b + down, a + down }, convex.Normal.Cross(b - a)));
+                    }
+                    break;
+            }
+            return walls;
+        }
+
+        /// <summary>A flat round face: the cap of a pin or a cone.</summary>
+        public HostCADDisc AddDisc(Point3 center, Point3 normal, double radius) => Add(new HostCADDisc(center, normal, radius));
+
         /// <summary>A sphere, made of two half spheres: its equator (across +Z) is an edge.</summary>
         public HostCADSphere AddSphere(Point3 center, double radius)
         {

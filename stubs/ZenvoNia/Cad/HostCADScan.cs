@@ -70,6 +70,10 @@ namespace CytaVik.Toolkit.Cad
                     centre = revolved.Center + revolved.Length / 2.0 * revolved.Axis;
                     radius = Math.Sqrt(revolved.Length * revolved.Length / 4.0 + Math.Pow(Math.Max(revolved.BaseRadius, revolved.TopRadius), 2));
                     return true;
+                case HostCADDisc disc:
+                    centre = disc.Center;
+                    radius = disc.Radius;
+                    return true;
                 case HostCADSphere sphere:
                     centre = sphere.Center;
                     radius = sphere.Radius;

@@ -566,20 +566,19 @@ namespace CytaVik.Toolkit.MathTools
         }
 
         /// <summary>
-        /// The rim of the hole round the axis (c, n) in the scanned face the points lie on: of the
-        /// points in each 2-degree sector round the axis, the one deepest into the hole (smallest
-        /// depth); of equally deep ones (to a micrometre: a wall under the rim), the one highest
-        /// along n.
+        /// The rim of the hole round the axis (c, n) in the scanned face round it: the face is the
+        /// plane through the highest point along n of each 2-degree sector round the axis (a wall
+        /// lies under the face's edge); of the points on it (to a micrometre) in each sector, the
+        /// one deepest into the hole (smallest depth).
         /// </summary>
         private static List<Point3> Rim(List<Point3> points, Point3 c, Point3 n, Func<Point3, double> depth)
         {
             Point3 e1 = FitMath.Perpendicular(n), e2 = n.Cross(e1);
-            return points.GroupBy(p => (int)Math.Floor((Math.Atan2((p - c).Dot(e2), (p - c).Dot(e1)) + Math.PI) * 90 / Math.PI))
-                .Select(sector =>
-                {
-                    double deepest = sector.Min(depth);
-                    return sector.Where(p => depth(p) <= deepest + 1e-3).OrderByDescending(p => (p - c).Dot(n)).First();
-                }).ToList();
+            var sectors = points.GroupBy(p => (int)Math.Floor((Math.Atan2((p - c).Dot(e2), (p - c).Dot(e1)) + Math.PI) * 90 / Math.PI)).ToList();
+            List<Point3> tops = sectors.Select(sector => sector.OrderByDescending(p => (p - c).Dot(n)).First()).ToList();
+            Point3 origin = FitMath.Centroid(tops), normal = FitMath.PlaneNormal(tops, n);
+            return sectors.Select(sector => sector.Where(p => Math.Abs((p - origin).Dot(normal)) <= 1e-3).OrderBy(depth).FirstOrDefault())
+                .Where(p => p != null).ToList();
         }
 
         /// <summary>
