@@ -14,15 +14,17 @@ using CytaVik.Toolkit.Sensors;
 using QuataBex.CopyParams;
 using Command = CytaVik.QuataBex.QuataBex;
 
-// Plays the host for one command: HostExample CODE [laser] [x,y,z[,i,j,k] ...] creates a command of
-// the feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j -k; without
-// clicks, the feature type's default clicks), generates and executes the internal commands (with
-// "laser", measured from a laser scan of the part instead of by the touch probe), saves
-// the command and loads it into a fresh one that executes again in its place, pastes a copy, and
+// Plays the host for one command: HostExample CODE [laser] [no] [x,y,z[,i,j,k] ...] creates a
+// command of the feature type CODE on a small part, clicks the CAD at each x,y,z (seen along -i -j
+// -k; without clicks, the feature type's default clicks), generates and executes the internal
+// commands (with "laser", measured from a laser scan of the part instead of by the touch probe;
+// with "no", the operator answers No to the plug-in's Yes/No questions, else Yes), saves the
+// command and loads it into a fresh one that executes again in its place, pastes a copy, and
 // writes the feature type as a measurement principle and reads it back.
 string code = args.Length > 0 ? args[0] : "VWBF";
 bool laser = args.Length > 1 && args[1] == "laser";
-int firstClick = laser ? 2 : 1;
+bool no = args.Length > (laser ? 2 : 1) && args[laser ? 2 : 1] == "no";
+int firstClick = 1 + (laser ? 1 : 0) + (no ? 1 : 0);
 Point3 up = new Point3(0, 0, 1);
 var manager = new HostCommandManager();
 HostPartProgram program = manager.PartProgram;
@@ -39,23 +41,26 @@ program.CurrentSettings.Values["ActiveProbeComponent"] = "hotspot 0 0 5\ncylinde
 program.CurrentSettings.Values["Prehit"] = 2.0;
 program.CurrentSettings.Values["Retract"] = 2.0;
 program.CurrentSettings.Values["CheckDistance"] = 5.0;
+// The operator's answer to the plug-in's Yes/No questions.
+program.Machine.AnswerYes = !no;
 
-// The part: a plate with a hole, a round slot, a square slot, a hexagon and a cone on it, a second
-// panel beside it (1 mm gap, 0.5 mm higher), a sheet whose edge bends down by 120 degrees over a
-// 1 mm radius into a flange, a cylinder, a sphere and a strip whose edge folds back under it
-// (a hem).
+// The part: a 6 mm plate with a hole, a round slot, a square slot and a hexagon cut into it (walls
+// 6 mm deep) and a cone standing in a second hole, a second panel beside it (1 mm gap, 0.5 mm
+// higher), a sheet whose edge bends down by 120 degrees over a 1 mm radius into a flange, a pin
+// and a cone with flat tops, a sphere and a strip whose edge folds back under it (a hem).
 var cad = (HostCADManager)program.CADManager;
-HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2)[0];
-cad.AddCircle(top, new Point3(50, 50, 0), up, 5);
-cad.AddCylinder(new Point3(50, 50, -2), up, 5, 2, true);
-cad.AddRoundSlot(top, new Point3(120, 50, 0), up, new Point3(1, 0, 0), 20, 8);
-cad.AddSquareSlot(top, new Point3(90, 20, 0), up, new Point3(1, 0, 0), 16, 8);
-cad.AddPolygon(top, new Point3(90, 80, 0), up, new Point3(1, 0, 0), 12, 6);
+HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
+cad.AddWalls(cad.AddCircle(top, new Point3(50, 50, 0), up, 5), 6);
+cad.AddWalls(cad.AddRoundSlot(top, new Point3(120, 50, 0), up, new Point3(1, 0, 0), 20, 8), 6);
+cad.AddWalls(cad.AddSquareSlot(top, new Point3(90, 20, 0), up, new Point3(1, 0, 0), 16, 8), 6);
+cad.AddWalls(cad.AddPolygon(top, new Point3(90, 80, 0), up, new Point3(1, 0, 0), 12, 6), 6);
 cad.AddBentSheet(new Point3(310, 0, 0), new Point3(49, 0, 0), new Point3(0, 100, 0), 1, 120, 5);
-cad.AddCircle(top, new Point3(160, 25, 0), up, 5);
+cad.AddWalls(cad.AddCircle(top, new Point3(160, 25, 0), up, 5), 6);
 cad.AddCone(new Point3(160, 25, 0), up, 5, 2.5, 20, false);
+cad.AddDisc(new Point3(160, 25, 20), up, 2.5);
 cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
 cad.AddCylinder(new Point3(160, 75, 0), up, 5, 20, false);
+cad.AddDisc(new Point3(160, 75, 20), up, 5);
 cad.AddSphere(new Point3(30, 80, 10), 5);
 cad.AddBentSheet(new Point3(310, 110, 0), new Point3(49, 0, 0), new Point3(0, 40, 0), 1, 180, 5);
 
@@ -77,18 +82,22 @@ FeatureGroups.FeatureGroup family = FeatureGroups.GetFeatureGroup(code);
 Console.WriteLine("Feature type " + cmd.VWMP + " (" + family + "), command " + cmd.GetType().Name + " " + cmd.ID);
 
 // The default clicks: on the rim of the hole, slot, hexagon or artifact (curves: the cone, the
-// pin and the sphere's equator for the standard parts that stand on them), near the bent
-// edge for contours, near the plate edge for points, in the gap and then on the gauge panel for
-// flush and gap, at both ends of the bend (seen from outside) for a design line.
+// pin and the sphere's equator for the standard parts that stand on them, the hole for VWLE's
+// artifact in a hole), near the bent edge for contours, near the plate edge for points (the free
+// edge at x = 0 for ZENLANOR and the extended edge point, whose probe passes the edge), in the
+// gap and then on the gauge panel for flush and gap, at both ends of the bend (seen from
+// outside) for a design line.
 bool onCurve = family == FeatureGroups.FeatureGroup.GreenHole || family == FeatureGroups.FeatureGroup.BlueHole
             || family == FeatureGroups.FeatureGroup.PinkHole || family == FeatureGroups.FeatureGroup.StdPart;
 string[] clicks = args.Length > firstClick ? args.Skip(firstClick).ToArray() : code switch
 {
-    "VWDG" or "VWIG" => new[] { "120,54,0" },
-    "VWEG" or "VWEI" or "VWEK" => new[] { "90,24,0" },
-    "VWGA" or "VWGD" or "VWGK" => new[] { "96,80,0" },
+    "VWDG" or "VWIG" or "VWDH" or "VWIH" or "VWDI" or "VWII" or "VWDK" or "VWIK" => new[] { "120,54,0" },
+    "VWEG" or "VWEI" or "VWEK" or "VWEH" => new[] { "90,24,0" },
+    "VWGA" or "VWGD" or "VWGK" or "VWGB" => new[] { "96,80,0" },
     "VWLB" or "VWLD" or "VWLG" => new[] { "165,75,0" },
     "VWLC" => new[] { "35,80,10" },
+    "VWLE" => new[] { "55,50,0" },
+    "ZENLANOR" or "ExtendedEdgePoint" => new[] { "2,30,0" },
     _ => family switch
     {
         FeatureGroups.FeatureGroup.StdPart => new[] { "165,25,0" },
@@ -169,6 +178,9 @@ try
     if (scan != null)
         program.Machine.Scan(scan);
     cmd.Execute(program.Machine);
+    // A dual-arm run keeps an error after its first wait on the command; the host reports it.
+    if (cmd.executedWithError)
+        Console.WriteLine("Run failed: " + cmd.errorMessage);
 }
 catch (Exception e)
 {
@@ -201,6 +213,8 @@ try
     if (scan != null)
         program.Machine.Scan(scan);
     loaded.Execute(program.Machine);
+    if (loaded.executedWithError)
+        Console.WriteLine("Loaded command's run failed: " + loaded.errorMessage);
     bool same = program.Machine.Moves.Select(m => m.ToString()).SequenceEqual(run)
                 && cmd.Keys.All(k => cmd.Get(k) is IToolkitCommand || Same(cmd.Get(k), loaded.Get(k)));
     Console.WriteLine("Loaded command executed: " + count + " internal commands, " + program.Machine.Moves.Count + " moves and hits, "
