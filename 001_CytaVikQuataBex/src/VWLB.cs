@@ -1191,6 +1191,8 @@ namespace CytaVik.QuataBex
             // because the formulas run in list order.
             CADSelectionGenerator.Add(new CADSelectFormula("MeasureFromAbove=-MinusFromAbove"));
             CADSelectionGenerator.Add(new CADSelectFormula("MeasureFromBelow=-MinusFromBelow"));
+            // The pin's measured values are its nominal ones until a run replaces them, as VWLD's.
+            CADSelectionGenerator.Add(new CADSelectCopyTheoToMeas(ART_INFO));
 
             // The same generator list also feeds the automation commands, as clones, so automatic
             // runs build the same points as a manual click.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CytaVik.QuataBex;
@@ -14,7 +15,8 @@ using Command = CytaVik.QuataBex.QuataBex;
 namespace CytaVik.Tests.Plugin
 {
     /// <summary>
-    /// Faults found late: a standard part of another family, the jump to a feature's end label.
+    /// Faults found late: a standard part of another family, a pin's projected point, the jump to a
+    /// feature's end label.
     /// The part: a plate 200 x 100 x 2 with a hole of diameter 10 at (50, 50, 0).
     /// </summary>
     [Collection("Settings files")]
@@ -67,6 +69,28 @@ namespace CytaVik.Tests.Plugin
                 File.WriteAllText(parts, shipped);
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void APinsProjectedPointIsItsFootBeforeAnyRun()
+        {
+            // Generating intersects the pin's measured axis with its base plane: before a run the
+            // pin's measured values are its nominal ones.
+            var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
+            cad.AddCylinder(new Point3(160, 75, 0), Up, 5, 20, false);
+            Command cmd = Create("VWLB", "F1");
+            cad.SetSurfaceSelectMode(false);
+            cmd.ResetCADSelection(false);
+            Point3 picked = null, vector = null;
+            ICADObject rim = new CADObject(), surface = new CADObject();
+            cad.DropAll(new List<ICADObject>(), new Point3(165, 75, 0), Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            cad.DropAll(new List<ICADObject>(), new Point3(165, 75, 0), Up, ref picked, ref vector, ref surface, CADFlags.SEARCH_SURFACE_IN_CAD_OBJECT, 5);
+            Assert.True(cmd.CADClick(new Point3(165, 75, 0), Up, rim, new List<ICADObject> { surface }));
+
+            cmd.CreateInternalCommands();
+
+            Point3 foot = cmd.Get<Point3>("ProjectedPointMeasCenter");
+            Assert.True(foot.DistanceTo(new Point3(160, 75, 0)) < 1e-6, foot.ToString());
         }
 
         [Fact]
