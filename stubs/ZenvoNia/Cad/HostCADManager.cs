@@ -513,73 +513,128 @@ namespace CytaVik.Toolkit.Cad
         #region The machine's probe
 
         /// <summary>
-        /// Where a ball of radius, its centre moving from start along the unit direction for at
-        /// most length, first touches a surface it moves against (a surface it only slides along
-        /// does not stop it): the point touched, with the direction from it to the ball centre as
-        /// normal and the distance travelled; null when it touches nothing. centre is where the
-        /// ball centre stopped. A ball that overlaps the part at start touches it there, at the
-        /// nearest surface point.
+        /// Where a probe body, its reference point moving from start along the unit direction for
+        /// at most length, first touches a surface it moves against (a surface it only slides
+        /// along does not stop it): the point touched, with the direction from it to the body's
+        /// axis (a ball's centre) as normal and the distance travelled; null when it touches
+        /// nothing. centre is where the reference point stopped. A body that overlaps the part at
+        /// start touches it there, at the nearest surface point, the overlap as a negative distance.
         /// </summary>
-        public HostCADHit Touch(Point3 start, Point3 direction, double length, double radius, out Point3 centre)
+        public HostCADHit Touch(Point3 start, Point3 direction, double length, IList<HostProbePart> body, out Point3 centre)
         {
             List<HostCADShape> surfaces = Objects.Where(o => !o.IsCurve).ToList();
             Point3 d = Geo.Unit(direction);
-            // The nearest surface point of each surface to the ball centre at t.
-            Func<double, List<HostCADHit>> near = t => surfaces.Select(shape => shape.Closest(start + t * d)).ToList();
-            // A surface stops the ball where the ball reaches it moving against it.
-            Func<double, HostCADHit, bool> against = (t, hit) => (start + t * d - hit.Point).Dot(d) < -1e-9 * radius;
-            List<HostCADHit> hits = near(0);
-            HostCADHit overlap = hits.Where(h => h.Distance < radius - 1e-6).OrderBy(h => h.Distance).FirstOrDefault();
+            double radius = body.Max(b => b.Radius);
+            // The gap of each surface to each part of the body with its reference point at t.
+            Func<double, List<Gap>> near = t => surfaces.SelectMany(shape => body.Select(part => Gap.Between(shape, part, start + t * d))).ToList();
+            // A surface stops the body where the body reaches it moving against it.
+            Func<Gap, bool> against = g => (g.Core - g.Hit.Point).Dot(d) < -1e-9 * radius;
+            List<Gap> gaps = near(0);
+            Gap overlap = gaps.Where(g => g.Hit != null && g.Size < -1e-6).OrderBy(g => g.Size).FirstOrDefault();
             if (overlap != null)
             {
-                return Touched(start, 0, overlap, d, radius, out centre);
+                HostCADHit inside = Touched(start, 0, overlap, d, out centre);
+                inside.Distance = overlap.Size;
+                return inside;
             }
             double travelled = 0;
             for (int i = 0; i < 100000 && travelled <= length; i++)
             {
-                double t = travelled;
-                HostCADHit touching = hits.Where(h => h.Distance - radius <= 1e-10 && against(t, h)).OrderBy(h => h.Distance).FirstOrDefault();
+                Gap touching = gaps.Where(g => g.Hit != null && g.Size <= 1e-10 && against(g)).OrderBy(g => g.Size).FirstOrDefault();
                 if (touching != null)
                 {
-                    return Touched(start, travelled, touching, d, radius, out centre);
+                    return Touched(start, travelled, touching, d, out centre);
                 }
-                // Sphere tracing: the ball moves by its gap to the nearest surface without touching
+                // Sphere tracing: the body moves by its gap to the nearest surface without touching
                 // it; along a surface it slides on, by a small step at a time.
-                double step = hits.Count == 0 ? length + 1 : hits.Min(h => h.Distance - radius > 1e-10 ? h.Distance - radius : 0.02);
-                List<HostCADHit> next = near(travelled + step);
-                if (next.Any(h => h.Distance < radius - 1e-9 && against(travelled + step, h)))
+                double step = gaps.Count == 0 ? length + 1 : gaps.Min(g => g.Size > 1e-10 ? g.Size : 0.02);
+                List<Gap> next = near(travelled + step);
+                if (next.Any(g => g.Hit != null && g.Size < -1e-9 && against(g)))
                 {
                     // It slid into a surface: the touch lies within the step.
                     double low = travelled, high = travelled + step;
                     for (int k = 0; k < 60; k++)
                     {
                         double mid = (low + high) / 2;
-                        if (near(mid).Any(h => h.Distance < radius - 1e-12 && against(mid, h)))
+                        if (near(mid).Any(g => g.Hit != null && g.Size < -1e-12 && against(g)))
                             high = mid;
                         else
                             low = mid;
                     }
-                    HostCADHit hit = near(high).Where(h => against(high, h)).OrderBy(h => h.Distance).First();
-                    return high <= length ? Touched(start, high, hit, d, radius, out centre) : Missed(out centre);
+                    Gap hit = near(high).Where(g => g.Hit != null && against(g)).OrderBy(g => g.Size).First();
+                    return high <= length ? Touched(start, high, hit, d, out centre) : Missed(out centre);
                 }
                 travelled += step;
-                hits = next;
+                gaps = next;
             }
             return Missed(out centre);
         }
 
-        private static HostCADHit Touched(Point3 start, double travelled, HostCADHit hit, Point3 d, double radius, out Point3 centre)
+        private static HostCADHit Touched(Point3 start, double travelled, Gap gap, Point3 d, out Point3 centre)
         {
             centre = start + travelled * d;
-            Point3 normal = centre - hit.Point;
-            normal = normal.Norm() > radius / 2 ? Geo.Unit(normal) : (hit.Normal.Dot(d) > 0 ? -hit.Normal : new Point3(hit.Normal));
-            return new HostCADHit { Point = new Point3(hit.Point), Normal = normal, Distance = travelled };
+            Point3 normal = gap.Core - gap.Hit.Point;
+            normal = normal.Norm() > gap.Radius / 2 ? Geo.Unit(normal) : (gap.Hit.Normal.Dot(d) > 0 ? -gap.Hit.Normal : new Point3(gap.Hit.Normal));
+            return new HostCADHit { Point = new Point3(gap.Hit.Point), Normal = normal, Distance = travelled };
         }
 
         private static HostCADHit Missed(out Point3 centre)
         {
             centre = null;
             return null;
+        }
+
+        /// <summary>
+        /// How far a part of the probe body is off a surface: for a near surface, the point of it
+        /// nearest to the part's axis and that axis point; for a far one only a lower bound.
+        /// </summary>
+        private class Gap
+        {
+            public HostCADHit Hit;
+            public Point3 Core;
+            public double Radius;
+            public double Size;
+
+            public static Gap Between(HostCADShape shape, HostProbePart part, Point3 at)
+            {
+                Point3 a = at + part.From, b = at + part.To;
+                double half = (b - a).Norm() / 2;
+                Gap gap = new Gap { Radius = part.Radius };
+                HostCADHit middle = shape.Closest((a + b) / 2);
+                gap.Size = middle.Distance - half - part.Radius;
+                if (half < 1e-12)
+                {
+                    gap.Hit = middle;
+                    gap.Core = (a + b) / 2;
+                }
+                else if (gap.Size < 1.0)
+                {
+                    // Alternating between the axis and the surface, from both ends and the middle.
+                    foreach (Point3 seed in new[] { a, b, (a + b) / 2 })
+                    {
+                        Point3 p = seed;
+                        HostCADHit q = shape.Closest(p);
+                        for (int k = 0; k < 50; k++)
+                        {
+                            Point3 next = Geo.ClosestOnSegment(q.Point, a, b);
+                            if ((next - p).Norm() < 1e-12)
+                                break;
+                            p = next;
+                            q = shape.Closest(p);
+                        }
+                        if (gap.Hit == null || q.Distance < gap.Hit.Distance)
+                        {
+                            gap.Hit = q;
+                            gap.Core = p;
+                        }
+                    }
+                }
+                if (gap.Hit != null)
+                {
+                    gap.Size = gap.Hit.Distance - part.Radius;
+                }
+                return gap;
+            }
         }
 
         #endregion
@@ -670,5 +725,25 @@ namespace CytaVik.Toolkit.Cad
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// A part of a machine's probe: a ball (From and To the same) or a cylinder round the segment
+    /// From-To (its ends rounded), of Radius, placed relative to the point the machine moves.
+    /// </summary>
+    public class HostProbePart
+    {
+        public HostProbePart(Point3 from, Point3 to, double radius)
+        {
+            From = new Point3(from);
+            To = new Point3(to);
+            Radius = radius;
+        }
+
+        public Point3 From { get; }
+
+        public Point3 To { get; }
+
+        public double Radius { get; }
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the ZenvoNia host SDK: a simulated machine on a perfect part.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
 using CytaVik.Toolkit.Exceptions;
@@ -44,12 +46,15 @@ namespace CytaVik.Toolkit.Execution
     }
 
     /// <summary>
-    /// A machine on a perfect part, the CAD part: a hit moves the ball from the prehit distance
-    /// before its target along its vector until it touches a CAD surface, at most the check
-    /// distance past the target, and measures the point touched; it fails when it touches nothing
-    /// or when the ball touches the part already at the prehit point. A run that only creates the
-    /// path lines touches nothing: its hits go to their targets. Every move and hit is recorded in
-    /// Moves, and nothing waits, so callbacks run at once. Messages are printed to the console.
+    /// A machine on a perfect part, the CAD part: a hit moves the active tip's centre from the
+    /// prehit distance before its target along its vector until the tip touches a CAD surface, at
+    /// most the check distance past the target, and measures the point one tip radius from the
+    /// centre there against the normal of the touch (a ball tip touches with its ball: the point
+    /// touched; a shank tip with the shank, see Probe: the point at its centre's height); it fails
+    /// when it touches nothing or when the tip touches the part already at the prehit point. A
+    /// run that only creates the path lines touches nothing: its hits go to their targets. Every
+    /// move and hit is recorded in Moves, and nothing waits, so callbacks run at once. Messages
+    /// are printed to the console.
     /// </summary>
     public class HostMachine : IExecutionManager, IToolkitManager, IDCCMeasurePoint, IMoveMachine, ISearchMove,
         IReadMachinePosition, IGoDCCMode, IGoManualMode, ISetActiveTip, IExecuteDialog, IMessageBox, ICreatePathLines
@@ -67,8 +72,37 @@ namespace CytaVik.Toolkit.Execution
 
         public ISensor ActiveSensor => Sensor;
 
-        /// <summary>Radius of the active tip's ball.</summary>
+        /// <summary>Radius of the active tip (a shank tip's: the shank's at its hotspot).</summary>
         public double ProbeRadius => (Sensor.ActiveTip?.Diameter ?? 0) / 2;
+
+        /// <summary>
+        /// What the active tip touches with, round its centre: a ball tip its ball; a shank tip
+        /// the shank cylinders of the part program's "ActiveProbeComponent" ("cylinder x1 y1 z1 x2
+        /// y2 z2 diameter", from the ball centre with z towards the probe head), its centre lying
+        /// at the "hotspot x y z" there.
+        /// </summary>
+        public List<HostProbePart> Probe()
+        {
+            ISensorTip tip = Sensor.ActiveTip;
+            if ((tip as HostSensorTip)?.Shank != true)
+            {
+                return new List<HostProbePart> { new HostProbePart(new Point3(), new Point3(), ProbeRadius) };
+            }
+            Point3 up = new Point3(tip.TipOrientation);
+            up.Normalize();
+            Point3 e1 = Math.Abs(up.X) < 0.9 ? new Point3(1, 0, 0) : new Point3(0, 1, 0);
+            e1 = e1 - e1.Dot(up) * up;
+            e1.Normalize();
+            Point3 e2 = up.Cross(e1);
+            Func<string[], int, Point3> at = (words, i) => double.Parse(words[i], CultureInfo.InvariantCulture) * e1
+                + double.Parse(words[i + 1], CultureInfo.InvariantCulture) * e2 + double.Parse(words[i + 2], CultureInfo.InvariantCulture) * up;
+            string[][] components = Convert.ToString(PartProgramManager.CurrentSettings.Get("ActiveProbeComponent"), CultureInfo.InvariantCulture)
+                .Split('\n').Select(line => line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToArray();
+            string[] hotspot = components.FirstOrDefault(words => words.Length >= 4 && words[0] == "hotspot");
+            Point3 ball = hotspot == null ? new Point3() : -at(hotspot, 1);
+            return components.Where(words => words.Length >= 8 && words[0] == "cylinder")
+                .Select(words => new HostProbePart(ball + at(words, 1), ball + at(words, 4), double.Parse(words[7], CultureInfo.InvariantCulture) / 2)).ToList();
+        }
 
         /// <summary>Where the probe centre is.</summary>
         public Point3 Position { get; private set; } = new Point3();
@@ -132,14 +166,14 @@ namespace CytaVik.Toolkit.Execution
                 addPoint?.Invoke(point);
                 return;
             }
-            HostCADHit touched = Cad.Touch(target + prehit * vector, -vector, prehit + CheckDistance, ProbeRadius, out Point3 centre);
+            HostCADHit touched = Cad.Touch(target + prehit * vector, -vector, prehit + CheckDistance, Probe(), out Point3 centre);
             if (touched == null)
             {
                 Position = target - CheckDistance * vector;
                 Moves.Add(new HostMove(kind + " missed", Position, vector, speed));
                 throw new ExecutionException("Missed hit: the probe touched nothing within the check distance of " + point.TheoCentroid);
             }
-            if (centre.DistanceTo(touched.Point) < ProbeRadius - 1e-6)
+            if (touched.Distance < 0)
             {
                 Position = centre;
                 Moves.Add(new HostMove(kind + " blocked", Position, vector, speed));
@@ -148,7 +182,7 @@ namespace CytaVik.Toolkit.Execution
             Position = centre;
             Moves.Add(new HostMove(kind, Position, vector, speed));
 
-            point.MeasCentroid = touched.Point;
+            point.MeasCentroid = centre - ProbeRadius * touched.Normal;
             point.MeasVector = touched.Normal;
             if (point is IContactPoint contact)
                 contact.MeasBallCenter = new Point3(Position);
@@ -198,7 +232,7 @@ namespace CytaVik.Toolkit.Execution
             Point3 end = point.TheoCentroid + (ProbeRadius - CheckDistance) * vector;
             double length = (end - Position).Norm();
             Point3 centre = null;
-            HostCADHit touched = length > 0 && !CreatingPathLines ? Cad.Touch(Position, end - Position, length, ProbeRadius, out centre) : null;
+            HostCADHit touched = length > 0 && !CreatingPathLines ? Cad.Touch(Position, end - Position, length, Probe(), out centre) : null;
             _missedPart = touched == null && !CreatingPathLines;
             Position = touched != null ? centre : CreatingPathLines ? point.TheoCentroid + ProbeRadius * vector : end;
             Moves.Add(new HostMove(_missedPart ? "check miss" : "check hit", Position, vector, MoveSpeed));

@@ -30,11 +30,12 @@ namespace CytaVik.Toolkit.Sensors
 
     public class HostSensorTip : ISensorTip
     {
-        public HostSensorTip(string id, double diameter, Point3 tipOrientation)
+        public HostSensorTip(string id, double diameter, Point3 tipOrientation, bool shank = false)
         {
             ID = id;
             Diameter = diameter;
             TipOrientation = tipOrientation;
+            Shank = shank;
         }
 
         public string ID { get; }
@@ -42,6 +43,9 @@ namespace CytaVik.Toolkit.Sensors
         public Point3 TipOrientation { get; }
 
         public double Diameter { get; }
+
+        /// <summary>A shank tip: the probe's shank, calibrated at its hotspot (Diameter is the shank's there), not a ball.</summary>
+        public bool Shank { get; }
     }
 
     /// <summary>
