@@ -35,7 +35,7 @@ foreach (var guid in new[] { ValviviaCommand.MyCreationGUID, ValviviaPPCommand.M
         : (IToolkitCommand)new ValviviaCommand(instance, mgr, id));
 
 // The probe: ball tip T1 and its shank tip T6; the shank (diameter 3) touches 5 mm above the ball.
-program.Machine.Sensor = new HostSensor(new HostSensorTip("T1A0B0", 2, up), new HostSensorTip("T6A0B0", 2, up));
+program.Machine.Sensor = new HostSensor(new HostSensorTip("T1A0B0", 2, up), new HostSensorTip("T6A0B0", 3, up, true));
 program.CurrentSettings.SettingsTip = program.Machine.Sensor.ActiveTip;
 program.CurrentSettings.Values["ActiveProbeComponent"] = "hotspot 0 0 5\ncylinder 0 0 40 0 0 2 3";
 program.CurrentSettings.Values["Prehit"] = 2.0;
@@ -47,7 +47,8 @@ program.Machine.AnswerYes = !no;
 // The part: a 6 mm plate with a hole, a round slot, a square slot and a hexagon cut into it (walls
 // 6 mm deep) and a cone standing in a second hole, a second panel beside it (1 mm gap, 0.5 mm
 // higher), a sheet whose edge bends down by 120 degrees over a 1 mm radius into a flange, a pin
-// and a cone with flat tops, a sphere and a strip whose edge folds back under it (a hem).
+// and a cone with flat tops, a sphere on a stem and a strip whose edge folds back under it (a
+// hem).
 var cad = (HostCADManager)program.CADManager;
 HostCADPlane top = cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
 cad.AddWalls(cad.AddCircle(top, new Point3(50, 50, 0), up, 5), 6);
@@ -62,6 +63,7 @@ cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0
 cad.AddCylinder(new Point3(160, 75, 0), up, 5, 20, false);
 cad.AddDisc(new Point3(160, 75, 20), up, 5);
 cad.AddSphere(new Point3(30, 80, 10), 5);
+cad.AddCylinder(new Point3(30, 80, 0), up, 2, 5.5, false);
 cad.AddBentSheet(new Point3(310, 110, 0), new Point3(49, 0, 0), new Point3(0, 40, 0), 1, 180, 5);
 
 Guid creationGuid = code == "PerimeterPoint" ? ValviviaPPCommand.MyCreationGUID
@@ -165,6 +167,11 @@ if (laser)
 // The operator asks for every dimension of the first point (E-rule H).
 if (points.Count > 0)
     cmd.Set(points[0].ERule, "H");
+// A shank offset takes an artifact's find points with the ball that far below them: for the
+// stud's (1 mm above the plate) that is under the plate, for the cone's where the cone is wider.
+// There the operator finds the artifact with the ball at the find points.
+if (code is "VWLA" or "VWLF" or "VWLD")
+    cmd.Set("ShankOffset", 0.0);
 try
 {
     List<IToolkitCommand> internalCommands = cmd.CreateInternalCommands();
