@@ -19,8 +19,9 @@ using Command = CytaVik.QuataBex.QuataBex;
 // -k; without clicks, the feature type's default clicks), generates and executes the internal
 // commands (with "laser", measured from a laser scan of the part instead of by the touch probe;
 // with "no", the operator answers No to the plug-in's Yes/No questions, else Yes), saves the
-// command and loads it into a fresh one that executes again in its place, pastes a copy, and
-// writes the feature type as a measurement principle and reads it back.
+// command and loads it into a fresh one that executes again in its place, pastes a copy, copies
+// its parameters to two other features, and writes the feature type as a measurement principle
+// and reads it back.
 string code = args.Length > 0 ? args[0] : "VWBF";
 bool laser = args.Length > 1 && args[1] == "laser";
 bool no = args.Length > (laser ? 2 : 1) && args[laser ? 2 : 1] == "no";
