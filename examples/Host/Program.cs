@@ -201,7 +201,7 @@ finally
 Console.WriteLine("Machine (" + program.Machine.Moves.Count + " moves and hits):");
 program.Machine.Moves.ForEach(m => Console.WriteLine("  " + m));
 Console.WriteLine("Measured points:");
-points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.MeasCoord)) + " " + Text(cmd.Get<Point3>(p.MeasVector))));
+points.ForEach(p => Console.WriteLine("  " + cmd.Get(p.Id) + " " + Text(cmd.Get<Point3>(p.MeasCoord)) + " " + Text(cmd.Get<Point3>(p.MeasVector)) + Sizes(cmd, p)));
 
 string file = Path.Combine(Path.GetTempPath(), "HostExample_" + code + ".xml");
 cmd.Save(file);
@@ -291,6 +291,14 @@ return 0;
 
 static string Text(Point3 p) =>
     p == null ? "-" : string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", p.X, p.Y, p.Z);
+
+// The measured diameter, width and length, where the feature has them.
+static string Sizes(Command cmd, MeasurePointInfo p) =>
+    string.Concat(new[] { "Diameter", "Width", "Length" }
+        .Select(name => (name, key: p.GetType().GetProperty("Meas" + name)?.GetValue(p)))
+        .Select(size => (size.name, key: size.key is BaseDatatype data ? data.Id : size.key as string))
+        .Where(size => size.key != null && cmd.Contains(size.key))
+        .Select(size => " " + size.name.ToLower() + " " + Convert.ToString(cmd.Get(size.key), CultureInfo.InvariantCulture)));
 
 static bool Same(object a, object b) =>
     a is Point3 p && b is Point3 q ? p.DistanceTo(q) < 1e-9
