@@ -75,8 +75,6 @@ namespace CytaVik.Tests.Plugin
             return cmd.CADClick(at, Up, cadObject, new List<ICADObject> { surface });
         }
 
-        private static string Beside(string name) => Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), name);
-
         private static void Near(Point3 expected, Point3 actual)
         {
             Assert.True(expected.DistanceTo(actual) < 1e-6, $"expected {expected}, was {actual}");
@@ -152,11 +150,11 @@ namespace CytaVik.Tests.Plugin
         [Fact]
         public void AnArtifactPickedForAHoleBringsItsStrategyAndSizes()
         {
-            File.WriteAllText(Beside("StandardParts.xml"),
-                "<ArrayOfNormteil><Normteil><ID>K12</ID><Typ>Kegel</Typ>" +
-                "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>false</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
-            try
+            using (var parts = new FileBesideThePlugin("StandardParts.xml"))
             {
+                File.WriteAllText(parts.FullName,
+                    "<ArrayOfNormteil><Normteil><ID>K12</ID><Typ>Kegel</Typ>" +
+                    "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>false</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
                 Command cmd = Open("VWCD");
                 var page = new ViewModel_VWMP_StandardPart(cmd);
 
@@ -167,10 +165,6 @@ namespace CytaVik.Tests.Plugin
                 Assert.Equal(12, page.DIAMETER, 9);
                 Assert.Equal(6, page.DIAMETER2, 9);
             }
-            finally
-            {
-                File.Delete(Beside("StandardParts.xml"));
-            }
         }
 
         [Theory]
@@ -178,11 +172,11 @@ namespace CytaVik.Tests.Plugin
         [InlineData("VWLB")]
         public void AThreadOnAConeOrCylinderPartIsClickedAndGenerated(string code)
         {
-            File.WriteAllText(Beside("StandardParts.xml"),
-                "<ArrayOfNormteil><Normteil><ID>M8</ID><Typ>Gewinde</Typ>" +
-                "<Gewinde><D>8</D><DA>13</DA><S>3</S><T>3</T><Pitch>1.25</Pitch></Gewinde></Normteil></ArrayOfNormteil>");
-            try
+            using (var parts = new FileBesideThePlugin("StandardParts.xml"))
             {
+                File.WriteAllText(parts.FullName,
+                    "<ArrayOfNormteil><Normteil><ID>M8</ID><Typ>Gewinde</Typ>" +
+                    "<Gewinde><D>8</D><DA>13</DA><S>3</S><T>3</T><Pitch>1.25</Pitch></Gewinde></Normteil></ArrayOfNormteil>");
                 Command cmd = Open(code);
                 new ViewModel_VWMP_StandardPart(cmd).ARTIFACT = "M8";
 
@@ -190,10 +184,6 @@ namespace CytaVik.Tests.Plugin
                 Assert.True(Click(cmd, new Point3(55, 50, 0), true));
                 Near(new Point3(50, 50, 0), cmd.Get<Point3>("TheoCenter"));
                 Assert.NotEmpty(cmd.CreateInternalCommands());
-            }
-            finally
-            {
-                File.Delete(Beside("StandardParts.xml"));
             }
         }
 

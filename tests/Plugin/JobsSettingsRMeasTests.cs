@@ -177,6 +177,7 @@ namespace CytaVik.Tests.Plugin
         public void SavedApplicationSettingsAreThoseOfTheNextCommand()
         {
             Command cmd = Create("VWCD", "F1");
+            var settingsFile = new FileBesideThePlugin("AppSettings.xml");
             try
             {
                 cmd.NamingRule.AssemblyID = "ABC";
@@ -194,7 +195,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(cmd.AppSettingsFilename);
+                settingsFile.Dispose();
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
             }
@@ -209,12 +210,13 @@ namespace CytaVik.Tests.Plugin
             settings.Version = 7;
             settings.NamingRuleAssemblyID = "ABC";
             settings.DrawingArrowLength = 25;
-            XmlPersistence<AppSettings>.Write(cmd.AppSettingsFilename, settings);
-            string text = File.ReadAllText(cmd.AppSettingsFilename);
-            int start = text.IndexOf("<DrawingPointSize>"), end = text.IndexOf("</DrawingPointSize>") + "</DrawingPointSize>".Length;
-            File.WriteAllText(cmd.AppSettingsFilename, text.Remove(start, end - start));
+            var settingsFile = new FileBesideThePlugin("AppSettings.xml");
             try
             {
+                XmlPersistence<AppSettings>.Write(cmd.AppSettingsFilename, settings);
+                string text = File.ReadAllText(cmd.AppSettingsFilename);
+                int start = text.IndexOf("<DrawingPointSize>"), end = text.IndexOf("</DrawingPointSize>") + "</DrawingPointSize>".Length;
+                File.WriteAllText(cmd.AppSettingsFilename, text.Remove(start, end - start));
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
 
@@ -224,7 +226,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(cmd.AppSettingsFilename);
+                settingsFile.Dispose();
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
             }

@@ -61,13 +61,14 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// Writes the feature type's definition beside the plug-in under another code.
+        /// Writes the feature type's definition beside the plug-in under another code; disposed,
+        /// the file is as it was before.
         /// </summary>
-        private static void WriteAs(Command cmd, string code)
+        private static FileBesideThePlugin WriteAs(Command cmd, string code)
         {
-            string folder = Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), "MeasurementPrinciples");
-            Directory.CreateDirectory(folder);
-            cmd.WriteMeasurementPrinciple(Path.Combine(folder, code + ".xml"));
+            var file = new FileBesideThePlugin(Path.Combine("MeasurementPrinciples", code + ".xml"));
+            cmd.WriteMeasurementPrinciple(file.FullName);
+            return file;
         }
 
         private static IEnumerable<string> Steps(IEnumerable<object> steps) => steps.Select(s => s.GetType().Name);
@@ -75,12 +76,13 @@ namespace CytaVik.Tests.Plugin
         [Fact]
         public void WrittenDefinitionReadsBackAsAWorkingFeature()
         {
-            WriteAs(Create("VWBF"), "J1BF");
+            using (WriteAs(Create("VWBF"), "J1BF"))
+            {
+                Command read = Clicked("J1BF", "F2");
 
-            Command read = Clicked("J1BF", "F2");
-
-            Assert.Equal("BF", read.Get<string>("FEATURE_IDPREFIX"));
-            Near(Nominals(Clicked("VWBF", "F3")), Nominals(read));
+                Assert.Equal("BF", read.Get<string>("FEATURE_IDPREFIX"));
+                Near(Nominals(Clicked("VWBF", "F3")), Nominals(read));
+            }
         }
 
         /// <summary>
@@ -96,13 +98,14 @@ namespace CytaVik.Tests.Plugin
         public void DefinitionKeepsItsDatatypesAndSteps(string code)
         {
             Command cmd = Create(code);
-            WriteAs(cmd, "J1" + code);
+            using (WriteAs(cmd, "J1" + code))
+            {
+                Command read = Create("J1" + code, "F2");
 
-            Command read = Create("J1" + code, "F2");
-
-            Assert.Equal(cmd.InternalDatatypes.Select(d => d.Id), read.InternalDatatypes.Select(d => d.Id));
-            Assert.Equal(Steps(cmd.ExecutionCommands.Where(c => c.ToSerializable() != null)), Steps(read.ExecutionCommands));
-            Assert.Equal(Steps(cmd.CADSelectionCommands.Where(c => c.ToSerializable() != null)), Steps(read.CADSelectionCommands));
+                Assert.Equal(cmd.InternalDatatypes.Select(d => d.Id), read.InternalDatatypes.Select(d => d.Id));
+                Assert.Equal(Steps(cmd.ExecutionCommands.Where(c => c.ToSerializable() != null)), Steps(read.ExecutionCommands));
+                Assert.Equal(Steps(cmd.CADSelectionCommands.Where(c => c.ToSerializable() != null)), Steps(read.CADSelectionCommands));
+            }
         }
 
         /// <summary>

@@ -139,14 +139,15 @@ namespace CytaVik.Tests.Plugin
         public void FlushAndGapPrincipleReadsBackWithItsEmptyProbingList()
         {
             Command cmd = Create("VWNA");
-            string folder = Path.Combine(Path.GetDirectoryName(typeof(Command).Assembly.Location), "MeasurementPrinciples");
-            Directory.CreateDirectory(folder);
-            cmd.WriteMeasurementPrinciple(Path.Combine(folder, "PVWNA.xml"));
+            using (var principle = new FileBesideThePlugin(Path.Combine("MeasurementPrinciples", "PVWNA.xml")))
+            {
+                cmd.WriteMeasurementPrinciple(principle.FullName);
 
-            Command read = Create("PVWNA", "F2");
+                Command read = Create("PVWNA", "F2");
 
-            var probings = Assert.IsType<StringList>(read.GetBaseDatatypeFromID("FeatureProbings"));
-            Assert.Empty(probings.Items);
+                var probings = Assert.IsType<StringList>(read.GetBaseDatatypeFromID("FeatureProbings"));
+                Assert.Empty(probings.Items);
+            }
         }
     }
 }
