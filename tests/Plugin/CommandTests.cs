@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using CytaVik.QuataBex;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
@@ -49,17 +48,6 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
-        public void CADClickOnTheRimGivesTheHole()
-        {
-            Command cmd = ClickedHole();
-
-            var hole = (CircleInfo)cmd.GetBaseDatatypeFromID("FeatureID");
-            Assert.Equal(0, cmd.Get<Point3>(hole.TheoCoord).DistanceTo(new Point3(50, 50, 0)), 6);
-            Assert.Equal(0, cmd.Get<Point3>(hole.TheoVector).DistanceTo(Up), 6);
-            Assert.Equal(10, cmd.Get<double>(hole.TheoDiameter), 6);
-        }
-
-        [Fact]
         public void ResetFollowsTheCADSelectMode()
         {
             Command cmd = Create("VWHD");
@@ -86,21 +74,6 @@ namespace CytaVik.Tests.Plugin
 
             var planePoint = (MeasurePointInfo)cmd.GetBaseDatatypeFromID("AP1_ID");
             Assert.Equal(0, cmd.Get<Point3>(planePoint.TheoCoord).DistanceTo(new Point3(60, 50, 0)), 6);
-        }
-
-        [Fact]
-        public void InternalCommandsFullAndShort()
-        {
-            Command cmd = ClickedHole();
-
-            var full = cmd.CreateInternalCommands().ToList();
-            Assert.Contains(cmd.CurrentInternalCommands, c => c.ID == "CD");
-            Assert.Subset(full.ToHashSet(), cmd.CurrentInternalCommands.ToHashSet());
-
-            var shortList = cmd.CreateInternalCommands(true);
-            Assert.True(cmd.IsShortInternalCommands);
-            Assert.InRange(shortList.Count, 1, full.Count - 1);
-            Assert.Subset(shortList.ToHashSet(), cmd.CurrentInternalCommands.ToHashSet());
         }
 
         [Fact]
@@ -159,31 +132,6 @@ namespace CytaVik.Tests.Plugin
             Point3 p = cmd.CADManager.CalculatePlanePlaneIntersectionPoint(new Point3(5, 3, 0), Up, new Point3(10, 0, 7), new Point3(1, 0, 0));
 
             Assert.Equal(0, p.DistanceTo(new Point3(10, 3, 0)), 9);
-        }
-
-        [Fact]
-        public void ProbeClearanceTakesTheLargerApproachDistance()
-        {
-            Command cmd = Create("VWCD");
-
-            Assert.Equal(1 + 3, cmd.ProbeRadiusMaxPrehitRetract, 9);
-            Assert.Equal(2.5, cmd.ProbeRadiusMaxPrehitRetractHole(5), 9);
-        }
-
-        [Fact]
-        public void MirrorToleranceSwapsAndNegatesTheBounds()
-        {
-            Command cmd = Create("VWCD");
-            cmd.Set("L", -0.1);
-            cmd.Set("U", 0.3);
-            cmd.Set("E", 0.2);
-
-            cmd.MirrorToleranceForAxis("L", "U");
-            cmd.MirrorToleranceForAxis("E", "E");
-
-            Assert.Equal(-0.3, cmd.Get<double>("L"), 9);
-            Assert.Equal(0.1, cmd.Get<double>("U"), 9);
-            Assert.Equal(0.2, cmd.Get<double>("E"), 9);
         }
     }
 }

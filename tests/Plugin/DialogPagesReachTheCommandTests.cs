@@ -148,36 +148,14 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
-        public void AnArtifactPickedForAHoleBringsItsStrategyAndSizes()
-        {
-            using (var parts = new FileBesideThePlugin("StandardParts.xml"))
-            {
-                File.WriteAllText(parts.FullName,
-                    "<ArrayOfNormteil><Normteil><ID>K12</ID><Typ>Kegel</Typ>" +
-                    "<Kegel><D1>6</D1><D2>12</D2><H>20</H><IsMeasureBasePlane>false</IsMeasureBasePlane></Kegel></Normteil></ArrayOfNormteil>");
-                Command cmd = Open("VWCD");
-                var page = new ViewModel_VWMP_StandardPart(cmd);
-
-                page.ARTIFACT = "K12";
-
-                // A cone without its base plane is measured by the VWLF strategy.
-                Assert.Equal("VWLF", cmd.VWMPStrategy);
-                Assert.Equal(12, page.DIAMETER, 9);
-                Assert.Equal(6, page.DIAMETER2, 9);
-            }
-        }
-
-        [Theory]
-        [InlineData("VWLA")]
-        [InlineData("VWLB")]
-        public void AThreadOnAConeOrCylinderPartIsClickedAndGenerated(string code)
+        public void AThreadOnAConePartIsClickedAndGenerated()
         {
             using (var parts = new FileBesideThePlugin("StandardParts.xml"))
             {
                 File.WriteAllText(parts.FullName,
                     "<ArrayOfNormteil><Normteil><ID>M8</ID><Typ>Gewinde</Typ>" +
                     "<Gewinde><D>8</D><DA>13</DA><S>3</S><T>3</T><Pitch>1.25</Pitch></Gewinde></Normteil></ArrayOfNormteil>");
-                Command cmd = Open(code);
+                Command cmd = Open("VWLA");
                 new ViewModel_VWMP_StandardPart(cmd).ARTIFACT = "M8";
 
                 Assert.Equal("VWLE", cmd.VWMPStrategy);

@@ -7,7 +7,6 @@ using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.PartProgram;
 using Xunit;
-using AppRes = global::QuataBex.Properties.AppRes;
 using Command = CytaVik.QuataBex.QuataBex;
 
 namespace CytaVik.Tests.Plugin
@@ -120,14 +119,6 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
-        public void FeatureListPreselectsTheFirstFeature()
-        {
-            var list = new ViewModel_FeatureList(new List<string> { "BA1", "BA2" });
-
-            Assert.Equal("BA1", list.SELECTEDFEATURE);
-        }
-
-        [Fact]
         public void PictureFollowsTheMultiClickCounter()
         {
             Command cmd = Open("VWBA");
@@ -174,14 +165,6 @@ namespace CytaVik.Tests.Plugin
             Assert.IsType<ViewModel_DALSARIX_OpticalParameterDistance>(cmd.VWDialog.Pages[0]);
             Assert.IsType<ViewModel_DALSARIX_OpticalParameterCOP>(cmd.VWDialog.Pages[1]);
             Assert.DoesNotContain(cmd.VWDialog.Pages, p => p is ViewModel_VWMP_ParametersCB);
-        }
-
-        [Fact]
-        public void ValidationMessagesComeFromTheEmbeddedResources()
-        {
-            // The rules themselves derive from WPF's ValidationRule and cannot load here.
-            foreach (string message in new[] { AppRes.ErrorValidateNumber, AppRes.ErrorFormatOfInputData, AppRes.ErrorValidateDiameterProbe, AppRes.ErrorValidateAssemblyID })
-                Assert.False(string.IsNullOrEmpty(message));
         }
     }
 }

@@ -72,6 +72,7 @@ namespace CytaVik.Tests.Plugin
             Command cmd = SelectedRoundHole();
 
             Assert.True(cmd.Get<Point3>("TheoCenter").DistanceTo(new Point3(50, 50, 0)) < 1e-6);
+            Assert.True(cmd.Get<Point3>("TheoVector").DistanceTo(Up) < 1e-6);
             Assert.Equal(10.0, cmd.Get<double>("TheoDiameter"), 6);
             List<IToolkitCommand> commands = cmd.CreateInternalCommands();
             Assert.Contains(commands, c => c.ID == Name(cmd, "AC2_ID") && ((HostCommand)c).Type == DescendableCommandTypes.CIRCLE_FEATURE);

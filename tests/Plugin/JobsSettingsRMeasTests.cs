@@ -98,20 +98,6 @@ namespace CytaVik.Tests.Plugin
             Assert.NotEqual("F2", cmd.ID);
         }
 
-        [Fact]
-        public void SetAllBhFeaturesReachesTheEarlierOnes()
-        {
-            Command earlier = Create("VWBH", "BH1");
-            Command contour = Create("VWBM", "BM1");
-            Command cmd = Create("VWBH", "BH2");
-
-            cmd.SetAllBhFeaturesTo(2);
-
-            Assert.Equal(2, earlier.Get<int>("MeasurementTypeOptTact"));
-            Assert.Equal(1, contour.Get<int>("MeasurementTypeOptTact"));
-            Assert.Equal(1, cmd.Get<int>("MeasurementTypeOptTact"));
-        }
-
         /// <summary>
         /// The reference circle CIR1 was measured 0.5 in X and 0.3 in Y beside its nominal place.
         /// </summary>

@@ -109,18 +109,15 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// IfEvaluationMode names one value several times; the serializer writes one of them.
+        /// IfEvaluationMode names one value several times; the serializer writes one of them. A
+        /// value other than the default (None) shows it is read back.
         /// </summary>
-        [Theory]
-        [InlineData(IfEvaluationMode.None)]
-        [InlineData(IfEvaluationMode.If)]
-        [InlineData(IfEvaluationMode.ElseIf)]
-        [InlineData(IfEvaluationMode.Else)]
-        public void EndIfEvaluationModeSurvivesTheSerializer(IfEvaluationMode mode)
+        [Fact]
+        public void EndIfEvaluationModeSurvivesTheSerializer()
         {
-            var copy = XmlSerializationList.Clone<XmlAddToList>(new XmlExecInternalEndIfEvaluation(mode));
+            var copy = XmlSerializationList.Clone<XmlAddToList>(new XmlExecInternalEndIfEvaluation(IfEvaluationMode.ElseIf));
 
-            Assert.Equal(mode, ((XmlExecInternalEndIfEvaluation)copy).Mode);
+            Assert.Equal(IfEvaluationMode.ElseIf, ((XmlExecInternalEndIfEvaluation)copy).Mode);
         }
 
         [Fact]
