@@ -283,5 +283,17 @@ namespace CytaVik.QuataBex
         }
 
         #endregion
+
+        #region Dialog settings
+
+        /// <summary>
+        /// The dialog settings file beside the plug-in.
+        /// </summary>
+        public string DialogSettingsFilename
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(QuataBex).Assembly.Location), "DialogSettings.xml"); }
+        }
+
+        #endregion
     }
 }
