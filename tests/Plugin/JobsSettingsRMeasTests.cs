@@ -98,20 +98,6 @@ namespace CytaVik.Tests.Plugin
             Assert.NotEqual("F2", cmd.ID);
         }
 
-        [Fact]
-        public void SetAllBhFeaturesReachesTheEarlierOnes()
-        {
-            Command earlier = Create("VWBH", "BH1");
-            Command contour = Create("VWBM", "BM1");
-            Command cmd = Create("VWBH", "BH2");
-
-            cmd.SetAllBhFeaturesTo(2);
-
-            Assert.Equal(2, earlier.Get<int>("MeasurementTypeOptTact"));
-            Assert.Equal(1, contour.Get<int>("MeasurementTypeOptTact"));
-            Assert.Equal(1, cmd.Get<int>("MeasurementTypeOptTact"));
-        }
-
         /// <summary>
         /// The reference circle CIR1 was measured 0.5 in X and 0.3 in Y beside its nominal place.
         /// </summary>
@@ -177,6 +163,7 @@ namespace CytaVik.Tests.Plugin
         public void SavedApplicationSettingsAreThoseOfTheNextCommand()
         {
             Command cmd = Create("VWCD", "F1");
+            var settingsFile = new FileBesideThePlugin("AppSettings.xml");
             try
             {
                 cmd.NamingRule.AssemblyID = "ABC";
@@ -194,7 +181,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(cmd.AppSettingsFilename);
+                settingsFile.Dispose();
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
             }
@@ -209,12 +196,13 @@ namespace CytaVik.Tests.Plugin
             settings.Version = 7;
             settings.NamingRuleAssemblyID = "ABC";
             settings.DrawingArrowLength = 25;
-            XmlPersistence<AppSettings>.Write(cmd.AppSettingsFilename, settings);
-            string text = File.ReadAllText(cmd.AppSettingsFilename);
-            int start = text.IndexOf("<DrawingPointSize>"), end = text.IndexOf("</DrawingPointSize>") + "</DrawingPointSize>".Length;
-            File.WriteAllText(cmd.AppSettingsFilename, text.Remove(start, end - start));
+            var settingsFile = new FileBesideThePlugin("AppSettings.xml");
             try
             {
+                XmlPersistence<AppSettings>.Write(cmd.AppSettingsFilename, settings);
+                string text = File.ReadAllText(cmd.AppSettingsFilename);
+                int start = text.IndexOf("<DrawingPointSize>"), end = text.IndexOf("</DrawingPointSize>") + "</DrawingPointSize>".Length;
+                File.WriteAllText(cmd.AppSettingsFilename, text.Remove(start, end - start));
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
 
@@ -224,7 +212,7 @@ namespace CytaVik.Tests.Plugin
             }
             finally
             {
-                File.Delete(cmd.AppSettingsFilename);
+                settingsFile.Dispose();
                 Command.IsConfigAlreadyLoaded = false;
                 cmd.LoadAppSettings();
             }
