@@ -1481,7 +1481,7 @@ namespace CytaVik.QuataBex
             getpoints.Add(new CADSelectFormula(string.Format("{0} = {1} + {2} * Cmd.ProbeRadiusMaxPrehitRetractHole({3})", "AuxPoint18", Point24.TheoCoord, Point24.TheoVector, ID.TheoWidth)));
             getpoints.Add(new CADSelectFormula(string.Format("{0} = {1} + {2} * Cmd.ProbeRadiusMaxPrehitRetractHole({3})", "AuxPoint20", Point26.TheoCoord, Point26.TheoVector, ID.TheoWidth)));
             getpoints.Add(new CADSelectFormula(string.Format("{0} = {1} + {2} * Cmd.ProbeRadiusMaxPrehitRetractHole({3})", "AuxPoint22", Point28.TheoCoord, Point28.TheoVector, ID.TheoWidth)));
-            getpoints.Add(new CADSelectFormula(string.Format("{0} = {1} + {2} * Cmd.ProbeRadiusMaxPrehitRetractHole({3})", "AuxPoint24", Point490.TheoCoord, Point490.TheoVector, ID.TheoWidth)));
+            getpoints.Add(new CADSelectFormula(string.Format("{0} = {1} + {2} * Cmd.ProbeRadiusMaxPrehitRetractHole({3})", "AuxPoint24", Point15.TheoCoord, Point15.TheoVector, ID.TheoWidth)));
 
             // The perimeter edge points are taken at ShortDepth below the thickness-shifted
             // surface. For example, 2 minus 0.3 gives 1.7 along TheoVector.
