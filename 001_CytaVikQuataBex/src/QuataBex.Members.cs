@@ -331,7 +331,8 @@ namespace CytaVik.QuataBex
 
         /// <summary>
         /// The part-program command with the ID; "ID.ITEM[item]" is the internal command item of
-        /// that command (the form FeatureListFromPP lists), "ID.ITEM[ID]" the command itself.
+        /// that command (the form FeatureListFromPP lists), "ID.ITEM[ID]" the command itself when
+        /// it has no such item (a feature named by its naming rule shares the command's ID).
         /// </summary>
         public IToolkitCommand GetToolkitCommandFromID(string ID)
         {
@@ -339,7 +340,7 @@ namespace CytaVik.QuataBex
             if (CommandManager != null)
                 cmd = CommandManager.GetCommand(ID.NameWithoutItem());
             string item = ID.NameWithoutLeadingItem();
-            if (cmd == null || item == ID || item == cmd.ID)
+            if (cmd == null || item == ID)
                 return cmd;
             IEnumerable<IToolkitCommand> items = null;
             if (cmd is QuataBex)
@@ -352,9 +353,8 @@ namespace CytaVik.QuataBex
                 if (container != null)
                     items = container.CurrentInternalCommands;
             }
-            if (items == null)
-                return null;
-            return items.FirstOrDefault(c => c.ID == item);
+            IToolkitCommand found = items != null ? items.FirstOrDefault(c => c.ID == item) : null;
+            return found == null && item == cmd.ID ? cmd : found;
         }
 
         /// <summary>

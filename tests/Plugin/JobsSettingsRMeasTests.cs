@@ -277,5 +277,53 @@ namespace CytaVik.Tests.Plugin
             else
                 Assert.Empty(machine.Moves);
         }
+
+        /// <summary>
+        /// F1's hole, nominal at (49.7, 50, 0), is measured where the part has it, 0.3 in X off. F2 measures relative to the hole as
+        /// the page offers it, F1.ITEM[CD]; then F1 is named by its naming rule (the dialog's OK),
+        /// which names the hole and the command alike.
+        /// </summary>
+        [Fact]
+        public void AReferenceToAHoleNamedByItsNamingRuleMovesTheHitsByTheHoleDeviation()
+        {
+            // The probe searches past the nominal for a wall 0.3 off; the wall of the 2 mm plate is
+            // probed 1 deep.
+            m_Program.CurrentSettings.Values["Prehit"] = 2.0;
+            m_Program.CurrentSettings.Values["CheckDistance"] = 5.0;
+            Command hole = Create("VWCD", "F1");
+            hole.Set("LongDepth", 1.0);
+            var circle = (CircleInfo)hole.GetBaseDatatypeFromID("FeatureID");
+            hole.Set(circle.TheoCoord, new Point3(49.7, 50, 0));
+            hole.Set(circle.TheoVector, Up);
+            hole.Set(circle.TheoDiameter, 10.0);
+            Assert.True(hole.AutomationCreate());
+            HostMachine machine = m_Program.Machine;
+            hole.CreateInternalCommands();
+            machine.Executing = true;
+            hole.Execute(machine);
+            Command cmd = Create("RALBERO", "F2");
+            MeasurePointInfo point = cmd.InternalDatatypes.GetMeasurePointInfoList(p => true).First();
+            cmd.Set(point.TheoCoord, new Point3(150, 30, 0));
+            cmd.Set(point.TheoVector, Up);
+            Assert.True(cmd.AutomationCreate());
+            var page = new ViewModel_VWMP_RelativeMeasurement(cmd) { RMeasType = 1 };
+            Assert.Contains("CD", page.FeatureList);
+            page.RELATIVEMEASUREFEATURE = "CD";
+            // F1's dialog: OK names it and its references follow.
+            m_Program.CurrentCommand = hole;
+            var reEvaluate = new ReEvaluate(hole);
+            reEvaluate.SavePreviousIDs();
+            hole.ApplyNamingRules();
+            reEvaluate.ReEvaluateAll();
+            hole.CreateInternalCommands();
+            machine.Moves.Clear();
+
+            cmd.CreateInternalCommands();
+            cmd.Execute(machine);
+
+            Assert.Equal(hole.ID + ".ITEM[" + hole.ID + "]", cmd.Get<string>("RELATIVEMEASUREFEATURE"));
+            Point3 hit = machine.Moves.Single(m => m.Kind == "hit").Position;
+            Assert.Equal(0, hit.DistanceTo(new Point3(150.3, 30, machine.ProbeRadius)), 6);
+        }
     }
 }
