@@ -302,9 +302,20 @@ namespace CytaVik.QuataBex
             m_DataConversion.Convert(this);
             CADSelectionManager.Execute(DefineVersionUpdateCommands, CADSelectionManagerExecuteFlag.DataOnly);
             // Optical flush and gap measures against the CAD slices, which are no values: they are
-            // cut again from the stored points, as the automation update does.
+            // cut again from the stored points, as the automation update does; in edit, so the
+            // measured run-out points and gap are kept.
             if (IsFlushAndGapOpticalFeature())
-                AutomationUpdate();
+            {
+                IsEdit = true;
+                try
+                {
+                    AutomationUpdate();
+                }
+                finally
+                {
+                    IsEdit = false;
+                }
+            }
         }
 
         protected override void LoadValue(string key, object value, ToolkitMetaData metaData)

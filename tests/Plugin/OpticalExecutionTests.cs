@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CytaVik.QuataBex;
 using CytaVik.Toolkit.Cad;
@@ -187,6 +188,32 @@ namespace CytaVik.Tests.Plugin
             {
                 Assert.Equal(line.SectionResultsTheo[i].Angle, line.SectionResultsMeas[i].Angle, 1);
                 Assert.Equal(line.SectionResultsTheo[i].MaxRadius, line.SectionResultsMeas[i].MaxRadius, 2);
+            }
+        }
+
+        /// <summary>
+        /// The gap to a gauge panel 1 mm beside the plate and 0.5 mm higher, saved after the run
+        /// and loaded into a fresh command, which cuts its CAD slices again.
+        /// </summary>
+        [Fact]
+        public void FlushAndGapLoadsTheRunOutPointsItMeasured()
+        {
+            m_Cad.AddPlate(new Point3(201, 0, 0.5), new Point3(99, 0, 0), new Point3(0, 100, 0), 2);
+            Command cmd = Create("VWMA", false);
+            Assert.True(Click(cmd, new Point3(199.5, 50, 0)));
+            Assert.True(Click(cmd, new Point3(201.5, 50, 0.5)));
+            ScanAndExecute(cmd, new Point3(200.5, 50, 0), Up, 20);
+            string file = Path.GetTempFileName();
+            cmd.Save(file);
+            Command loaded = new ValviviaCommand(Guid.NewGuid(), m_Manager, "F2");
+
+            loaded.Load(file);
+
+            File.Delete(file);
+            foreach (EdgePoint runOut in new[] { cmd.GetEdgePointInfoFromId("Runout1"), cmd.GetEdgePointInfoFromId("Runout2") })
+            {
+                Near(cmd.Get<Point3>(runOut.MeasCoord), loaded.Get<Point3>(runOut.MeasCoord), 1e-9);
+                Near(cmd.Get<Point3>(runOut.MeasVector), loaded.Get<Point3>(runOut.MeasVector), 1e-9);
             }
         }
     }
