@@ -75,9 +75,8 @@ namespace CytaVik.Toolkit.MathTools
     }
 
     /// <summary>
-    /// Slot: the axis is turned to fit the side points, the width is the distance between the two
-    /// sides and the length the distance between the two ends (round ends: the end arcs with
-    /// radius width/2). A side or end without points keeps the nominal value.
+    /// Slot: centre, axis, width and length minimising the distances of the points to its outline
+    /// (round ends: the end arcs with radius width/2). A side or end without points fails the fit.
     /// </summary>
     class HostBestfitSlot : IBestfitSlot
     {
@@ -106,92 +105,46 @@ namespace CytaVik.Toolkit.MathTools
         public void DoMath()
         {
             List<Point3> pts = FitMath.MeasPositions(m_Points);
-            List<Point3> dirs = m_Points.Select(p => p.MeasVector != null && p.MeasVector.Norm() > 1e-9 ? p.MeasVector : p.TheoVector).ToList();
             Point3 n = FitMath.PlaneNormal(pts, m_TheoVector);
-            Point3 u = m_TheoAxis - m_TheoAxis.Dot(n) * n;
-            u.Normalize();
+            Point3 u = FitMath.Unit(m_TheoAxis - m_TheoAxis.Dot(n) * n);
             Point3 v = n.Cross(u);
-
-            // Side points have their vector across the slot, end points along it.
-            bool[] side = dirs.Select(d => Math.Abs(d.Dot(v)) >= Math.Abs(d.Dot(u))).ToArray();
-
-            // Turn the axis to the common direction of the points on each side.
-            double sxx = 0, syy = 0, sxy = 0;
-            foreach (int sign in new[] { 1, -1 })
-            {
-                List<int> group = Enumerable.Range(0, pts.Count).Where(i => side[i] && Math.Sign((pts[i] - m_TheoCenter).Dot(v)) == sign).ToList();
-                if (group.Count < 2)
-                    continue;
-                double ms = group.Average(i => (pts[i] - m_TheoCenter).Dot(u));
-                double mt = group.Average(i => (pts[i] - m_TheoCenter).Dot(v));
-                foreach (int i in group)
-                {
-                    double s = (pts[i] - m_TheoCenter).Dot(u) - ms, t = (pts[i] - m_TheoCenter).Dot(v) - mt;
-                    sxx += s * s;
-                    syy += t * t;
-                    sxy += s * t;
-                }
-            }
-            if (sxx > 0)
-            {
-                double angle = 0.5 * Math.Atan2(2 * sxy, sxx - syy);
-                u = Math.Cos(angle) * u + Math.Sin(angle) * v;
-                v = n.Cross(u);
-            }
-
-            double[] sc = pts.Select(p => (p - m_TheoCenter).Dot(u)).ToArray();
-            double[] tc = pts.Select(p => (p - m_TheoCenter).Dot(v)).ToArray();
-
-            // Width and centre line from the two sides.
-            double[] plus = Enumerable.Range(0, pts.Count).Where(i => side[i] && tc[i] >= 0).Select(i => tc[i]).ToArray();
-            double[] minus = Enumerable.Range(0, pts.Count).Where(i => side[i] && tc[i] < 0).Select(i => tc[i]).ToArray();
-            double width = m_TheoWidth, midT = 0;
-            if (plus.Length > 0 && minus.Length > 0)
-            {
-                width = plus.Average() - minus.Average();
-                midT = (plus.Average() + minus.Average()) / 2;
-            }
-            else if (plus.Length > 0)
-                midT = plus.Average() - width / 2;
-            else if (minus.Length > 0)
-                midT = minus.Average() + width / 2;
-
-            // Length and centre along the axis from the two ends.
             bool round = m_Type == SLOTTYPE.ROUND || m_Type == SLOTTYPE.FlatSided;
-            double radius = width / 2;
-            List<double> endPlus = new List<double>(), endMinus = new List<double>();
-            for (int i = 0; i < pts.Count; i++)
+
+            // Sides and ends from where the points lie about the nominal centre and axis (points
+            // projected into the slot's plane all carry its normal): a round slot's points beyond
+            // its straight part are on the end arcs, a square slot's point is on the nearer of its
+            // side and end lines.
+            double[] s0 = pts.Select(p => (p - m_TheoCenter).Dot(u)).ToArray();
+            double[] t0 = pts.Select(p => (p - m_TheoCenter).Dot(v)).ToArray();
+            double straight = (m_TheoLength - m_TheoWidth) / 2;
+            bool[] side = s0.Select((s, i) => Math.Abs(s) - straight <= (round ? 0 : Math.Abs(t0[i]))).ToArray();
+            foreach (int sign in new[] { 1, -1 })
+                if (pts.Count < 5 || !Enumerable.Range(0, pts.Count).Any(i => !side[i] && Math.Sign(s0[i]) == sign)
+                    || !Enumerable.Range(0, pts.Count).Any(i => (side[i] || round) && Math.Sign(t0[i]) == sign))
+                    throw new InvalidOperationException("A slot needs five points, on both its sides and both its ends.");
+
+            // Centre (along u and v), axis angle from u, half width and half length minimising the
+            // distances of the points to the slot's outline.
+            Func<double[], Point3> axis = x => Math.Cos(x[2]) * u + Math.Sin(x[2]) * v;
+            double[] fit = FitMath.Minimize(x =>
             {
-                if (side[i])
-                    continue;
-                double end = sc[i];
-                if (round)
+                Point3 a = axis(x), b = n.Cross(a), c = m_TheoCenter + x[0] * u + x[1] * v;
+                return pts.Select((p, i) =>
                 {
-                    // The end arc's centre lies on the centre line, one radius inside the end.
-                    double dt = tc[i] - midT;
-                    double arc = Math.Sqrt(Math.Max(0, radius * radius - dt * dt));
-                    end = sc[i] - Math.Sign(sc[i]) * arc + Math.Sign(sc[i]) * radius;
-                }
-                (end >= 0 ? endPlus : endMinus).Add(end);
-            }
-            double length = m_TheoLength, midS = 0;
-            if (endPlus.Count > 0 && endMinus.Count > 0)
-            {
-                length = endPlus.Average() - endMinus.Average();
-                midS = (endPlus.Average() + endMinus.Average()) / 2;
-            }
-            else if (endPlus.Count > 0)
-                midS = endPlus.Average() - length / 2;
-            else if (endMinus.Count > 0)
-                midS = endMinus.Average() + length / 2;
+                    double s = Math.Abs((p - c).Dot(a)), t = Math.Abs((p - c).Dot(b));
+                    if (round)
+                        return Math.Sqrt(Math.Pow(Math.Max(0, s - (x[4] - x[3])), 2) + t * t) - x[3];
+                    return side[i] ? t - x[3] : s - x[4];
+                }).ToArray();
+            }, new[] { 0, 0, 0, m_TheoWidth / 2, m_TheoLength / 2 });
 
             // The centre lies at the points' mean height along the normal.
-            double midN = pts.Count > 0 ? pts.Average(p => (p - m_TheoCenter).Dot(n)) : 0;
-            MeasCenter = m_TheoCenter + midS * u + midT * v + midN * n;
+            double midN = pts.Average(p => (p - m_TheoCenter).Dot(n));
+            MeasCenter = m_TheoCenter + fit[0] * u + fit[1] * v + midN * n;
             MeasVector = n;
-            MeasLengthAxisVector = u;
-            MeasWidth = width;
-            MeasLength = length;
+            MeasLengthAxisVector = axis(fit);
+            MeasWidth = 2 * fit[3];
+            MeasLength = 2 * fit[4];
         }
     }
 
