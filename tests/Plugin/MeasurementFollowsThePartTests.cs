@@ -179,5 +179,48 @@ namespace CytaVik.Tests.Plugin
 
             Assert.StartsWith("Missed hit", error.Message);
         }
+
+        [Fact]
+        public void RoundSlotIsMeasuredWhereThePartHasIt()
+        {
+            // The part's slot lies 0.3 mm beside the nominal; the hits at its end arcs come at 45 degrees.
+            m_Cad.AddWalls(m_Cad.AddRoundSlot(m_Top, new Point3(120.3, 50, 0), Up, new Point3(1, 0, 0), 20, 8), 6);
+            Command cmd = Create("VWDG");
+            var slot = (RoundSlotInfo)cmd.InternalDatatypes.GetMeasurePointInfoList(p => p.IsVisibleInDialog).First();
+            cmd.Set(slot.TheoCoord, new Point3(120, 50, 0));
+            cmd.Set(slot.TheoVector, Up);
+            cmd.Set(slot.TheoAxisVector, new Point3(1, 0, 0));
+            cmd.Set(slot.TheoLength, 20.0);
+            cmd.Set(slot.TheoWidth, 8.0);
+            Assert.True(cmd.AutomationCreate());
+
+            Execute(cmd);
+
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
+            Near(new Point3(120.3, 50, 0), cmd.Get<Point3>(slot.MeasCoord));
+            Assert.Equal(8.0, cmd.Get<double>(slot.MeasWidth), 6);
+        }
+
+        [Fact]
+        public void SquareSlotIsMeasuredWhereThePartHasIt()
+        {
+            // The part's slot lies 0.3 mm beside the nominal; the fit gets the hits projected into
+            // the slot's plane.
+            m_Cad.AddWalls(m_Cad.AddSquareSlot(m_Top, new Point3(90.3, 20, 0), Up, new Point3(1, 0, 0), 16, 8), 6);
+            Command cmd = Create("VWEI");
+            var slot = (SquareSlotInfo)cmd.InternalDatatypes.GetMeasurePointInfoList(p => p.IsVisibleInDialog).First();
+            cmd.Set(slot.TheoCoord, new Point3(90, 20, 0));
+            cmd.Set(slot.TheoVector, Up);
+            cmd.Set(slot.TheoAxisVector, new Point3(1, 0, 0));
+            cmd.Set(slot.TheoLength, 16.0);
+            cmd.Set(slot.TheoWidth, 8.0);
+            Assert.True(cmd.AutomationCreate());
+
+            Execute(cmd);
+
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
+            Near(new Point3(90.3, 20, 0), cmd.Get<Point3>(slot.MeasCoord));
+            Assert.Equal(8.0, cmd.Get<double>(slot.MeasWidth), 6);
+        }
     }
 }
