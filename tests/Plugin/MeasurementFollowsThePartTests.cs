@@ -66,6 +66,8 @@ namespace CytaVik.Tests.Plugin
             scan.Set("Spacing", 0.2);
             m_Manager.PartProgram.Commands.Insert(m_Manager.PartProgram.Commands.IndexOf(cmd), scan);
             cmd.Set("PointCloudName", scan.ID);
+            if (cmd.Contains("MeasurementTypeOptTact"))
+                cmd.Set("MeasurementTypeOptTact", 2);
             HostPointClouds.Clouds.Remove(scan.ID);
             if (scanned)
                 m_Manager.PartProgram.Machine.Scan(scan);
@@ -178,6 +180,32 @@ namespace CytaVik.Tests.Plugin
             var error = Assert.Throws<ExecutionException>(() => Execute(cmd));
 
             Assert.StartsWith("Missed hit", error.Message);
+        }
+
+        [Fact]
+        public void HexagonByLaserIsMeasuredWhereThePartHasIt()
+        {
+            // The hexagon's rim is clicked on the CAD; on the part the hexagon lies 0.3 mm farther in x.
+            HostCADPolygon hexagon = m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 6);
+            List<HostCADShape> walls = m_Cad.AddWalls(hexagon, 6);
+            Command cmd = Create("VWGA");
+            m_Cad.SetSurfaceSelectMode(false);
+            cmd.ResetCADSelection(false);
+            Point3 picked = null, pickedVector = null;
+            ICADObject rim = new CADObject();
+            m_Cad.DropAll(new List<ICADObject>(), new Point3(96, 80, 0), Up, ref picked, ref pickedVector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            Assert.True(cmd.CADClick(picked, Up, rim, new List<ICADObject> { m_Top }));
+            m_Top.Holes.Remove(hexagon);
+            m_Cad.Objects.Remove(hexagon);
+            walls.ForEach(wall => m_Cad.Objects.Remove(wall));
+            m_Cad.AddWalls(m_Cad.AddPolygon(m_Top, new Point3(90.3, 80, 0), Up, new Point3(1, 0, 0), 12, 6), 6);
+            Laser(cmd, new Point3(90, 80, 0), true);
+
+            Execute(cmd);
+
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
+            Near(new Point3(90.3, 80, 0), cmd.Get<Point3>("MeasCenter"));
+            Assert.Equal(12.0, cmd.Get<double>("MeasDiameter"), 6);
         }
     }
 }

@@ -13,7 +13,8 @@ namespace CytaVik.Toolkit.MathTools
     /// within its windows round the nominal feature and fits the feature to them (the cloud is
     /// read as points on the feature's surface; a hole, slot or polygon is fitted to the rim of
     /// the scanned face round it, in the plane of that rim). A missing cloud or argument answers
-    /// VwmmExitCode_badInput, too few points VwmmExitCode_FailedToCompute.
+    /// VwmmExitCode_badInput, too few points or a fit that does not converge
+    /// VwmmExitCode_FailedToCompute.
     /// </summary>
     public partial class HostMathTools : IReshaperSDK
     {
@@ -447,8 +448,10 @@ namespace CytaVik.Toolkit.MathTools
             if (rim.Count < 3 || !IsVector(inPlane))
                 return Failed;
             // The regular polygon through the rim points: x holds the shift of the centre, the
-            // turn of its first flat from dir and its radius across the flats.
+            // turn of its first flat from dir and its radius across the flats. It starts with a
+            // corner at the rim point farthest from the rim's centroid.
             Point3 start = FitMath.Centroid(rim), d0 = FitMath.Unit(inPlane), side = normal.Cross(d0);
+            Point3 far = rim.OrderByDescending(p => Radial(p, start, normal)).First() - start;
             double step = 2 * Math.PI / numberOfEdges;
             Func<double[], Point3> flat = x => Math.Cos(x[2]) * d0 + Math.Sin(x[2]) * side;
             Func<double[], Point3, double> outside = (x, p) =>
@@ -457,7 +460,9 @@ namespace CytaVik.Toolkit.MathTools
                 double k = Math.Round(Math.Atan2(q.Dot(g), q.Dot(f)) / step);
                 return q.Dot(Math.Cos(k * step) * f + Math.Sin(k * step) * g) - x[3];
             };
-            double[] fit = FitRim(near, c, normal, rim, outside, new[] { 0, 0, 0, rim.Min(p => Radial(p, start, normal)) });
+            double[] fit = FitRim(near, c, normal, rim, outside, new[] { 0, 0, Math.Atan2(far.Dot(side), far.Dot(d0)) - step / 2, rim.Min(p => Radial(p, start, normal)) });
+            if (fit == null)
+                return Failed;
             // dir keeps its place on the polygon (a flat or a corner) and turns with it.
             double turn = fit[2] - Math.Round(fit[2] / (step / 2)) * step / 2;
             xyz = start + fit[0] * d0 + fit[1] * side;
@@ -518,6 +523,8 @@ namespace CytaVik.Toolkit.MathTools
                 return round ? Math.Sqrt(Math.Pow(Math.Max(u - x[3] + x[4], 0), 2) + v * v) - x[4] : Math.Max(u - x[3], v - x[4]);
             };
             double[] fit = FitRim(near, c, normal, rim, outside, new[] { 0, 0, 0, (s.Max() - s.Min()) / 2, (t.Max() - t.Min()) / 2 });
+            if (fit == null)
+                return Failed;
             xyz = start + fit[0] * a0 + fit[1] * b0;
             ijk = normal;
             i2j2k2 = along(fit);
@@ -574,7 +581,7 @@ namespace CytaVik.Toolkit.MathTools
         private static List<Point3> Rim(List<Point3> points, Point3 c, Point3 n, Func<Point3, double> depth)
         {
             Point3 e1 = FitMath.Perpendicular(n), e2 = n.Cross(e1);
-            var sectors = points.GroupBy(p => (int)Math.Floor((Math.Atan2((p - c).Dot(e2), (p - c).Dot(e1)) + Math.PI) * 90 / Math.PI)).ToList();
+            var sectors = points.GroupBy(p => (int)Math.Floor((Math.Atan2((p - c).Dot(e2), (p - c).Dot(e1)) + Math.PI) * 90 / Math.PI) % 180).ToList();
             List<Point3> tops = sectors.Select(sector => sector.OrderByDescending(p => (p - c).Dot(n)).First()).ToList();
             Point3 origin = FitMath.Centroid(tops), normal = FitMath.PlaneNormal(tops, n);
             return sectors.Select(sector => sector.Where(p => Math.Abs((p - origin).Dot(normal)) <= 1e-3).OrderBy(depth).FirstOrDefault())
@@ -584,7 +591,8 @@ namespace CytaVik.Toolkit.MathTools
         /// <summary>
         /// The parameters x of an outline (outside(x, p): how far p lies outside it) fitted to the
         /// rim, from start: the rim is taken again as the points deepest into the fitted outline
-        /// until it stays the same (at most 5 times).
+        /// until it stays the same (at most 5 times). Null when the fit has not converged: that
+        /// rim lies off the outline (root mean square distance over 0.05).
         /// </summary>
         private static double[] FitRim(List<Point3> points, Point3 c, Point3 n, List<Point3> rim, Func<double[], Point3, double> outside, double[] start)
         {
@@ -597,7 +605,7 @@ namespace CytaVik.Toolkit.MathTools
                 if (rim.SequenceEqual(taken))
                     break;
             }
-            return fit;
+            return Math.Sqrt(rim.Average(p => Math.Pow(outside(fit, p), 2))) <= 0.05 ? fit : null;
         }
 
         /// <summary>
