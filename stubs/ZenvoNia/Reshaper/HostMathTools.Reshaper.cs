@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CytaVik.Toolkit.Cad;
+using CytaVik.Toolkit.Features;
 using CytaVik.Toolkit.MathTools.Reshaper;
 using CytaVik.Toolkit.MathTools.Reshaper.VWMM;
 
@@ -140,11 +141,12 @@ namespace CytaVik.Toolkit.MathTools
         }
 
         /// <summary>
-        /// The cylinder round the given axis direction (kept as it is) through the cloud points
-        /// within window1 of the nominal surface and within window2 of xyz along the axis; of
-        /// those, only the heights above xyz from OutsideDistance1 to OutsideDistance2, or the
-        /// orbits from ZMIN_ORBIT_MM to ZMAX_ORBIT_MM below it (give or take TOLERANCE_MAX_DIST),
-        /// where they are given. Points off the fitted cylinder are dropped and the fit repeated.
+        /// The cylinder through the cloud points within window1 of the nominal surface and within
+        /// window2 of xyz along the axis; of those, only the heights above xyz from
+        /// OutsideDistance1 to OutsideDistance2, or the orbits from ZMIN_ORBIT_MM to ZMAX_ORBIT_MM
+        /// below it (give or take TOLERANCE_MAX_DIST), where they are given. Its axis is fitted as
+        /// the touch fit does (HostBestfitCylinder, from the given one); xyz becomes the axis
+        /// point nearest to it. Points off the fitted cylinder are dropped and the fit repeated.
         /// </summary>
         public ExitCode computeMeasuredCylinderFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref double radius, double length)
@@ -173,22 +175,33 @@ namespace CytaVik.Toolkit.MathTools
                 double h = (p - c).Dot(a);
                 return Math.Abs(Radial(p, c, a) - r) <= window1 && Math.Abs(h) <= window2 && h >= low && h <= high;
             }).ToList();
-            Point3 e1 = FitMath.Perpendicular(a), e2 = a.Cross(e1);
-            Func<List<Point3>, double[]> fit = points => points.Count < 3 ? null
-                : FitMath.Circle2D(points.Select(p => (p - c).Dot(e1)).ToList(), points.Select(p => (p - c).Dot(e2)).ToList());
-            double[] circle = Robust(near, fit, (x, p) => Math.Abs(Radial(p, c + x[0] * e1 + x[1] * e2, a) - x[2]));
-            if (circle == null)
+            // x holds a point on the axis, the axis and the radius.
+            Func<List<Point3>, double[]> fit = points =>
+            {
+                if (points.Count < 3)
+                    return null;
+                var cylinder = new HostBestfitCylinder();
+                cylinder.Initialize(points.Select(p => (IPoint)new HostPoint { MeasCentroid = p }).ToList(), MATHCALC.BESTFIT, false, MATHTYPE.e3D, c, a, 2 * r);
+                cylinder.DoMath();
+                Point3 o = cylinder.MeasMidPoint, axis = cylinder.MeasAxisVector;
+                return new[] { o.X, o.Y, o.Z, axis.X, axis.Y, axis.Z, cylinder.MeasDiameter / 2 };
+            };
+            double[] x = Robust(near, fit, (y, p) => Math.Abs(Radial(p, new Point3(y[0], y[1], y[2]), new Point3(y[3], y[4], y[5])) - y[6]));
+            if (x == null)
                 return Failed;
-            xyz = c + circle[0] * e1 + circle[1] * e2;
-            ijk = a;
-            radius = circle[2];
+            Point3 origin = new Point3(x[0], x[1], x[2]);
+            ijk = new Point3(x[3], x[4], x[5]);
+            xyz = origin + (c - origin).Dot(ijk) * ijk;
+            radius = x[6];
             return Success;
         }
 
         /// <summary>
-        /// The cone through the cloud points around the given axis direction (kept as it is): the
-        /// radius at xyz (base) and at height along the axis (top). Only points between the focus
-        /// heights along the axis (ConeFocusMinHeight, ConeFocusMaxHeight) count where they are given.
+        /// The cone through the cloud points around the given axis, its axis fitted as the touch
+        /// fit does (HostBestfitCone, from the given one): xyz becomes the axis point nearest to
+        /// it, the radius there (base) and at height along the axis (top). Only points between the
+        /// focus heights along the given axis (ConeFocusMinHeight, ConeFocusMaxHeight) count where
+        /// they are given.
         /// </summary>
         public ExitCode computeMeasuredConeFeature(string pointCloudName, InputParameters parameters, double window1, double window2,
             ref Point3 xyz, ref Point3 ijk, ref double baseRadius, ref double topRadius, double height)
@@ -206,20 +219,18 @@ namespace CytaVik.Toolkit.MathTools
             if (near.Count < 5)
                 return Failed;
 
-            // In the plane across the axis: x^2 + y^2 = 2 cx x + 2 cy y + (r^2 - cx^2 - cy^2) + 2 r s h + s^2 h^2
-            // with (cx, cy) the axis, r the radius at h = 0 and s the change of radius along the axis.
-            Point3 e1 = FitMath.Perpendicular(a), e2 = a.Cross(e1);
-            double[] k = FitMath.LeastSquares(
-                near.Select(p => { Point3 d = p - c; double h = d.Dot(a); return new[] { 2 * d.Dot(e1), 2 * d.Dot(e2), 1.0, h, h * h }; }).ToList(),
-                near.Select(p => { Point3 d = p - c; return d.Dot(e1) * d.Dot(e1) + d.Dot(e2) * d.Dot(e2); }).ToList());
-            double r2 = k == null ? 0 : k[2] + k[0] * k[0] + k[1] * k[1];
-            if (r2 <= 0)
+            var cone = new HostBestfitCone();
+            cone.Initialize(near.Select(p => (IPoint)new HostPoint { MeasCentroid = p }).ToList(), MATHCALC.BESTFIT, c, a, 2 * Math.Atan(Math.Abs(slope)) * 180 / Math.PI, 2 * r0);
+            cone.DoMath();
+            // The fitted axis runs from the vertex towards the wider end; the radius grows with the height on it.
+            Point3 vertex = cone.MeasVertex, axis = cone.MeasAxisVector;
+            double tan = Math.Tan(cone.MeasAngle * Math.PI / 360), t = (c - vertex).Dot(axis);
+            if (!(t * tan > 0))
                 return Failed;
-            double r = Math.Sqrt(r2);
-            xyz = c + k[0] * e1 + k[1] * e2;
-            ijk = a;
-            baseRadius = r;
-            topRadius = r + k[3] / (2 * r) * height;
+            xyz = vertex + t * axis;
+            ijk = axis.Dot(a) < 0 ? -axis : axis;
+            baseRadius = t * tan;
+            topRadius = (t + height * ijk.Dot(axis)) * tan;
             return Success;
         }
 
