@@ -298,7 +298,7 @@ static string Sizes(Command cmd, MeasurePointInfo p) =>
         .Select(name => (name, key: p.GetType().GetProperty("Meas" + name)?.GetValue(p)))
         .Select(size => (size.name, key: size.key is BaseDatatype data ? data.Id : size.key as string))
         .Where(size => size.key != null && cmd.Contains(size.key))
-        .Select(size => " " + size.name.ToLower() + " " + Convert.ToString(cmd.Get(size.key), CultureInfo.InvariantCulture)));
+        .Select(size => string.Format(CultureInfo.InvariantCulture, " {0} {1:0.###}", size.name.ToLower(), cmd.Get(size.key))));
 
 static bool Same(object a, object b) =>
     a is Point3 p && b is Point3 q ? p.DistanceTo(q) < 1e-9
