@@ -89,11 +89,11 @@ namespace CytaVik.QuataBex
         }
         /// <summary>
         /// Every key is Prefix plus a fixed suffix, so two artifacts in one command need different
-        /// prefixes. ArtifactName and ActualThickness are not created here, so Add and Copy throw
-        /// on ArtifactName unless it is set separately.
+        /// prefixes. ActualThickness is not created here.
         /// </summary>
         public ArtifactInfo(string Name, string Prefix) : base(Name, Prefix)
         {
+            ArtifactName = new DataString() { Id = Prefix + "ArtifactName" };
             Type = new DataString() { Id = Prefix + "Type" };
             MeasureBasePlane = new DataBool() { Id = Prefix + "MeasureBasePlane" };
             TheoDiameter = new DataDouble() { Id = Prefix + "TheoDiameter" };
