@@ -66,15 +66,14 @@ namespace CytaVik.QuataBex
                 input.SetValue(VWMM.InputParameterId.LoggingOpticalMeasurementPath, Command.AppDefaults.LoggingOpticalMeasurementPath);
             }
 
-            var lMainLine = this.Command.DesignLine.MainLinePoints;
-            var lUpper = this.Command.DesignLine.UpperBorderPoints;
-            var lLower = this.Command.DesignLine.LowerBorderPoints;
+            var lMainLine = this.Command.DesignLine?.MainLinePoints;
+            var lUpper = this.Command.DesignLine?.UpperBorderPoints;
+            var lLower = this.Command.DesignLine?.LowerBorderPoints;
             this.designLineResults = new DesignLineResults();
             var cadObject = new System.Collections.Generic.List<CytaVik.Toolkit.Cad.ICADObject>();
 
             // With nothing selected on the CAD, the surfaces found while tracing the design line
-            // are used; the null check for DesignLine here comes after the border lists were
-            // already read from it.
+            // are used; the border lists read above are null when there is no DesignLine yet.
             if (this.Command.CADSelectionManager.SelectedObjects.Count == 0)
             {
                 if (this.Command.DesignLine != null)
