@@ -85,14 +85,15 @@ namespace CytaVik.QuataBex
 
                 ((IToolkitManager)this.Command.CommandManager).PartProgramManager.GraphicsManager.SetDesignLineCadSelectedPoints(this.Command, this.Command.DesignLine.UpperBorderPoints, this.Command.DesignLine.LowerBorderPoints, this.Command.DesignLine.MainLinePoints);
                 this.Valid = true;
-                // DesignLine.IsValid is set only on success; after a failed trace it keeps its
-                // earlier value even though its points were cleared.
+                // DesignLine.IsValid follows this.Valid; a failed trace sets it to false as well,
+                // since its points were cleared.
                 this.Command.DesignLine.IsValid = this.Valid;
                 this.Draw();
             }
             else
             {
                 this.Valid = false;
+                this.Command.DesignLine.IsValid = this.Valid;
             }
             return Valid;
         }
