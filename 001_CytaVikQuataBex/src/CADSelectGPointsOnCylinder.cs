@@ -120,15 +120,15 @@ namespace CytaVik.QuataBex
             {
                 if (theoEffectiveLength > Math.Abs(pitch) * 3.0 * 2)
                 {
-                    lengthInc = pitch * 3.0;
+                    lengthInc = Math.Abs(pitch) * 3.0;
                 }
                 else if (theoEffectiveLength > Math.Abs(pitch) * 2.0 * 2)
                 {
-                    lengthInc = pitch * 2.0;
+                    lengthInc = Math.Abs(pitch) * 2.0;
                 }
                 else if (theoEffectiveLength > Math.Abs(pitch) * 1.0 * 2)
                 {
-                    lengthInc = pitch * 1.0;
+                    lengthInc = Math.Abs(pitch) * 1.0;
                 }
                 else
                 {
