@@ -136,7 +136,7 @@ namespace CytaVik.QuataBex
 
                         if (j != numberOfPointsPerLevel - 1)
                         {
-                            if (i % 2 == 0)
+                            if (i % 2 == 1)
                             {
                                 transform.Rotate(angleInc, Transform.WorkPlanes.XYPlane);
                             }
