@@ -40,15 +40,17 @@ namespace CytaVik.QuataBex {
         }
       } else {
         int index = CADSelectionManager.GetDictionaryValueDefault<int>("SliceCADInWorkplane", 0, true);
-        // This return code is overwritten below, so only the plane calculation decides success or
-        // failure.
+        // When this slice calculation succeeds, its return code is overwritten below, so the plane
+        // calculation then decides success or failure.
         ReturnCode returnCode = CADSelectionManager.CalculateSliceCAD(ref workCoord, ref workVector, index);
-        // Moves the plane along its own normal, e.g. an offset of 2 with normal (0,0,1) shifts the
-        // selection point by (0,0,2).
-        Point3 planeCoord = CADSelectionManager.SelectionPoint +
-          offset * CADSelectionManager.SliceCAD.CutPlaneVector;
-        returnCode        = CADSelectionManager.SliceCAD.CalculateSliceCADPlane(planeCoord, 
-          CADSelectionManager.SliceCAD.CutPlaneVector);
+        if (returnCode.Successful) {
+          // Moves the plane along its own normal, e.g. an offset of 2 with normal (0,0,1) shifts the
+          // selection point by (0,0,2).
+          Point3 planeCoord = CADSelectionManager.SelectionPoint +
+            offset * CADSelectionManager.SliceCAD.CutPlaneVector;
+          returnCode        = CADSelectionManager.SliceCAD.CalculateSliceCADPlane(planeCoord, 
+            CADSelectionManager.SliceCAD.CutPlaneVector);
+        }
 
         if (returnCode.Successful) {
           returnValue = true;
