@@ -174,9 +174,10 @@ namespace CytaVik.QuataBex
                         Trace.WriteLine(string.Format("### NominalGaugeContour reduced {0}", nominalSliceGaugeSidePoints.Count));
 
                         // The filtered points are rebuilt from the reduced contour even when the
-                        // computation failed. The vector lists are not reset, so they keep growing
-                        // across repeated runs.
+                        // computation failed. The vector lists are emptied first, so they stay
+                        // aligned with the rebuilt points.
                         Command.CADSelectionManager.SliceCAD.FilteredCutSectionPoints = new List<Point3>();
+                        Command.CADSelectionManager.SliceCAD.FilteredCutSectionVectors.Clear();
 
                         // Vectors are taken by the same index as the reduced points. This assumes
                         // the reduced points stay aligned with the first entries of the raw vector
@@ -188,6 +189,7 @@ namespace CytaVik.QuataBex
                         }
 
                         Command.CADSelectionManager.SliceCADGaugeSide.FilteredCutSectionPoints = new List<Point3>();
+                        Command.CADSelectionManager.SliceCADGaugeSide.FilteredCutSectionVectors.Clear();
 
                         for (int curPuntoIndex = 0; curPuntoIndex < nominalSliceGaugeSidePoints.Count; curPuntoIndex++)
                         {
