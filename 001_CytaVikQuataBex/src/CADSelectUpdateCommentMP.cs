@@ -31,9 +31,9 @@ namespace CytaVik.QuataBex
 
                 int indexDelftMP = originalT1.IndexOf(" ", indexMP, StringComparison.Ordinal);
                 string part3 = "";
-                // Text after the old ID is kept only when the space after it lies more than three
-                // characters past "MP "; a shorter old ID drops the rest of the comment.
-                if(indexDelftMP > indexMP+3)
+                // Text after the old ID, starting at the space that follows it, is kept whenever
+                // such a space exists.
+                if(indexDelftMP >= 0)
                     part3 = originalT1.Substring(indexDelftMP);
 
                 updatedT1 = part1 + newID + part3;
