@@ -227,6 +227,7 @@ namespace CytaVik.QuataBex
             {
                 //Set snap-to attributes
                 Snap = new CadPoint3(this.m_SelectionPoint, this.m_SelectionVector, this.m_SelectionObject);
+                return true;
             }
             return false;
 		}
@@ -1848,7 +1849,7 @@ namespace CytaVik.QuataBex
             if (ret)
             {
                 Point3 pp = DP1.Point - p1;
-                Point3 pv = DP1.Vector - p2;
+                Point3 pv = DP1.Point - p2;
                 // Of the two candidates, the first is chosen when this comparison is smaller.
                 // Otherwise the second candidate pair is used.
                 bool bDistPP = pp.Norm() < pv.Norm();
@@ -1904,7 +1905,7 @@ namespace CytaVik.QuataBex
             if (ret)
             {
                 Point3 pp = DP1.Point - p1;
-                Point3 pv = DP1.Vector - p2;
+                Point3 pv = DP1.Point - p2;
                 // On an edge the first candidate is always taken, whatever the distances are.
                 bool bDistPP = bIsOnEdge || (pp.Norm() < pv.Norm());
                 DP5 = bDistPP ? new TargetPoint(p1, v1) : new TargetPoint(p2, v2);
@@ -1942,7 +1943,7 @@ namespace CytaVik.QuataBex
             if (ret)
             {
                 Point3 pp = DP1.Point - p1;
-                Point3 pv = DP1.Vector - p2;
+                Point3 pv = DP1.Point - p2;
                 bool bDistPP = bIsOnEdge || (pp.Norm() < pv.Norm());
                 DP5 = bDistPP ? new TargetPoint(p1, v1) : new TargetPoint(p2, v2);
             }
