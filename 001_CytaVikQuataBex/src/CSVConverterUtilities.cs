@@ -3,6 +3,7 @@ namespace CytaVik.QuataBex
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.Globalization;
     using System.IO;
     using System.Xml;
 
@@ -70,7 +71,7 @@ namespace CytaVik.QuataBex
             var child = node.SelectSingleNode(elementName);
             if (child != null)
             {
-                retval = Convert.ToDouble(child.InnerText);
+                retval = Convert.ToDouble(child.InnerText, CultureInfo.InvariantCulture);
             }
 
             return retval;
