@@ -40,7 +40,7 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// CommonPart fills the measured plane values read below before the command is built.
+        /// CommonPart fills the point values read below before the command is built.
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
@@ -48,10 +48,10 @@ namespace CytaVik.QuataBex
             
             if(CreatePCDCommand)
             {
-                Point3 theoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_Plane.TheoCoord);
-                Point3 theoVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_Plane.TheoVector);
-                Point3 measCoord = LocalizeCoordinates.GetLocalTargetCoord(Command, m_Plane.MeasCoord);
-                Point3 measVector = LocalizeCoordinates.GetLocalTargetVector(Command, m_Plane.MeasVector);
+                Point3 theoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_Point.TheoCoord);
+                Point3 theoVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_Point.TheoVector);
+                Point3 measCoord = LocalizeCoordinates.GetLocalTargetCoord(Command, m_Point.MeasCoord);
+                Point3 measVector = LocalizeCoordinates.GetLocalTargetVector(Command, m_Point.MeasVector);
                 string pointId = Command.Get<string>(m_Point.Id);
                 string planeId = Command.Get<string>(m_Plane.Id);
                 // The line is passed to the command by the id of the point info that describes it.
