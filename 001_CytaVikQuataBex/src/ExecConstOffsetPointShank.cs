@@ -83,9 +83,8 @@ namespace CytaVik.QuataBex
             var localMeasVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_ReferenceFeature.MeasVector);
             var localTheoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_ReferenceFeature.TheoCoord);
             var localTheoVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_ReferenceFeature.TheoVector);
-            // The immersion direction is converted as a coordinate, not as a vector, so any
-            // translation in that conversion is applied to it too.
-            var localImmersionVector = LocalizeCoordinates.GetLocalTheoCoord(Command, m_ReferenceFeature.ImmersionDepthVector);
+            // The immersion direction is converted as a vector, so no translation is applied to it.
+            var localImmersionVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_ReferenceFeature.ImmersionDepthVector);
 
             // The depth scales the immersion direction, so a unit direction of (0,0,-1) with depth
             // 5 moves both coordinates by (0,0,-5).
@@ -121,9 +120,12 @@ namespace CytaVik.QuataBex
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
             IQuataBex parentCommand = Command;
-            // Unlike the plane commands, this does not recompute the point first and ignores
-            // CreatePCDCommand, always adding an internal command.
-            var localImmersionVector = LocalizeCoordinates.GetLocalTheoCoord(Command, m_ReferenceFeature.ImmersionDepthVector);
+            // The point is recomputed first; an internal command is added only when
+            // CreatePCDCommand is true.
+            DoExecute();
+            if (!CreatePCDCommand)
+                return;
+            var localImmersionVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_ReferenceFeature.ImmersionDepthVector);
             double immersionDepth = parentCommand.Get<Double>(m_ReferenceFeature.ImmersionDepth.Id);
 
             var localMeasCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_ReferenceFeature.MeasCoord);
