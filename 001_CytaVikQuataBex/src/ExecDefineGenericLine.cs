@@ -58,10 +58,10 @@ namespace CytaVik.QuataBex {
                 Point3 theoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_Line.TheoCoord);
                 Point3 theoVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_Line.TheoVector);
 
-                // Measured data is localised with the target variants, while nominal data uses the
-                // theoretical ones.
-                Point3 measCoord = LocalizeCoordinates.GetLocalTargetCoord(Command, m_Line.MeasCoord);
-                Point3 measVector = LocalizeCoordinates.GetLocalTargetVector(Command, m_Line.MeasVector);
+                // Measured data holds nominal values, so it is localised with the same theoretical
+                // variants as the nominal data.
+                Point3 measCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_Line.MeasCoord);
+                Point3 measVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_Line.MeasVector);
 
                 //Add line to PCD internal alignment structure. Add new measured point, measured vector and reference theoretical
                 //alignment line
