@@ -75,12 +75,12 @@ namespace CytaVik.QuataBex {
 					DimInfoCommands.Clear();
 					for (int ix = 0; ix < secCountTheo; ix++) {
 						Point3 ptTheoMachine = Command.DesignLine.SectionResultsTheo[ix].MaxPoint;
-						Point3 ptTheoPart = Command.CADSelectionManager.TransformMachineToPart(ptTheoMachine, Transform.TransformOptions.Vector);
+						Point3 ptTheoPart = Command.CADSelectionManager.TransformMachineToPart(ptTheoMachine, Transform.TransformOptions.Point);
 
 						// If a section has no measured max point, the nominal one is used, so that
 						// section's origin point has no offset.
 						Point3 ptMachine = Command.DesignLine.SectionResultsMeas[ix].MaxPoint != null ? Command.DesignLine.SectionResultsMeas[ix].MaxPoint : Command.DesignLine.SectionResultsTheo[ix].MaxPoint;
-						Point3 ptPart = Command.CADSelectionManager.TransformMachineToPart(ptMachine, Transform.TransformOptions.Vector);
+						Point3 ptPart = Command.CADSelectionManager.TransformMachineToPart(ptMachine, Transform.TransformOptions.Point);
 						// Section numbering is 1-based: for command ID "CMD", the first section's
 						// point is "CMD_DLP1".
 						string originPtID = Command.ID + "_DLP" + (ix + 1).ToString();
