@@ -75,10 +75,10 @@ namespace CytaVik.QuataBex
                 {
                     // Without DCC measuring, the nominal point is stored as measured so offline
                     // runs still give data; contact points store the ball centre one probe radius
-                    // inward.
+                    // outward.
                     if (theoPt is IContactPoint)
                     {
-                        (theoPt as IContactPoint).MeasBallCenter = theoPt.TheoCentroid - Command.ProbeRadius * theoPt.TheoVector;
+                        (theoPt as IContactPoint).MeasBallCenter = theoPt.TheoCentroid + Command.ProbeRadius * theoPt.TheoVector;
                     }
                     else
                     {
