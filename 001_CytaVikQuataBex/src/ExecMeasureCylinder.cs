@@ -65,11 +65,11 @@ namespace CytaVik.QuataBex
 
                 else
                 {
-                    // A contact point stores the ball centre, which lies one probe radius back
-                    // from the surface along the surface vector. With radius 1 and vector (0,0,1),
-                    // a target of (10,0,5) gives a ball centre of (10,0,4).
+                    // A contact point stores the ball centre, which lies one probe radius off
+                    // the surface along the surface vector. With radius 1 and vector (0,0,1),
+                    // a target of (10,0,5) gives a ball centre of (10,0,6).
                     if (point is IContactPoint)
-                        ((IContactPoint)point).MeasBallCenter = point.TheoCentroid - Command.ProbeRadius * point.TheoVector;
+                        ((IContactPoint)point).MeasBallCenter = point.TheoCentroid + Command.ProbeRadius * point.TheoVector;
 
                     else
                         point.MeasCentroid = point.TheoCentroid;
