@@ -104,6 +104,7 @@ namespace CytaVik.QuataBex
 
 			double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
 			Point3 tipPointToPointVector = -ProbeUtilities.GetTipOrientationInPartCoords(ExecutionManager.ActiveSensor.ActiveTip, Command);
+			tipPointToPointVector = Command.GetGlobalTargetVector(tipPointToPointVector);
 
 			finalMeasCoord -= tipPointToPointVector * immersion_depth;
 
