@@ -53,10 +53,10 @@ namespace CytaVik.QuataBex {
 
                 else
                 {
-                    // The ball centre lies one probe radius inside the surface along the vector.
-                    // With radius 2 and vector (1,0,0), a surface point of (5,0,0) gives (3,0,0).
+                    // The ball centre lies one probe radius outside the surface along the vector.
+                    // With radius 2 and vector (1,0,0), a surface point of (5,0,0) gives (7,0,0).
                     if (point is IContactPoint)
-                        ((IContactPoint)point).MeasBallCenter = point.TheoCentroid - Command.ProbeRadius * point.TheoVector;
+                        ((IContactPoint)point).MeasBallCenter = point.TheoCentroid + Command.ProbeRadius * point.TheoVector;
 
                     else
                         point.MeasCentroid = point.TheoCentroid;
@@ -109,9 +109,9 @@ namespace CytaVik.QuataBex {
 			}
 			else 
 			{
-                // The fallback copies the theoretical coordinate from the dictionary unchanged,
-                // while the vector is taken in global form.
-                ddOwner.Set<Point3>(Sphere.MeasCoord, ddOwner.Get<Point3>(Sphere.TheoCoord));
+                // The fallback copies the theoretical coordinate and vector, both taken in
+                // global form.
+                ddOwner.Set<Point3>(Sphere.MeasCoord, GlobalTargetCoord);
                 ddOwner.Set<Point3>(Sphere.MeasVector, GlobalTargetVector);
                 ddOwner.Set<double>(Sphere.MeasDiameter.Id, ((double)ddOwner.Get(Sphere.TheoDiameter.Id)));
 			}
