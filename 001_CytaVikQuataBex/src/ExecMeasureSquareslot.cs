@@ -69,10 +69,10 @@ namespace CytaVik.QuataBex
 				else
 				{
 					// Without a DCC measure, the hit is simulated at its theoretical position; a
-					// contact point's ball centre sits one probe radius back along the approach
+					// contact point's ball centre sits one probe radius out along the hit
 					// vector.
 					if (Pt is IContactPoint)
-						(Pt as IContactPoint).MeasBallCenter = Pt.TheoCentroid - Command.ProbeRadius * Pt.TheoVector;
+						(Pt as IContactPoint).MeasBallCenter = Pt.TheoCentroid + Command.ProbeRadius * Pt.TheoVector;
 					else
 						Pt.MeasCentroid = Pt.TheoCentroid;
 					Pt.MeasVector = Pt.TheoVector;
