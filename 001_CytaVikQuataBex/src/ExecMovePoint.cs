@@ -42,9 +42,9 @@ namespace CytaVik.QuataBex
         public bool DoExecute()
         {
             IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
-            // The raw dictionary point is used with no alignment, while the internal command below
-            // uses the local nominal point.
-            Point3 Coord = ExecData.Get<Point3>(this.m_MovePoint);
+            // The nominal point is moved to in global target coordinates, as the other moves do;
+            // the internal command below takes the local nominal point.
+            Point3 Coord = LocalizeCoordinates.GetGlobalTargetCoord(Command, this.m_MovePoint);
 
             (ExecutionManager as IMoveMachine).MoveMachine(Coord, ExecutionManager.MoveSpeed);
             return true;
@@ -66,7 +66,7 @@ namespace CytaVik.QuataBex
 
         public Point3 ProbePosition()
         {
-            // Gives the same raw dictionary point that DoExecute moves to.
+            // Gives the raw dictionary point.
             return (Command as IDataDictionaryBase).Get<Point3>(m_MovePoint);
         }
     }
