@@ -149,6 +149,7 @@ namespace CytaVik.QuataBex
             preProbing2Coord = ActualThicknessExtension.ApplyThickness(m_PreProbing2, Command, preProbing2Coord, preProbing2Vector);
             form1Coord = ActualThicknessExtension.ApplyThickness(m_Form1, Command, form1Coord, form1Vector);
             form2Coord = ActualThicknessExtension.ApplyThickness(m_Form2, Command, form2Coord, form2Vector);
+            tngPtCoord = ActualThicknessExtension.ApplyThickness(m_TngPnt, Command, tngPtCoord, tngPtVector);
 
             // outputPoints is a field reused across executions; clearing it first keeps points
             // from an earlier run from being written back in DoAfterExecute.
