@@ -159,7 +159,7 @@ namespace CytaVik.QuataBex
                 inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.Predefined_Surface_Point4, fMeas2, fMeasV2));
                 inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.PositioningPoint, tngMeas, tngMeasV));
                 inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.TargetApproachPoint, bdryMeas, bdryMeasV));
-                inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.IntersectionPoint, bdryMeas, intPntV));
+                inputPoints.Add(new Tuple<SurfacePointTypeId, Point3, Point3>(SurfacePointTypeId.IntersectionPoint, intPnt, intPntV));
 
                 var mathMgr = Command.CommandManager.PartProgramManager.MathToolsManager;
                 // The engine reads pcName from the point-cloud store and replaces outputPoints
