@@ -300,12 +300,10 @@ namespace CytaVik.QuataBex
                     new ExecTextToOutput(dp4),
                     new ExecDimension(dp4),
                 new ExecEndif(),
-                new ExecEndif(),
                 new ExecIf("ResultCodeDP5>=0 && SearchDP5ByRPSurfaceVector", false),
                     new ExecConstCastPoint(dp5, p5),
                     new ExecTextToOutput(dp5),
                     new ExecDimension(dp5),
-                new ExecEndif(),
                 new ExecEndif(),
 
                 new ExecShowEEP( 
