@@ -87,10 +87,9 @@ namespace CytaVik.QuataBex
         /// </summary>
         private bool OnFindCommand(IToolkitCommand i_foundCmd)
         {
-            // A null command or empty ID returns false, the same value that ends the walk on a
-            // match with stopOnFirst.
+            // A null command or empty ID is skipped and the walk goes on.
             if (i_foundCmd == null || String.IsNullOrEmpty(i_foundCmd.ID))
-                return false;
+                return true;
 
             var actualCmd = GetCommand(i_foundCmd);
 
