@@ -61,9 +61,9 @@ namespace CytaVik.QuataBex
 
         private bool OnFindCommand(IToolkitCommand i_foundCmd)
         {
-            // Returning false ends the backward search at the first command without an ID.
+            // Commands without an ID are skipped and the backward search continues.
             if (i_foundCmd == null || String.IsNullOrEmpty(i_foundCmd.ID))
-                return false;
+                return true;
 
             IToolkitCommand foundCmd = GetCommand(i_foundCmd);
 
