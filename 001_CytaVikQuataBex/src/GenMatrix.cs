@@ -26,8 +26,8 @@ public class GenMatrix
                 _Matrix[r, c] = 0;
             }
         }
-        // Only the first _rows diagonal cells get 1. The extra row and column stay 0.
-        for (int i = 0; i <= _rows - 1; i++)
+        // Every stored diagonal cell gets 1, the extra row and column included where both exist.
+        for (int i = 0; i <= Math.Min(_rows, _columns); i++)
         {
             _Matrix[i, i] = 1;
         }
