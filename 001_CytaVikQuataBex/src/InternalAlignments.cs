@@ -96,7 +96,9 @@ namespace CytaVik.QuataBex
             CurrentAlignmentName = Name;
             // Throws KeyNotFoundException for a name that was never added; afterwards new
             // alignments build on the recalled one.
-            CurrentAlignment = InternalAlignment[Name];
+            CurrentAlignment = CytaVik.Toolkit.ToolkitFactory.GetInstance().CreateIAlignment(Name);
+            CurrentAlignment.MachineToPart = new Transform(InternalAlignment[Name].MachineToPart.Data);
+            CurrentAlignment.CADToPart = new Transform(InternalAlignment[Name].CADToPart.Data);
         }
 
         /// <summary>
