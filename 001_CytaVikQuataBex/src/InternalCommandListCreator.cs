@@ -870,7 +870,7 @@ namespace CytaVik.QuataBex
                     string strWriteRawList = string.Empty;
                     strWriteRawList += rawValList.Set<string>("ID", Name);
                     strWriteRawList += rawValList.Set<bool>("INNER", true);
-                    strWriteRawList += rawValList.Set<int>("NUMBEROFREFERENCES", 2);
+                    strWriteRawList += rawValList.Set<int>("NUMBEROFREFERENCES", 1);
                     strWriteRawList += rawValList.Set<string>("FEATURE1", GetReference(Reference));
                     strWriteRawList += rawValList.Set<double>("THEO_DIAMETER", TheoWidth);
                     strWriteRawList += rawValList.Set<Point3>("THEO_VECTOR", TheoVector);
@@ -1730,6 +1730,13 @@ namespace CytaVik.QuataBex
                         newCmd.SetParameter(D_TYPE.REFERENCE, GetReference(Ref4), 4);
                     }
                 }
+                else
+                {
+                    newCmd.SetParameter(D_TYPE.REFERENCE, GetReference(Ref1), 1);
+                    newCmd.SetParameter(D_TYPE.REFERENCE, GetReference(Ref2), 2);
+                    newCmd.SetParameter(D_TYPE.REFERENCE, GetReference(Ref3), 3);
+                    newCmd.SetParameter(D_TYPE.REFERENCE, GetReference(Ref4), 4);
+                }
 
                 newCmd.Set("TheoVector", new Point3(TheoVector));
                 newCmd.Set("TheoCenter", new Point3(TheoCoord));
@@ -1924,7 +1931,7 @@ namespace CytaVik.QuataBex
                     newCmd.Set("TheoVector", new Point3(TheoVector));
                     newCmd.Set("TheoAxisVector", new Point3(TheoAxisVector));
                     newCmd.Set("TheoLength", TheoLength);
-                    Point3 diffTheoAxisVector = TheoAxisVector * 0.5 * (TheoLength - TheoWidth);
+                    Point3 diffTheoAxisVector = TheoAxisVector * 0.5 * (TheoLength);
                     newCmd.Set("TheoStartPoint", TheoCoord - diffTheoAxisVector);
                     newCmd.Set("TheoEndPoint", TheoCoord + diffTheoAxisVector);
 
@@ -1932,7 +1939,7 @@ namespace CytaVik.QuataBex
                     newCmd.Set("MeasVector", new Point3(MeasVector));
                     newCmd.Set("MeasAxisVector", new Point3(MeasAxisVector));
                     newCmd.Set("MeasLength", MeasLength);
-                    Point3 diffMeasAxisVector = MeasAxisVector * 0.5 * (MeasLength - MeasWidth);
+                    Point3 diffMeasAxisVector = MeasAxisVector * 0.5 * (MeasLength);
                     newCmd.Set("MeasStartPoint", MeasCoord - diffMeasAxisVector);
                     newCmd.Set("MeasEndPoint", MeasCoord + diffMeasAxisVector);
 
