@@ -597,10 +597,9 @@ namespace CytaVik.QuataBex
         /// <returns>an integer value</returns>
         public override int GetHashCode()
         {
-            // Combines the reference hash codes of the arrays, so two matrices that Equals calls
-            // equal usually have different hash codes.
-            return this._Matrix.GetHashCode() ^ this._Inverse.GetHashCode()
-                ^ this._TestUnit.GetHashCode();
+            // Equals compares values with a tolerance, so every matrix returns the same hash code
+            // to keep matrices that Equals calls equal in the same bucket.
+            return 0;
         }
 
     }
