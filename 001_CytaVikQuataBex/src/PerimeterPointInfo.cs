@@ -20,7 +20,7 @@ namespace CytaVik.QuataBex
         public PerimeterPointInfo(string Name, string Prefix)
             : base(Name, Prefix)
         {
-            Distance = new DataDouble { Id = Prefix + $"{Distance}", Value = 0.0 };
+            Distance = new DataDouble { Id = Prefix + $"{nameof(Distance)}", Value = 0.0 };
         }
 
         public override void Add(IQuataBex Command)
