@@ -32,7 +32,7 @@ namespace CytaVik.QuataBex
                 return obj as string;
 
             // Scalar or MultiScalar datatype then lets get the property out Object
-            object value = obj.GetType().GetProperty("Id").GetValue(obj, null);
+            object value = obj?.GetType().GetProperty("Id")?.GetValue(obj, null);
             if (value != null && value is string)
             {
                 // Vector or Matrix then thats the ID 
