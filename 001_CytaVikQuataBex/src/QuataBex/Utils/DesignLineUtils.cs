@@ -107,9 +107,9 @@ namespace QuataBex.Utils
             }
 
             // Only the shorter count is compared. For example with N1 = 5, N2 = 8 and a match at
-            // measured index 2, measured 2..6 pair with nominal 0..4; the offset plus count stays
-            // within N2 only if a match is found early enough.
-            for (int i = 0; i < n_equals; i++)
+            // measured index 2, measured 2..6 pair with nominal 0..4; pairs that would run past
+            // the end of either list are not compared.
+            for (int i = 0; i < n_equals && n1_indx_start + i < N1 && n2_indx_start + i < N2; i++)
             {
                 // comparable
                 var p1 = nom.Fitted[n1_indx_start + i];
