@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using CytaVik.PCDMIS;
 using CytaVik.Toolkit.Managers;
 using CytaVik.Toolkit.Command;
@@ -179,7 +180,7 @@ namespace CytaVik.QuataBex
             Action<string, string, string> replaceKey = (key, oldE, newE) =>
             {
                 var val = cmd.Get<string>(key);
-                var newVal = val.Replace(oldE, newE);
+                var newVal = Regex.Replace(val, "(?<![A-Za-z0-9_])" + Regex.Escape(oldE) + "(?![A-Za-z0-9_])", m => newE);
                 if(val != newVal) 
                 {
                     cmd.ReplaceRMeasID(key, val, newVal);
