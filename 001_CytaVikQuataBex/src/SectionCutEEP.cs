@@ -171,7 +171,6 @@ namespace CytaVik.QuataBex
             ICADObject lastObj = null;
             Point3 lastPoint = null;
             Point3 lastDir = null;
-            bool highSearch = true;
             bool firstPoint = true;
             List<CadPoint3> PlineOnSurface = new List<CadPoint3>();
             do
@@ -241,11 +240,11 @@ namespace CytaVik.QuataBex
 
                     // The first section point is counted only if it lies above the start in the
                     // transformed frame (positive Z). Once one point is counted, every later point
-                    // is compared, because firstPoint takes highSearch, which is false after the
-                    // first accepted point.
+                    // is compared, because firstPoint is cleared once a point has been
+                    // counted.
                     if (!firstPoint || testPoint[2] > 0.0)
                     {
-                        firstPoint = highSearch;
+                        firstPoint = false;
                         if (height < testPoint[2])
                         {
                             height = testPoint[2];
@@ -262,7 +261,6 @@ namespace CytaVik.QuataBex
                             bDone = true;
                         }
                     }
-                    highSearch = false;
                 }
 
                 // lastIsFirst is true when the first and last section points are more than ten
