@@ -81,7 +81,7 @@ internal class SectionCutSearchPoints
 				// 1 never go below 1.
 				return i > 1;
 			}
-			return i < _size - 1;
+			return i < _endIndex && i < _size - 1;
 		}
 	}
 
@@ -277,7 +277,7 @@ internal class SectionCutSearchPoints
 				{
 					i--;
 				}
-				while (SliceCAD.m_CutSectionCADObjects[i].CADID == cADID);
+				while (i >= 0 && SliceCAD.m_CutSectionCADObjects[i].CADID == cADID);
 				indexStart = i + 1;
 			}
 			else
@@ -289,7 +289,7 @@ internal class SectionCutSearchPoints
 				{
 					j++;
 				}
-				while (SliceCAD.m_CutSectionCADObjects[j].CADID == cADID2);
+				while (j < SliceCAD.m_CutSectionPoints.Count && SliceCAD.m_CutSectionCADObjects[j].CADID == cADID2);
 				indexEnd = j - 1;
 			}
 		}
