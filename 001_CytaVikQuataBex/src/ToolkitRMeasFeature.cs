@@ -75,8 +75,8 @@ namespace CytaVik.QuataBex
 
         void SetFeatureType()
         {
-            // Type is reset to 0 and never assigned a resolved value here; descendableCommandType
-            // is only a local.
+            // Type is reset to 0 and then assigned the resolved descendableCommandType before
+            // the method returns.
             Type = 0;
             System.Guid guid = (Command as IObjectDescription).CreationGUID;
 
@@ -100,61 +100,62 @@ namespace CytaVik.QuataBex
                 // Order matters: the first interface the command implements decides the type.
                 if (Command as ICircle != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.CIRCLE;
+                    Type = descendableCommandType = DescendableCommandTypes.CIRCLE;
                     return;
                 }
                 else if (Command as ICone != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.CONE;
+                    Type = descendableCommandType = DescendableCommandTypes.CONE;
                     return;
                 }
                 else if (Command as ICylinder != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.CYLINDER;
+                    Type = descendableCommandType = DescendableCommandTypes.CYLINDER;
                     return;
                 }
                 else if (Command as IEllipse != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.ELLIPSE;
+                    Type = descendableCommandType = DescendableCommandTypes.ELLIPSE;
                     return;
                 }
                 else if (Command as ILine != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.LINE;
+                    Type = descendableCommandType = DescendableCommandTypes.LINE;
                     return;
                 }
                 else if (Command as IPlane != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.PLANE;
+                    Type = descendableCommandType = DescendableCommandTypes.PLANE;
                     return;
                 }
                 else if (Command as IPoint != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.POINT;
+                    Type = descendableCommandType = DescendableCommandTypes.POINT;
                     return;
                 }
                 else if (Command as IPolygon != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.POLYGON;
+                    Type = descendableCommandType = DescendableCommandTypes.POLYGON;
                     return;
                 }
                 else if (Command as ISlot != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.SLOT;
+                    Type = descendableCommandType = DescendableCommandTypes.SLOT;
                     return;
                 }
                 else if (Command as ISphere != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.SPHERE;
+                    Type = descendableCommandType = DescendableCommandTypes.SPHERE;
                     return;
                 }
                 else if (Command as ISurface != null)
                 {
-                    descendableCommandType = DescendableCommandTypes.ADV_SURFACE;
+                    Type = descendableCommandType = DescendableCommandTypes.ADV_SURFACE;
                     return;
                 }
                 descendableCommandType = 0;
             }
+            Type = descendableCommandType;
         }
 
         /// <summary>
