@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -11,6 +13,17 @@ namespace UCUtils
         /// once while the flag is set.
         /// </summary>
         private bool _b;
+        public CapitalLettersOnlyTextBox()
+        {
+            DataObject.AddPastingHandler(this, OnPasting);
+        }
+        private void OnPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            // Pasted text containing any non-letter character is rejected whole.
+            string text = e.DataObject.GetData(typeof(string)) as string;
+            if (text == null || !text.All(char.IsLetter))
+                e.CancelCommand();
+        }
         protected override void OnPreviewTextInput(TextCompositionEventArgs e)
         {
             // Input containing any non-letter character is rejected whole.
@@ -31,7 +44,7 @@ namespace UCUtils
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             if (_b) return;
-            e.Handled = true;
+            e.Handled = false;
             _b = true;
             int selBefore = CaretIndex;
             Text = Text.ToUpper();
