@@ -976,7 +976,7 @@ namespace CytaVik.QuataBex
             // The optical and scanner modes fit VWGAFeature directly, so the thickness projection
             // has to be repeated here. For contact mode it has already been done above.
             cmd.ExecutionCommands.Add(new ExecIf("MeasurementTypeOptTact != 1 && ActlThickness != 0.0", false));
-            cmd.ExecutionCommands.Add(new ExecMoveCSToTheoPoint("ALIGN14", "TheoCenter", true));
+            cmd.ExecutionCommands.Add(new ExecMoveCSToTheoPoint("ALIGN13", "TheoCenter", true));
             cmd.ExecutionCommands.Add(new ExecDefineGenericPlane(APL2));
             cmd.ExecutionCommands.Add(new ExecProjectCircleOnPlane(VWGAFeature2, APL2, VWGAFeature));
             cmd.ExecutionCommands.Add(new ExecEndif());
@@ -1059,9 +1059,13 @@ namespace CytaVik.QuataBex
             // set before the points are generated on the next line.
             list2.Add(new CADSelectFormula("VWGA_ID.NumberOfPoints = NumberOfEdges"));
             list2.Add(new CADSelectGPointsCircle(VWGAFeature, polygon.Orientation.Id));
-            // Integer division: a hexagon yields 3 circle points and a square yields 2. For n
-            // below 2 the count is 0.
+            // Integer division: a hexagon yields 3 circle points. When n/2 is below 3, as for a
+            // square, one point per edge is taken instead.
+            list2.Add(new CADSelectIf("NumberOfEdges / 2 < 3"));
+            list2.Add(new CADSelectFormula("AC1_ID.NumberOfPoints = NumberOfEdges"));
+            list2.Add(new CADSelectElse());
             list2.Add(new CADSelectFormula("AC1_ID.NumberOfPoints = NumberOfEdges/2"));
+            list2.Add(new CADSelectEndif());
             list2.Add(new CADSelectGPointsCircle(ACFeature, polygon.Orientation.Id));
             // The theoretical values are copied into the measured slots, so that features used
             // before probing have usable coordinates.
