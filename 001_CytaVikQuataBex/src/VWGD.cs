@@ -1136,6 +1136,7 @@ namespace CytaVik.QuataBex
             cmd.ExecutionCommands.Add(new ExecMovePointInDistance("AuxPoint16", "TheoVector", "ActlThickness", "SafeDistance"));
             cmd.ExecutionCommands.Add(new ExecMeasurePoint(AP17));
             cmd.ExecutionCommands.Add(new ExecRecallCS("ALIGN850"));
+            cmd.ExecutionCommands.Add(new ExecMovePointInDistance("AuxPoint16", "TheoVector", "ActlThickness", "SafeDistance"));
 
             // This is the second half of the AvoidanceMove choice described at 981.
             cmd.ExecutionCommands.Add(new ExecIf("AvoidanceMove == 1", true));
