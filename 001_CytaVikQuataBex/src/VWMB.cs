@@ -588,7 +588,6 @@ namespace CytaVik.QuataBex
                     new CADSelectEndif(),
                 new CADSelectEndif(),
 
-                new CADSelectEndif(),
                 new CADSelectCopyPoint(DP1, cmd.GetBasicPointInfoFromId("CenterDef")),
             };
 
