@@ -712,8 +712,6 @@ namespace CytaVik.QuataBex
                     new CADSelectEndif(),
                 new CADSelectEndif(),
 
-                new CADSelectEndif(),
-
                 new CADSelectCopyPoint(tempPoint1MeasurePointInfo, cmd.GetBasicPointInfoFromId("CenterDef"), false),
             };
             // The safe point and comment updates are appended after the selection steps, so they
