@@ -594,8 +594,6 @@ namespace CytaVik.QuataBex
                     new CADSelectEndif(),
                 new CADSelectEndif(),
 
-                new CADSelectEndif(),
-
                 new CADSelectCopyPoint(info1, cmd.GetBasicPointInfoFromId("CenterDef"), false),
             };
 
