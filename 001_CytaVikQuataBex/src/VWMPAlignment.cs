@@ -294,7 +294,7 @@ namespace CytaVik.QuataBex
 				_Angle = 0.0;
 			}
 
-			if ((dir.Y == 0) && (dir.Z < 0)) {
+			if ((dir.Z == 0) && (dir.Y < 0)) {
 				_Angle = 180.0;
 			}
 
@@ -340,6 +340,10 @@ namespace CytaVik.QuataBex
 
 			if ((dir.X == 0) && (dir.Y < 0)) {
 				_Angle = 180.0;
+			}
+
+			if ((dir.X < 0) && (dir.Y == 0)) {
+				_Angle = -90.0;
 			}
 
 			if (Math.Abs(_Angle) > 0.01) {
@@ -574,12 +578,12 @@ namespace CytaVik.QuataBex
 				_Angle = -(90 - Math.Atan(-dir.Y / -dir.Z) * 180 / Math.PI);
 			}
 
-			// Along +Y a half turn is needed; along +Z, the case below, no turn is needed.
+			// Along +Y a half turn is needed; along -Y, the case below, no turn is needed.
 			if ((dir.Y > 0) && (dir.Z == 0)) {
 				_Angle = 180.0;
 			}
 
-			if ((dir.Y == 0) && (dir.Z > 0)) {
+			if ((dir.Y < 0) && (dir.Z == 0)) {
 				_Angle = 0.0;
 			}
 
@@ -626,6 +630,10 @@ namespace CytaVik.QuataBex
 			// A vector along +Y needs a half turn about Z to reach -Y.
 			if ((dir.X == 0) && (dir.Y > 0)) {
 				_Angle = 180.0;
+			}
+
+			if ((dir.X < 0) && (dir.Y == 0)) {
+				_Angle = 90.0;
 			}
 
 			if (Math.Abs(_Angle) > 0.01) {
