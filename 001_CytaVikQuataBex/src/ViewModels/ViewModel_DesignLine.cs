@@ -522,7 +522,7 @@ namespace CytaVik.QuataBex.ViewModels
             get
             {
                 if (DesignLinePoints != null && selectedPointIndex < DesignLinePoints.Count)
-                    return DesignLinePoints[selectedPointIndex].MaxRadiusTheo - DesignLinePoints[selectedPointIndex].MaxRadiusMeas;
+                    return DesignLinePoints[selectedPointIndex].MaxRadiusMeas - DesignLinePoints[selectedPointIndex].MaxRadiusTheo;
                 else
                     return 0;
             }
