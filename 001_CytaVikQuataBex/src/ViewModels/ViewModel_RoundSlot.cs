@@ -46,7 +46,7 @@ namespace CytaVik.QuataBex.ViewModels
             new ERuleViewModel("C", AppRes.ERuleYZDirection),
             new ERuleViewModel("D", AppRes.ERuleXYZDirection),
 
-            new ERuleViewModel("U", AppRes.ERuleWLZDirection),
+            new ERuleViewModel("U", AppRes.ERuleWLXDirection),
             new ERuleViewModel("V", AppRes.ERuleWLYDirection),
             new ERuleViewModel("W", AppRes.ERuleWLZDirection),
 
@@ -612,6 +612,13 @@ namespace CytaVik.QuataBex.ViewModels
                 // cleared renames that entry.
                 if (_selectedTRule != null)
                     _oldSelectedTRule = _selectedTRule;
+                else
+                {
+                    OnPropertyChanged("SelectedTRule");
+                    OnPropertyChanged("TRuleDeleteText");
+                    OnPropertyChanged("TRuleSaveText");
+                    return;
+                }
                 NewTRuleName = _selectedTRule.Name;
                 // Each setter stores the value, adds it to the shared lists when new and
                 // recomputes the RT-derived XYZ values, so applying one preset can raise several

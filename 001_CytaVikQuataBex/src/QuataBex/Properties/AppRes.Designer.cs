@@ -836,6 +836,12 @@ namespace QuataBex.Properties {
             }
         }
         
+        public static string ERuleWLXDirection {
+            get {
+                return ResourceManager.GetString("ERuleWLXDirection", resourceCulture);
+            }
+        }
+        
         public static string ERuleWLXYDirection {
             get {
                 return ResourceManager.GetString("ERuleWLXYDirection", resourceCulture);
