@@ -114,7 +114,7 @@ namespace CytaVik.QuataBex.ViewModels
             }
             set
             {
-                m_Command.Set(m_Command.ARTIFACT_INFO.ArtifactName.Id, value);
+                m_Command.Set(m_Command.ARTIFACT_INFO.ArtifactName.Id, value == "NONE" ? string.Empty : value);
                 UpdateAndDraw();
             }
         }
