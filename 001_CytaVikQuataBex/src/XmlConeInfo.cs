@@ -37,6 +37,8 @@ namespace CytaVik.QuataBex
         {
             TheoLength = cone.TheoLength;
             MeasLength = cone.MeasLength;
+            TheoDiameter = cone.TheoDiameter;
+            MeasDiameter = cone.MeasDiameter;
             TheoTopDiameter = cone.TheoTopDiameter;
             MeasTopDiameter = cone.MeasTopDiameter;
             NumberOfPointsPerLevel = cone.NumberOfPointsPerLevel;
