@@ -14,14 +14,14 @@ namespace CytaVik.QuataBex
         [System.Xml.Serialization.XmlIgnore()]
         public XmlColor Value { set; get; }
         /// <summary>
-        /// The Color getter dereferences Value, so it needs Value to be set before serialization.
+        /// The Color getter gives null when Value is unset, so the attribute is then omitted.
         /// </summary>
         [System.Xml.Serialization.XmlAttribute("Color")]
         public string Color
         {
             get
             {
-                return Value.ColorHtml;
+                return Value == null ? null : Value.ColorHtml;
             }
             set
             {
