@@ -13,14 +13,14 @@ namespace CytaVik.QuataBex
         [System.Xml.Serialization.XmlIgnore()]
         public XmlPoint3 Value { set; get; }
         /// <summary>
-        /// The Coord getter reads Value.PointText, so Value must be set before writing.
+        /// The Coord getter reads Value.PointText, or gives null when Value is unset.
         /// </summary>
         [System.Xml.Serialization.XmlAttribute("Coord")]
         public string Coord
         {
             get
             {
-                return Value.PointText;
+                return Value == null ? null : Value.PointText;
             }
             set
             {
