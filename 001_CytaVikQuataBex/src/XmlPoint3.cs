@@ -5,6 +5,10 @@ using CytaVik.Toolkit.MathTools;
 /// <summary>XmlPoint3 extends the very simple Point3 object with string-parsing and serialization capabilities.</summary>
 public class XmlPoint3 {
 
+    /// <summary>Setup this XmlPoint3 with a null point.</summary>
+    public XmlPoint3() {
+    }
+
     /// <summary>Setup this XmlPoint3 with a custom point.</summary>
     public XmlPoint3(Point3 Point) {
         m_Point = Point;
