@@ -104,11 +104,11 @@ namespace CytaVik.QuataBex
                 p.SetValue(InputParameterId.LOGGINGDIRECTORY, (object)Command.AppDefaults.LoggingOpticalMeasurementPath);
             }
 
-            // These reads dereference Command.DesignLine before the null checks further down, so a
-            // null design line fails here first.
-            List<Point3> mainLinePointsTheo = Command.DesignLine.MainLinePoints;
-            List<Point3> upperBorderPointsTheo = Command.DesignLine.UpperBorderPoints;
-            List<Point3> lowerBorderPointsTheo = Command.DesignLine.LowerBorderPoints;
+            // These reads yield null when there is no design line yet; it is created further down
+            // on a valid result.
+            List<Point3> mainLinePointsTheo = Command.DesignLine?.MainLinePoints;
+            List<Point3> upperBorderPointsTheo = Command.DesignLine?.UpperBorderPoints;
+            List<Point3> lowerBorderPointsTheo = Command.DesignLine?.LowerBorderPoints;
 
             designLineResults = new DesignLineResults();
 
@@ -119,7 +119,7 @@ namespace CytaVik.QuataBex
             // selection therefore add the same surfaces again.
             if (Command.CADSelectionManager.SelectedObjects.Count == 0)
             {
-                if (Command.DesignLine != null)
+                if (Command.DesignLine != null && Command.DesignLine.Surfaces != null)
                 {
                     foreach (var surface in Command.DesignLine.Surfaces)
                     {
@@ -293,7 +293,7 @@ namespace CytaVik.QuataBex
                     _section.Normals = section.Normals;
                     _section.DisplayCurvatures = section.DisplayCurvatures;
 
-                    if (_showPtsList.Count > 0)
+                    if (index < _showPtsList.Count)
                     {
                         _section.showSectionPts = _showPtsList[index];
                         index++;
