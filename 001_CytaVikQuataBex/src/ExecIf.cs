@@ -88,9 +88,6 @@ namespace CytaVik.QuataBex
         public void ExecuteRenew(ref int iPtr, ExecutionDelegate ExecuteCommand)
         {
             IfState state = Interpreter.ExecStack.Peek();
-            // The decrement steps back one command so the interpreter looks again at the command
-            // that follows.
-            iPtr -= 1; // Back-up to really check if its an ElIf or an else (Renew moves to next command)
             DoExecute(ref iPtr, state.IsExecute, state.IsCondition, ExecuteCommand, false);
         }
         private bool Execute(ref int iPtr, bool bExecute, bool bCondition, ExecutionDelegate ExecuteCommand)

@@ -61,7 +61,7 @@ namespace CytaVik.Scripting
             // resumes just after it.
             for (int iPtr = 0; iPtr < ExecutionCommands.Count; iPtr++)
             {
-                if (!ExecuteStep(ref iPtr, null))
+                if (!ExecuteStep(ref iPtr, ScriptingHost))
                     return false;
             }
 
@@ -69,8 +69,8 @@ namespace CytaVik.Scripting
         }
 
         /// <summary>
-        /// The parameter shadows the ScriptingHost property; Execute passes null, which always
-        /// takes the fresh-start branch.
+        /// The parameter shadows the ScriptingHost property; Execute passes that property, so open
+        /// if blocks restored by a goto are resumed.
         /// </summary>
         public bool ExecuteStep(ref int iPtr, IScriptingHost ScriptingHost)
         {
@@ -84,7 +84,9 @@ namespace CytaVik.Scripting
                 else
                 {
                     // With open if blocks, resumes the innermost one and keeps going until every
-                    // block has reached its endif.
+                    // block has reached its endif. iPtr is the next command to run, and the block
+                    // moves on before it looks at a command, so it starts one back.
+                    iPtr--;
                     do
                     {
                         IfState state = ExecStack.Peek();
@@ -109,8 +111,8 @@ namespace CytaVik.Scripting
                             // into a block keeps its branch state.
                             if (iIntrerpreterLabel.ExecStack != null)
                             {
-                                // The Stack copy constructor reverses order, so the restored stack
-                                // is upside down when more than one block is open.
+                                // The label's copy is already reversed, so copying it again puts
+                                // the innermost block back on top.
                                 ExecStack = new Stack<IfState>(iIntrerpreterLabel.ExecStack);
                             }
                             return true;
@@ -165,8 +167,7 @@ namespace CytaVik.Scripting
                         // false and elif false gives else true.
                         bCondition = !bIsAnyConditionPrior;
                         var state = ExecStack.Pop();
-                        state.IsCondition = bCondition;
-                        ExecStack.Push(state);
+                        ExecStack.Push(new IfState(state.IsExecute, bCondition, state.iPtr));
                     }
                     else if (ExecutionCommands[iPtr] as IInterpreterElIf != null)
                     {
@@ -176,8 +177,7 @@ namespace CytaVik.Scripting
                         {
                             bCondition = !bIsAnyConditionPrior && (ExecutionCommands[iPtr] as IInterpreterElIf).Evaluate();
                             var state = ExecStack.Pop();
-                            state.IsCondition = bCondition;
-                            ExecStack.Push(state);
+                            ExecStack.Push(new IfState(state.IsExecute, bCondition, state.iPtr));
                             // Once a branch has been taken this stays true, which stops later elif
                             // and else branches from running.
                             bIsAnyConditionPrior = bIsAnyConditionPrior ? bIsAnyConditionPrior : bCondition;
