@@ -48,12 +48,16 @@ namespace CytaVik.QuataBex
         }
 
         /// <summary>
-        /// Unlike the other commands, this always builds the internal command, whatever the value
-        /// of CreatePCDCommand.
+        /// Builds the internal command only when CreatePCDCommand is true, as the other commands do.
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
             IQuataBex cmd = Command;
+
+            if (!CreatePCDCommand)
+            {
+                return;
+            }
 
             Point3 TheoCoord =
                 LocalizeCoordinates.GetLocalTheoCoord(Command, m_Original.TheoCoord);

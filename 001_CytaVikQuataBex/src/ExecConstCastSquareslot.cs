@@ -89,6 +89,11 @@ namespace CytaVik.QuataBex
         {
             IQuataBex wrapped = this.Command;
 
+            if (!CreatePCDCommand)
+            {
+                return;
+            }
+
             // Position and vectors come from the receiving slot, while ids, lengths and widths
             // come from the referenced slot.
             Point3 TheoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_Original.TheoCoord);
