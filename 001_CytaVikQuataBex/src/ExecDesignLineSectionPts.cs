@@ -77,7 +77,7 @@ namespace CytaVik.QuataBex {
 									double ptTheoDev = fitted_pt_dev[j];
 									if (ptTheoDev != DBL_MAX)
 									{
-										Point3 ptTheoPart = Command.CADSelectionManager.TransformMachineToPart(ptTheoMachine, Transform.TransformOptions.Vector);
+										Point3 ptTheoPart = Command.CADSelectionManager.TransformMachineToPart(ptTheoMachine, Transform.TransformOptions.Point);
 										Point3 ptTheoDirPart = Command.CADSelectionManager.TransformMachineToPart(ptTheoDirMachine, Transform.TransformOptions.Normal);
 										SecPtCoords.Add(ptTheoPart);
 										// The label is the deviation to three decimals, so 0.12345
