@@ -90,7 +90,7 @@ namespace CytaVik.QuataBex
                 {
                     if (oMeasPoint is IContactPoint)
                     {
-                        (oMeasPoint as IContactPoint).MeasBallCenter = oMeasPoint.TheoCentroid - Command.ProbeRadius * oMeasPoint.TheoVector;
+                        (oMeasPoint as IContactPoint).MeasBallCenter = oMeasPoint.TheoCentroid + Command.ProbeRadius * oMeasPoint.TheoVector;
                     }
                     else
                     {

@@ -49,7 +49,7 @@ namespace CytaVik.QuataBex
 				{
 					if (ipoint is IContactPoint)
 					{
-						(ipoint as IContactPoint).MeasBallCenter = ipoint.TheoCentroid - (Command.ProbeRadius * ipoint.TheoVector);
+						(ipoint as IContactPoint).MeasBallCenter = ipoint.TheoCentroid + (Command.ProbeRadius * ipoint.TheoVector);
 					}
 					else
 					{

@@ -44,7 +44,7 @@ namespace CytaVik.QuataBex
             {
                 if (measurePoint is IContactPoint)
                 {
-                    (measurePoint as IContactPoint).MeasBallCenter = measurePoint.TheoCentroid - Command.ProbeRadius * measurePoint.TheoVector;
+                    (measurePoint as IContactPoint).MeasBallCenter = measurePoint.TheoCentroid + Command.ProbeRadius * measurePoint.TheoVector;
                 }
                 else
                 {

@@ -78,7 +78,7 @@ namespace CytaVik.QuataBex
 			else
 			{
 				if (point is IContactPoint)
-					(point as IContactPoint).MeasBallCenter = point.TheoCentroid - Command.ProbeRadius * point.TheoVector;
+					(point as IContactPoint).MeasBallCenter = point.TheoCentroid + Command.ProbeRadius * point.TheoVector;
 				else
 					point.MeasCentroid = point.TheoCentroid;
 				point.MeasVector = point.TheoVector;

@@ -72,9 +72,9 @@ namespace CytaVik.QuataBex
 				else
 				{
 					// Without a controller that can drive the probe, each hit is simulated: the
-					// ball centre sits one probe radius behind the target along its vector.
+					// ball centre sits one probe radius out from the target along its vector.
 					if (point is IContactPoint)
-						(point as IContactPoint).MeasBallCenter = point.TheoCentroid - Command.ProbeRadius * point.TheoVector;
+						(point as IContactPoint).MeasBallCenter = point.TheoCentroid + Command.ProbeRadius * point.TheoVector;
 					else
 						point.MeasCentroid = point.TheoCentroid;
 					point.MeasVector = point.TheoVector;
