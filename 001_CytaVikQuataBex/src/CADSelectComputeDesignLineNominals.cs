@@ -76,7 +76,7 @@ namespace CytaVik.QuataBex
             // are used; the border lists read above are null when there is no DesignLine yet.
             if (this.Command.CADSelectionManager.SelectedObjects.Count == 0)
             {
-                if (this.Command.DesignLine != null)
+                if (this.Command.DesignLine != null && this.Command.DesignLine.Surfaces != null)
                 {
                     foreach (var surface in this.Command.DesignLine.Surfaces)
                     {

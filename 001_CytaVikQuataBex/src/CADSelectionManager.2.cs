@@ -2079,7 +2079,7 @@ namespace CytaVik.QuataBex
             // line is left unchanged.
             if(SelectedObjects.Count == 0)
             {
-                if (Command.DesignLine != null)
+                if (Command.DesignLine != null && Command.DesignLine.Surfaces != null)
                 {
                     foreach (ICADObject obj in Command.DesignLine.Surfaces)
                     {
