@@ -345,7 +345,6 @@ namespace CytaVik.QuataBex
 
                 new CADSelectEndif(),
                 new CADSelectCopyPoint(dp1, cmd.GetBasicPointInfoFromId("CenterDef"), false),
-                new CADSelectEndif()
             };
 
             // These shared lists are appended after the selection steps. Safe points and comments

@@ -322,7 +322,6 @@ namespace CytaVik.QuataBex
                 new CADSelectEndif(),
 				/// compute theoretic center
                 new CADSelectCopyPoint(DP1, cmd.GetBasicPointInfoFromId("CenterDef"), false),
-                new CADSelectEndif(),
                 }.AddRange(DefineSafePointCalculationList(cmd))
                 .AddRange(DefineUpdateCommentsList(cmd));
 		}
