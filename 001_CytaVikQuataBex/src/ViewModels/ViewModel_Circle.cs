@@ -36,7 +36,7 @@ namespace CytaVik.QuataBex.ViewModels
 
                     new ERuleViewModel("D"  , AppRes.ERuleXYZDirection   ),
 
-                    new ERuleViewModel("U"  , AppRes.ERuleDZDirection    ),
+                    new ERuleViewModel("U"  , AppRes.ERuleDXDirection    ),
                     new ERuleViewModel("V"  , AppRes.ERuleDYDirection    ),
                     new ERuleViewModel("W"  , AppRes.ERuleDZDirection    ),
 
