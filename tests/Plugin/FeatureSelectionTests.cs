@@ -129,6 +129,26 @@ namespace CytaVik.Tests.Plugin
             Assert.Equal(0, (corner - flangeStart).Dot(flangeNormal), 6);
         }
 
+        /// <summary>
+        /// Hit 0 is the pole, hits 1 and 2 the first two points of the first ring; the feature runs
+        /// clockwise (FeatureCounterClockwise false), seen from the sphere's axis.
+        /// </summary>
+        [Fact]
+        public void SphereRingRunsInTheFeaturesRotationSense()
+        {
+            m_Cad.AddSphere(new Point3(30, 80, 10), 5);
+            Command cmd = Create("VWLC", true);
+
+            Assert.True(Click(cmd, new Point3(35, 80, 10)));
+
+            Point3 centre = new Point3(30, 80, 10);
+            string hits = cmd.ARTIFACT_INFO.GetSphereInfo().Id + "_Hits_";
+            Point3 first = Theo(cmd, hits + "1_Coord") - centre;
+            Point3 second = Theo(cmd, hits + "2_Coord") - centre;
+            Assert.False(cmd.Get<bool>("FeatureCounterClockwise"));
+            Assert.True(first.Cross(second).Dot(Up) < 0, first + " then " + second);
+        }
+
         [Fact]
         public void DesignLineRunsAlongTheBendBetweenTheTwoClicks()
         {

@@ -99,6 +99,24 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
+        /// An end-if (a command without an ID) between the two features does not end the search.
+        /// </summary>
+        [Fact]
+        public void ANewFeatureTakesTheSliceOfTheLastOneBehindAComment()
+        {
+            Command last = Create("VWBM", "F1");
+            Assert.True(last.CADClick(new Point3(198, 30, 0), Up, m_Top));
+            IToolkitCommand endIf = m_Manager.CreatePCDMISCommand((int)DescendableCommandTypes.END_IF, false);
+            m_Program.Add(endIf);
+            m_Program.CurrentCommand = endIf;
+            Command cmd = Create("VWBM", "F2", false);
+
+            Assert.True(cmd.CadGetLastFeature());
+
+            Assert.True(cmd.IsValidSliceCAD);
+        }
+
+        /// <summary>
         /// The reference circle CIR1 was measured 0.5 in X and 0.3 in Y beside its nominal place.
         /// </summary>
         [Theory]

@@ -108,6 +108,20 @@ namespace CytaVik.Tests.Plugin
             }
         }
 
+        [Fact]
+        public void ConeDefinitionKeepsItsDiameters()
+        {
+            Command cmd = Create("VWLA");
+            var cone = (ConeInfo)cmd.GetBaseDatatypeFromID("ARTIFACT_MIDDLE");
+            using (WriteAs(cmd, "J2LA"))
+            {
+                var read = (ConeInfo)Create("J2LA", "F2").GetBaseDatatypeFromID("ARTIFACT_MIDDLE");
+
+                Assert.Equal(cone.TheoDiameter.Id, read.TheoDiameter?.Id);
+                Assert.Equal(cone.MeasDiameter.Id, read.MeasDiameter?.Id);
+            }
+        }
+
         /// <summary>
         /// IfEvaluationMode names one value several times; the serializer writes one of them. A
         /// value other than the default (None) shows it is read back.
@@ -188,7 +202,8 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// One feature per axis (RMEASTYPE 2): only the axes that name the renamed feature follow.
+        /// One feature per axis (RMEASTYPE 2): only the axes that name the renamed feature follow,
+        /// not one that names a feature whose ID begins with it (F10 for F1).
         /// </summary>
         [Fact]
         public void RenameReachesTheAxesThatNameTheFeature()
@@ -199,6 +214,9 @@ namespace CytaVik.Tests.Plugin
             relative.Set("RELATIVEMEASUREFEATUREX", "F1");
             relative.Set("RELATIVEMEASUREFEATUREY", "F9");
             relative.Set("RELATIVEMEASUREFEATUREZ", "F1.ITEM[TempPoint5]");
+            Command other = Create("RALBERO", "F3");
+            other.Set("RMEASTYPE", 2);
+            other.Set("RELATIVEMEASUREFEATUREX", "F10.ITEM[TempPoint5]");
             m_Manager.PartProgram.CurrentCommand = cmd;
             var reEvaluate = new ReEvaluate(cmd);
             reEvaluate.SavePreviousIDs();
@@ -209,6 +227,7 @@ namespace CytaVik.Tests.Plugin
             Assert.Equal("F5", relative.Get<string>("RELATIVEMEASUREFEATUREX"));
             Assert.Equal("F9", relative.Get<string>("RELATIVEMEASUREFEATUREY"));
             Assert.Equal("F5.ITEM[TempPoint5]", relative.Get<string>("RELATIVEMEASUREFEATUREZ"));
+            Assert.Equal("F10.ITEM[TempPoint5]", other.Get<string>("RELATIVEMEASUREFEATUREX"));
         }
 
         [Fact]

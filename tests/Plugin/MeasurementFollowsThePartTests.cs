@@ -55,6 +55,17 @@ namespace CytaVik.Tests.Plugin
             return cmd.CADClick(picked, Up, surface, new List<ICADObject> { surface });
         }
 
+        /// <summary>The host's click on a hole's rim in curve mode, handed over with the plate face.</summary>
+        private bool ClickRim(Command cmd, Point3 point)
+        {
+            m_Cad.SetSurfaceSelectMode(false);
+            cmd.ResetCADSelection(false);
+            Point3 picked = null, pickedVector = null;
+            ICADObject rim = new CADObject();
+            m_Cad.DropAll(new List<ICADObject>(), point, Up, ref picked, ref pickedVector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            return cmd.CADClick(picked, Up, rim, new List<ICADObject> { m_Top });
+        }
+
         /// <summary>The feature in laser mode, its cloud a scan SCAN1 (run when scanned) of the part round centre.</summary>
         private void Laser(Command cmd, Point3 centre, bool scanned)
         {
@@ -232,12 +243,7 @@ namespace CytaVik.Tests.Plugin
             HostCADPolygon hexagon = m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 6);
             List<HostCADShape> walls = m_Cad.AddWalls(hexagon, 6);
             Command cmd = Create("VWGA");
-            m_Cad.SetSurfaceSelectMode(false);
-            cmd.ResetCADSelection(false);
-            Point3 picked = null, pickedVector = null;
-            ICADObject rim = new CADObject();
-            m_Cad.DropAll(new List<ICADObject>(), new Point3(96, 80, 0), Up, ref picked, ref pickedVector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
-            Assert.True(cmd.CADClick(picked, Up, rim, new List<ICADObject> { m_Top }));
+            Assert.True(ClickRim(cmd, new Point3(96, 80, 0)));
             m_Top.Holes.Remove(hexagon);
             m_Cad.Objects.Remove(hexagon);
             walls.ForEach(wall => m_Cad.Objects.Remove(wall));
@@ -249,6 +255,36 @@ namespace CytaVik.Tests.Plugin
             Assert.False(cmd.executedWithError, cmd.errorMessage);
             Near(new Point3(90.3, 80, 0), cmd.Get<Point3>("MeasCenter"));
             Assert.Equal(12.0, cmd.Get<double>("MeasDiameter"), 6);
+        }
+
+        [Fact]
+        public void HexagonByLaserWithAThicknessIsMeasured()
+        {
+            // The optical branch moves the system to the centre again to project the circle by the thickness.
+            m_Cad.AddWalls(m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 6), 6);
+            Command cmd = Create("VWGA");
+            Assert.True(ClickRim(cmd, new Point3(96, 80, 0)));
+            Laser(cmd, new Point3(90, 80, 0), true);
+            cmd.Set("ActlThickness", 1.0);
+
+            Execute(cmd);
+
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
+        }
+
+        [Fact]
+        public void SquareHoleIsCentredFromACircleOfFourPoints()
+        {
+            // Diameter 12 takes the centring circle AC1; a square gives it one point per edge.
+            m_Cad.AddWalls(m_Cad.AddPolygon(m_Top, new Point3(90, 80, 0), Up, new Point3(1, 0, 0), 12, 4), 6);
+            Command cmd = Create("VWGA");
+            Assert.True(ClickRim(cmd, new Point3(96, 80, 0)));
+            cmd.Set("HOLE_SEARCH", 1);
+
+            Execute(cmd);
+
+            Assert.False(cmd.executedWithError, cmd.errorMessage);
+            Near(new Point3(90, 80, 0), cmd.Get<Point3>("MeasCenter"));
         }
     }
 }

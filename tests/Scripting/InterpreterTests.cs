@@ -60,6 +60,59 @@ namespace CytaVik.Tests.Scripting
             Assert.True(ran);
         }
 
+        /// <summary>
+        /// A goto to a label inside two open if blocks resumes both: the outer block's else stays
+        /// skipped.
+        /// </summary>
+        [Fact]
+        public void GotoToALabelInsideIfBlocksKeepsTheirElseSkipped()
+        {
+            var commands = new List<IScriptingCommand>
+            {
+                new SimpleCodeIf(i => true),
+                    new SimpleCodeIf(i => true),
+                        new SimpleLabel("loop"),
+                        new SimpleFormula("X = X + 1"),
+                    new SimpleEndif(),
+                    new SimpleIf("X < 3"),
+                        new SimpleGoto("loop"),
+                    new SimpleEndif(),
+                new SimpleElse(),
+                    new SimpleFormula("Y = -1"),
+                new SimpleEndif(),
+            };
+            var host = Host(commands.ToArray());
+
+            Assert.True(Run(host, commands));
+            Assert.Equal(3, host.Get("X"));
+            Assert.Equal(0, host.Get("Y"));
+        }
+
+        /// <summary>
+        /// The label keeps the branch it ran in, though the block's else was reached after it.
+        /// </summary>
+        [Fact]
+        public void GotoFromAfterAnIfBlockReentersTheBranchOfItsLabel()
+        {
+            var commands = new List<IScriptingCommand>
+            {
+                new SimpleCodeIf(i => true),
+                    new SimpleLabel("again"),
+                    new SimpleFormula("X = X + 1"),
+                new SimpleElse(),
+                    new SimpleFormula("Y = Y - 1"),
+                new SimpleEndif(),
+                new SimpleIf("X < 3"),
+                    new SimpleGoto("again"),
+                new SimpleEndif(),
+            };
+            var host = Host(commands.ToArray());
+
+            Assert.True(Run(host, commands));
+            Assert.Equal(3, host.Get("X"));
+            Assert.Equal(0, host.Get("Y"));
+        }
+
         [Fact]
         public void InterpreterRejectsBrokenStructure()
         {
