@@ -78,7 +78,7 @@ namespace CytaVik.QuataBex
 			else
 			{
 				if (point is IContactPoint)
-					(point as IContactPoint).MeasBallCenter = point.TheoCentroid - Command.ProbeRadius * point.TheoVector;
+					(point as IContactPoint).MeasBallCenter = point.TheoCentroid + Command.ProbeRadius * point.TheoVector;
 				else
 					point.MeasCentroid = point.TheoCentroid;
 				point.MeasVector = point.TheoVector;
@@ -104,6 +104,7 @@ namespace CytaVik.QuataBex
 
 			double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
 			Point3 tipPointToPointVector = -ProbeUtilities.GetTipOrientationInPartCoords(ExecutionManager.ActiveSensor.ActiveTip, Command);
+			tipPointToPointVector = Command.GetGlobalTargetVector(tipPointToPointVector);
 
 			finalMeasCoord -= tipPointToPointVector * immersion_depth;
 
