@@ -104,16 +104,16 @@ namespace CytaVik.Scripting
                 {
                     if (ExecutionCommands[iPtr] as IInterpreterLabel != null)
                     {
-                        IInterpreterLabel iIntrerpreterLabel = ExecutionCommands[iPtr] as IInterpreterLabel;
-                        if (iIntrerpreterLabel.Label == exceptionGoto.Message)
+                        IInterpreterLabel iInterpreterLabel = ExecutionCommands[iPtr] as IInterpreterLabel;
+                        if (iInterpreterLabel.Label == exceptionGoto.Message)
                         {
                             // Restores the if nesting captured when the label last ran, so a jump
                             // into a block keeps its branch state.
-                            if (iIntrerpreterLabel.ExecStack != null)
+                            if (iInterpreterLabel.ExecStack != null)
                             {
                                 // The label's copy is already reversed, so copying it again puts
                                 // the innermost block back on top.
-                                ExecStack = new Stack<IfState>(iIntrerpreterLabel.ExecStack);
+                                ExecStack = new Stack<IfState>(iInterpreterLabel.ExecStack);
                             }
                             return true;
                         }
@@ -240,10 +240,10 @@ namespace CytaVik.Scripting
             {
                 if (ExecutionCommands[iPtr] as IInterpreterLabel != null)
                 {
-                    IInterpreterLabel iIntrerpreterLabel = ExecutionCommands[iPtr] as IInterpreterLabel;
-                    if (hashSet.Contains(iIntrerpreterLabel.Label))
-                        throw new ExceptionInterpreterDuplicatedLabel(iIntrerpreterLabel.Label);
-                    hashSet.Add(iIntrerpreterLabel.Label);
+                    IInterpreterLabel iInterpreterLabel = ExecutionCommands[iPtr] as IInterpreterLabel;
+                    if (hashSet.Contains(iInterpreterLabel.Label))
+                        throw new ExceptionInterpreterDuplicatedLabel(iInterpreterLabel.Label);
+                    hashSet.Add(iInterpreterLabel.Label);
                 }
             }
             for (int iPtr = 0; iPtr < ExecutionCommands.Count; iPtr++)
