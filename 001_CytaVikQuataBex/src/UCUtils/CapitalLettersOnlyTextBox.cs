@@ -12,7 +12,7 @@ namespace UCUtils
         /// Re-entry guard: setting Text raises OnTextChanged again, and that nested call returns at
         /// once while the flag is set.
         /// </summary>
-        private bool _b;
+        private bool _isUpdatingText;
         public CapitalLettersOnlyTextBox()
         {
             DataObject.AddPastingHandler(this, OnPasting);
@@ -43,13 +43,13 @@ namespace UCUtils
         }
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
-            if (_b) return;
+            if (_isUpdatingText) return;
             e.Handled = false;
-            _b = true;
+            _isUpdatingText = true;
             int selBefore = CaretIndex;
             Text = Text.ToUpper();
             CaretIndex = selBefore;
-            _b = false;
+            _isUpdatingText = false;
 
             base.OnTextChanged(e);
         }
