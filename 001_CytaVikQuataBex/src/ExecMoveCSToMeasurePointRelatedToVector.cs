@@ -62,12 +62,12 @@ namespace CytaVik.QuataBex
 
 
       // Now add an alignment for realignment
-      CytaVik.Toolkit.MathTools.Transform ThoeTransform = new CytaVik.Toolkit.MathTools.Transform();
+      CytaVik.Toolkit.MathTools.Transform TheoTransform = new CytaVik.Toolkit.MathTools.Transform();
       // The offsets are negated so the alignment moves that point to the origin.
-      ThoeTransform.SetOffset(-theorical);
+      TheoTransform.SetOffset(-theorical);
       CytaVik.Toolkit.MathTools.Transform TargetTransform = new CytaVik.Toolkit.MathTools.Transform();
       TargetTransform.SetOffset(-target);
-      Command.InternalAligns.AddAlignment(this.Name, TargetTransform, ThoeTransform);
+      Command.InternalAligns.AddAlignment(this.Name, TargetTransform, TheoTransform);
       return pointRelative;
     }
 
