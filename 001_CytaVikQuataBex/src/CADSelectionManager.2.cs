@@ -1184,10 +1184,10 @@ namespace CytaVik.QuataBex
             double savedActualThicknessValue = this.Command.SaveActualThickness();
             try
             {
-                CADSelectInterpreter cadIterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
+                CADSelectInterpreter cadInterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
                                 CADSelectExecutionCommand, flag);
-                ExecuteFlag = cadIterpreter.Flag;
-                rc = cadIterpreter.Execute();
+                ExecuteFlag = cadInterpreter.Flag;
+                rc = cadInterpreter.Execute();
             }
             finally
             {
@@ -1222,7 +1222,7 @@ namespace CytaVik.QuataBex
                 // IsDraw stays true only during the interpreter run, so commands can tell a draw
                 // pass from a real execution.
                 IsDraw = true;
-                CADSelectInterpreter cadIterpreter = new CADSelectInterpreter(Command as IScriptingHost, Command.CADSelectionCommands,
+                CADSelectInterpreter cadInterpreter = new CADSelectInterpreter(Command as IScriptingHost, Command.CADSelectionCommands,
                                 (interpreter, iPtr, parameter) =>
                                 {
                                     IScriptingCommand cmd = interpreter.ExecutionCommands[iPtr];
@@ -1231,8 +1231,8 @@ namespace CytaVik.QuataBex
                                     return true;
                                 }, CADSelectionManagerExecuteFlag.All);
 
-                ExecuteFlag = cadIterpreter.Flag;
-                cadIterpreter.Execute();
+                ExecuteFlag = cadInterpreter.Flag;
+                cadInterpreter.Execute();
             }
             finally
             {
@@ -2003,7 +2003,7 @@ namespace CytaVik.QuataBex
         /// <param name="cadSelectionList">Collection of commands</param>
         public void UpdateCommentsMP(List<ICADSelectionCommand> cadSelectionList, bool updateOnly)
         {
-            CADSelectInterpreter cadIterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
+            CADSelectInterpreter cadInterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
                 (interpreter, iPtr, parameter) =>
                 {
                     ICADSelectionCommand cmd = interpreter.ExecutionCommands[iPtr] as ICADSelectionCommand;
@@ -2013,15 +2013,15 @@ namespace CytaVik.QuataBex
                     return true;
                }, CADSelectionManagerExecuteFlag.All);
 
-            ExecuteFlag = cadIterpreter.Flag;
-            cadIterpreter.Execute();
+            ExecuteFlag = cadInterpreter.Flag;
+            cadInterpreter.Execute();
         }
 
 
 
         public void UpdateCommentsRMeas(List<ICADSelectionCommand> cadSelectionList)
         {
-            CADSelectInterpreter cadIterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
+            CADSelectInterpreter cadInterpreter = new CADSelectInterpreter(Command as IScriptingHost, cadSelectionList,
                 (interpreter, iPtr, parameter) =>
                 {
                     ICADSelectionCommand cmd = interpreter.ExecutionCommands[iPtr] as ICADSelectionCommand;
@@ -2031,8 +2031,8 @@ namespace CytaVik.QuataBex
                     return true;
                 }, CADSelectionManagerExecuteFlag.All);
 
-            ExecuteFlag = cadIterpreter.Flag;
-            cadIterpreter.Execute();
+            ExecuteFlag = cadInterpreter.Flag;
+            cadInterpreter.Execute();
         }
 
 		/// <summary>
