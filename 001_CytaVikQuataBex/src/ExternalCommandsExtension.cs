@@ -31,14 +31,14 @@ namespace CytaVik.QuataBex
                  return cmd.GetToolkitCommandFromID(toolkitCommandID);
              };
 
-            List<IToolkitCommand> ToolktiCommands = new List<IToolkitCommand>();
+            List<IToolkitCommand> toolkitCommands = new List<IToolkitCommand>();
             // RMEASTYPE 1 gives one command; 2 gives three, one per X, Y and Z key; any other
             // value gives an empty list.
             int type = cmd.Get<int>("RMEASTYPE");
             if (type == 1)
             {
                 tkCmd = GetToolkitCommand("RELATIVEMEASUREFEATURE");
-                ToolktiCommands.Add(tkCmd);
+                toolkitCommands.Add(tkCmd);
             }
             else if (type == 2)
             {
@@ -46,11 +46,11 @@ namespace CytaVik.QuataBex
                 {
                     string keyDimensionID = cmd.RelativeMeasuremenKeysXYZ[j];
                     tkCmd = GetToolkitCommand(keyDimensionID);
-                    ToolktiCommands.Add(tkCmd);
+                    toolkitCommands.Add(tkCmd);
 
                 }
             }
-            return ToolktiCommands;            
+            return toolkitCommands;            
         }
       
 
