@@ -82,7 +82,7 @@ namespace CytaVik.QuataBex
 
             String pointCloudName = Command.Get<String>(m_PointCloudName);
 
-            double triAttenAngle = Command.Get<double>("MeshMinTriangleSize");
+            double meshMinTriangleSize = Command.Get<double>("MeshMinTriangleSize");
             bool accurate = Command.Get<bool>("AccurateComputation");
             double patchWidthMultiplier = Command.Get<double>("PatchWidthMultiplier");
 
@@ -92,7 +92,7 @@ namespace CytaVik.QuataBex
             p.SetValue(InputParameterId.SMOOTHINGFACTORMULTIPLIER, (object)SmoothingFactor);
             p.SetValue(InputParameterId.DLCLICKPOINT1ID, (object)distance1);
             p.SetValue(InputParameterId.DLCLICKPOINT2ID, (object)distance2);
-            p.SetValue(InputParameterId.MESHMINTRIANGLESIZE, (object)triAttenAngle);
+            p.SetValue(InputParameterId.MESHMINTRIANGLESIZE, (object)meshMinTriangleSize);
             p.SetValue(InputParameterId.ACCURATECOMPUTATION, (object)accurate);
             p.SetValue(InputParameterId.PATCHWIDTHMULTIPLIER, (object)patchWidthMultiplier);
 
