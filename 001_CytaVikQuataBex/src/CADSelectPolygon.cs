@@ -56,12 +56,12 @@ namespace CytaVik.QuataBex
                 double theoOuterDiameter = Command.Get<double>(Info.TheoDiameter) / System.Math.Cos(System.Math.PI / NumOfEdges);
                 Command.Set(Info.TheoOuterDiameter.Id, theoOuterDiameter);
 
-                Point3 theoCord = Command.Get<Point3>(Info.TheoVector);
+                Point3 theoVector = Command.Get<Point3>(Info.TheoVector);
                 Point3 vec = Command.Get<Point3>(Info.Orientation.Id);
                 // Turn the stored orientation back by half an edge angle (pi/NumOfEdges) about
                 // TheoVector. DoExecute writes the result back into Orientation, so each further
                 // run turns it again.
-                Point3 direction = RotationAround3DAxis.Rotate(-System.Math.PI / NumOfEdges, theoCord, vec);
+                Point3 direction = RotationAround3DAxis.Rotate(-System.Math.PI / NumOfEdges, theoVector, vec);
                 Command.Set(Info.Orientation.Id, direction);
 
                 return true;
