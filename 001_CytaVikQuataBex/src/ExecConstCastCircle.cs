@@ -73,10 +73,10 @@ namespace CytaVik.QuataBex
             string ReferenceFeatureId = cmd.Get<string>(m_Referenced.Id);
             // The diameters come from the referenced circle, while the coordinates and vectors
             // come from the original.
-            double TheociDiameter = cmd.Get<double>(m_Referenced.TheoDiameter);
+            double TheoDiameter = cmd.Get<double>(m_Referenced.TheoDiameter);
             double MeasuredDiameter = cmd.Get<double>(m_Referenced.MeasDiameter);
             InternalCommand = InternalCommandCreator.AddCastCircle(m_Original.IsVisibleInDialog,
-                name, TheoCoord, TheoVector, MeasCoord, MeasVector, ReportVector, TheociDiameter, MeasuredDiameter, ReferenceFeatureId);
+                name, TheoCoord, TheoVector, MeasCoord, MeasVector, ReportVector, TheoDiameter, MeasuredDiameter, ReferenceFeatureId);
             this.Command.InternalAligns.AddFeature(name);
             this.Command.InternalAligns.AddCommand(name, InternalCommand);
 
