@@ -34,18 +34,18 @@ namespace CytaVik.QuataBex
             Point3 TheoEdgeVector = CADSelectionManager.GetDictionaryValue<Point3>(m_RunOut.TheoEdgeVector);
 
             TargetPoint point = CADManagerUtils.GetPoint(CADSelectionManager, m_mid_pt);
-            Point3 originalVectorSence = CADSelectionManager.GetDictionaryValue<Point3>(m_mid_pt.ReportVector);
+            Point3 originalVectorSense = CADSelectionManager.GetDictionaryValue<Point3>(m_mid_pt.ReportVector);
             // The sense is taken before the calculation, from the report vector already stored, so
             // SetPoint can keep the old orientation: a negative dot product means the stored
             // report vector points against the run-out vector.
-            bool sence =  Point3.DotProduct(TheoVector, originalVectorSence) < 0;
+            bool sense =  Point3.DotProduct(TheoVector, originalVectorSense) < 0;
 
             CalculatePointsReturnCode result =
             CADSelectionManager.CalculateMidPoint(new RunOut(TheoCoord, TheoVector, TheoEdgeVector), ref point);
 
             // SetPoint runs even when point came back null, so the store is updated before success
             // is judged.
-            CADManagerUtils.SetPoint(CADSelectionManager, m_mid_pt, point, sence);
+            CADManagerUtils.SetPoint(CADSelectionManager, m_mid_pt, point, sense);
 
             if (point == null)
             {
