@@ -49,14 +49,14 @@ namespace CytaVik.QuataBex
             // Only the magnitude is used. Direction comes from the counterclockwise flag, and a
             // missing span means a full 360-degree circle.
             double spanAngle = SpanAngle != null ? Math.Abs(dict.Get<double>(SpanAngle)) : 360.0;
-            bool isCounterClowkwise = CounterClockwise != null ? dict.Get<bool>(CounterClockwise) : false;
+            bool isCounterClockwise = CounterClockwise != null ? dict.Get<bool>(CounterClockwise) : false;
             if (spanAngle < 360)
             {
                 // For a partial span, the start moves by half the span in the direction of travel.
                 // Example: start 0 with span 90 clockwise gives 45.
-                startAngle += spanAngle / 2 * (isCounterClowkwise ? -1.0 : 1.0);
+                startAngle += spanAngle / 2 * (isCounterClockwise ? -1.0 : 1.0);
             }
-            double angleIncrement = spanAngle.CalculateAngleIncrement(isCounterClowkwise, pointsInLevel);
+            double angleIncrement = spanAngle.CalculateAngleIncrement(isCounterClockwise, pointsInLevel);
                        
             double actualThickness = dict.GetActualThickness(Cone.ActualThickness.Id); 
             double halfAngle = Cone.TheoHalfAngle(Command);
