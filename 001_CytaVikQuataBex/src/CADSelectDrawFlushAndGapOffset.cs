@@ -31,7 +31,7 @@ namespace CytaVik.QuataBex
 
         public override void Draw()
         {
-            bool isDataXYZvaliable = false;
+            bool isDataXYZAvailable = false;
             var vec = Command.Get<Point3>(this.sliceCad.Vector);
             var count = Command.Get<int>("ClickOnCadCounter");
             // The box is drawn only with no clicks or both clicks given; with a single click
@@ -39,14 +39,14 @@ namespace CytaVik.QuataBex
             if (count == 2 || count == 0)
             {
                 SegregationBox res = FGClippingParams.Instance.obtainSegregationBoxInPartAlign(Command, click1TheoCoord, click2TheoCoord,
-                                                               runoutMasterSideTheoCoord, runoutGaugeSideTheoCoord, ref isDataXYZvaliable, vec);
+                                                               runoutMasterSideTheoCoord, runoutGaugeSideTheoCoord, ref isDataXYZAvailable, vec);
                 CADSelectionManager.DrawFlushAndGap(this.m_Color, res.Box.Item1,
                                                          res.Box.Item4, res.Box.Item3, res.Box.Item2[0],
                                                          res.Box.Item2[1], res.Box.Item2[2]);
                 // Points inside the box are shown only when the XYZ data is not valid, and only
                 // with the full manager chain present.
                 if (Command != null && Command.CommandManager != null && Command.CommandManager.PartProgramManager != null
-                    && Command.CommandManager.PartProgramManager.GraphicsManager != null && !isDataXYZvaliable)
+                    && Command.CommandManager.PartProgramManager.GraphicsManager != null && !isDataXYZAvailable)
                 {
                     String pointCloudName = Command.Get<String>("PointCloudName");
                     Command.CommandManager.PartProgramManager.GraphicsManager.DrawSegregationPointsInBox(pointCloudName, res.Box);
