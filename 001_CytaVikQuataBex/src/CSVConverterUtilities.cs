@@ -17,7 +17,7 @@ namespace CytaVik.QuataBex
         /// <summary>
         /// Store the modification file time.
         /// </summary>
-        private static DateTime lastModififcation;
+        private static DateTime lastModification;
 
         /// <summary>
         /// Store the standard part path.
@@ -96,9 +96,9 @@ namespace CytaVik.QuataBex
             if (File.Exists(standardPartFile))
             {
                 ////If file is written reload the standard parts.
-                if (File.GetLastWriteTimeUtc(standardPartFile) != lastModififcation)
+                if (File.GetLastWriteTimeUtc(standardPartFile) != lastModification)
                 {
-                    // Reloading also refreshes lastModififcation, so the next call returns the
+                    // Reloading also refreshes lastModification, so the next call returns the
                     // list passed in until the file is written again.
                     myStandardParts = LoadStandardParts(standardPartFile);
                 }
@@ -128,7 +128,7 @@ namespace CytaVik.QuataBex
                 {
                     // The time is recorded before parsing, so a file that fails to parse is not
                     // retried until it is written again.
-                    lastModififcation = File.GetLastWriteTimeUtc(standardPartFile);
+                    lastModification = File.GetLastWriteTimeUtc(standardPartFile);
                     var doc = new XmlDocument();
                     doc.Load(standardPartFile);
                     // If the root is not ArrayOfNormteil this is null, and the next line throws
