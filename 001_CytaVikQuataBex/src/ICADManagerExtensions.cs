@@ -11,7 +11,7 @@ namespace CytaVik.QuataBex
         /// Calls the nine-argument CADSliceAll with tessellation by reflection, falling back to the
         /// eight-argument form when it is missing.
         /// </summary>
-        public static bool CADSliceAll(this ICADManager cadManager, Point3 i_PlaneAnchor, Point3 i_PlaneVector, ref List<Point3> i_Points, ref List<Point3> i_Vectors, ref List<ICADObject> i_CADObjects, bool projectPoints, bool sortPolylines, double cutoffDistance, double tesslationFactor)
+        public static bool CADSliceAll(this ICADManager cadManager, Point3 i_PlaneAnchor, Point3 i_PlaneVector, ref List<Point3> i_Points, ref List<Point3> i_Vectors, ref List<ICADObject> i_CADObjects, bool projectPoints, bool sortPolylines, double cutoffDistance, double tessellationFactor)
         {
             try
             {
@@ -24,7 +24,7 @@ namespace CytaVik.QuataBex
                 projectPoints,
                 sortPolylines,
                 cutoffDistance,
-                tesslationFactor};
+                tessellationFactor};
                 System.Reflection.ParameterModifier pms = new System.Reflection.ParameterModifier(9);
                 // Positions 2 to 4 are marked by-ref so the results written by the callee come
                 // back in args.
