@@ -28,7 +28,7 @@ namespace CytaVik.QuataBex
             double theSlotLength;
             double theSlotBottomDepth;
             double theActualThickness;
-            int theNumberOfHitsinEachside;
+            int numberOfHitsOnEachSide;
 
             theTheoCoord = dict.Get<Point3>(m_slot.TheoCoord);
             thePartFaceNormal = dict.Get<Point3>(m_slot.TheoVector);
@@ -39,7 +39,7 @@ namespace CytaVik.QuataBex
             theActualThickness = dict.GetActualThickness(m_slot.ActualThickness.Id);
             // The per-side point count is read but never changes the count: exactly six hits are
             // always produced.
-            theNumberOfHitsinEachside = dict.Get<int>(m_slot.NumberOfPoints.Id);
+            numberOfHitsOnEachSide = dict.Get<int>(m_slot.NumberOfPoints.Id);
 
             SerializableList<BasicHit> thePoints = new SerializableList<BasicHit>();
 
