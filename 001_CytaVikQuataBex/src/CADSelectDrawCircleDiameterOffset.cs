@@ -145,10 +145,10 @@ namespace CytaVik.QuataBex
                 }
 
                 //workspace height offset contains additional offset for the bowl of the peg
-                double heightofPeg = Command.Get<double>("ArtifactTheoLength") + 5.0; // plus 5mm for the cup.
+                double heightOfPeg = Command.Get<double>("ArtifactTheoLength") + 5.0; // plus 5mm for the cup.
                 // For example, an artifact length of 40 gives (40 + 5) / 2 = 22.5, signed as the
                 // configured offset.
-                heightOffsetValue = heightofPeg * sign / 2.0;
+                heightOffsetValue = heightOfPeg * sign / 2.0;
             }
 
             // The diameter grows by the offset on both sides, e.g. 10 with offset 0.3 is drawn as
