@@ -29,12 +29,12 @@ namespace CytaVik.QuataBex
                 int indexMP = originalT1.ToUpper().IndexOf("MP ", StringComparison.Ordinal) + 3;
                 string part1 = originalT1.Substring(0, indexMP);
 
-                int indexDelftMP = originalT1.IndexOf(" ", indexMP, StringComparison.Ordinal);
+                int indexAfterId = originalT1.IndexOf(" ", indexMP, StringComparison.Ordinal);
                 string part3 = "";
                 // Text after the old ID, starting at the space that follows it, is kept whenever
                 // such a space exists.
-                if(indexDelftMP >= 0)
-                    part3 = originalT1.Substring(indexDelftMP);
+                if(indexAfterId >= 0)
+                    part3 = originalT1.Substring(indexAfterId);
 
                 updatedT1 = part1 + newID + part3;
             }
