@@ -15,10 +15,10 @@ namespace CytaVik.QuataBex
 
             foreach (string id in allCommands)
             {
-                QuataBex vmwpCmd = cmd.GetQuataBexFromID(id);
-                if (vmwpCmd != null)
+                QuataBex vwmpCmd = cmd.GetQuataBexFromID(id);
+                if (vwmpCmd != null)
                 {
-                    vmwpCmd.Set("MeasurementTypeOptTact", value);
+                    vwmpCmd.Set("MeasurementTypeOptTact", value);
                 }
             }
         }
