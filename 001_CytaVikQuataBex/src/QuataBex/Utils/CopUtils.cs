@@ -16,11 +16,11 @@ namespace QuataBex.Utils
         {
             var copNamesObsCollection = new ObservableCollection<string>();
 
-            var findPkntPp = new FindPP_DALSARIX(command.CreationGuids, command.CounterName, command.CommandManager);
+            var findPP = new FindPP_DALSARIX(command.CreationGuids, command.CounterName, command.CommandManager);
             // Meshes are made unselectable here, since only cloud names are wanted.
-            findPkntPp.SetMeshSelectable(false);
+            findPP.SetMeshSelectable(false);
 
-            List<string> copNamesList = findPkntPp.GetAllCopNames();
+            List<string> copNamesList = findPP.GetAllCopNames();
 
             var nameContains = false;
             foreach (var copName in copNamesList)
@@ -49,9 +49,9 @@ namespace QuataBex.Utils
         public static ObservableCollection<string> FindMeshes(IQuataBex command, bool selectable)
         {
             var meshNamesObsCollection = new ObservableCollection<string>();
-            var findPkntPp = new FindPP_DALSARIX(command.CreationGuids, command.CounterName, command.CommandManager);
-            findPkntPp.SetMeshSelectable(selectable);
-            List<string> meshNamesList = findPkntPp.GetAllMeshNames();
+            var findPP = new FindPP_DALSARIX(command.CreationGuids, command.CounterName, command.CommandManager);
+            findPP.SetMeshSelectable(selectable);
+            List<string> meshNamesList = findPP.GetAllMeshNames();
 
             var nameContains = false;
             foreach (var meshName in meshNamesList)
