@@ -10,7 +10,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_AA : ViewModel_VWMP_Base
     {
         private ViewModel_VWMP_Base m_header;
-        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_Point;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_AA( QuataBex Command ) : base( Command )
@@ -22,7 +22,7 @@ namespace CytaVik.QuataBex.ViewModels
             // The point info for "FeatureID" is looked up once, so the point view keeps that entry
             // for its lifetime.
             MeasurePointInfo Point = m_Command.GetMeasurePointInfoFromId( "FeatureID" );
-            m_p = new ViewModel_CAD_Point( Command, Point );
+            m_Point = new ViewModel_CAD_Point( Command, Point );
 
             ViewModel_PictureView_CADSelectFeature pictureviewmodel = new ViewModel_PictureView_CADSelectFeature( Command );
             // Only the surface picture is set, and Init is not called here.
@@ -61,11 +61,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_p;
+                return m_Point;
             }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged( "Point" );
             }
         }

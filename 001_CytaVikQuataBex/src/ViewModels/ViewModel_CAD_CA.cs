@@ -8,7 +8,7 @@ namespace CytaVik.QuataBex.ViewModels
 	public class ViewModel_CAD_CA : ViewModel_VWMP_Base
 	{
 		//	sub-models
-		ViewModel_VWMP_Base m_p;
+		ViewModel_VWMP_Base m_Point;
 		ViewModelBase m_picture = null;
 
 		public ViewModel_CAD_CA(QuataBex Command) : base(Command)
@@ -18,7 +18,7 @@ namespace CytaVik.QuataBex.ViewModels
 			//	add the click pictures
 			var dpInfo = m_Command.GetMeasurePointInfoFromId(PidsCA.FeatureID);
 			// Uses the CA feature for the CAD point, the same id the circle form uses.
-			m_p = new ViewModel_CAD_Point(Command, dpInfo);
+			m_Point = new ViewModel_CAD_Point(Command, dpInfo);
 			ViewModel_PictureView viewModel_PictureView = new ViewModel_PictureView(Command);
 			// Pack URIs point into this assembly's resources, so renaming the assembly or files
 			// breaks the pictures.
@@ -34,10 +34,10 @@ namespace CytaVik.QuataBex.ViewModels
 		//	data item
 		public ViewModel_VWMP_Base Point
 		{
-			get { return m_p; }
+			get { return m_Point; }
 			set
 			{
-				m_p = value;
+				m_Point = value;
 				OnPropertyChanged("Point");
 			}
 		}

@@ -14,7 +14,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_DH : ViewModel_VWMP_Base
     {
-        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_Point;
         private ViewModel_VWMP_Base m_a;
         private ViewModelBase m_picture;
 
@@ -27,7 +27,7 @@ namespace CytaVik.QuataBex.ViewModels
 
             // The point view model is built before the type check, so it is created even when the
             // check below throws.
-            m_p = new ViewModel_CAD_PointPlane(Command, info, plane);
+            m_Point = new ViewModel_CAD_PointPlane(Command, info, plane);
             // The axis vector and colour exist only on RoundSlotInfo, so any other feature type
             // stops construction here.
             if (!(info is RoundSlotInfo))
@@ -48,11 +48,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_p;
+                return m_Point;
             }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

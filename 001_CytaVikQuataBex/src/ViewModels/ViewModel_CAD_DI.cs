@@ -15,7 +15,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_DI : ViewModel_VWMP_Base
     {
-        ViewModel_VWMP_Base m_p;
+        ViewModel_VWMP_Base m_Point;
         ViewModel_VWMP_Base m_a;
         ViewModelBase m_picture;
 
@@ -25,7 +25,7 @@ namespace CytaVik.QuataBex.ViewModels
             m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
 
             MeasurePointInfo m = m_Command.GetMeasurePointInfoFromId("FeatureID");
-            m_p = new ViewModel_CAD_Point(Command, m);
+            m_Point = new ViewModel_CAD_Point(Command, m);
             // Only RoundSlotInfo supplies the axis vector and color used for the angle, so any
             // other type aborts construction.
             if (!(m is RoundSlotInfo))
@@ -46,10 +46,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
+            get { return m_Point; }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

@@ -6,7 +6,7 @@ namespace CytaVik.QuataBex.ViewModels
 {
     public class ViewModel_CAD_EG : ViewModel_VWMP_Base
     {
-        ViewModel_VWMP_Base m_p;
+        ViewModel_VWMP_Base m_Point;
         ViewModel_VWMP_Base m_a;
         ViewModelBase m_picture;
 
@@ -18,7 +18,7 @@ namespace CytaVik.QuataBex.ViewModels
             // The point view model is built from this feature before its type is checked, so that
             // constructor runs even when the check below then throws.
             MeasurePointInfo feat = m_Command.GetMeasurePointInfoFromId("FeatureID");
-            m_p = new ViewModel_CAD_Point(Command, feat);
+            m_Point = new ViewModel_CAD_Point(Command, feat);
 
             // This screen needs the axis vector and axis colour that only SquareSlotInfo provides.
             if (!(feat is SquareSlotInfo))
@@ -43,10 +43,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
+            get { return m_Point; }
             set
             {
-                m_p = value;
+                m_Point = value;
                 this.OnPropertyChanged("Point");
             }
 

@@ -14,7 +14,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_EI : ViewModel_VWMP_Base
     {
-        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_Point;
         private ViewModel_VWMP_Base m_a;
         private ViewModel_VWMP_Base m_multiclick_header;
         private ViewModelBase m_picture;
@@ -27,7 +27,7 @@ namespace CytaVik.QuataBex.ViewModels
             // check below throws.
             m_multiclick_header = new ViewModel_CAD_MultiClickHeader(Command);
             MeasurePointInfo info = m_Command.GetMeasurePointInfoFromId("FeatureID");
-            m_p = new ViewModel_CAD_Point(Command, info);
+            m_Point = new ViewModel_CAD_Point(Command, info);
             // The axis vector and colour exist only on SquareSlotInfo, so any other feature type
             // stops construction here.
             if (!(info is SquareSlotInfo))
@@ -50,11 +50,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_p;
+                return m_Point;
             }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

@@ -13,7 +13,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_GA : ViewModel_VWMP_Base
     {
-        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_Point;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_GA(QuataBex Command)
@@ -28,7 +28,7 @@ namespace CytaVik.QuataBex.ViewModels
 
             BasicPointInfo angle = m_Command.GetBasicPointInfoFromId("AngleVectorID");
             // The angle vector is passed straight through; nothing here checks it for null.
-            m_p = new ViewModel_CAD_PointAngle(Command, info, angle, AppRes.Orientation);
+            m_Point = new ViewModel_CAD_PointAngle(Command, info, angle, AppRes.Orientation);
             ViewModel_PictureView picture = new ViewModel_PictureView(Command);
             picture.SetPicturesWireframe("/ESF;component/Themes/HowToClickSelectWireframePolygon.png");
             picture.SetPicturesSurface("/ESF;component/Themes/HowToClickSelectThePolygon.jpg");
@@ -43,11 +43,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_p;
+                return m_Point;
             }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

@@ -16,7 +16,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_GB : ViewModel_VWMP_Base
     {
-        ViewModel_VWMP_Base m_p;
+        ViewModel_VWMP_Base m_Point;
         ViewModel_VWMP_Base m_a;
         ViewModelBase m_picture;
 
@@ -29,7 +29,7 @@ namespace CytaVik.QuataBex.ViewModels
             // The plane vector is passed with the feature so the point is picked relative to that
             // plane.
             BasicPointInfo p = m_Command.GetBasicPointInfoFromId("PlaneVectorID");
-            m_p = new ViewModel_CAD_PointPlane(Command, m, p);
+            m_Point = new ViewModel_CAD_PointPlane(Command, m, p);
 
             BasicPointInfo a = m_Command.GetBasicPointInfoFromId("AngleVectorID"); 
             // The orientation comes from AngleVectorID, not from the feature, so the feature may
@@ -48,10 +48,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
+            get { return m_Point; }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

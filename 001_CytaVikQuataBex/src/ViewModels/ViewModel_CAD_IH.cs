@@ -15,7 +15,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_IH : ViewModel_VWMP_Base
     {
-        ViewModel_VWMP_Base m_p;
+        ViewModel_VWMP_Base m_Point;
         ViewModel_VWMP_Base m_a;
         ViewModel_VWMP_Base m_multiclick_header;
         ViewModelBase m_picture;
@@ -32,7 +32,7 @@ namespace CytaVik.QuataBex.ViewModels
 
             // The point view model is built before the type check, so it already receives a
             // feature that may not be a RoundSlotInfo.
-            m_p = new ViewModel_CAD_PointPlane(Command, m, p);
+            m_Point = new ViewModel_CAD_PointPlane(Command, m, p);
             // The angle needs TheoAxisVector and AxisColor from RoundSlotInfo; any other type
             // aborts construction.
             if (!(m is RoundSlotInfo))
@@ -56,10 +56,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
+            get { return m_Point; }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

@@ -15,7 +15,7 @@ namespace CytaVik.QuataBex.ViewModels
     /// </summary>
     public class ViewModel_CAD_II : ViewModel_VWMP_Base
     {
-        ViewModel_VWMP_Base m_p;
+        ViewModel_VWMP_Base m_Point;
         ViewModel_VWMP_Base m_a;
         ViewModel_VWMP_Base m_multiclick_header;
         ViewModelBase m_picture;
@@ -29,7 +29,7 @@ namespace CytaVik.QuataBex.ViewModels
             m_multiclick_header = new ViewModel_CAD_MultiClickHeader(Command); 
             // The point view model is built before the type check, so any exception it throws
             // comes before the RoundSlotInfo message.
-            m_p = new ViewModel_CAD_Point(Command, m);
+            m_Point = new ViewModel_CAD_Point(Command, m);
             // The angle below needs TheoAxisVector and AxisColor, which only RoundSlotInfo
             // provides; any other type aborts construction.
             if (!(m is RoundSlotInfo))
@@ -54,10 +54,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
+            get { return m_Point; }
             set
             {
-                m_p = value;
+                m_Point = value;
                 OnPropertyChanged("Point");
             }
         }

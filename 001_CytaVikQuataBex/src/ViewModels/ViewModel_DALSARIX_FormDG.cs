@@ -433,7 +433,7 @@ namespace CytaVik.QuataBex.ViewModels
     {
         private ViewModel_VWMP_Base m_header;
         private ViewModel_VWMP_Base m_cutoffdistance_header;
-        private ViewModel_VWMP_Base m_p;
+        private ViewModel_VWMP_Base m_Point;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_AC(QuataBex Command)
@@ -443,7 +443,7 @@ namespace CytaVik.QuataBex.ViewModels
 
             m_header = new ViewModel_CAD_Header(Command);
             m_cutoffdistance_header = new ViewModel_CAD_CutoffDistance(Command);
-            m_p = new ViewModel_CAD_EdgePoint(Command,
+            m_Point = new ViewModel_CAD_EdgePoint(Command,
                                           m_Command.GetEdgePointInfoFromId("Runout1"),
                                           new List<BasicPointInfo>(),
                                           AppRes.EdgePoint, true);
@@ -470,8 +470,8 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Point
         {
-            get { return m_p; }
-            set { m_p = value; OnPropertyChanged("Point"); }
+            get { return m_Point; }
+            set { m_Point = value; OnPropertyChanged("Point"); }
         }
 
         public ViewModelBase PictureView
