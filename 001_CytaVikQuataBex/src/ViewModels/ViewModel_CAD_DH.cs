@@ -15,7 +15,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_DH : ViewModel_VWMP_Base
     {
         private ViewModel_VWMP_Base m_Point;
-        private ViewModel_VWMP_Base m_a;
+        private ViewModel_VWMP_Base m_Angle;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_DH(QuataBex Command)
@@ -32,7 +32,7 @@ namespace CytaVik.QuataBex.ViewModels
             // stops construction here.
             if (!(info is RoundSlotInfo))
                 throw new Exception("DH FeatureID must have RoundSlotInfo type");
-            m_a = new ViewModel_CAD_Angle(Command, (info as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (info as RoundSlotInfo).AxisColor);
+            m_Angle = new ViewModel_CAD_Angle(Command, (info as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (info as RoundSlotInfo).AxisColor);
             ViewModel_PictureView picture = new ViewModel_PictureView(Command);
             picture.SetPicturesWireframe("/ESF;component/Themes/HowToClickSelectWireFrameRoundSlot.png");
             picture.SetPicturesSurface("/ESF;component/Themes/HowToClickSelectTheRoundSlot.jpg");
@@ -61,11 +61,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_a;
+                return m_Angle;
             }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }

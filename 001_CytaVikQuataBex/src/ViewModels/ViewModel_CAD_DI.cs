@@ -16,7 +16,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_DI : ViewModel_VWMP_Base
     {
         ViewModel_VWMP_Base m_Point;
-        ViewModel_VWMP_Base m_a;
+        ViewModel_VWMP_Base m_Angle;
         ViewModelBase m_picture;
 
         public ViewModel_CAD_DI(QuataBex Command)
@@ -31,7 +31,7 @@ namespace CytaVik.QuataBex.ViewModels
             if (!(m is RoundSlotInfo))
                 throw new Exception("DI FeatureID must have RoundSlotInfo type");
 
-            m_a = new ViewModel_CAD_Angle(Command, (m as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (m as RoundSlotInfo).AxisColor);
+            m_Angle = new ViewModel_CAD_Angle(Command, (m as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (m as RoundSlotInfo).AxisColor);
 
             var view = new ViewModel_PictureView(Command);
             // Unlike II and IH, only one picture per mode is set here and Init is never called.
@@ -56,10 +56,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Angle
         {
-            get { return m_a; }
+            get { return m_Angle; }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }

@@ -7,7 +7,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_EG : ViewModel_VWMP_Base
     {
         ViewModel_VWMP_Base m_Point;
-        ViewModel_VWMP_Base m_a;
+        ViewModel_VWMP_Base m_Angle;
         ViewModelBase m_picture;
 
         public ViewModel_CAD_EG(QuataBex Command)
@@ -23,7 +23,7 @@ namespace CytaVik.QuataBex.ViewModels
             // This screen needs the axis vector and axis colour that only SquareSlotInfo provides.
             if (!(feat is SquareSlotInfo))
                 throw new Exception("EG FeatureID must have SquareSlotInfo type");
-            m_a = new ViewModel_CAD_Angle(Command, (feat as SquareSlotInfo).TheoAxisVector,
+            m_Angle = new ViewModel_CAD_Angle(Command, (feat as SquareSlotInfo).TheoAxisVector,
                                           AppRes.Orientation, (feat as SquareSlotInfo).AxisColor);
 
             ViewModel_PictureView pictureView = new ViewModel_PictureView(Command);
@@ -54,10 +54,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Angle
         {
-            get { return m_a; }
+            get { return m_Angle; }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }

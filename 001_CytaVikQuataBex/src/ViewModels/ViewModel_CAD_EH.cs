@@ -15,7 +15,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_EH : ViewModel_VWMP_Base
     {
         private ViewModel_VWMP_Base m_Point;
-        private ViewModel_VWMP_Base m_a;
+        private ViewModel_VWMP_Base m_Angle;
         private ViewModelBase m_picture;
 
         public ViewModel_CAD_EH(QuataBex Command)
@@ -32,7 +32,7 @@ namespace CytaVik.QuataBex.ViewModels
             // stops construction here.
             if (!(info is SquareSlotInfo))
                 throw new Exception("EH FeatureID must have SquareSlotInfo type");
-            m_a = new ViewModel_CAD_Angle(Command, (info as SquareSlotInfo).TheoAxisVector, AppRes.Orientation, (info as SquareSlotInfo).AxisColor);
+            m_Angle = new ViewModel_CAD_Angle(Command, (info as SquareSlotInfo).TheoAxisVector, AppRes.Orientation, (info as SquareSlotInfo).AxisColor);
             ViewModel_PictureView picture = new ViewModel_PictureView(Command);
             picture.SetPicturesWireframe("/ESF;component/Themes/HowToClickSelectWireFrameSquareSlot.png");
             picture.SetPicturesSurface("/ESF;component/Themes/HowToClickSelectTheSquareSlot.jpg");
@@ -60,11 +60,11 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                return m_a;
+                return m_Angle;
             }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }

@@ -17,7 +17,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_GB : ViewModel_VWMP_Base
     {
         ViewModel_VWMP_Base m_Point;
-        ViewModel_VWMP_Base m_a;
+        ViewModel_VWMP_Base m_Angle;
         ViewModelBase m_picture;
 
         public ViewModel_CAD_GB(QuataBex Command)
@@ -34,7 +34,7 @@ namespace CytaVik.QuataBex.ViewModels
             BasicPointInfo a = m_Command.GetBasicPointInfoFromId("AngleVectorID"); 
             // The orientation comes from AngleVectorID, not from the feature, so the feature may
             // be of any MeasurePointInfo type here.
-            m_a = new ViewModel_CAD_Angle(Command, a.TheoVector, AppRes.Orientation, a.Color);
+            m_Angle = new ViewModel_CAD_Angle(Command, a.TheoVector, AppRes.Orientation, a.Color);
 
             var view = new ViewModel_PictureView(Command);
             view.SetPicturesWireframe("/ESF;component/Themes/HowToClickSelectWireframePolygon.png");
@@ -58,10 +58,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Angle
         {
-            get { return m_a; }
+            get { return m_Angle; }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }

@@ -16,7 +16,7 @@ namespace CytaVik.QuataBex.ViewModels
     public class ViewModel_CAD_IH : ViewModel_VWMP_Base
     {
         ViewModel_VWMP_Base m_Point;
-        ViewModel_VWMP_Base m_a;
+        ViewModel_VWMP_Base m_Angle;
         ViewModel_VWMP_Base m_multiclick_header;
         ViewModelBase m_picture;
 
@@ -38,7 +38,7 @@ namespace CytaVik.QuataBex.ViewModels
             if (!(m is RoundSlotInfo))
                 throw new Exception("IH FeatureID must have RoundSlotInfo type");
 
-            m_a = new ViewModel_CAD_Angle(Command, (m as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (m as RoundSlotInfo).AxisColor);
+            m_Angle = new ViewModel_CAD_Angle(Command, (m as RoundSlotInfo).TheoAxisVector, AppRes.Orientation, (m as RoundSlotInfo).AxisColor);
 
             var view = new ViewModel_PictureView(Command);
             // Both picture sets are given before Init, the same order as in II.
@@ -66,10 +66,10 @@ namespace CytaVik.QuataBex.ViewModels
 
         public ViewModel_VWMP_Base Angle
         {
-            get { return m_a; }
+            get { return m_Angle; }
             set
             {
-                m_a = value;
+                m_Angle = value;
                 OnPropertyChanged("Angle");
             }
         }
