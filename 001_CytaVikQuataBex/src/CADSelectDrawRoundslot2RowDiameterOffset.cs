@@ -120,16 +120,16 @@ namespace CytaVik.QuataBex
             var sign = VectorMath.GetSignedMajorAxis(axisVector);
             if (sign == VectorMath.eSignedAxis.X_PLUS || sign == VectorMath.eSignedAxis.Y_PLUS || sign == VectorMath.eSignedAxis.Z_PLUS)
             {
-                this.CADSelectionManager.DrawEllipseSegemnt(this.m_Color, coord + axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
+                this.CADSelectionManager.DrawEllipseSegment(this.m_Color, coord + axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
                                                             coord + height * vector, perpendicularVector, 0, 180);
-                this.CADSelectionManager.DrawEllipseSegemnt(this.m_Color, coord - axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
+                this.CADSelectionManager.DrawEllipseSegment(this.m_Color, coord - axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
                                                              coord + height * vector, perpendicularVector, 180, 360);
             }
             else
             {
-                this.CADSelectionManager.DrawEllipseSegemnt(this.m_Color, coord + axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
+                this.CADSelectionManager.DrawEllipseSegment(this.m_Color, coord + axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
                                                             coord + height * vector, perpendicularVector, 180, 360);
-                this.CADSelectionManager.DrawEllipseSegemnt(this.m_Color, coord - axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
+                this.CADSelectionManager.DrawEllipseSegment(this.m_Color, coord - axisVector * (Length / 2 - Width / 2), vector, Width / 2 + offset,
                                                              coord + height * vector, perpendicularVector, 0, 180);
             }
         }

@@ -154,13 +154,13 @@ namespace CytaVik.QuataBex
             {
                 // The arc centre comes from theoCoord, which already holds the thickness and
                 // origin correction. The radius uses the same 0.25 inset as the row lines.
-                this.CADSelectionManager.DrawEllipseSegemnt(m_Color, theoCoord + theoAxisVector * (theoLength / 2 - theoWidth / 2), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 0, 180);
-                this.CADSelectionManager.DrawEllipseSegemnt(m_Color, theoCoord - (theoAxisVector * (theoLength / 2 - theoWidth / 2)), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 180, 360);
+                this.CADSelectionManager.DrawEllipseSegment(m_Color, theoCoord + theoAxisVector * (theoLength / 2 - theoWidth / 2), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 0, 180);
+                this.CADSelectionManager.DrawEllipseSegment(m_Color, theoCoord - (theoAxisVector * (theoLength / 2 - theoWidth / 2)), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 180, 360);
             }
             else
             {
-                this.CADSelectionManager.DrawEllipseSegemnt(m_Color, theoCoord + theoAxisVector * (theoLength / 2 - theoWidth / 2), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 180, 360);
-                this.CADSelectionManager.DrawEllipseSegemnt(m_Color, theoCoord - (theoAxisVector * (theoLength / 2 - theoWidth / 2)), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 0, 180);
+                this.CADSelectionManager.DrawEllipseSegment(m_Color, theoCoord + theoAxisVector * (theoLength / 2 - theoWidth / 2), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 180, 360);
+                this.CADSelectionManager.DrawEllipseSegment(m_Color, theoCoord - (theoAxisVector * (theoLength / 2 - theoWidth / 2)), theoVector, theoWidth / 2 - 0.25, theoCoord - t1 * theoVector, theoPlaneVector, 0, 180);
             }
         }
 

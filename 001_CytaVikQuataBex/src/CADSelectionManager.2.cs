@@ -1385,7 +1385,7 @@ namespace CytaVik.QuataBex
         /// <param name="PlaneVector">Vector of the plane in CAD coordinates.</param>
         /// <param name="StartAngle">Start angle of the ellipse.</param>
         /// <param name="EndAngle">End angle of the ellipse.</param>
-        public void DrawEllipseSegemnt(Color color, Point3 Center, Point3 Vector, double Width, Point3 PlaneCoord, Point3 PlaneVector, int StartAngle, int EndAngle)
+        public void DrawEllipseSegment(Color color, Point3 Center, Point3 Vector, double Width, Point3 PlaneCoord, Point3 PlaneVector, int StartAngle, int EndAngle)
         {
             // v4 is perpendicular to Vector and lies in the plane spanned by Vector and
             // PlaneVector. It fixes the in-plane zero angle of the segment.

@@ -129,7 +129,7 @@ namespace CytaVik.QuataBex
         void DrawSphere(Color Color, Point3 XYZ, double Diameter);
         void DrawCircle(Color Color, Point3 XYZ, Point3 IJK, double Diameter);
         void DrawEllipse(Color Color, Point3 XYZ, Point3 IJK, Point3 i2j2k2, double majorAxis, double minorAxis);
-        void DrawEllipseSegemnt(Color color, Point3 Center, Point3 Vector, double Width, Point3 PlaneCoord, Point3 PlaneVector, int StartAngle, int EndAngle);
+        void DrawEllipseSegment(Color color, Point3 Center, Point3 Vector, double Width, Point3 PlaneCoord, Point3 PlaneVector, int StartAngle, int EndAngle);
         void DrawRoundslot(Color Color, Point3 XYZ, Point3 IJK, Point3 I2J2K2, double length, double width);
         void DrawSquareslot(Color Color, Point3 XYZ, Point3 IJK, Point3 I2J2K2, double length, double width);
         void DrawSlice(Color Color);
