@@ -991,7 +991,7 @@ namespace CytaVik.QuataBex
 		/// <param name="io_Vector">Starting cad vector</param>
 		/// <param name="io_CADObject">The CAD object contains the point and vector</param>
 		/// <returns>True if a cad object was found</returns>
-		public bool FindClosestDADObject(ref Point3 i_Point, ref Point3 io_Vector, ref ICADObject io_CADObject)
+		public bool FindClosestCADObject(ref Point3 i_Point, ref Point3 io_Vector, ref ICADObject io_CADObject)
 		{
 			ICADManager cm = CommandManager.PartProgramManager.CADManager;
 			Point3 CoordRes = new Point3();
@@ -1041,7 +1041,7 @@ namespace CytaVik.QuataBex
 				{
 					// The point and object are updated in place. The vector found here goes only
 					// into the local copy and is not stored.
-					FindClosestDADObject(ref this.m_SelectionPoint, ref i_Vector, ref this.m_SelectionObject);
+					FindClosestCADObject(ref this.m_SelectionPoint, ref i_Vector, ref this.m_SelectionObject);
 				}
 				else
 				{
