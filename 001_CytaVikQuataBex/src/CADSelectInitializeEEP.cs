@@ -25,7 +25,7 @@ namespace CytaVik.QuataBex
              );
 
             // The result of the slice initialisation is the result of the command.
-            return this.CADSelectionManager.EEP_InitalizeSliceCAD(artifactToMeasure);
+            return this.CADSelectionManager.EEP_InitializeSliceCAD(artifactToMeasure);
 
         }
         public override XmlAddToList ToSerializable()

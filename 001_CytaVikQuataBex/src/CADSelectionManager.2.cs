@@ -1717,7 +1717,7 @@ namespace CytaVik.QuataBex
 		/// Initializes SliceCAD for EEP calculations
 		/// </summary>
 		/// <returns>true if the runOut point is on the polyline, otherwise false</returns>
-		public bool EEP_InitalizeSliceCAD(RunOut runOut)
+		public bool EEP_InitializeSliceCAD(RunOut runOut)
         {
             if(SliceCAD == null)
             {

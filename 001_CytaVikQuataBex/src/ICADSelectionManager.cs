@@ -156,7 +156,7 @@ namespace CytaVik.QuataBex
         /// The EEP_ steps build on each other: initialize the slice, find DP1, adjust orientations,
         /// then DP4, then DP5.
         /// </summary>
-        bool EEP_InitalizeSliceCAD(RunOut runOut);
+        bool EEP_InitializeSliceCAD(RunOut runOut);
         TargetPoint EEP_CalculatePointFromRunOutPoint(RunOut RP, double i_Distance);
         bool EEP_CalculateDP1FromFirstRunOutPoint(RunOut RP, out TargetPoint DP1, out bool IsOnEdge);
         bool EEP_Adjust_RP1_DP1_DP2_VectorOrientation(ref RunOut RP, ref TargetPoint DP1, ref TargetPoint DP2);
