@@ -11,7 +11,7 @@ namespace CytaVik.QuataBex
     /// </summary>
     static public class CADManagerUtils
     {
-        static public bool IsSelectedSurfacePlannar(ICADSelectionManager cadSelectionManager)
+        static public bool IsSelectedSurfacePlanar(ICADSelectionManager cadSelectionManager)
         {
             return cadSelectionManager.SelectionObject.FormType == CADFormType.Plane;
         }

@@ -466,7 +466,7 @@ namespace CytaVik.QuataBex {
 
         public override bool DoExecute() {
             // Only a planar surface is accepted; returning false means the selection is rejected.
-            if (CADManagerUtils.IsSelectedSurfacePlannar(CADSelectionManager)) {
+            if (CADManagerUtils.IsSelectedSurfacePlanar(CADSelectionManager)) {
                 CADManagerUtils.SetSelectionPoint(CADSelectionManager, m_info);
                 return true;
             }

@@ -16,7 +16,7 @@ namespace CytaVik.QuataBex
         {
             // Fails on a planar surface so a point on a flat face is not accepted as a curve
             // point.
-            return !CADManagerUtils.IsSelectedSurfacePlannar(CADSelectionManager);
+            return !CADManagerUtils.IsSelectedSurfacePlanar(CADSelectionManager);
         }
 
         public override XmlAddToList ToSerializable()
