@@ -44,7 +44,7 @@ namespace CytaVik.QuataBex
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    string keyDimensionID = cmd.RelativeMeasuremenKeysXYZ[j];
+                    string keyDimensionID = cmd.RelativeMeasurementKeysXYZ[j];
                     tkCmd = GetToolkitCommand(keyDimensionID);
                     toolkitCommands.Add(tkCmd);
 

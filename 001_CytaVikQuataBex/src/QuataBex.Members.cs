@@ -552,7 +552,7 @@ namespace CytaVik.QuataBex
         public string[] RelativeMeasurementKeys { get; } =
             { "RELATIVEMEASUREFEATURE", "RELATIVEMEASUREFEATUREX", "RELATIVEMEASUREFEATUREY", "RELATIVEMEASUREFEATUREZ" };
 
-        public string[] RelativeMeasuremenKeysXYZ
+        public string[] RelativeMeasurementKeysXYZ
         {
             get { return RelativeMeasurementKeys.Skip(1).ToArray(); }
         }

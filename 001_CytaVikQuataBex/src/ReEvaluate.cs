@@ -199,7 +199,7 @@ namespace CytaVik.QuataBex
                 // Type 2 stores one feature reference per axis, so all three X, Y and Z keys are
                 // rewritten.
                 for (int i = 0; i < 3; i++)
-                    replaceKey(cmd.RelativeMeasuremenKeysXYZ[i], oldExpression, newExpression);
+                    replaceKey(cmd.RelativeMeasurementKeysXYZ[i], oldExpression, newExpression);
             }
         }
     }
