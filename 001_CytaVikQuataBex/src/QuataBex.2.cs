@@ -195,7 +195,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         bool GetShankDiameter(double immersionDepth, ref double shankDiameter);
 
-        #region CAD Cotrip
+        #region CAD Settings
         ICADSettings CADSettings { get; }
         #endregion
 
