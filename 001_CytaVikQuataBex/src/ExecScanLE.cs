@@ -201,7 +201,7 @@ namespace CytaVik.QuataBex
 
         #endregion
 
-        #region voyager
+        #region generation method
 
         /// <summary>
         /// This reads the measured values back from the command, so it gives meaningful results
