@@ -40,12 +40,12 @@ namespace CytaVik.QuataBex {
 
             // Point 1 counts as hit only when its search result code is non-negative and its skip
             // flag is zero; point 2 depends on its skip flag alone.
-            bool point1Hit = ((int)Command.Get<int>("ResultCodeDP1") >= 0) && ((int)Command.Get<int>(Point1.Skip) == 0);
-            bool point2Hit = ((int)Command.Get<int>(Point2.Skip) == 0);
+            bool point1Hit = (Command.Get<int>("ResultCodeDP1") >= 0) && (Command.Get<int>(Point1.Skip) == 0);
+            bool point2Hit = (Command.Get<int>(Point2.Skip) == 0);
             // Points 4 and 5 count as hit only when their search succeeded and the matching
             // search-by-vector option is switched on.
-            bool point4Hit = ((int)Command.Get<int>("ResultCodeDP4") >= 0) && (Command.Get<bool>("SearchDP4ByRPEdgeVector"));
-            bool point5Hit = ((int)Command.Get<int>("ResultCodeDP5") >= 0 )&& (Command.Get<bool>("SearchDP5ByRPSurfaceVector"));
+            bool point4Hit = (Command.Get<int>("ResultCodeDP4") >= 0) && (Command.Get<bool>("SearchDP4ByRPEdgeVector"));
+            bool point5Hit = (Command.Get<int>("ResultCodeDP5") >= 0 )&& (Command.Get<bool>("SearchDP5ByRPSurfaceVector"));
 
             // The master point is picked by priority 2, 1, 4, 5; it receives the RMeas comment,
             // and every other point gets at most a reference to an earlier point.

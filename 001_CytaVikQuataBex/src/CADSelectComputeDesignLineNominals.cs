@@ -47,7 +47,7 @@ namespace CytaVik.QuataBex
             double userSelectedDistanceB = this.Command.Get<double>(ClickPoint2.Distance.Id);
             string CADPath = string.Empty;
             bool ComputeAccurately = this.Command.Get<bool>("AccurateComputation");
-            double PatchWidthMultiplier = (double)this.Command.Get<double>("PatchWidthMultiplier");
+            double PatchWidthMultiplier = this.Command.Get<double>("PatchWidthMultiplier");
 
             InputParameters input = new InputParameters(VWMM.ProcessingName.DesignLineVWFeature);
 

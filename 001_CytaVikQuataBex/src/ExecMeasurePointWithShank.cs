@@ -52,7 +52,7 @@ namespace CytaVik.QuataBex
 				point.TheoCentroid += point.TheoVector * actualThickness;
 			}
 
-			double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
+			double immersion_depth = Command.Get<double>(m_ImmersionDepth);
 			// Unit vector from the tip towards the shank, against the tip orientation; moving
 			// along it by the immersion depth places the touch on the shank.
 			Point3 tipPointToPointVector = -ProbeUtilities.GetTipOrientationInPartCoords(ExecutionManager.ActiveSensor.ActiveTip, Command);
@@ -102,7 +102,7 @@ namespace CytaVik.QuataBex
 				finalMeasCoord -= finalMeasVector * actualThickness;
 			}
 
-			double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
+			double immersion_depth = Command.Get<double>(m_ImmersionDepth);
 			Point3 tipPointToPointVector = -ProbeUtilities.GetTipOrientationInPartCoords(ExecutionManager.ActiveSensor.ActiveTip, Command);
 			tipPointToPointVector = Command.GetGlobalTargetVector(tipPointToPointVector);
 
@@ -137,7 +137,7 @@ namespace CytaVik.QuataBex
 				else
 					reportVector = new Point3(theoVector);
 
-				double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
+				double immersion_depth = Command.Get<double>(m_ImmersionDepth);
 
 				Point3 tipMeasPointToPointVector;
 				Point3 tipTheoPointToPointVector;
@@ -226,7 +226,7 @@ namespace CytaVik.QuataBex
 				// is moved up the shank by the immersion depth.
 				pt = theoCoord + theoVector * (Command.Retract + actual_thickness);
 
-				double immersion_depth = (double)Command.Get<double>(m_ImmersionDepth);
+				double immersion_depth = Command.Get<double>(m_ImmersionDepth);
 				Point3 tipPointToPointVector;
 				if (Command.CommandManager.PartProgramManager.CurrentSettings.SettingsTip != null)
 				{

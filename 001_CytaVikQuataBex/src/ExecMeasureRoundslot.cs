@@ -276,7 +276,7 @@ namespace CytaVik.QuataBex
 		{
 			get
 			{
-				return (double)Command.Get<double>(m_roundslot.TheoWidth) / 2 - Command.ProbeRadius;
+				return Command.Get<double>(m_roundslot.TheoWidth) / 2 - Command.ProbeRadius;
 			}
 		}
 

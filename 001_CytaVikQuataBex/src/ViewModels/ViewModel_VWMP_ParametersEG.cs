@@ -86,7 +86,7 @@ namespace CytaVik.QuataBex.ViewModels
             {
                 // The cap depends on the stored TheoDiameter and ProbeRadius at the moment of
                 // setting; a later change to either does not re-cap an already stored value.
-                double TheoD = (double)m_Command.Get<double>("TheoDiameter");
+                double TheoD = m_Command.Get<double>("TheoDiameter");
                 double maxDistanceFromCenter = 0;
                 // Cap is half the diameter minus the probe radius minus a 1.25 margin. Example:
                 // diameter 20, probe radius 1 gives 10 - 1 - 1.25 = 7.75, so entering 9 stores
