@@ -637,7 +637,7 @@ namespace CytaVik.QuataBex
         /// rather than round the value.
         /// </summary>
         [XmlElement(ElementName = "VWBPNAMINGRULETYPE", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWBPNAMINGRULETYPE
         {
             get;
@@ -951,7 +951,7 @@ namespace CytaVik.QuataBex
         /// explicitly because it differs from the default.
         /// </summary>
         [XmlElement(ElementName = "VWCACOUNTER", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWCACOUNTER
         {
             get;
@@ -1008,7 +1008,7 @@ namespace CytaVik.QuataBex
         #region VWCAHOLE_SEARCH
 
         [XmlElement(ElementName = "VWCAHOLE_SEARCH", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWCAHOLE_SEARCH
         {
             get;
@@ -1104,7 +1104,7 @@ namespace CytaVik.QuataBex
         /// one.
         /// </summary>
         [XmlElement(ElementName = "VWCALONGDEPTH", DataType = "double", IsNullable = false)]
-        [DefaultValue((double)3.5)]
+        [DefaultValue(3.5)]
         public double VWCALONGDEPTH
         {
             get;
@@ -1204,7 +1204,7 @@ namespace CytaVik.QuataBex
         #region VWCANAMINGRULETYPE
 
         [XmlElement(ElementName = "VWCANAMINGRULETYPE", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWCANAMINGRULETYPE
         {
             get;
@@ -1376,7 +1376,7 @@ namespace CytaVik.QuataBex
         #region VWCASHORTDEPTH
 
         [XmlElement(ElementName = "VWCASHORTDEPTH", DataType = "double", IsNullable = false)]
-        [DefaultValue((double)0.3)]
+        [DefaultValue(0.3)]
         public double VWCASHORTDEPTH
         {
             get;
@@ -1480,7 +1480,7 @@ namespace CytaVik.QuataBex
         #region VWCBCOUNTER
 
         [XmlElement(ElementName = "VWCBCOUNTER", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWCBCOUNTER
         {
             get;
@@ -1531,7 +1531,7 @@ namespace CytaVik.QuataBex
         #region VWCBHOLE_SEARCH
 
         [XmlElement(ElementName = "VWCBHOLE_SEARCH", DataType = "int", IsNullable = false)]
-        [DefaultValue((int)1)]
+        [DefaultValue(1)]
         public int VWCBHOLE_SEARCH
         {
             get;
