@@ -1402,7 +1402,7 @@ namespace CytaVik.QuataBex
             Point3 point4 = new Point3();
             // Angles are in degrees. The start point on the circle of radius Width is localized,
             // then projected along Vector onto the plane.
-            Point3 point2 = new Point3(Math.Cos((double)StartAngle / 180.0 * Math.PI) * Width, Math.Sin((double)StartAngle / 180.0 * Math.PI) * Width, 0.0);
+            Point3 point2 = new Point3(Math.Cos(StartAngle / 180.0 * Math.PI) * Width, Math.Sin(StartAngle / 180.0 * Math.PI) * Width, 0.0);
 
             point2 = alignment.GetGlobalizedPoint(point2, "1");
             point2 = GeometryUtil.IntersectLinePlane(PlaneCoord, PlaneVector, point2, Vector);
@@ -1412,8 +1412,8 @@ namespace CytaVik.QuataBex
             // draws nothing.
             for (int i = StartAngle + 10; i <= EndAngle; i += 10)
             {
-                point.X = Math.Cos((double)i / 180.0 * Math.PI) * Width;
-                point.Y = Math.Sin((double)i / 180.0 * Math.PI) * Width;
+                point.X = Math.Cos(i / 180.0 * Math.PI) * Width;
+                point.Y = Math.Sin(i / 180.0 * Math.PI) * Width;
                 point3 = alignment.GetGlobalizedPoint(point, "1");
                 point4 = GeometryUtil.IntersectLinePlane(PlaneCoord, PlaneVector, point3, Vector);
                 this.DrawLine(color, point2, point4);
