@@ -168,7 +168,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
-            IQuataBex iQuataBex = Command as IQuataBex;
+            IQuataBex iQuataBex = Command;
             string Name = iQuataBex.Get<string>(m_polygon.Id);
             Point3 localTheoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_polygon.TheoCoord);
             Point3 localTheoVector = LocalizeCoordinates.GetLocalTheoVector(Command, m_polygon.TheoVector);

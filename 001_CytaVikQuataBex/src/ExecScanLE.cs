@@ -209,7 +209,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
-            IQuataBex CommandNoIntf = (IQuataBex)Command;
+            IQuataBex CommandNoIntf = Command;
 
             //variables
 

@@ -201,7 +201,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
-            var basecmd = (IQuataBex)Command;
+            var basecmd = Command;
             var theoId = basecmd.Get<string>(m_circle.Id);
             var theoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_circle.TheoCoord);
             var theoVect = LocalizeCoordinates.GetLocalTheoVector(Command, m_circle.TheoVector);
@@ -249,7 +249,7 @@ namespace CytaVik.QuataBex
                 DrawParams p = new DrawParams();
                 p.Color = System.Drawing.Color.Black;
                 GraphicsMgr.SetDrawParams(p);
-                var basecmd = (IQuataBex)Command;
+                var basecmd = Command;
                 var measCoord = LocalizeCoordinates.GetGlobalTargetCoord(Command, m_circle.MeasCoord);
                 var measVect = LocalizeCoordinates.GetGlobalTargetVector(Command, m_circle.MeasVector);
                 var measDiameter = basecmd.Get<double>(m_circle.MeasDiameter);

@@ -195,7 +195,7 @@ namespace CytaVik.QuataBex
         /// internal alignments; the order must hold.
         /// </summary>
         public void AddCommandToInternalList(bool CreatePCDCommand) {
-            var basecmd = (IQuataBex)Command;
+            var basecmd = Command;
             var theoId = basecmd.Get<string>(m_slot.Id);
             var theoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_slot.TheoCoord);
             var theoVect = LocalizeCoordinates.GetLocalTheoVector(Command, m_slot.TheoVector);
