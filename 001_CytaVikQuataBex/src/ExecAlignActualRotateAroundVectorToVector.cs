@@ -45,8 +45,8 @@ namespace CytaVik.QuataBex
 
             if (CreatePCDCommand)
             {
-                string       TargetDataVar   = ((IDataDictionaryBase)Command).Get<String>(Point.Id);
-                string       AlignName       = ((IDataDictionaryBase)Command).Get<String>(KeyAlignmentName);
+                string       TargetDataVar   = Command.Get<String>(Point.Id);
+                string       AlignName       = Command.Get<String>(KeyAlignmentName);
                 // Only the sign and major axis of the point's theoretical vector set the rotation
                 // target; the magnitude is ignored.
                 Toolkit.MathTools.Point3 Coords  = LocalizeCoordinates.GetLocalTheoVector(Command, Point.TheoVector);

@@ -55,7 +55,7 @@ namespace CytaVik.QuataBex
         /// <returns>True if OK, false if not</returns>
         public bool DoExecute()
         {
-            IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
+            IDataDictionaryBase ExecData = Command;
 
             // Created again on each execution, so only the points from the latest run are kept.
             m_DataPoints = new MeasuredPointList(Command.ProbeRadius, 0.0);
@@ -103,7 +103,7 @@ namespace CytaVik.QuataBex
 
         void IAfterExecutableToolkitCommand.DoAfterExecute(object i_ExecutionData)
         {
-            IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
+            IDataDictionaryBase ExecData = Command;
 
             // Reads the first entry only; this throws if DoExecute did not add a point before this
             // method runs.
@@ -127,7 +127,7 @@ namespace CytaVik.QuataBex
 
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {
-            IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
+            IDataDictionaryBase ExecData = Command;
 
             string Id = ExecData.Get<string>(m_Point.Id);
             Point3 TheoCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, this.m_Point.TheoCoord);

@@ -51,7 +51,7 @@ namespace CytaVik.QuataBex
                 // single translation.
                 VectorMath.eAxis axis = VectorMath.GetMajorAxis(TheoVector);
                 double value = VectorMath.GetAxisValue(Translation, axis);
-                string alignName = ((IDataDictionaryBase)Command).Get<String>(Name);
+                string alignName = Command.Get<String>(Name);
                 InternalCommandCreator.AddStartAlign(false, alignName);
                 InternalCommandCreator.AddTransOffsetAlign(false, (int)axis, value);
                 InternalCommandCreator.AddEndAlign(false);
@@ -61,8 +61,8 @@ namespace CytaVik.QuataBex
         private Toolkit.MathTools.Point3 CommonPart()
         {
             Toolkit.MathTools.Point3 TheoVectorOfPoint1 = LocalizeCoordinates.GetLocalTheoVector(Command, Point.TheoVector);
-            Toolkit.MathTools.Point3 TheoCoord1 = ((IDataDictionaryBase)Command).Get<Toolkit.MathTools.Point3>(Point.TheoCoord);
-            Toolkit.MathTools.Point3 TheoCoord2 = ((IDataDictionaryBase)Command).Get<Toolkit.MathTools.Point3>(Point2.TheoCoord);
+            Toolkit.MathTools.Point3 TheoCoord1 = Command.Get<Toolkit.MathTools.Point3>(Point.TheoCoord);
+            Toolkit.MathTools.Point3 TheoCoord2 = Command.Get<Toolkit.MathTools.Point3>(Point2.TheoCoord);
             // Vector points from Point to Point2; swapping the two points reverses the shift.
             Toolkit.MathTools.Point3 Vector = TheoCoord2 - TheoCoord1;
 

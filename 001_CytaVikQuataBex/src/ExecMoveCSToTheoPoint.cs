@@ -59,7 +59,7 @@ namespace CytaVik.QuataBex
 
             if (CreatePCDCommand)
             {
-                IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
+                IDataDictionaryBase ExecData = Command;
                 InternalCommandCreator.AddStartAlign(false, ExecData.Get<string>(Name));
 
                 //Zero is 0.0 - not more, not less

@@ -67,7 +67,7 @@ namespace CytaVik.QuataBex
         public Point3 ProbePosition()
         {
             // Gives the raw dictionary point.
-            return (Command as IDataDictionaryBase).Get<Point3>(m_MovePoint);
+            return Command.Get<Point3>(m_MovePoint);
         }
     }
 }

@@ -231,7 +231,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		public void AddCommandToInternalList(bool CreatePCDCommand)
 		{
-			IDataDictionaryBase dataDictionaryBase = (IDataDictionaryBase)Command;
+			IDataDictionaryBase dataDictionaryBase = Command;
 
 			//pp 1/2
 			string name = dataDictionaryBase.Get<string>(m_PreProbing1.Id);

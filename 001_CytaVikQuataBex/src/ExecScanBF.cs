@@ -228,7 +228,7 @@ namespace CytaVik.QuataBex
             // Each of the four points is registered the same way, in the order centre 1, centre 2,
             // tangent, form. Each one gets a measure point internal command and an alignment
             // feature under its own id.
-            IDataDictionaryBase command = Command as IDataDictionaryBase;
+            IDataDictionaryBase command = Command;
             string formPreProbeId = command.Get<string>(m_PreProbing1.Id);
             Point3 thFormPreProbeCoord = LocalizeCoordinates.GetLocalTheoCoord(Command, m_PreProbing1.TheoCoord);
             Point3 thFormPreProbeVect = LocalizeCoordinates.GetLocalTheoVector(Command, m_PreProbing1.TheoVector);
