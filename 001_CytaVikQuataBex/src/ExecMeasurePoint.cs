@@ -80,7 +80,7 @@ namespace CytaVik.QuataBex
             {
                 (this.ExecutionManager as IDCCMeasurePoint).DCCMeasurePoint(
                     this.m_DataPoints.Adjust(Point), this.ExecutionManager.MoveSpeed,
-                    new ExecutionAddIContactPointDelegate(this.m_DataPoints.AddConv), (IUpdateAlignments)this.Command);
+                    new ExecutionAddIContactPointDelegate(this.m_DataPoints.AddConv), this.Command);
             }
             else
             {

@@ -65,7 +65,7 @@ namespace CytaVik.QuataBex
 				Pt.TheoCentroid = LocalizeCoordinates.GetGlobalTargetCoord(Command, hit.Coord);
 				Pt.TheoVector = LocalizeCoordinates.GetGlobalTargetVector(Command, hit.Vector);
 				if (ExecutionManager is IDCCMeasurePoint)
-					(ExecutionManager as IDCCMeasurePoint).DCCMeasurePoint(Pt, ExecutionManager.MoveSpeed, m_DataPoints.AddConv, (IUpdateAlignments)Command);
+					(ExecutionManager as IDCCMeasurePoint).DCCMeasurePoint(Pt, ExecutionManager.MoveSpeed, m_DataPoints.AddConv, Command);
 				else
 				{
 					// Without a DCC measure, the hit is simulated at its theoretical position; a
