@@ -54,7 +54,7 @@ namespace CytaVik.QuataBex
         {
             get
             {
-                return ((IToolkitManager)((IToolkitCommand)Command).CommandManager).PartProgramManager.CADManager;
+                return ((IToolkitManager)Command.CommandManager).PartProgramManager.CADManager;
             }
         }
 
@@ -154,7 +154,7 @@ namespace CytaVik.QuataBex
                         // The second argument of IsResultValid is false; the call's result alone
                         // decides between the success path and the error path.
                         bool successful = ResharperSDK.IsResultValid(
-                            ((IReshaperSDK)((IToolkitManager)((IToolkitCommand)Command).CommandManager).PartProgramManager.MathToolsManager).computeFlushOrGapVWFeature(comment, inputParameters, pointsVectors,
+                            ((IReshaperSDK)((IToolkitManager)Command.CommandManager).PartProgramManager.MathToolsManager).computeFlushOrGapVWFeature(comment, inputParameters, pointsVectors,
                                                                                                          ref nominalMasterContourPoints,
                                                                                                          ref nominalSliceGaugeSidePoints,
                                                                                                          ref gap,

@@ -248,9 +248,9 @@ namespace CytaVik.QuataBex
                 double dia = cmd.Get<double>(m_circle.MeasDiameter);
                 string name = cmd.Get<string>(m_circle.Id);
 
-                GraphicsMgr.DrawFeatureLabel(Command as IToolkitCommand, coord, name, coord);
+                GraphicsMgr.DrawFeatureLabel(Command, coord, name, coord);
                 GraphicUtilities.SetGraphicElementId(InternalCommand, GraphicUtilities.GetLastGraphicElementId(GraphicsMgr));
-                GraphicsMgr.DrawCircle(Command as IToolkitCommand, coord, vec, dia, 0, 360);
+                GraphicsMgr.DrawCircle(Command, coord, vec, dia, 0, 360);
             }
         }
     }
