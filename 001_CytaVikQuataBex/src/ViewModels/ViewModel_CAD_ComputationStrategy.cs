@@ -25,7 +25,7 @@ namespace CytaVik.QuataBex.ViewModels
     public ViewModel_CAD_ComputationStrategy(QuataBex Command)
       : base(Command)
     {
-      ((BaseDataDictionary)(m_Command)).Listener.Add(new DataChangedEvent(DataChangedEvent));
+      m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
     }
 
     #endregion

@@ -50,7 +50,7 @@ namespace CytaVik.QuataBex.ViewModels
     public ViewModel_CAD_DL(QuataBex Command)
       : base(Command)
     {
-      ((BaseDataDictionary)(m_Command)).Listener.Add(new DataChangedEvent(DataChangedEvent));
+      m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
       // Create VMs
       header = new ViewModel_CAD_Header(Command);
       multiclickHeader = new ViewModel_CAD_MultiClickHeader(Command);

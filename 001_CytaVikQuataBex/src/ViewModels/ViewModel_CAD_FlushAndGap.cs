@@ -46,7 +46,7 @@ namespace CytaVik.QuataBex.ViewModels
     public ViewModel_CAD_FlushAndGap(QuataBex Command)
       : base(Command)
     {
-      ((BaseDataDictionary)(m_Command)).Listener.Add(new DataChangedEvent(DataChangedEvent));
+      m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
 
       m_header = new ViewModel_CAD_Header(Command);
 

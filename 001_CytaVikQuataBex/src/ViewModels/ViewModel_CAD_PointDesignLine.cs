@@ -39,7 +39,7 @@ namespace CytaVik.QuataBex.ViewModels
     public ViewModel_CAD_PointDesignLine(QuataBex Command, PerimeterPointInfo Point, string Desc)
       : base(Command)
     {
-      ((BaseDataDictionary)(m_Command)).Listener.Add(new DataChangedEvent(DataChangedEvent));
+      m_Command.Listener.Add(new DataChangedEvent(DataChangedEvent));
       // Set before the colors, which are derived from this point.
       m_Point = Point;
       m_ForegroundColor = GetColor(m_Point, System.Drawing.Color.Blue);

@@ -254,7 +254,7 @@ namespace CytaVik.QuataBex.ViewModels
             {
                 // ComputationMode is stored as an int, so any nonzero value turns advanced mode
                 // on.
-                _showAdvanced = Convert.ToBoolean(((BaseDataDictionary)m_Command).Get<int>("ComputationMode"));
+                _showAdvanced = Convert.ToBoolean(m_Command.Get<int>("ComputationMode"));
                 return _showAdvanced;
             }
         }
