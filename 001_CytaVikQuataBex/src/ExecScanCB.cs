@@ -97,7 +97,7 @@ namespace CytaVik.QuataBex
 
             //the probing distance 
             //will always be less than the thickness
-            double thk = Command.Get<double>((m_circle.ActualThickness.Id));                        
+            double thk = Command.Get<double>(m_circle.ActualThickness.Id);                        
 
             // With a positive thickness, FromBelow is turned into a distance from the other face.
             // For example, thk 3.0 and FromBelow 1.0 give 2.0. With zero or negative thickness,

@@ -96,7 +96,7 @@ namespace CytaVik.QuataBex
 
             //the probing distance 
             //will always be less than the thickness
-            double thk = Command.Get<double>((m_circle.ActualThickness.Id));
+            double thk = Command.Get<double>(m_circle.ActualThickness.Id);
 
             // With a positive thickness, FromBelow becomes thk minus FromBelow. For example, thk
             // 3.0 and FromBelow 1.0 give 2.0. Otherwise it is left unchanged.

@@ -88,7 +88,7 @@ namespace CytaVik.QuataBex
             // the machine-to-part transform, so the probe direction is passed in machine space.
             dir = LocalizeCoordinates.GetGlobalTargetVector(Command, m_plane.TheoVector);
 
-            UpdateAlignmentExtensions.GetMachineToPartTransform((Command)).TransformPointBack
+            UpdateAlignmentExtensions.GetMachineToPartTransform(Command).TransformPointBack
                 (Toolkit.MathTools.Transform.TransformOptions.ProbeRadiusCompensationParamsIncluded, dir, ref dir);
             // With a positive wall thickness, the below height becomes a distance from the other
             // face. For example, thickness 10 and hB 2 give 8. A thickness of zero or less leaves
