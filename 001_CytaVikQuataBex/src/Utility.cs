@@ -831,9 +831,8 @@ namespace CytaVik.QuataBex
                 {
                     serializer.WriteObject(writer, settings);
                 }
-                catch (System.Exception error)
+                catch (System.Exception)
                 {
-                    Exception inner = error.InnerException;
                 }
             }
         }
@@ -873,9 +872,8 @@ namespace CytaVik.QuataBex
                         }
                     }
                 }
-                catch (System.Exception error)
+                catch (System.Exception)
                 {
-                    Exception inner = error.InnerException;
                     return settings;
                 }
             }

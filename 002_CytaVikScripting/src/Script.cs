@@ -185,9 +185,8 @@ namespace CytaVik.Scripting
                 // effect.
                 bResult = (bool) type.GetMethod("EvaluateCore" +  CSharpCodeMethod.MethodSuffix(iCSharpCode)).Invoke(this, new object[] { commandObject });
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var s = e.Message;
             }
             
             return bResult;
