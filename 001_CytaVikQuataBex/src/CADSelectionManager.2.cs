@@ -1066,7 +1066,6 @@ namespace CytaVik.QuataBex
 			{
 				ICADManager cm = CommandManager.PartProgramManager.CADManager;
 				ICADObject dummyObj = new CADObject();
-				List<ICADObject> slices = new List<ICADObject>();
 				Point3 coord = new Point3();
 				Point3 vector = new Point3();
 				Point3 filteredVector = new Point3(this.m_SelectionVector);

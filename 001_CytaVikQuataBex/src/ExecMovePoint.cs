@@ -41,7 +41,6 @@ namespace CytaVik.QuataBex
         /// <returns>True if OK, false if not</returns>
         public bool DoExecute()
         {
-            IDataDictionaryBase ExecData = Command as IDataDictionaryBase;
             // The nominal point is moved to in global target coordinates, as the other moves do;
             // the internal command below takes the local nominal point.
             Point3 Coord = LocalizeCoordinates.GetGlobalTargetCoord(Command, this.m_MovePoint);

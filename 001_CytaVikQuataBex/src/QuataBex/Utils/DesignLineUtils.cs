@@ -60,8 +60,6 @@ namespace QuataBex.Utils
             }
             else
             {
-                var Nmin = Math.Min(N1, N2);
-
                 // The shorter nominal section is matched against the longer measured one: the
                 // first measured point within eps of nominal point 0 becomes the start offset. If
                 // none matches, the offset stays 0.
@@ -116,8 +114,6 @@ namespace QuataBex.Utils
                 var p2 = meas.Fitted[n2_indx_start + i];
 
                 var normal1 = nom.Normals[n1_indx_start + i];
-
-                var diff = new Point3(p1.X - p2.X, p1.Y - p2.Y, p1.Z - p2.Z);
 
                 // A frame at p1 along the nominal normal, so after the forward transform p2.Z is
                 // the signed distance of the measured point along that normal.
