@@ -118,10 +118,8 @@ namespace CytaVik.Scripting
                     MainHostDlls.ForEach(a => { options.ReferencedAssemblies.Add(AssemblyDirectory + "\\" + a); });
                 }
                 
-                string Assembly_Location = Assembly.GetExecutingAssembly().Location;
-                
                 // Lets generated code refer to the host types declared in this assembly.
-                options.ReferencedAssemblies.Add(Assembly_Location);
+                options.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
                 
                 if (ReferencedAssemblies != null)
                 {

@@ -20,8 +20,7 @@ namespace CytaVik.Scripting
             string code = "";
             // The command's Code is pasted directly into a method body, so it must be valid C#
             // statements that return a bool.
-            string source = MethodCode(CSharpCodeMethod.MethodSuffix(iCSharpCode), iCSharpCode.Code);
-            code += source;
+            code += MethodCode(CSharpCodeMethod.MethodSuffix(iCSharpCode), iCSharpCode.Code);
             
             if (iCSharpCode as ICSharpScriptCodeOrdinal != null)
             {
@@ -29,8 +28,7 @@ namespace CytaVik.Scripting
                 // assigned by Preprocess.
                 if ((iCSharpCode as ICSharpScriptCodeOrdinal).Code2 != null)
                 {
-                    string source2 = MethodCode((iCSharpCode as ICSharpScriptCodeOrdinal).Ordinal2.ToString(), (iCSharpCode as ICSharpScriptCodeOrdinal).Code2);
-                    code += source2;
+                    code += MethodCode((iCSharpCode as ICSharpScriptCodeOrdinal).Ordinal2.ToString(), (iCSharpCode as ICSharpScriptCodeOrdinal).Code2);
                 }
             }
 
