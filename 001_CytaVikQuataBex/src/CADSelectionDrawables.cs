@@ -77,8 +77,7 @@ namespace CytaVik.QuataBex
         /// </summary>
         public object Clone()
         {
-            CADSelectDrawRoundslot2RowHeightOffset o = new CADSelectDrawRoundslot2RowHeightOffset(rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, TheoCoord, TheoVector, TheoAxisVector, TheoPlaneVector, Thickness, TheoLength, TheoWidth, heightOffset, m_Color);
-            return o;
+            return new CADSelectDrawRoundslot2RowHeightOffset(rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, TheoCoord, TheoVector, TheoAxisVector, TheoPlaneVector, Thickness, TheoLength, TheoWidth, heightOffset, m_Color);
         }
 
         public override bool DoExecute()
@@ -627,8 +626,7 @@ namespace CytaVik.QuataBex
 
         public object Clone()
         {
-            CADSelectDrawSquareslot2RowHeightOffset o = new CADSelectDrawSquareslot2RowHeightOffset(rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, TheoCoord, TheoVector, TheoAxisVector, TheoPlaneVector, Thickness, TheoLength, TheoWidth, heightOffset, m_Color);
-            return o;
+            return new CADSelectDrawSquareslot2RowHeightOffset(rMeasType, rMeas, rMeasX, rMeasY, rMeasZ, TheoCoord, TheoVector, TheoAxisVector, TheoPlaneVector, Thickness, TheoLength, TheoWidth, heightOffset, m_Color);
         }
 
         public override bool DoExecute()

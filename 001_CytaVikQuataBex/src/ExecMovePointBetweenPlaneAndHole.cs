@@ -126,9 +126,7 @@ namespace CytaVik.QuataBex
             // is parallel to planeV, w is zero and there is no unique solution.
             double f = 1 / Point3.DotProduct(eX, dX);
 
-            Point3 solution = (d*dX + i*dY + j*dZ) * f;
-
-            return solution;
+            return (d*dX + i*dY + j*dZ) * f;
         }
         public void AddCommandToInternalList(bool CreatePCDCommand)
         {

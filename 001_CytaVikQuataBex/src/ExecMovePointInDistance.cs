@@ -52,8 +52,7 @@ namespace CytaVik.QuataBex
 
       // The offset is never less than ProbeRadiusMaxPrehitRetract; thickness is added on top.
       // Example: max retract 4, radius 1, distance 2 gives max(4, 3) + thickness.
-      Point3 MovePoint = point + vector * (Math.Max(Command.ProbeRadiusMaxPrehitRetract, Command.ProbeRadius + distance) + thickness);
-      return MovePoint;
+      return point + vector * (Math.Max(Command.ProbeRadiusMaxPrehitRetract, Command.ProbeRadius + distance) + thickness);
     }
 
     public void AddCommandToInternalList(bool CreatePCDCommand)

@@ -467,8 +467,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		public Point3 ProbePosition()
 		{
-			Point3 ret = Command.Get<Point3>(this.m_PreProbing1.TheoCoord);
-			return ret;
+			return Command.Get<Point3>(this.m_PreProbing1.TheoCoord);
 		}
 	}
 }

@@ -8,8 +8,7 @@ namespace CytaVik.QuataBex
         public static string getId(this IToolkitCommand command)
         {
             // Null when the ID value is missing or is not a string.
-            var id = command.Get("ID") as string;
-            return id;
+            return command.Get("ID") as string;
         }
 
 

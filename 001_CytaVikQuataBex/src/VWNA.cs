@@ -212,8 +212,7 @@ namespace CytaVik.QuataBex
 		/// </summary>
 		protected override StringList DefineFeatureProbings(QuataBex cmd)
 		{
-			StringList featureProbings = new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
-			return featureProbings;
+			return new StringList { Id = "FeatureProbings", Items = new SerializableList<string>() };
 		}
 
 		protected override void DefineDefaultValues(QuataBex cmd)

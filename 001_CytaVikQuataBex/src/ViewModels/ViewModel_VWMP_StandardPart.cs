@@ -173,8 +173,7 @@ namespace CytaVik.QuataBex.ViewModels
                 // Disable checkbox for non-tactile measurements
                 if (m_Command.Contains("MeasurementTypeOptTact") && m_Command.Get<int>("MeasurementTypeOptTact") != 1)
                     return false;
-                bool visible = FeatureGroups.SupportsFindArtifact(m_Command.VWMPStrategy);
-                return visible;
+                return FeatureGroups.SupportsFindArtifact(m_Command.VWMPStrategy);
             }
         }
 
@@ -192,8 +191,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                bool visible = FeatureGroups.IsStandardPart(m_Command.VWMPStrategy);
-                return visible;
+                return FeatureGroups.IsStandardPart(m_Command.VWMPStrategy);
             }
         }
 
@@ -307,8 +305,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get 
             {
-                bool visible = m_Command.VWMPStrategy == "VWLA" || m_Command.VWMPStrategy == "VWLF";
-                return visible;
+                return m_Command.VWMPStrategy == "VWLA" || m_Command.VWMPStrategy == "VWLF";
             }
         }
 
@@ -331,8 +328,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                bool visible = m_Command.VWMPStrategy == "VWLD"; 
-                return visible;
+                return m_Command.VWMPStrategy == "VWLD";
             }
         }
 
@@ -358,8 +354,7 @@ namespace CytaVik.QuataBex.ViewModels
         {
             get
             {
-                bool visible = m_Command.VWMPStrategy == "VWLD";
-                return visible;
+                return m_Command.VWMPStrategy == "VWLD";
             }
         }
 
