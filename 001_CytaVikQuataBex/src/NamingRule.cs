@@ -231,7 +231,7 @@ namespace CytaVik.QuataBex
         {
 
             string name = "";
-            if (Type == 1)
+            if (Type == NamingRuleType_VW)
             {
                 name = MeasurementType;
                 //1 character - left(L)/right side(R)
@@ -266,12 +266,12 @@ namespace CytaVik.QuataBex
 
             // For type 0 and type 2 the whole name is replaced; any other type value with no match
             // gives "".
-            if (Type == 0)
+            if (Type == NamingRuleType_None)
             {
                 name = MP;
                 name += counter.ToString();
             }
-            else if ( Type == 2) 
+            else if ( Type == NamingRuleType_Custom) 
             {
                 //'_' splitter should not be used in user defined prefix and postfix 
                 name = Prefix;
@@ -285,7 +285,7 @@ namespace CytaVik.QuataBex
         public string ComputeDistance(int counter)
         {
             string name = "";
-            if (Type == 1)
+            if (Type == NamingRuleType_VW)
             {
                 // Distances always take side "L", since they have no centroid.
                 name = MeasurementType;
@@ -313,13 +313,13 @@ namespace CytaVik.QuataBex
                 name += MP;
             }
 
-            if (Type == 0)
+            if (Type == NamingRuleType_None)
             {
                 name = MP;
                 name += counter.ToString();
             }
 
-            else if (Type == 2)
+            else if (Type == NamingRuleType_Custom)
             {
                 //'_' splitter should not be used in user defined prefix and postfix 
                 name = Prefix;

@@ -162,7 +162,7 @@ namespace CytaVik.QuataBex.ViewModels
         /// </summary>
         public bool IsReadonlyID
         {
-            get { return (m_Command.NamingRule.Type == 1); }
+            get { return (m_Command.NamingRule.Type == NamingRule.NamingRuleType_VW); }
         }
 
         /// <summary>
