@@ -27,7 +27,7 @@ namespace QuataBex.Utils
         public SdkParams()
         {
             // Passed as the L0CM smoothing value.
-            SmoothingFactor = 0.007;
+            SmoothingFactor = DefaultSdkParamValue.SMOOTHINGFACTOR;
             ForceComputation = false;
             ComputeActualOnMesh = true;
 
