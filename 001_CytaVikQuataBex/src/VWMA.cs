@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using CytaVik.Toolkit.Command.CommandData;
+using QuataBex.Utils;
 
 namespace CytaVik.QuataBex
 {
@@ -60,9 +61,9 @@ namespace CytaVik.QuataBex
                 new DataColor() { Id = "R2Color", Value = Color.Magenta },
                 new DataColor() { Id = "R2EdgeColor", Value = Color.Brown },
 
-                new DataDouble() { Id = "HeightClipping", Value = 5.0},
-                new DataDouble() { Id = "WidthClipping", Value = 5.0},
-                new DataDouble() { Id = "LengthClipping", Value = 10.0},
+                new DataDouble() { Id = "HeightClipping", Value = FGDefaultClippingParams.HEIGHTCLIPPINGVALUE},
+                new DataDouble() { Id = "WidthClipping", Value = FGDefaultClippingParams.WIDTHCLIPPINGVALUE},
+                new DataDouble() { Id = "LengthClipping", Value = FGDefaultClippingParams.LENGTHCLIPPINGVALUE},
 
                 new DataBool() { Id = "ComputeActualOnMesh", Value = true},
                 new DataBool() { Id = "LengthClippingLocked", Value = true},

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using CytaVik.Toolkit.Command.CommandData;
+using QuataBex.Utils;
 
 namespace CytaVik.QuataBex
 {
@@ -227,19 +228,19 @@ namespace CytaVik.QuataBex
                 new DataDouble()
                 {
                     Id = "HeightClipping",
-                    Value = 5.0,
+                    Value = FGDefaultClippingParams.HEIGHTCLIPPINGVALUE,
                 },
 
                 new DataDouble()
                 {
                     Id = "WidthClipping",
-                    Value = 5.0,
+                    Value = FGDefaultClippingParams.WIDTHCLIPPINGVALUE,
                 },
 
                 new DataDouble()
                 {
                     Id = "LengthClipping",
-                    Value = 10.0,
+                    Value = FGDefaultClippingParams.LENGTHCLIPPINGVALUE,
                 },
 
                 new DataBool()
