@@ -29,7 +29,7 @@ namespace CytaVik.Tests.Plugin
     /// (50, 50, 0); a probe of diameter 2.
     /// </summary>
     [Collection("Settings files")]
-    public class JobsSettingsRMeasTests
+    public class SettingsRMeasTests
     {
         private static readonly Point3 Up = new Point3(0, 0, 1);
 
@@ -38,7 +38,7 @@ namespace CytaVik.Tests.Plugin
         private readonly HostCADPlane m_Top;
         private readonly HostCADCircle m_Hole;
 
-        public JobsSettingsRMeasTests()
+        public SettingsRMeasTests()
         {
             m_Program = m_Manager.PartProgram;
             var cad = (HostCADManager)m_Program.CADManager;

@@ -19,13 +19,13 @@ namespace CytaVik.Tests.Plugin
     /// The part: a plate 200 x 100, 2 mm thick, its top face at z = 0; a contour (VWBF) is clicked
     /// near the edge at x = 200.
     /// </summary>
-    public class JobsXmlNamingCopyTests
+    public class XmlNamingCopyTests
     {
         private static readonly Point3 Up = new Point3(0, 0, 1);
 
         private readonly HostCommandManager m_Manager = new HostCommandManager();
 
-        public JobsXmlNamingCopyTests()
+        public XmlNamingCopyTests()
         {
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
             cad.AddPlate(new Point3(0, 0, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 2);
