@@ -63,7 +63,7 @@ namespace CytaVik.Tests.Plugin
         {
             var types = new MetadataTypes(typeof(CytaVik.QuataBex.QuataBex).Assembly.Location, typeof(CytaVik.Toolkit.MathTools.Point3).Assembly.Location);
             var views = new Dictionary<string, XElement>();
-            foreach (string file in Directory.GetFiles(Path.Combine(SourceRoot(), "001_CytaVikQuataBex", "src"), "*.xaml", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(Path.Combine(SourceRoot(), "CytaVik.QuataBex", "src"), "*.xaml", SearchOption.AllDirectories))
             {
                 XElement root = XDocument.Load(file).Root;
                 views[(string)root.Attribute(Xaml + "Class")] = root;
@@ -116,7 +116,7 @@ namespace CytaVik.Tests.Plugin
         public void EveryPageViewModelHasADataTemplate()
         {
             var types = new MetadataTypes(typeof(CytaVik.QuataBex.QuataBex).Assembly.Location);
-            XElement window = XDocument.Load(Path.Combine(SourceRoot(), "001_CytaVikQuataBex", "src", "UserControls", "VWDialogWindow.xaml")).Root;
+            XElement window = XDocument.Load(Path.Combine(SourceRoot(), "CytaVik.QuataBex", "src", "UserControls", "VWDialogWindow.xaml")).Root;
             var templated = new HashSet<string>(window.Descendants().Where(e => e.Name.LocalName == "DataTemplate" && e.Attribute("DataType") != null)
                 .Select(e => ViewCheck.TypeOf(e, Extension.Parse((string)e.Attribute("DataType")).Positional)));
 
@@ -129,7 +129,7 @@ namespace CytaVik.Tests.Plugin
         private static string SourceRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "001_CytaVikQuataBex")))
+            while (!Directory.Exists(Path.Combine(dir, "CytaVik.QuataBex")))
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             return dir;
         }
