@@ -44,9 +44,9 @@ namespace CytaVik.QuataBex
                 Point3 Vector = Point3.CrossProduct(VectorA, VectorB);
                 Vector.Normalize();
 
-                // Projects the first plane's coordinate along the line direction onto the plane
-                // through CornerCoord with normal CornerVector, giving the corner nearest that
-                // coordinate.
+                // Intersects the corner line (CornerCoord along CornerVector) with the plane through
+                // the first plane's coordinate normal to the line direction, giving the corner nearest
+                // that coordinate.
                 Point3 IntersectPoint = GeometryUtil.IntersectLinePlane(Coord, Vector, CornerCoord, CornerVector);
                 if (IntersectPoint == null)
                 {
