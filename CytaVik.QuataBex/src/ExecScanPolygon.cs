@@ -93,8 +93,8 @@ namespace CytaVik.QuataBex
             // measured one in DoAfterExecute, so the stored result is on the same basis as the
             // nominal.
             xyz = LocalizeCoordinates.GetGlobalTargetCoord(Command, m_polygon.TheoCoord);
-            xyz = m_polygon.ApplyThickness(Command, xyz, ijk);
             ijk = LocalizeCoordinates.GetGlobalTargetVector(Command, m_polygon.TheoVector);
+            xyz = m_polygon.ApplyThickness(Command, xyz, ijk);
             dir = LocalizeCoordinates.GetGlobalTargetVector(Command, m_Orientation);
             int edges = Command.Get<int>(m_NumberOfEdges);
             double nominalRadius = Command.Get<double>(m_polygon.TheoDiameter);
