@@ -82,9 +82,9 @@ namespace CytaVik.QuataBex
 
             
             xyz = LocalizeCoordinates.GetGlobalTargetCoord(Command, m_polygon.TheoCoord);
+            ijk = LocalizeCoordinates.GetGlobalTargetVector(Command, m_polygon.TheoVector);
             // Thickness is applied here and undone in DoAfterExecute before the result is stored.
             xyz = m_polygon.ApplyThickness(Command, xyz, ijk);
-            ijk = LocalizeCoordinates.GetGlobalTargetVector(Command, m_polygon.TheoVector);
             dir = LocalizeCoordinates.GetGlobalTargetVector(Command, m_Orientation);
             int edges = Command.Get<int>(m_NumberOfEdges);
             double nominalRadius = Command.Get<double>(m_polygon.TheoDiameter);
