@@ -82,12 +82,11 @@ namespace CytaVik.QuataBex
             bool ForceComputation = command.Get<bool>(m_ForceComputation);
             double num4 = command.Get<double>(m_Cylinder1);
             double num5 = command.Get<double>(m_Cylinder2);
-            // ijk is still the vector left by the previous run (zero on the first run) when
-            // ApplyThickness uses it here, because the theoretical vector is only loaded below.
+            // The theoretical vector is loaded before ApplyThickness, which shifts along it.
             xyz = LocalizeCoordinates.GetGlobalTargetCoord(Command, m_polygon.TheoCoord);
-            xyz = ActualThicknessExtension.ApplyThickness(m_polygon, Command, xyz, ijk);
-
             ijk = LocalizeCoordinates.GetGlobalTargetVector(Command, m_polygon.TheoVector);
+
+            xyz = ActualThicknessExtension.ApplyThickness(m_polygon, Command, xyz, ijk);
 
             dir = LocalizeCoordinates.GetGlobalTargetVector(Command, m_Orientation);
 
