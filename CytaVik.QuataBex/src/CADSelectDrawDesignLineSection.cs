@@ -26,9 +26,7 @@ namespace CytaVik.QuataBex
 
         public override void Init()
         {
-            // Init sets the index to -1 each time, so the index given to the constructor is not
-            // used in drawing after Init.
-            m_index = -1;
+            // Init keeps the index given to the constructor, so that section is drawn and cloned.
         }
 
         public object Clone()
