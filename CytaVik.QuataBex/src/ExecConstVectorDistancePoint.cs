@@ -80,11 +80,9 @@ namespace CytaVik.QuataBex {
                 Point3 theoRefCoord = LocalizeCoordinates.GetLocalTheoCoord(cmd, m_ReferencedPoint.TheoCoord);
                 Point3 theoVector = LocalizeCoordinates.GetLocalTheoVector(cmd, m_ReferencedPoint.TheoVector);
 
-                // Measured values go through the same theoretical localisation as the nominal ones
-                // here, unlike the other commands, which use the target variants for measured
-                // data.
-                Point3 measRefCoord = LocalizeCoordinates.GetLocalTheoCoord(cmd, m_ReferencedPoint.MeasCoord);
-                Point3 measVector = LocalizeCoordinates.GetLocalTheoVector(cmd, m_ReferencedPoint.MeasVector);
+                // Measured values are localized with the target alignment, as in the other commands.
+                Point3 measRefCoord = LocalizeCoordinates.GetLocalTargetCoord(cmd, m_ReferencedPoint.MeasCoord);
+                Point3 measVector = LocalizeCoordinates.GetLocalTargetVector(cmd, m_ReferencedPoint.MeasVector);
 
                 // The internal command is built from the referenced point's data and the distance;
                 // the offset point itself is passed only by its ID.

@@ -4,6 +4,7 @@ using System.Linq;
 using CytaVik.QuataBex;
 using CytaVik.Toolkit.Cad;
 using CytaVik.Toolkit.Command;
+using CytaVik.Toolkit.Command.CreationInfo.PCDMIS;
 using CytaVik.Toolkit.Execution;
 using CytaVik.Toolkit.MathTools;
 using CytaVik.Toolkit.PartProgram;
@@ -129,6 +130,24 @@ namespace CytaVik.Tests.Plugin
 
             Assert.Single(commands, c => c.ID == align4);
             Assert.Contains(m_Manager.PartProgram.Machine.Moves, m => m.Kind == "hit");
+        }
+
+        [Fact]
+        public void VectorDistancePointOfAPartMeasuredHigherLiesAtItsNominalInTheAlignment()
+        {
+            Command cmd = Create("VWBK");
+            Assert.True(Click(cmd, new Point3(198, 30, 0)));
+            cmd.Set("ActlThickness", 1.0);
+            // The part was measured 0.4 mm above its nominal.
+            foreach (string id in new[] { "PPP1FeatureID", "ThicknessPPP2FeatureID" })
+            {
+                MeasurePointInfo point = cmd.GetMeasurePointInfoFromId(id);
+                cmd.Set(point.MeasCoord, cmd.Get<Point3>(point.TheoCoord) + new Point3(0, 0, 0.4));
+            }
+
+            var constructed = (HostCommand)cmd.CreateInternalCommands().Single(c => ((HostCommand)c).Type == DescendableCommandTypes.VECTOR_DISTANCE_POINT && c.ID == cmd.Get<string>("PPP2FeatureID"));
+
+            Assert.True(constructed.Get<Point3>("MeasCenter").DistanceTo(constructed.Get<Point3>("TheoCenter")) < 1e-9);
         }
 
         [Fact]
