@@ -167,6 +167,8 @@ namespace CytaVik.QuataBex
                     IPoint measurementPoint = ToolkitFactory.GetInstance().CreateIPoint("CONTACT");
                     measurementPoint.TheoCentroid = LocalizeCoordinates.GetLocalTheoCoord(Command, basicHit.Coord);
                     measurementPoint.TheoVector = LocalizeCoordinates.GetLocalTheoVector(Command, basicHit.Vector);
+                    measurementPoint.MeasCentroid = measurementPoint.TheoCentroid;
+                    measurementPoint.MeasVector = measurementPoint.TheoVector;
 
                     AddMeasurePoint(measurementIndex,
                                     measurementPoint.TheoCentroid, measurementPoint.TheoVector,

@@ -97,6 +97,20 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
+        public void PlaneHitsAreGeneratedWithTheirNominalAsMeasured()
+        {
+            Command cmd = SelectedRoundHole();
+
+            List<IToolkitCommand> commands = cmd.CreateInternalCommands();
+
+            int plane = commands.FindIndex(c => c.ID == Name(cmd, "APL1_ID"));
+            Assert.Equal(DescendableCommandTypes.PLANE_FEATURE, ((HostCommand)commands[plane]).Type);
+            List<HostCommand> hits = commands.Skip(plane + 1).Cast<HostCommand>().TakeWhile(c => c.Type != DescendableCommandTypes.END_MEASURE_FEATURE).Where(c => c.Type == DescendableCommandTypes.BASIC_HIT).ToList();
+            Assert.NotEmpty(hits);
+            Assert.All(hits, hit => Assert.True(hit.Get<Point3>("MeasCenter").DistanceTo(hit.Get<Point3>("TheoCenter")) < 1e-9));
+        }
+
+        [Fact]
         public void StandardPartTakesTheThicknessOffTheScannedArtifact()
         {
             cad.AddCircle(top, new Point3(160, 25, 0), Up, 5);
