@@ -115,12 +115,12 @@ namespace CytaVik.QuataBex
             double MeasWidth = wrapped.Get<double>(m_Referenced.MeasWidth);
 
             // Arguments are positional: widths come before lengths here, theoretical before
-            // measured, and the referenced id comes last.
+            // measured, and the referenced id and the square-slot flag come last.
             this.InternalCommand = this.InternalCommandCreator.AddCastRoundslot(m_Original.IsVisibleInDialog, ConstructedFeatureID,
                 TheoCoord, TheoVector, TheoAxisVector,
                 MeasCoord, MeasVector, MeasAxisVector, ReportVector,
                 TheoWidth, TheoLength, MeasWidth, MeasLength,
-                ReferencedFeatureID);
+                ReferencedFeatureID, true);
 
             // The feature is registered under its id before the internal command is attached to
             // that same id.

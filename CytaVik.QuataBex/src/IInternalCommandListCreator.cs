@@ -180,7 +180,8 @@ namespace CytaVik.QuataBex
                                      double TheoLength,
                                      double MeasWidth,
                                      double MeasLength,
-                                     string Reference);
+                                     string Reference,
+                                     bool SquareSlot = false);
     IToolkitCommand AddProjectRoundslot(bool IsVisible,
                                         string Name,
                                         Point3 TheoCoord,

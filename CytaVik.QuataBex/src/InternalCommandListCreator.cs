@@ -849,7 +849,7 @@ namespace CytaVik.QuataBex
         public IToolkitCommand AddCastRoundslot(bool IsVisible, string Name, Point3 TheoCoord, Point3 TheoVector,
                                      Point3 TheoAxisVector, Point3 MeasureCoord, Point3 MeasureVector,
                                      Point3 MeasureAxisVector, Point3 RTVector, double TheoWidth, double TheoLength,
-                                     double MeasWidth, double MeasLength, string Reference)
+                                     double MeasWidth, double MeasLength, string Reference, bool SquareSlot = false)
         {
             IToolkitCommand newCmd = CreateCommand(DescendableCommandTypes.PROJECT_OBRND, Name);
             if (null != newCmd)
@@ -858,6 +858,8 @@ namespace CytaVik.QuataBex
                 // automatically call the square slot function.
                 newCmd.SetParameter(D_TYPE.REPORT_FEATURE_ID, "2", 0);
                 newCmd.SetParameter(D_TYPE.FEATURE_VISIBLE, "1", 0);
+                if (SquareSlot)
+                    (newCmd as IPCDMISCommand).SetText("1", 563, 0);
 
                 // When raw writes are supported, all values are collected into one string and sent
                 // with a single Set. Otherwise each value is set through its own named property,
@@ -899,7 +901,8 @@ namespace CytaVik.QuataBex
                     // The start and end points are the centers of the two end arcs. Each lies half
                     // of (length - width) from the center along the axis. Example: center (0,0,0),
                     // axis (1,0,0), length 30, width 10 gives start (-10,0,0) and end (10,0,0).
-                    Point3 diffTheoAxisVector = TheoAxisVector * 0.5 * (TheoLength - TheoWidth);
+                    // A square slot's lie half the full length from the center.
+                    Point3 diffTheoAxisVector = TheoAxisVector * 0.5 * (TheoLength - (SquareSlot ? 0 : TheoWidth));
                     newCmd.Set("TheoStartPoint", TheoCoord - diffTheoAxisVector);
                     newCmd.Set("TheoEndPoint", TheoCoord + diffTheoAxisVector);
 
@@ -907,7 +910,7 @@ namespace CytaVik.QuataBex
                     newCmd.Set("MeasVector", new Point3(MeasureVector));
                     newCmd.Set("MeasAxisVector", new Point3(MeasureAxisVector));
                     newCmd.Set("MeasLength", MeasLength);
-                    Point3 diffMeasAxisVector = MeasureAxisVector * 0.5 * (MeasLength - MeasWidth);
+                    Point3 diffMeasAxisVector = MeasureAxisVector * 0.5 * (MeasLength - (SquareSlot ? 0 : MeasWidth));
                     newCmd.Set("MeasStartPoint", MeasureCoord - diffMeasAxisVector);
                     newCmd.Set("MeasEndPoint", MeasureCoord + diffMeasAxisVector);
 

@@ -151,6 +151,20 @@ namespace CytaVik.Tests.Plugin
         }
 
         [Fact]
+        public void OpticalSquareSlotIsCastAsASquareSlotOverItsFullLength()
+        {
+            m_Cad.AddSquareSlot(m_Top, new Point3(90, 20, 0), Up, new Point3(1, 0, 0), 16, 8);
+            Command cmd = Create("VWEG", true);
+            Assert.True(Click(cmd, new Point3(90, 24, 0)));
+            cmd.Set("MeasurementTypeOptTact", 2);
+
+            var cast = (HostCommand)cmd.CreateInternalCommands().Single(c => ((HostCommand)c).Type == DescendableCommandTypes.PROJECT_OBRND);
+
+            Assert.Equal("1", cast.GetText(563));
+            Assert.Equal(16.0, cast.Get<Point3>("TheoStartPoint").DistanceTo(cast.Get<Point3>("TheoEndPoint")), 6);
+        }
+
+        [Fact]
         public void SquareSlotSymmetryPointsKeepTheWallVector()
         {
             m_Cad.AddSquareSlot(m_Top, new Point3(90, 20, 0), Up, new Point3(1, 0, 0), 16, 8);
