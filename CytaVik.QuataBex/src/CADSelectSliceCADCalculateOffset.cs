@@ -50,12 +50,13 @@ namespace CytaVik.QuataBex {
             offset * CADSelectionManager.SliceCAD.CutPlaneVector;
           returnCode        = CADSelectionManager.SliceCAD.CalculateSliceCADPlane(planeCoord, 
             CADSelectionManager.SliceCAD.CutPlaneVector);
+          workCoord         = planeCoord;
         }
 
         if (returnCode.Successful) {
           returnValue = true;
-          // The coordinate and vector filled in by the slice calculation are stored back only on
-          // success.
+          // The offset plane point and the vector filled in by the slice calculation are stored
+          // back only on success, so the valid branch places the point on the offset plane.
           CADSelectionManager.SetDictionaryValue(Point.Coord, workCoord);
           CADSelectionManager.SetDictionaryValue(Point.Vector, workVector);
         } else {
