@@ -139,7 +139,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            return new XmlCADSelectGPointAroundSquareSlotMeasure8pt(m_slot.Id);
+            return new XmlCADSelectGPointAroundSquareSlotMeasure8pt(m_slot.Id, m_DistanceFromCorner);
         }
 
     }

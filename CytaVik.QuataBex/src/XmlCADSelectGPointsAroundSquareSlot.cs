@@ -15,9 +15,10 @@ namespace CytaVik.QuataBex
 
         public XmlCADSelectGPointAroundSquareSlotMeasure8pt() { }
 
-        public XmlCADSelectGPointAroundSquareSlotMeasure8pt(string SlotID)
+        public XmlCADSelectGPointAroundSquareSlotMeasure8pt(string SlotID, string DistanceFromCorner)
         {
             this.SlotID  = SlotID;
+            this.DistanceFromCorner = DistanceFromCorner;
         }
 
 

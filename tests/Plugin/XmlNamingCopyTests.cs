@@ -108,6 +108,32 @@ namespace CytaVik.Tests.Plugin
             }
         }
 
+        /// <summary>
+        /// Read back and clicked on the rim of a square slot (16 x 8 at (90, 220), walls 6 mm
+        /// deep), the definition places the slot's points as the feature type does.
+        /// </summary>
+        [Theory]
+        [InlineData("VWEG")]
+        public void DefinitionPlacesTheSlotPointsAsTheFeatureType(string code)
+        {
+            var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
+            HostCADPlane top = cad.AddPlate(new Point3(0, 200, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
+            cad.AddWalls(cad.AddSquareSlot(top, new Point3(90, 220, 0), Up, new Point3(1, 0, 0), 16, 8), 6);
+            cad.SetSurfaceSelectMode(false);
+            Point3 click = new Point3(90, 224, 0), picked = null, vector = null;
+            ICADObject rim = null;
+            cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            Command cmd = Create(code);
+            using (WriteAs(cmd, "J3" + code))
+            {
+                Command read = Create("J3" + code, "F2");
+
+                Assert.True(cmd.CADClick(picked, Up, rim) && read.CADClick(picked, Up, rim));
+                Assert.All(read.Keys.Where(k => !k.Contains("Meas") && read.Get(k) is Point3),
+                           k => Near(new[] { cmd.Get<Point3>(k) }, new[] { read.Get<Point3>(k) }));
+            }
+        }
+
         [Fact]
         public void ConeDefinitionKeepsItsDiameters()
         {
