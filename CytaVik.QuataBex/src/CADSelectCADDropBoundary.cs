@@ -158,7 +158,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            return new XmlCADSelectCADDropBoundary(this.Point.Id, this.ErrorMessageBase, this.TheoVector);
+            return new XmlCADSelectCADDropBoundary(this.Point.Id, this.ErrorMessageBase, this.TheoVector, this.KeepVector, this.D1, this.D2, this.iterate);
         }
     }
 }

@@ -114,6 +114,7 @@ namespace CytaVik.Tests.Plugin
         /// </summary>
         [Theory]
         [InlineData("VWEG")]
+        [InlineData("VWEI")]
         public void DefinitionPlacesTheSlotPointsAsTheFeatureType(string code)
         {
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
