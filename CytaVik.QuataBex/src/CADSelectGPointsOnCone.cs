@@ -162,9 +162,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // Only the cone and zero-angle vector are serialized. The start, span, direction and
-            // last-radius keys are not carried over.
-            return new XmlCADSelectGPointsOnCone(Cone.Id, ZeroAngleVectorID);
+            return new XmlCADSelectGPointsOnCone(Cone.Id, ZeroAngleVectorID, LastRadiusID, StartAngle, SpanAngle, CounterClockwise);
         }
     }
 
