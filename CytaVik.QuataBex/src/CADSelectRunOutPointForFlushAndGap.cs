@@ -94,9 +94,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // The flush-and-gap step saves under the same XML type as the surface step, so the
-            // slice index and snapping choice are not saved.
-            return new XmlCADSelectRunOutPointOnSurface(m_RunOut.Id, ErrorMessageBase, m_Color, m_SecondColor);
+            return new XmlCADSelectRunOutPointForFlushAndGap(m_RunOut.Id, _sliceIndex, ErrorMessageBase, m_Color, m_SecondColor);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            return new XmlCADSelectSetSelectionPoint(Source.Id, ErrorMessageBase);
+            return new XmlCADSelectSetSelectionPoint(Source.Id, ErrorMessageBase, useGaugeSide);
         }
     }
 }

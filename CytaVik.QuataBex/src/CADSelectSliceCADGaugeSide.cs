@@ -42,7 +42,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            return new XmlCADSelectSliceCAD(ErrorMessageBase, m_Color);
+            return new XmlCADSelectSliceCADGaugeSide(ErrorMessageBase, m_Color);
         }
     }
 }

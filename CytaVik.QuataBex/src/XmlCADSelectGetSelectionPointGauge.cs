@@ -25,7 +25,7 @@ namespace CytaVik.QuataBex
 
         public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
-            return new CADSelectGetSelectionPoint(Command.GetBaseDatatypeFromID(DestinationID) as MeasurePointInfo, ErrorMessage);
+            return new CADSelectGetSelectionPointGauge(Command.GetBaseDatatypeFromID(DestinationID) as MeasurePointInfo, ErrorMessage);
         }
 
     }

@@ -44,4 +44,24 @@ namespace CytaVik.QuataBex
         }
         #endregion
     }
+
+    /// <summary>
+    /// Serialized flush-and-gap run-out step: the surface step's attributes and the slice it
+    /// searches (1 the slice, any other value the gauge-side slice).
+    /// </summary>
+    public class XmlCADSelectRunOutPointForFlushAndGap : XmlCADSelectRunOutPointOnSurface
+    {
+        [XmlAttribute]
+        public int SliceIndex { get; set; }
+        public XmlCADSelectRunOutPointForFlushAndGap() { }
+        public XmlCADSelectRunOutPointForFlushAndGap(string RunoutID, int SliceIndex, string ErrorMessage, System.Drawing.Color Color, System.Drawing.Color SecondColor)
+            : base(RunoutID, ErrorMessage, Color, SecondColor)
+        {
+            this.SliceIndex = SliceIndex;
+        }
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
+        {
+            return new CADSelectRunOutPointForFlushAndGap(Command.GetBaseDatatypeFromID(RunoutID) as EdgePoint, SliceIndex, ErrorMessage, Color, SecondColor);
+        }
+    }
 }

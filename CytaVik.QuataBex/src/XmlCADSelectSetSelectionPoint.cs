@@ -13,21 +13,23 @@ namespace CytaVik.QuataBex
         public string SourceID { get; set; }
         [XmlAttribute]
         public string ErrorMessage { get; set; }
+        [XmlAttribute]
+        public bool UseGaugeSide { get; set; }
         #endregion
         #region Construction
         public XmlCADSelectSetSelectionPoint() { }
-        public XmlCADSelectSetSelectionPoint(string SourceID,string ErrorMessage)
+        public XmlCADSelectSetSelectionPoint(string SourceID,string ErrorMessage, bool UseGaugeSide)
         {
             this.SourceID = SourceID;
             this.ErrorMessage = ErrorMessage;
+            this.UseGaugeSide = UseGaugeSide;
         }
         #endregion
         #region Public Methods 
         public override ICADSelectionCommand GetCommand(IQuataBex Command)
         {
-            // The third argument is always false for steps built from XML; no attribute controls
-            // it.
-            return new CADSelectSetSelectionPoint(Command.GetBaseDatatypeFromID(SourceID) as BasicPointInfo, ErrorMessage,false);
+            // A file without UseGaugeSide reads it as false, the value such a file always gave.
+            return new CADSelectSetSelectionPoint(Command.GetBaseDatatypeFromID(SourceID) as BasicPointInfo, ErrorMessage,UseGaugeSide);
         }
         #endregion
     }

@@ -35,4 +35,17 @@ namespace CytaVik.QuataBex
         }
         #endregion
     }
+
+    /// <summary>
+    /// Serialized step that gets the gauge-side slice; it has the slice step's attributes.
+    /// </summary>
+    public class XmlCADSelectSliceCADGaugeSide : XmlCADSelectSliceCAD
+    {
+        public XmlCADSelectSliceCADGaugeSide() { }
+        public XmlCADSelectSliceCADGaugeSide(string ErrorMessage, System.Drawing.Color Color) : base(ErrorMessage, Color) { }
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
+        {
+            return new CADSelectSliceCADGaugeSide(ErrorMessage, Color);
+        }
+    }
 }

@@ -86,8 +86,8 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// Cone, cylinder, square slot, offset plane and design line steps have XML forms of their
-        /// own; a step without one (ToSerializable null) is left out.
+        /// Cone, cylinder, square slot, offset plane, design line and flush-and-gap steps have XML
+        /// forms of their own; a step without one (ToSerializable null) is left out.
         /// </summary>
         [Theory]
         [InlineData("VWLA")]
@@ -95,6 +95,7 @@ namespace CytaVik.Tests.Plugin
         [InlineData("VWEG")]
         [InlineData("VWCD")]
         [InlineData("VWDL")]
+        [InlineData("VWMA")]
         public void DefinitionKeepsItsDatatypesAndSteps(string code)
         {
             Command cmd = Create(code);
