@@ -65,8 +65,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // Saves as the same XML type as the plain surface run-out step.
-            return new XmlCADSelectRunOutPointOnSurface(m_RunOut.Id, ErrorMessageBase, m_Color, m_SecondColor);
+            return new XmlCADSelectRunOutPointOnSurfaceGaugeSide(m_RunOut.Id, ErrorMessageBase, m_Color, m_SecondColor);
         }
     }
 }

@@ -64,4 +64,18 @@ namespace CytaVik.QuataBex
             return new CADSelectRunOutPointForFlushAndGap(Command.GetBaseDatatypeFromID(RunoutID) as EdgePoint, SliceIndex, ErrorMessage, Color, SecondColor);
         }
     }
+
+    /// <summary>
+    /// Serialized gauge-side run-out step; it has the surface step's attributes.
+    /// </summary>
+    public class XmlCADSelectRunOutPointOnSurfaceGaugeSide : XmlCADSelectRunOutPointOnSurface
+    {
+        public XmlCADSelectRunOutPointOnSurfaceGaugeSide() { }
+        public XmlCADSelectRunOutPointOnSurfaceGaugeSide(string RunoutID, string ErrorMessage, System.Drawing.Color Color, System.Drawing.Color SecondColor)
+            : base(RunoutID, ErrorMessage, Color, SecondColor) { }
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
+        {
+            return new CADSelectRunOutPointOnSurfaceGaugeSide(Command.GetBaseDatatypeFromID(RunoutID) as EdgePoint, ErrorMessage, Color, SecondColor);
+        }
+    }
 }

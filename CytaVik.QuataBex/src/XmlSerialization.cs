@@ -149,6 +149,7 @@ namespace CytaVik.QuataBex
     [XmlInclude(typeof(XmlCADSelectRunOutNormalVectorParallelToVCS))]
     [XmlInclude(typeof(XmlCADSelectRunOutPointOnSurface))]
     [XmlInclude(typeof(XmlCADSelectRunOutPointForFlushAndGap))]
+    [XmlInclude(typeof(XmlCADSelectRunOutPointOnSurfaceGaugeSide))]
     [XmlInclude(typeof(XmlCADSelectSetPointFromRunOut))]
     [XmlInclude(typeof(XmlCADSelectSetSelectionPoint))]
     [XmlInclude(typeof(XmlCADSelectSymmetryPoint))]
