@@ -86,8 +86,8 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// Cone, cylinder, square slot, offset plane and design line steps have XML forms of their
-        /// own; a step without one (ToSerializable null) is left out.
+        /// Cone, cylinder, square slot, offset plane, design line and flush-and-gap steps have XML
+        /// forms of their own; a step without one (ToSerializable null) is left out.
         /// </summary>
         [Theory]
         [InlineData("VWLA")]
@@ -95,6 +95,7 @@ namespace CytaVik.Tests.Plugin
         [InlineData("VWEG")]
         [InlineData("VWCD")]
         [InlineData("VWDL")]
+        [InlineData("VWMA")]
         public void DefinitionKeepsItsDatatypesAndSteps(string code)
         {
             Command cmd = Create(code);
@@ -105,6 +106,60 @@ namespace CytaVik.Tests.Plugin
                 Assert.Equal(cmd.InternalDatatypes.Select(d => d.Id), read.InternalDatatypes.Select(d => d.Id));
                 Assert.Equal(Steps(cmd.ExecutionCommands.Where(c => c.ToSerializable() != null)), Steps(read.ExecutionCommands));
                 Assert.Equal(Steps(cmd.CADSelectionCommands.Where(c => c.ToSerializable() != null)), Steps(read.CADSelectionCommands));
+            }
+        }
+
+        /// <summary>
+        /// Read back and clicked on the rim of a square slot (16 x 8 at (90, 220), walls 6 mm
+        /// deep), the definition places the slot's points as the feature type does.
+        /// </summary>
+        [Theory]
+        [InlineData("VWEG")]
+        [InlineData("VWEI")]
+        public void DefinitionPlacesTheSlotPointsAsTheFeatureType(string code)
+        {
+            var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
+            HostCADPlane top = cad.AddPlate(new Point3(0, 200, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
+            cad.AddWalls(cad.AddSquareSlot(top, new Point3(90, 220, 0), Up, new Point3(1, 0, 0), 16, 8), 6);
+            cad.SetSurfaceSelectMode(false);
+            Point3 click = new Point3(90, 224, 0), picked = null, vector = null;
+            ICADObject rim = null;
+            cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            Command cmd = Create(code);
+            using (WriteAs(cmd, "J3" + code))
+            {
+                Command read = Create("J3" + code, "F2");
+
+                Assert.True(cmd.CADClick(picked, Up, rim) && read.CADClick(picked, Up, rim));
+                Assert.All(read.Keys.Where(k => !k.Contains("Meas") && read.Get(k) is Point3),
+                           k => Near(new[] { cmd.Get<Point3>(k) }, new[] { read.Get<Point3>(k) }));
+            }
+        }
+
+        /// <summary>
+        /// A definition under another code has no standard part of its own: given the values of
+        /// the feature clicked on the rim of a cone (at (160, 225), 20 high), it places the cone's
+        /// points over their span as the feature type does.
+        /// </summary>
+        [Fact]
+        public void ConeDefinitionPlacesItsPointsAsTheFeatureType()
+        {
+            var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
+            cad.AddCone(new Point3(160, 225, 0), Up, 5, 2.5, 20, false);
+            cad.SetSurfaceSelectMode(false);
+            Point3 click = new Point3(165, 225, 0), picked = null, vector = null;
+            ICADObject rim = null;
+            cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            Command cmd = Create("VWLF");
+            using (WriteAs(cmd, "J3LF"))
+            {
+                Command read = Create("J3LF", "F2");
+                Assert.True(cmd.CADClick(picked, Up, rim));
+                cmd.Keys.Where(k => k != "ID" && k != "VWMP").ToList().ForEach(k => read.Set(k, cmd.Get(k)));
+
+                read.DoEvaluate(false, CADSelectionManagerExecuteFlag.DataOnly);
+
+                Assert.All(read.Keys.Where(k => read.Get(k) is Point3), k => Near(new[] { cmd.Get<Point3>(k) }, new[] { read.Get<Point3>(k) }));
             }
         }
 
