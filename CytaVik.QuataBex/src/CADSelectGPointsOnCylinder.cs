@@ -215,9 +215,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // Only the cylinder id and the zero angle vector are serialized; pitch, angles,
-            // direction and measure-down are left out.
-            return new XmlCADSelectGPointsOnCylinder(Cylinder.Id, ZeroAngleVectorID);
+            return new XmlCADSelectGPointsOnCylinder(Cylinder.Id, ZeroAngleVectorID, Pitch, StartAngle, SpanAngle, CounterClockwise, MeasureDown);
         }
     }
 }

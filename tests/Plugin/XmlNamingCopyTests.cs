@@ -138,22 +138,27 @@ namespace CytaVik.Tests.Plugin
 
         /// <summary>
         /// A definition under another code has no standard part of its own: given the values of
-        /// the feature clicked on the rim of a cone (at (160, 225), 20 high), it places the cone's
+        /// the feature clicked on the rim of a cone or a pin (at (160, 225), 20 high), it places the
         /// points over their span as the feature type does.
         /// </summary>
-        [Fact]
-        public void ConeDefinitionPlacesItsPointsAsTheFeatureType()
+        [Theory]
+        [InlineData("VWLF")]
+        [InlineData("VWLG")]
+        public void ConeDefinitionPlacesItsPointsAsTheFeatureType(string code)
         {
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
-            cad.AddCone(new Point3(160, 225, 0), Up, 5, 2.5, 20, false);
+            if (code == "VWLF")
+                cad.AddCone(new Point3(160, 225, 0), Up, 5, 2.5, 20, false);
+            else
+                cad.AddCylinder(new Point3(160, 225, 0), Up, 5, 20, false);
             cad.SetSurfaceSelectMode(false);
             Point3 click = new Point3(165, 225, 0), picked = null, vector = null;
             ICADObject rim = null;
             cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
-            Command cmd = Create("VWLF");
-            using (WriteAs(cmd, "J3LF"))
+            Command cmd = Create(code);
+            using (WriteAs(cmd, "J3" + code))
             {
-                Command read = Create("J3LF", "F2");
+                Command read = Create("J3" + code, "F2");
                 Assert.True(cmd.CADClick(picked, Up, rim));
                 cmd.Keys.Where(k => k != "ID" && k != "VWMP").ToList().ForEach(k => read.Set(k, cmd.Get(k)));
 
