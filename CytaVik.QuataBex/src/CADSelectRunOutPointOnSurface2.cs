@@ -69,8 +69,7 @@ namespace CytaVik.QuataBex
 
         public override XmlAddToList ToSerializable()
         {
-            // Saves as the same XML type as the plain surface step, without m_RunOut2.
-            return new XmlCADSelectRunOutPointOnSurface(m_RunOut.Id, ErrorMessageBase, m_Color, m_SecondColor);
+            return new XmlCADSelectRunOutPointOnSurface2(m_RunOut.Id, m_RunOut2.Id, ErrorMessageBase, m_Color, m_SecondColor);
         }
     }
 }

@@ -66,6 +66,25 @@ namespace CytaVik.QuataBex
     }
 
     /// <summary>
+    /// Serialized run-out step that hands a second run-out point to the search as a hint.
+    /// </summary>
+    public class XmlCADSelectRunOutPointOnSurface2 : XmlCADSelectRunOutPointOnSurface
+    {
+        [XmlAttribute]
+        public string RunoutID2 { get; set; }
+        public XmlCADSelectRunOutPointOnSurface2() { }
+        public XmlCADSelectRunOutPointOnSurface2(string RunoutID, string RunoutID2, string ErrorMessage, System.Drawing.Color Color, System.Drawing.Color SecondColor)
+            : base(RunoutID, ErrorMessage, Color, SecondColor)
+        {
+            this.RunoutID2 = RunoutID2;
+        }
+        public override ICADSelectionCommand GetCommand(IQuataBex Command)
+        {
+            return new CADSelectRunOutPointOnSurface2(Command.GetBaseDatatypeFromID(RunoutID) as EdgePoint, Command.GetBaseDatatypeFromID(RunoutID2) as EdgePoint, ErrorMessage, Color, SecondColor);
+        }
+    }
+
+    /// <summary>
     /// Serialized gauge-side run-out step; it has the surface step's attributes.
     /// </summary>
     public class XmlCADSelectRunOutPointOnSurfaceGaugeSide : XmlCADSelectRunOutPointOnSurface

@@ -150,6 +150,7 @@ namespace CytaVik.QuataBex
     [XmlInclude(typeof(XmlCADSelectRunOutPointOnSurface))]
     [XmlInclude(typeof(XmlCADSelectRunOutPointForFlushAndGap))]
     [XmlInclude(typeof(XmlCADSelectRunOutPointOnSurfaceGaugeSide))]
+    [XmlInclude(typeof(XmlCADSelectRunOutPointOnSurface2))]
     [XmlInclude(typeof(XmlCADSelectSetPointFromRunOut))]
     [XmlInclude(typeof(XmlCADSelectSetSelectionPoint))]
     [XmlInclude(typeof(XmlCADSelectSymmetryPoint))]

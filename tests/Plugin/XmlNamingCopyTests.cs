@@ -96,6 +96,7 @@ namespace CytaVik.Tests.Plugin
         [InlineData("VWCD")]
         [InlineData("VWDL")]
         [InlineData("VWMA")]
+        [InlineData("VWBA")]
         public void DefinitionKeepsItsDatatypesAndSteps(string code)
         {
             Command cmd = Create(code);
