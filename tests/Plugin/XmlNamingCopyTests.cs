@@ -71,6 +71,17 @@ namespace CytaVik.Tests.Plugin
             return file;
         }
 
+        /// <summary>The host's click on the rim nearest the point, in curve mode.</summary>
+        private bool ClickRim(Command cmd, Point3 point)
+        {
+            var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
+            cad.SetSurfaceSelectMode(false);
+            Point3 picked = null, vector = null;
+            ICADObject rim = null;
+            cad.DropAll(new List<ICADObject>(), point, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
+            return cmd.CADClick(picked, Up, rim);
+        }
+
         private static IEnumerable<string> Steps(IEnumerable<object> steps) => steps.Select(s => s.GetType().Name);
 
         [Fact]
@@ -122,16 +133,12 @@ namespace CytaVik.Tests.Plugin
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
             HostCADPlane top = cad.AddPlate(new Point3(0, 200, 0), new Point3(200, 0, 0), new Point3(0, 100, 0), 6)[0];
             cad.AddWalls(cad.AddSquareSlot(top, new Point3(90, 220, 0), Up, new Point3(1, 0, 0), 16, 8), 6);
-            cad.SetSurfaceSelectMode(false);
-            Point3 click = new Point3(90, 224, 0), picked = null, vector = null;
-            ICADObject rim = null;
-            cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
             Command cmd = Create(code);
             using (WriteAs(cmd, "J3" + code))
             {
                 Command read = Create("J3" + code, "F2");
 
-                Assert.True(cmd.CADClick(picked, Up, rim) && read.CADClick(picked, Up, rim));
+                Assert.True(ClickRim(cmd, new Point3(90, 224, 0)) && ClickRim(read, new Point3(90, 224, 0)));
                 Assert.All(read.Keys.Where(k => !k.Contains("Meas") && read.Get(k) is Point3),
                            k => Near(new[] { cmd.Get<Point3>(k) }, new[] { read.Get<Point3>(k) }));
             }
@@ -152,15 +159,11 @@ namespace CytaVik.Tests.Plugin
                 cad.AddCone(new Point3(160, 225, 0), Up, 5, 2.5, 20, false);
             else
                 cad.AddCylinder(new Point3(160, 225, 0), Up, 5, 20, false);
-            cad.SetSurfaceSelectMode(false);
-            Point3 click = new Point3(165, 225, 0), picked = null, vector = null;
-            ICADObject rim = null;
-            cad.DropAll(new List<ICADObject>(), click, Up, ref picked, ref vector, ref rim, CADFlags.SEARCH_CURVE_IN_CAD_OBJECT, 5);
             Command cmd = Create(code);
             using (WriteAs(cmd, "J3" + code))
             {
                 Command read = Create("J3" + code, "F2");
-                Assert.True(cmd.CADClick(picked, Up, rim));
+                Assert.True(ClickRim(cmd, new Point3(165, 225, 0)));
                 cmd.Keys.Where(k => k != "ID" && k != "VWMP").ToList().ForEach(k => read.Set(k, cmd.Get(k)));
 
                 read.DoEvaluate(false, CADSelectionManagerExecuteFlag.DataOnly);
