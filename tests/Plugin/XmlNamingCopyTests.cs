@@ -97,7 +97,7 @@ namespace CytaVik.Tests.Plugin
         }
 
         /// <summary>
-        /// Cone, cylinder, square slot, offset plane, design line and flush-and-gap steps have XML
+        /// Cone, cylinder, square slot, offset plane, design line, flush-and-gap and run-out steps have XML
         /// forms of their own; a step without one (ToSerializable null) is left out.
         /// </summary>
         [Theory]
@@ -152,7 +152,7 @@ namespace CytaVik.Tests.Plugin
         [Theory]
         [InlineData("VWLF")]
         [InlineData("VWLG")]
-        public void ConeDefinitionPlacesItsPointsAsTheFeatureType(string code)
+        public void ConeAndPinDefinitionsPlaceTheirPointsAsTheFeatureType(string code)
         {
             var cad = (HostCADManager)m_Manager.PartProgram.CADManager;
             if (code == "VWLF")
