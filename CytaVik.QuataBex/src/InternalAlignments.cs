@@ -183,9 +183,8 @@ namespace CytaVik.QuataBex
         public Point3 TransformPoint(string FeatureName, Point3 i_pt)
         {
             IAlignment new_alignment = GetAlignmentForFeature(FeatureName);
-            // Uses the no-translation option, so only the linear part of MachineToPart is applied
-            // here.
-            return new Point3(new_alignment.MachineToPart.TransformPointForward(Transform.TransformOptions.TransformNoTranslation, i_pt));
+            // A point takes the whole of MachineToPart, its translation included.
+            return new Point3(new_alignment.MachineToPart.TransformPointForward(Transform.TransformOptions.All, i_pt));
         }
         // Does not respect tags, but returns an appropriately oriented vector.
         public Point3 TransformVector(string FeatureName, Point3 i_vec)
