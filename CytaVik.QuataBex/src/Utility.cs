@@ -107,9 +107,9 @@ namespace CytaVik.QuataBex
             Point3 b = b2 - b1;
             Point3 c = b1 - a1;
       
-            // Scalar triple product c·(a×b). It is zero only when both lines lie in one plane, so
-            // skew lines are rejected before solving.
-            if (Math.Abs(Point3.DotProduct(c, Point3.CrossProduct(a, b))) > DBL_EPSILON)
+            // Scalar triple product c·(a×b); over |a×b| it is the distance between the lines. Lines
+            // more than 1e-6 apart are skew and rejected before solving; round-off stays below that.
+            if (Math.Abs(Point3.DotProduct(c, Point3.CrossProduct(a, b))) > 1e-6 * Point3.CrossProduct(a, b).Norm())
             {
                 return false; // Lines are not coplanar
             }
@@ -143,7 +143,7 @@ namespace CytaVik.QuataBex
         /// <returns>Returns true when the planes intersect.</returns>
         internal static double eps = 2.22045e-16;
         /// <summary>
-        /// Tolerance used by IntersectPlaneWithLineSegment and IntersectLineLine3D.
+        /// Tolerance used by IntersectPlaneWithLineSegment.
         /// </summary>
         internal static double DBL_EPSILON = 2.22045e-16;
         public static bool IntersectPlanePlane(Point3 pt1, Point3 n1,
