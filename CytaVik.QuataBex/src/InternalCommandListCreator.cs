@@ -901,7 +901,7 @@ namespace CytaVik.QuataBex
                     // The start and end points are the centers of the two end arcs. Each lies half
                     // of (length - width) from the center along the axis. Example: center (0,0,0),
                     // axis (1,0,0), length 30, width 10 gives start (-10,0,0) and end (10,0,0).
-                    // A square slot's lie half the full length from the center.
+                    // A square slot's ends lie half the full length from the center.
                     Point3 diffTheoAxisVector = TheoAxisVector * 0.5 * (TheoLength - (SquareSlot ? 0 : TheoWidth));
                     newCmd.Set("TheoStartPoint", TheoCoord - diffTheoAxisVector);
                     newCmd.Set("TheoEndPoint", TheoCoord + diffTheoAxisVector);
